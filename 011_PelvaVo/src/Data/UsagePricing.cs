@@ -1,0 +1,7 @@
+namespace PelvaVo.Data;
+
+/// <summary>
+/// Has no members yet.
+/// </summary>
+public class UsagePricing {
+}

@@ -1,0 +1,12 @@
+namespace PelvaVo.Extensions
+{
+    public static class TimeSpanExtensions
+    {
+        public static DateTime ToDateTime(this TimeSpan timeSpan)
+        {
+            // Treats the span as an offset from DateTime.MinValue, so 1.5 days becomes 0001-01-02
+            // 12:00.
+            return DateTime.MinValue.ToUniversalTime() + timeSpan;
+        }
+    }
+}

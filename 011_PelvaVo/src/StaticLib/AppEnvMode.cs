@@ -1,0 +1,11 @@
+namespace PelvaVo.StaticLib;
+
+/// <summary>
+/// Values are implicit; Dev is the default.
+/// </summary>
+public enum AppEnvMode
+{
+    Dev,
+    Test,
+    Prod
+}

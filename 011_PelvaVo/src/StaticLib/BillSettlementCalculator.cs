@@ -1,0 +1,108 @@
+using PelvaVo.Models;
+
+namespace PelvaVo.StaticLib;
+
+/// <summary>
+/// Derives paid/unpaid splits for a <see cref="CustomerBill"/> from ledger activity.
+/// </summary>
+public static class BillSettlementCalculator {
+    /// <summary>
+    /// Computes settlement for a bill, distributing ledger-recorded payments (<paramref name="ledgerPaidSum"/>,
+    /// the amount actually received) across products (no VAT) and VAT.
+    /// <list type="bullet">
+    /// <item>Draft and void bills always settle to zero.</item>
+    /// <item>Legacy bills are treated as one all-or-nothing unit: Paid when the status is
+    /// <c>Paid</c>, otherwise the whole total is unpaid.</item>
+    /// <item>Non-legacy bills prorate the collected amount across the bill's total; settlement is
+    /// Paid exactly when the total has been collected.</item>
+    /// </list>
+    /// </summary>
+    public static BillSettledAmounts Calculate(CustomerBillSettlementKind kind, CustomerBillStatus status,
+        decimal totalNoTax, decimal taxAmount, decimal ledgerPaidSum) {
+        // Draft and void bills report zero collected payments, even when ledger payments exist.
+        if (status == CustomerBillStatus.Draft || status == CustomerBillStatus.Void) {
+            return Zeros(kind, ledgerPaidSum: 0m);
+        }
+        // Legacy bills ignore the ledger entirely; only the status decides paid or unpaid.
+        if (kind == CustomerBillSettlementKind.LegacySimple) {
+            return CalculateLegacy(status, totalNoTax, taxAmount);
+        }
+        return CalculateFromLedger(kind, totalNoTax, taxAmount, ledgerPaidSum);
+    }
+
+    private static BillSettledAmounts CalculateLegacy(CustomerBillStatus status, decimal totalNoTax, decimal taxAmount) {
+        decimal total = totalNoTax + taxAmount;
+        if (status == CustomerBillStatus.Paid) {
+            return new BillSettledAmounts(
+                PaidNoTax: totalNoTax,
+                PaidTax: taxAmount,
+                PaidTotal: total,
+                UnpaidNoTax: 0m,
+                UnpaidTax: 0m,
+                Unpaid: 0m,
+                CollectedPayments: 0m,
+                IsPaid: total > 0m,
+                Kind: CustomerBillSettlementKind.LegacySimple);
+        }
+
+        return new BillSettledAmounts(
+            PaidNoTax: 0m,
+            PaidTax: 0m,
+            PaidTotal: 0m,
+            UnpaidNoTax: totalNoTax,
+            UnpaidTax: taxAmount,
+            Unpaid: total,
+            CollectedPayments: 0m,
+            IsPaid: false,
+            Kind: CustomerBillSettlementKind.LegacySimple);
+    }
+
+    private static BillSettledAmounts CalculateFromLedger(CustomerBillSettlementKind kind, decimal totalNoTax, decimal taxAmount, decimal ledgerPaidSum) {
+        decimal total = totalNoTax + taxAmount;
+        if (total == 0m) {
+            // Zero-money bills have nothing to collect; nothing is reported as owing.
+            return Zeros(kind, ledgerPaidSum);
+        }
+
+        // Clamps collected money to 0..total, so overpayment never shows as negative unpaid.
+        // CollectedPayments still carries the raw ledger sum.
+        decimal collected = ledgerPaidSum < 0m ? 0m : (ledgerPaidSum > total ? total : ledgerPaidSum);
+        decimal collectedUnpaid = total - collected;
+        // Tax share is rounded to cents and the no-tax part takes the remainder, so paid parts
+        // always add up to collected. Example: total 120, tax 20, collected 60 gives tax 10.00 and
+        // no-tax 50.00.
+        decimal collectedTax = Math.Round(collected * taxAmount / total, 2, MidpointRounding.AwayFromZero);
+        decimal collectedNoTax = collected - collectedTax;
+
+        decimal paidTotal = collected;
+        decimal paidTax = collectedTax;
+        decimal paidNoTax = collectedNoTax;
+        decimal unpaidTotal = collectedUnpaid;
+        // Unpaid parts come from subtracting the paid parts, so paid plus unpaid equals each bill
+        // figure exactly.
+        decimal unpaidTax = taxAmount - paidTax;
+        decimal unpaidNoTax = totalNoTax - paidNoTax;
+
+        // Needs collected > 0 as well, so a negative total with nothing collected is not marked
+        // paid.
+        bool isPaid = collectedUnpaid == 0m && collected > 0m;
+
+        return new BillSettledAmounts(paidNoTax, paidTax, paidTotal, unpaidNoTax, unpaidTax, unpaidTotal, ledgerPaidSum, isPaid, kind);
+    }
+
+    /// <summary>
+    /// Every amount is zero, but the given ledger sum is passed through as CollectedPayments.
+    /// </summary>
+    private static BillSettledAmounts Zeros(CustomerBillSettlementKind kind, decimal ledgerPaidSum) {
+        return new BillSettledAmounts(
+            PaidNoTax: 0m,
+            PaidTax: 0m,
+            PaidTotal: 0m,
+            UnpaidNoTax: 0m,
+            UnpaidTax: 0m,
+            Unpaid: 0m,
+            CollectedPayments: ledgerPaidSum,
+            IsPaid: false,
+            Kind: kind);
+    }
+}

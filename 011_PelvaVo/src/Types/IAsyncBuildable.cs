@@ -1,0 +1,9 @@
+namespace PelvaVo.Types;
+
+/// <summary>
+/// Async counterpart of IBuildable.
+/// </summary>
+public interface IAsyncBuildable
+{
+    public Task BuildAsync();
+}

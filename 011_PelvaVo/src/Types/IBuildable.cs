@@ -1,0 +1,9 @@
+namespace PelvaVo.Types;
+
+/// <summary>
+/// Sync counterpart of IAsyncBuildable.
+/// </summary>
+public interface IBuildable
+{
+    public void Build();
+}

@@ -1,0 +1,77 @@
+using ValnoNor.Office.Xsdoc.Format;
+using ValnoNor.Office.Xsdoc.Model;
+
+namespace ValnoNor.Office.Xsdoc.Serialization;
+
+/// <summary>
+/// Assembles the parser model as a plain value tree.
+/// </summary>
+public static class XsdocModelSpecBuilder
+{
+    /// <summary>
+    /// Builds a fresh spec on each call. The limits are positional, so their order must match the
+    /// XsdocSpecLimits constructor, and a swapped pair still compiles. EmptyTemplate begins with
+    /// the same text as Header, so changing one means changing the other.
+    /// </summary>
+    public static XsdocModelSpec Build() => new(
+        FormatVersion: 1,
+        Header: "% !xsdoc v1",
+        EmptyTemplate: "% !xsdoc v1\n\\begin{xssection}\n\\xsempty\n\\end{xssection}\n",
+        Nodes:
+        [
+            new XsdocSpecType("doc", null, XsdocAttrNames.SetupKeys),
+            new XsdocSpecType("xssection", "section", XsdocAttrNames.SectionKeys),
+            new XsdocSpecType("paragraph", "block", ["align"]),
+            new XsdocSpecType("image", "block", ["fileId", "width", "align"]),
+            new XsdocSpecType("rawBlock", "block", ["latex"]),
+            new XsdocSpecType("text", "inline", []),
+            new XsdocSpecType("hardBreak", "inline", []),
+            new XsdocSpecType("rawInline", "inline", ["latex"]),
+        ],
+        Marks:
+        [
+            new XsdocSpecType("font", null, ["font"]),
+            new XsdocSpecType("size", null, ["size"]),
+            new XsdocSpecType("color", null, ["color"]),
+            new XsdocSpecType("bold", null, []),
+            new XsdocSpecType("italic", null, []),
+            new XsdocSpecType("underline", null, []),
+        ],
+        MarkOrder: XsdocMarkTypes.CanonicalOrder,
+        Fonts: XsdocValues.Fonts,
+        FontCatalog: BuildFontCatalog(),
+        ParagraphAligns: XsdocValues.ParagraphAligns,
+        ImageAligns: XsdocValues.ImageAligns,
+        BorderStyles: XsdocValues.BorderStyles,
+        LengthUnits: XsdocValues.LengthUnits,
+        Limits: new XsdocSpecLimits(
+            1048576, 200, 32, 262144,
+            6d, 72d,
+            8d, 14d,
+            1d, 200d,
+            1, 9, 1, 500,
+            0d, 210d, 0d, 297d,
+            5d, 210d, 5d, 297d),
+        Vocabulary: XsdocPreamble.Vocabulary);
+
+    /// <summary>Projects the font catalogue families into spec entries.</summary>
+    private static XsdocSpecFont[] BuildFontCatalog()
+    {
+        // Reads Families once so the count used for sizing and the loop bound come from the same
+        // list.
+        var families = XsdocFontCatalog.Families;
+        // The array has one slot per family and keeps catalogue order, so the fontCatalog entries
+        // in the JSON follow the catalogue's own order.
+        var fonts = new XsdocSpecFont[families.Count];
+        for (var i = 0; i < families.Count; i++)
+        {
+            var family = families[i];
+            // Copies each field across, including Implicit and Fallback, so the spec matches the
+            // catalogue one to one.
+            fonts[i] = new XsdocSpecFont(
+                family.Id, family.DisplayName, family.Category,
+                family.CssFamily, family.Fallback, family.Implicit);
+        }
+        return fonts;
+    }
+}
