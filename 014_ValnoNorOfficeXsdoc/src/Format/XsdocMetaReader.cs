@@ -222,6 +222,7 @@ public static class XsdocMetaReader
 
         var list = new List<XsdocFontUse>();
         var ids = new HashSet<string>(StringComparer.Ordinal);
+        var duplicate = false;
 
         while (reader.Read() && reader.TokenType != JsonTokenType.EndArray)
         {
@@ -244,16 +245,13 @@ public static class XsdocMetaReader
             }
 
             // Ordinal comparison. Ids have already been restricted to lowercase, so no case
-            // folding is needed.
-            if (!ids.Add(result.Font.Id))
-            {
-                return XsdocOutcomeFonts.Fail(XsdocMetaError.DuplicateId);
-            }
+            // folding is needed. A repeat is reported after the array, so the count check wins.
+            duplicate |= !ids.Add(result.Font.Id);
 
             list.Add(result.Font);
         }
 
-        return XsdocOutcomeFonts.Ok(list);
+        return duplicate ? XsdocOutcomeFonts.Fail(XsdocMetaError.DuplicateId) : XsdocOutcomeFonts.Ok(list);
     }
 
     private readonly struct XsdocOutcomeFont

@@ -382,7 +382,7 @@ internal sealed class XsdocLatexParserCore
 
             if (XsdocAttrRules.CheckSectionGeometry(attrs) is { } geometryError)
             {
-                Fail(geometryError.Rule, geometryError.Message, lineStart, lineEnd);
+                Fail(geometryError.Key, geometryError.Message, lineStart, lineEnd);
                 return null;
             }
 
@@ -506,7 +506,7 @@ internal sealed class XsdocLatexParserCore
                 string value = _src[(start + VSpacePrefix.Length)..(end - 1)];
                 if (XsdocAttrRules.CheckSpace("vspace", value) is { } error)
                 {
-                    return Fail(error.Rule, error.Message, start, end);
+                    return Fail(error.Key, error.Message, start, end);
                 }
                 if (!AddRawBlock(start, end, sectionIndex, blocks, out line)) { return false; }
                 continue;
@@ -625,7 +625,7 @@ internal sealed class XsdocLatexParserCore
         string align = _src[(argOpen + 1)..(end - 1)];
         if (XsdocAttrRules.CheckParagraphAlign(align) is { } alignError)
         {
-            return Fail(alignError.Rule, alignError.Message, argOpen, end);
+            return Fail(alignError.Key, alignError.Message, argOpen, end);
         }
 
         int endAlignLine = -1;
@@ -942,7 +942,7 @@ internal sealed class XsdocLatexParserCore
                 if (!ReadSimpleArgument(nameEnd, limit, start, out string length, out int lengthEnd)) { return false; }
                 if (XsdocAttrRules.CheckSpace("hspace", length) is { } spaceError)
                 {
-                    return Fail(spaceError.Rule, spaceError.Message, start, lengthEnd);
+                    return Fail(spaceError.Key, spaceError.Message, start, lengthEnd);
                 }
                 acc.AddNode(XsdocNodeFactory.RawInline(_src[start..lengthEnd], CopyMarks(marks)), start, lengthEnd);
                 p = lengthEnd;
