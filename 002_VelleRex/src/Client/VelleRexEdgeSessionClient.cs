@@ -18,6 +18,7 @@ public sealed partial class VelleRexEdgeSessionClient : IAsyncDisposable
     public const string ChatHubRelativePath = "/hubs/chat";
     public const string ReceiveChatEventMethod = "ReceiveChatEvent";
     public const string GetPresenceSnapshotMethod = "GetPresenceSnapshotAsync";
+    public const string ServerNotRunningMessage = "The chat server is not running.";
     internal const string PassiveQuery = "ns_passive=1";
     internal const string PassiveMetadataKey = "x-vellerex-passive";
     /// <summary>
