@@ -314,7 +314,7 @@ public sealed class DesktopMediaEncoderFactory
         if (candidate.Pass == EncoderPass.Vp8)
         {
             var target = Vp8Profile.Cap(request);
-            target.CpuUsed = EncoderTuning.CpuUsedFor(request);
+            target = target with { CpuUsed = EncoderTuning.CpuUsedFor(request) };
             return new AdaptiveVp8Encoder(candidate, request, target, session, probe);
         }
         return new DirectVideoEncoder(candidate, request, session);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ValnoNor.ClientsV2.Media.Protocol;
-using PelvaVo.Types.Extensions;
 
 namespace ValnoNor.ClientsV2.Media.FFmpeg;
 

@@ -459,13 +459,13 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
         var oversize = _gate.OversizePackets;
         var withheld = _gate.WithheldPackets;
         _logger.LogDebugLazy(() => "Encoded packet dropped for size; withholding deltas until a keyframe",
-            getDetails: () => new Dictionary<string, object>
+            dataLazy: () => new Dictionary<string, object>
             {
                 ["bytes"] = packet.SizeBytes, ["cap"] = MaxEncodedPacketBytes, ["keyframe"] = packet.IsKeyframe,
                 ["gapOpened"] = opened, ["oversizePackets"] = oversize, ["withheldPackets"] = withheld,
                 ["suppressed"] = decision.SuppressedCount,
             },
-            callPath: "media.ffmpeg.encoder.packet_gap");
+            eventName: "media.ffmpeg.encoder.packet_gap");
     }
 
     private void LogGapClosed()
@@ -476,11 +476,11 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
         var withheld = _gate.WithheldPackets;
         var gaps = _gate.Gaps;
         _logger.LogDebugLazy(() => "Keyframe packet closed a packet gap",
-            getDetails: () => new Dictionary<string, object>
+            dataLazy: () => new Dictionary<string, object>
             {
                 ["withheldPackets"] = withheld, ["gaps"] = gaps,
             },
-            callPath: "media.ffmpeg.encoder.packet_gap_closed");
+            eventName: "media.ffmpeg.encoder.packet_gap_closed");
     }
 
     private void LogGapGaveUp()
@@ -490,11 +490,11 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
         if (!decision.Emit) return;
         var gaveUp = _gate.GaveUp;
         _logger.LogDebugLazy(() => "Packet gap abandoned after repeated forced keyframes produced no keyframe packet",
-            getDetails: () => new Dictionary<string, object>
+            dataLazy: () => new Dictionary<string, object>
             {
                 ["maxRearms"] = 5, ["gaveUp"] = gaveUp,
             },
-            callPath: "media.ffmpeg.encoder.packet_gap_gave_up");
+            eventName: "media.ffmpeg.encoder.packet_gap_gave_up");
     }
 
     private void LogInputDropped()
@@ -503,8 +503,8 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
         var decision = _logLimiter.Observe("encoder", 48, "input_dropped", DateTimeOffset.UtcNow);
         if (!decision.Emit) return;
         _logger.LogDebugLazy(() => "Encoder dropped an input frame after EAGAIN",
-            getDetails: () => new Dictionary<string, object> { ["call"] = "send_frame" },
-            callPath: "media.ffmpeg.encoder.input_dropped");
+            dataLazy: () => new Dictionary<string, object> { ["call"] = "send_frame" },
+            eventName: "media.ffmpeg.encoder.input_dropped");
     }
 
     private void LogUnmappedPts(long packetPts, long fallbackMicros)
@@ -513,8 +513,8 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
         var decision = _logLimiter.Observe("encoder", 48, "pts_unmapped", DateTimeOffset.UtcNow);
         if (!decision.Emit) return;
         _logger.LogDebugLazy(() => "Encoded packet pts was not in the ring",
-            getDetails: () => new Dictionary<string, object> { ["packetPts"] = packetPts, ["ptsMicros"] = fallbackMicros },
-            callPath: "media.ffmpeg.encoder.pts_unmapped");
+            dataLazy: () => new Dictionary<string, object> { ["packetPts"] = packetPts, ["ptsMicros"] = fallbackMicros },
+            eventName: "media.ffmpeg.encoder.pts_unmapped");
     }
 
     // AVFrame.linesize is the allocation's chosen stride, not the width, so each

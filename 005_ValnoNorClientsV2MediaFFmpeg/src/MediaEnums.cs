@@ -70,6 +70,7 @@ public enum VideoPixelFormat
     Nv12,
     Bgra,
     Yuyv,
+    Bgr0,
 }
 
 public enum VideoSourceKind

@@ -236,7 +236,7 @@ internal sealed class TierFallbackVideoEncoder : IDesktopVideoEncoder
         }
         _discontinuity = false;
         var frame = encoded.Value;
-        frame.Discontinuity = true;
+        frame = frame with { Discontinuity = true };
         return new Result<EncodedVideoFrame, string>(frame);
     }
 }

@@ -12,13 +12,3 @@ public readonly record struct VideoFrameBuffer(
     int Height,
     ReadOnlyMemory<byte> Data,
     long PtsMicros);
-
-/// <summary>Pixel layouts accepted for one video frame.</summary>
-public enum VideoPixelFormat
-{
-    /// <summary>Packed 8-bit BGR, no alpha.</summary>
-    Bgr24,
-
-    /// <summary>Packed 4:2:2 YUYV.</summary>
-    Yuyv422,
-}

@@ -14,7 +14,7 @@ internal static class VideoFrameLayout
     /// </summary>
     public static Result<int, string> ExpectedBytes(VideoPixelFormat format, int width, int height)
     {
-        if (format is not (VideoPixelFormat.I420 or VideoPixelFormat.NV12))
+        if (format is not (VideoPixelFormat.I420 or VideoPixelFormat.Nv12))
         {
             return new Result<int, string>("Video frame format is not I420 or NV12.", InvalidArgumentCode);
         }

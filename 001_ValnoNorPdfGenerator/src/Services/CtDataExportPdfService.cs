@@ -201,8 +201,8 @@ public class CtDataExportPdfService
                                 table.Cell().Text(text =>
                                     text.Span(template.CurrencySymbolAlignment switch
                                     {
-                                        CurrencySymbolAlignment.Before => $"{template.CurrencyFormat} {costsExclTax}",
-                                        CurrencySymbolAlignment.After => $"{costsExclTax} {template.CurrencyFormat}",
+                                        CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {costsExclTax}",
+                                        CurrencySymbolAlignment.Post => $"{costsExclTax} {template.CurrencyFormat}",
                                         _ => throw new ArgumentOutOfRangeException()
                                     }));
 
@@ -211,8 +211,8 @@ public class CtDataExportPdfService
                                 table.Cell().Text(text =>
                                     text.Span(template.CurrencySymbolAlignment switch
                                     {
-                                        CurrencySymbolAlignment.Before => $"{template.CurrencyFormat} {costsTaxAmount}",
-                                        CurrencySymbolAlignment.After => $"{costsTaxAmount} {template.CurrencyFormat}",
+                                        CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {costsTaxAmount}",
+                                        CurrencySymbolAlignment.Post => $"{costsTaxAmount} {template.CurrencyFormat}",
                                         _ => throw new ArgumentOutOfRangeException()
                                     }));
 
@@ -220,8 +220,8 @@ public class CtDataExportPdfService
                                 table.Cell().Text(text =>
                                     text.Span(template.CurrencySymbolAlignment switch
                                     {
-                                        CurrencySymbolAlignment.Before => $"{template.CurrencyFormat} {costsTaxAmount + costsExclTax}",
-                                        CurrencySymbolAlignment.After => $"{costsTaxAmount + costsExclTax} {template.CurrencyFormat}",
+                                        CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {costsTaxAmount + costsExclTax}",
+                                        CurrencySymbolAlignment.Post => $"{costsTaxAmount + costsExclTax} {template.CurrencyFormat}",
                                         _ => throw new ArgumentOutOfRangeException()
                                     }));
 
@@ -236,8 +236,8 @@ public class CtDataExportPdfService
                                 table.Cell().Text(text =>
                                     text.Span(template.CurrencySymbolAlignment switch
                                     {
-                                        CurrencySymbolAlignment.Before => $"{template.CurrencyFormat} {netTax}",
-                                        CurrencySymbolAlignment.After => $"{netTax} {template.CurrencyFormat}",
+                                        CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {netTax}",
+                                        CurrencySymbolAlignment.Post => $"{netTax} {template.CurrencyFormat}",
                                         _ => throw new ArgumentOutOfRangeException()
                                     }));
 
@@ -245,8 +245,8 @@ public class CtDataExportPdfService
                                 table.Cell().Text(text =>
                                     text.Span(template.CurrencySymbolAlignment switch
                                     {
-                                        CurrencySymbolAlignment.Before => $"{template.CurrencyFormat} {netEarnings}",
-                                        CurrencySymbolAlignment.After => $"{netEarnings} {template.CurrencyFormat}",
+                                        CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {netEarnings}",
+                                        CurrencySymbolAlignment.Post => $"{netEarnings} {template.CurrencyFormat}",
                                         _ => throw new ArgumentOutOfRangeException()
                                     }));
 
@@ -287,11 +287,11 @@ public class CtDataExportPdfService
     {
         ExportStatusBucket bucket = record.HasStatusBucket
             ? (ExportStatusBucket)record.StatusBucket
-            : ExportStatusBucket.Finalized;
+            : ExportStatusBucket.Paid;
         return bucket switch
         {
-            ExportStatusBucket.Finalized => CustomerBillStatus.Finalized.GetLocalName(language),
-            ExportStatusBucket.Active => locales.Unpaid,
+            ExportStatusBucket.Paid => CustomerBillStatus.Paid.GetLocalName(language),
+            ExportStatusBucket.Unpaid => locales.Unpaid,
             ExportStatusBucket.NotFinalized => locales.OthersNotFinalized,
             _ => locales.OthersNotFinalized
         };
@@ -387,7 +387,7 @@ public class CtDataExportPdfService
             // Rows are grouped by the numeric value of the status bucket, with missing buckets
             // treated as finalized, and then sorted by item name within each group. Changing the
             // enum's numeric order changes the group order.
-            foreach (var record in soldItems.OrderBy(x => x.HasStatusBucket ? (int)x.StatusBucket : (int)ExportStatusBucket.Finalized)
+            foreach (var record in soldItems.OrderBy(x => x.HasStatusBucket ? (int)x.StatusBucket : (int)ExportStatusBucket.Paid)
                 .ThenBy(x => x.ItemName))
             {
                 // The counter starts at 1 before use, so the first row is odd and gets the light
@@ -409,8 +409,8 @@ public class CtDataExportPdfService
                 {
                     return template.CurrencySymbolAlignment switch
                     {
-                        CurrencySymbolAlignment.Before => $"{template.CurrencyFormat} {amount.ToDisplayFormatString()}",
-                        CurrencySymbolAlignment.After => $"{amount.ToDisplayFormatString()} {template.CurrencyFormat}",
+                        CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {amount.ToDisplayFormatString()}",
+                        CurrencySymbolAlignment.Post => $"{amount.ToDisplayFormatString()} {template.CurrencyFormat}",
                         _ => throw new ArgumentOutOfRangeException()
                     };
                 }
@@ -585,8 +585,8 @@ public class CtDataExportPdfService
 
                     string fullAmountString = template.CurrencySymbolAlignment switch
                     {
-                        CurrencySymbolAlignment.Before => template.CurrencyFormat + " " + decimalAmountString,
-                        CurrencySymbolAlignment.After => decimalAmountString + " " + template.CurrencyFormat,
+                        CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + decimalAmountString,
+                        CurrencySymbolAlignment.Post => decimalAmountString + " " + template.CurrencyFormat,
                         _ => throw new ArgumentOutOfRangeException()
                     };
 
@@ -727,8 +727,8 @@ public class CtDataExportPdfService
 
                     return template.CurrencySymbolAlignment switch
                     {
-                        CurrencySymbolAlignment.Before => template.CurrencyFormat + " " + decimalAmountString,
-                        CurrencySymbolAlignment.After => decimalAmountString + " " + template.CurrencyFormat,
+                        CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + decimalAmountString,
+                        CurrencySymbolAlignment.Post => decimalAmountString + " " + template.CurrencyFormat,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                 }
@@ -892,7 +892,7 @@ public class CtDataExportPdfService
         // tax is added on top.
         var (totalNotTaxed, _) = BillLineTaxCalculator.Compute(
             unitPrice, taxRate.Value,
-            record.TaxIncludedInPrice ? TaxScheme.TaxIncludedInPrice : TaxScheme.TaxExcludedFromPrice,
+            record.TaxIncludedInPrice ? TaxScheme.TaxIncludedInProduct : TaxScheme.TaxExcludedFromProduct,
             (int)record.Sales);
 
         return totalNotTaxed;
@@ -911,7 +911,7 @@ public class CtDataExportPdfService
 
         var (totalNotTaxed, taxAmount) = BillLineTaxCalculator.Compute(
             unitPrice, taxRate.Value,
-            record.TaxIncludedInPrice ? TaxScheme.TaxIncludedInPrice : TaxScheme.TaxExcludedFromPrice,
+            record.TaxIncludedInPrice ? TaxScheme.TaxIncludedInProduct : TaxScheme.TaxExcludedFromProduct,
             (int)record.Sales);
 
         // Returns the amount without tax plus the tax for the whole line, i.e. the total including
@@ -927,8 +927,8 @@ public class CtDataExportPdfService
     {
         return record.TaxScheme switch
         {
-            TaxScheme.TaxIncludedInPrice => TaxManager.GetPriceWithoutTax(record.CostAmount, record.CostTaxPercentage),
-            TaxScheme.TaxExcludedFromPrice => record.CostAmount,
+            TaxScheme.TaxIncludedInProduct => TaxManager.GetPriceWithoutTax(record.CostAmount, record.CostTaxPercentage),
+            TaxScheme.TaxExcludedFromProduct => record.CostAmount,
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -941,8 +941,8 @@ public class CtDataExportPdfService
     {
         return record.TaxScheme switch
         {
-            TaxScheme.TaxIncludedInPrice => TaxManager.GetTaxFromTotal(record.CostAmount, record.CostTaxPercentage),
-            TaxScheme.TaxExcludedFromPrice => TaxManager.GetAddedTaxToPrice(record.CostAmount, record.CostTaxPercentage),
+            TaxScheme.TaxIncludedInProduct => TaxManager.GetTaxFromTotal(record.CostAmount, record.CostTaxPercentage),
+            TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(record.CostAmount, record.CostTaxPercentage),
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -955,8 +955,8 @@ public class CtDataExportPdfService
     {
         return record.TaxScheme switch
         {
-            TaxScheme.TaxIncludedInPrice => record.CostAmount,
-            TaxScheme.TaxExcludedFromPrice => TaxManager.GetPriceWithTax(record.CostAmount, record.CostTaxPercentage),
+            TaxScheme.TaxIncludedInProduct => record.CostAmount,
+            TaxScheme.TaxExcludedFromProduct => TaxManager.GetPriceWithTax(record.CostAmount, record.CostTaxPercentage),
             _ => throw new ArgumentOutOfRangeException()
         };
     }

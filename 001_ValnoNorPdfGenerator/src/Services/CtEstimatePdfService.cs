@@ -183,14 +183,14 @@ public class CtEstimatePdfService
                 });
             });
 
-            return document;
+            return new(document);
         }
         catch (Exception exception)
         {
             _logger.LogError(exception, _locales.Repo.CouldNotGeneratePdf);
             // The exception message is returned as the error side of the Result, while the logged
             // message is the localized one.
-            return exception.Message;
+            return new(exception.Message);
         }
     }
 
@@ -491,8 +491,8 @@ public class CtEstimatePdfService
             // must be added to both this switch and the one below.
             return x.TaxScheme switch
             {
-                TaxScheme.TaxIncluded => TaxManager.GetPriceWithoutTax(x.ProductUnitPrice, x.TaxRate),
-                TaxScheme.TaxExcluded => x.ProductUnitPrice,
+                TaxScheme.TaxIncludedInProduct => TaxManager.GetPriceWithoutTax(x.ProductUnitPrice, x.TaxRate),
+                TaxScheme.TaxExcludedFromProduct => x.ProductUnitPrice,
                 _ => throw new ArgumentOutOfRangeException()
             } * x.Count;
         });
@@ -502,8 +502,8 @@ public class CtEstimatePdfService
         {
             return x.TaxScheme switch
             {
-                TaxScheme.TaxIncluded => TaxManager.GetTaxFromTotal(x.ProductUnitPrice, x.TaxRate),
-                TaxScheme.TaxExcluded => TaxManager.GetAddedTaxToPrice(x.ProductUnitPrice, x.TaxRate),
+                TaxScheme.TaxIncludedInProduct => TaxManager.GetTaxFromTotal(x.ProductUnitPrice, x.TaxRate),
+                TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(x.ProductUnitPrice, x.TaxRate),
                 _ => throw new ArgumentOutOfRangeException()
             } * x.Count;
         });

@@ -56,8 +56,8 @@ public sealed class CtIncomingDocumentPdfService
             // when debug logging is enabled.
             _logger.LogDebugLazy(
                 "Generated incoming document PDF",
-                id: "incoming_document_pdf.generated",
-                logParams: () => new Dictionary<string, Func<object>>
+                eventName: "incoming_document_pdf.generated",
+                dataLazy: () => new Dictionary<string, Func<object>>
                 {
                     ["isCreditNote"] = () => model.IsCreditNote,
                     ["isSelfBilled"] = () => model.IsSelfBilled,
@@ -81,7 +81,7 @@ public sealed class CtIncomingDocumentPdfService
                     ["isSelfBilled"] = model.IsSelfBilled,
                     ["lineCount"] = model.Lines.Count,
                 },
-                id: "incoming_document_pdf.failed");
+                eventName: "incoming_document_pdf.failed");
             // Only the message reaches the caller; the full exception with stack trace goes to the
             // log above.
             return new Result<byte[], string>(ex.Message);

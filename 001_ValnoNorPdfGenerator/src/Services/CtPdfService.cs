@@ -162,7 +162,7 @@ public class CtPdfService
             // This branch only logs. The settled amounts are computed just to attach their debug
             // code, and the status label is chosen later by Kind alone.
             if (paymentPresentation.Kind == BillPdfPaymentKind.StatusOnly
-                && bill.Status is not CustomerBillStatus.Paid and not CustomerBillStatus.PartiallyPaid)
+                && bill.Status is not CustomerBillStatus.Paid)
             {
                 var settledAmounts = bill.CalculateSettledAmounts();
                 _logger.LogDebugLazy(
@@ -278,10 +278,10 @@ public class CtPdfService
                     "YYYY/MM/DD" => "yyyy/MM/dd",
                     _ => "dd/MM/yyyy"
                 };
-                // Only ReceiptAttached events are listed, oldest first. A receipt with no amount
+                // Only Payment events are listed, oldest first. A receipt with no amount
                 // prints as 0.
                 foreach (var lifecycleEvent in bill.LifecycleEvents
-                             .Where(e => e.Kind == BillLifecycleEventKind.ReceiptAttached)
+                             .Where(e => e.Kind == BillLifecycleEventKind.Payment)
                              .OrderBy(e => e.OccurredAt))
                 {
                     var localEventTimeResult = _convertDateToLocal(timeZone, lifecycleEvent.OccurredAt);
@@ -324,11 +324,11 @@ public class CtPdfService
                             // header text, unlike the footer and logo, which throw.
                             switch (template.HeaderAlignment)
                             {
-                                case BillElementAlignment.Start:
+                                case BillElementAlignment.Left:
                                     column.Item().AlignLeft().Text(text =>
                                         text.Span(displayHeader).FontSize(headerSize).SemiBold());
                                     break;
-                                case BillElementAlignment.End:
+                                case BillElementAlignment.Right:
                                     column.Item().AlignRight().Text(text =>
                                         text.Span(displayHeader).FontSize(headerSize).SemiBold());
                                     break;
@@ -510,20 +510,20 @@ public class CtPdfService
                                         product.TaxPercentage,
                                         product.TaxScheme,
                                         item.SaleCount);
-                                    var lineTotalWithTax = lineMoney.Subtotal + lineMoney.TaxAmount;
+                                    var lineTotalWithTax = lineMoney.NoTaxUnitPrice + lineMoney.TaxUnitPrice;
                                     var offsetString = product.DiscountPercentage == decimal.Zero
                                         ? string.Empty
                                         : $" (-{product.DiscountPercentage}%)";
 
                                     itemsTable.Cell().AlignRight().AlignMiddle().Text(text =>
                                         {
-                                            // An alignment other than Start or End throws while
+                                            // An alignment other than Pre or Post throws while
                                             // the page is being laid out.
                                             text.Span(template.CurrencySymbolAlignment switch
                                             {
-                                                CurrencySymbolAlignment.Start =>
+                                                CurrencySymbolAlignment.Pre =>
                                                     template.CurrencyFormat + " " + CurrencyManager.ToCtFormatString(lineTotalWithTax),
-                                                CurrencySymbolAlignment.End =>
+                                                CurrencySymbolAlignment.Post =>
                                                     CurrencyManager.ToCtFormatString(lineTotalWithTax) + " " + template.CurrencyFormat,
                                                 _ => throw new ArgumentOutOfRangeException()
                                             }).FontSize(itemTextSize).SemiBold();
@@ -550,11 +550,11 @@ public class CtPdfService
 
                                 switch (template.FooterAlignment)
                                 {
-                                    case BillElementAlignment.Start:
+                                    case BillElementAlignment.Left:
                                         emptyRelContainer.AlignLeft().PaddingRight(10).Text(text =>
                                             text.Span(displayFooter));
                                         break;
-                                    case BillElementAlignment.End:
+                                    case BillElementAlignment.Right:
                                         emptyRelContainer.AlignRight().PaddingRight(10).Text(text =>
                                             text.Span(displayFooter));
                                         break;
@@ -573,7 +573,7 @@ public class CtPdfService
                                             priceRow.RelativeItem().AlignRight().Text(text =>
                                                 text.Span(_entityLocales.BtTotalExclTax).SemiBold());
                                             priceRow.RelativeItem().AlignRight().Text(text =>
-                                                text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.End
+                                                text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.Post
                                                     ? CurrencyManager.ToCtFormatString(bill.TotalNoTax) + " " +
                                                       template.CurrencyFormat
                                                     : template.CurrencyFormat + " " +
@@ -584,8 +584,8 @@ public class CtPdfService
                                             priceRow.RelativeItem().AlignRight().Text(text =>
                                                 text.Span(template.TaxName + ": ").SemiBold());
                                             priceRow.RelativeItem().AlignRight().Text(text =>
-                                                text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.End
-                                                    ? $"{bill.TaxAmount} {template.CurrencyFormat}"
+                                                text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.Post
+                                                    ? $"{CurrencyManager.ToDisplayFormatString(bill.TaxAmount)} {template.CurrencyFormat}"
                                                     : template.CurrencyFormat + " " +
                                                       CurrencyManager.ToDisplayFormatString(bill.TaxAmount)));
                                         });
@@ -594,7 +594,7 @@ public class CtPdfService
                                             priceRow.RelativeItem().AlignRight().Text(text =>
                                                 text.Span(_entityLocales.BtTotalInclTax + " ").SemiBold());
                                             priceRow.RelativeItem().AlignRight().Text(text =>
-                                                text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.End
+                                                text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.Post
                                                         ? CurrencyManager.ToDisplayFormatString(bill.TotalNoTax + bill.TaxAmount) +
                                                           " " + template.CurrencyFormat
                                                         : template.CurrencyFormat + " " +
@@ -613,7 +613,7 @@ public class CtPdfService
                                                     priceRow.RelativeItem().AlignRight().Text(text =>
                                                         text.Span(_entityLocales.BtAmountPaid).SemiBold());
                                                     priceRow.RelativeItem().AlignRight().Text(text =>
-                                                        text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.End
+                                                        text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.Post
                                                                 ? CurrencyManager.ToDisplayFormatString(settled.SettledTotal) +
                                                                   " " + template.CurrencyFormat
                                                                 : template.CurrencyFormat + " " +
@@ -625,7 +625,7 @@ public class CtPdfService
                                                     priceRow.RelativeItem().AlignRight().Text(text =>
                                                         text.Span(_entityLocales.BtAmountDue).SemiBold());
                                                     priceRow.RelativeItem().AlignRight().Text(text =>
-                                                        text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.End
+                                                        text.Span(template.CurrencySymbolAlignment == CurrencySymbolAlignment.Post
                                                                 ? CurrencyManager.ToDisplayFormatString(settled.OutstandingTotal) +
                                                                   " " + template.CurrencyFormat
                                                                 : template.CurrencyFormat + " " +
@@ -771,11 +771,11 @@ public class CtPdfService
         {
             switch (template.SubFooterAlignment)
             {
-                case BillElementAlignment.Start:
+                case BillElementAlignment.Left:
                     row.RelativeItem().AlignLeft().Text(text => { text.Span(template.SubFooter).FontSize(10); });
                     break;
 
-                case BillElementAlignment.End:
+                case BillElementAlignment.Right:
                     row.RelativeItem().AlignRight().Text(text => { text.Span(template.SubFooter).FontSize(10); });
                     break;
 
@@ -801,7 +801,7 @@ public class CtPdfService
         {
             // The name column is added before the logo for End and after it for Start. With
             // Center, no company name column is drawn.
-            if (template.LogoAlignment == BillElementAlignment.End)
+            if (template.LogoAlignment == BillElementAlignment.Right)
             {
                 GenColText();
             }
@@ -812,11 +812,11 @@ public class CtPdfService
                 var logoContainer = column.Item();
                 switch (template.LogoAlignment)
                 {
-                    case BillElementAlignment.Start:
+                    case BillElementAlignment.Left:
                         logoContainer = logoContainer.AlignLeft();
                         break;
 
-                    case BillElementAlignment.End:
+                    case BillElementAlignment.Right:
                         logoContainer = logoContainer.AlignRight();
                         break;
 
@@ -841,7 +841,7 @@ public class CtPdfService
                 logoContainer.Image(logoData).FitArea();
             });
 
-            if (template.LogoAlignment == BillElementAlignment.Start)
+            if (template.LogoAlignment == BillElementAlignment.Left)
             {
                 GenColText();
             }
@@ -855,12 +855,12 @@ public class CtPdfService
                 {
                     switch (template.CompanyDetailsAlignment)
                     {
-                        case BillElementAlignment.Start:
+                        case BillElementAlignment.Left:
                             column.Item().AlignLeft().AlignMiddle().Text(text =>
                                 text.Span(template.CompanyName).FontSize(fontSize).SemiBold());
                             break;
 
-                        case BillElementAlignment.End:
+                        case BillElementAlignment.Right:
                             column.Item().AlignRight().AlignMiddle().Text(text =>
                                 text.Span(template.CompanyName).FontSize(fontSize).SemiBold());
                             break;

@@ -55,7 +55,7 @@ namespace ValnoNorPdfGenerator.Services
                         ProductName = "XaloPhone M91",
                         ProductUnitPrice = 399.99M,
                         Count = 2,
-                        TaxScheme = TaxScheme.TaxExclusive,
+                        TaxScheme = TaxScheme.TaxExcludedFromProduct,
                         TaxRate = 20.0M
                     },
                     new()
@@ -65,7 +65,7 @@ namespace ValnoNorPdfGenerator.Services
                         ProductName = "LP Laptop Z3900-B 16/1024",
                         ProductUnitPrice = 899.95m,
                         Count = 1,
-                        TaxScheme = TaxScheme.TaxExclusive,
+                        TaxScheme = TaxScheme.TaxExcludedFromProduct,
                         TaxRate = 20.0m
                     }
                 ]
@@ -96,7 +96,7 @@ namespace ValnoNorPdfGenerator.Services
                         TaxPercentage = 20.0M,
                         Sku = "COM-REP-1",
                         DiscountPercentage = 0,
-                        Lifetime = ItemLifetime.Static,
+                        Lifetime = ItemLifetime.Permanent,
                     },
                     SaleCount = 1
                 },
@@ -113,7 +113,7 @@ namespace ValnoNorPdfGenerator.Services
                         TaxPercentage = 20.0M,
                         Sku = "U-ESPC-64",
                         DiscountPercentage = 0,
-                        Lifetime = ItemLifetime.Static,
+                        Lifetime = ItemLifetime.Permanent,
                     },
                     SaleCount = 2
                 }
@@ -127,9 +127,9 @@ namespace ValnoNorPdfGenerator.Services
                 // never built.
                 var noTax = x.Product.TaxScheme switch
                 {
-                    TaxScheme.TaxExclusive => TaxManager.GetPriceWithoutTax(x.Product.TotalPrice,
+                    TaxScheme.TaxExcludedFromProduct => TaxManager.GetPriceWithoutTax(x.Product.TotalPrice,
                         x.Product.TaxPercentage),
-                    TaxScheme.TaxInclusive => x.Product.TotalPrice,
+                    TaxScheme.TaxIncludedInProduct => x.Product.TotalPrice,
                     _ => throw new ArgumentOutOfRangeException()
                 };
 
@@ -137,9 +137,9 @@ namespace ValnoNorPdfGenerator.Services
                 // how the net price was taken above.
                 var taxAmt = x.Product.TaxScheme switch
                 {
-                    TaxScheme.TaxExclusive => TaxManager.GetTaxFromTotal(x.Product.TotalPrice,
+                    TaxScheme.TaxExcludedFromProduct => TaxManager.GetTaxFromTotal(x.Product.TotalPrice,
                         x.Product.TaxPercentage),
-                    TaxScheme.TaxInclusive => TaxManager.GetAddedTaxToPrice(x.Product.TotalPrice,
+                    TaxScheme.TaxIncludedInProduct => TaxManager.GetAddedTaxToPrice(x.Product.TotalPrice,
                         x.Product.TaxPercentage),
                     _ => throw new ArgumentOutOfRangeException()
                 };
@@ -168,7 +168,7 @@ namespace ValnoNorPdfGenerator.Services
                 {
                     LineItems = lineItems
                 },
-                Status = CustomerBillStatus.Requested,
+                Status = CustomerBillStatus.Unpaid,
                 PaymentMethod = "Credit Card",
                 Comments = "Note that warranties are only applicable with the manufacturer",
 
@@ -176,7 +176,7 @@ namespace ValnoNorPdfGenerator.Services
                 EasyId = "ID-102039",
                 DiscountTotal = 5.99M,
                 CurrencyDenomination = string.Empty,
-                CheckoutMethod = CustomerBillCheckoutMethod.CreditCard,
+                CheckoutMethod = CustomerBillCheckoutMethod.TerminalCheckout,
                 PreviousReferenceDocumentIds = ["F-2026-100", "F-2026-101"],
             };
 

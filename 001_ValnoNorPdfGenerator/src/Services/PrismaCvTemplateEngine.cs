@@ -199,10 +199,10 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 				// Two columns are used only when every title has at most 10 characters, so short
 				// names fit half the sidebar width. An empty skill list also passes this check and
 				// renders two empty columns.
-				var canDisplayStacked = _cvModel.BasicSkills.All(x => x.Title.Length <= 10);
+				var canDisplayStacked = _cvModel.BasicSkills.All(x => x.Key.Length <= 10);
 				if (canDisplayStacked)
 				{
-					_buildStackedSkills(_cvModel.BasicSkills.Select(x => x.Title).ToArray(), skillsCol);
+					_buildStackedSkills(_cvModel.BasicSkills.Select(x => x.Key).ToArray(), skillsCol);
 					return;
 				}
 
@@ -214,10 +214,10 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 					{
 						skillRow.AutoItem()
 							.AlignLeft()
-							.Text("- " + basicSkill.Title)
+							.Text("- " + basicSkill.Key)
 							.FontSize(13);
 
-						if (basicSkill.Relevancy != null)
+						if (basicSkill.Value != null)
 						{
 							skillRow.AutoItem()
 								.AlignLeft()
@@ -229,7 +229,7 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 
 							skillRow.AutoItem()
 								.AlignLeft()
-								.Text(basicSkill.Relevancy)
+								.Text(basicSkill.Value)
 								.FontSize(13);
 						}
 					});

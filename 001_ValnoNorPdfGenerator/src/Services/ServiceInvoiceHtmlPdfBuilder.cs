@@ -1,5 +1,3 @@
-using PelvaVo.Enums;
-
 namespace ValnoNorPdfGenerator.Services;
 
 public enum ExportFormat

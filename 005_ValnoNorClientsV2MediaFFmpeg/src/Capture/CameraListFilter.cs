@@ -11,7 +11,7 @@ namespace ValnoNor.ClientsV2.Media.FFmpeg.Capture {
 		/// keep it when a log line's trailing parenthesized media-type tag names video and drop it when the tag names audio without
 		/// video; a log line that is not a marker includes unconditionally.
 		/// </summary>
-		public static bool Keep( int nbMediaTypes, ReadOnlySpan<int> mediaTypes, string? logLine ) {
+		public static bool Keep( int nbMediaTypes, ReadOnlySpan<int> mediaTypes, string? logLine = null ) {
 			// A count with an empty span, or an empty list, means the types are unreadable, so
 			// classification falls back to the log line.
 			if ( nbMediaTypes > 0 && !mediaTypes.IsEmpty ) {

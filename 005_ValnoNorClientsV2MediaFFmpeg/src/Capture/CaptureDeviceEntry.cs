@@ -15,7 +15,7 @@ namespace ValnoNor.ClientsV2.Media.FFmpeg.Capture {
 		string UrlToken,
 		string Description,
 		bool Available,
-		string? UnavailableReason,
+		string? UnavailableReason = null,
 		int? DeviceNumber = null
 	);
 }

@@ -67,7 +67,7 @@ public static class CaptureOptionBuilder
                     options.Add(new CaptureOption(ListOptions, "true"));
                 break;
 
-            case CaptureFormatKind.DesktopCrop or CaptureFormatKind.DesktopMagnifier:
+            case CaptureFormatKind.Screen or CaptureFormatKind.Window:
                 // Desktop frame rates are clamped to 1..60, so 0 becomes "1" and 120 becomes "60".
                 options.Add(new CaptureOption(Framerate,
                     Math.Clamp(request.FramesPerSecond, 1, 60).ToString()));

@@ -147,6 +147,15 @@ public sealed partial class CapturePermissionProbe
     // CoreGraphics preflight: whether screen recording is already granted, without prompting.
     private static bool MacScreenAllowed() => OperatingSystem.IsMacOS() is false || CGPreflightScreenCaptureAccess() is not 0;
 
+    [LibraryImport("libobjc.A.dylib", StringMarshalling = StringMarshalling.Utf8)]
+    private static partial nint objc_getClass(string name);
+
+    [LibraryImport("libobjc.A.dylib", StringMarshalling = StringMarshalling.Utf8)]
+    private static partial nint sel_registerName(string name);
+
+    [LibraryImport("libobjc.A.dylib", EntryPoint = "objc_msgSend", StringMarshalling = StringMarshalling.Utf8)]
+    private static partial nint objc_msgSend_str(nint receiver, nint selector, string arg);
+
     [LibraryImport("libobjc.A.dylib", EntryPoint = "objc_msgSend")]
     private static partial nint objc_msgSend_status(nint receiver, nint selector, nint arg);
 

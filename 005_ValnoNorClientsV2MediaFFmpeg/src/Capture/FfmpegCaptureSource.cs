@@ -75,7 +75,7 @@ public sealed class FfmpegCaptureSource : ICaptureSource, IDisposable
 
             var infoStart = Stopwatch.GetTimestamp();
             if (AvDeviceNative.avformat_find_stream_info(format, 0) < 0) return new("avformat_find_stream_info failed.", 16212);
-            int stream = AvDeviceNative.av_find_best_stream(format, AvNative.MediaTypeVideo, -1, -1, 0, 0);
+            int stream = AvDeviceNative.av_find_best_stream(format, AvDeviceNative.MediaTypeVideo, -1, -1, 0, 0);
             if (stream < 0) return new("No video stream.", 16212);
             nint parameters = CodecParameters(format, stream);
             if (parameters == 0) return new("Stream has no codec parameters.", 16212);

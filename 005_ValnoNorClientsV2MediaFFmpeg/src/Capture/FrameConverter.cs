@@ -72,6 +72,7 @@ internal sealed class FrameConverter : IDisposable
         VideoPixelFormat.I420 => AvNative.av_get_pix_fmt("yuv420p"),
         VideoPixelFormat.Nv12 => AvNative.av_get_pix_fmt("nv12"),
         VideoPixelFormat.Bgra => AvNative.av_get_pix_fmt("bgra"),
+        VideoPixelFormat.Bgr0 => AvNative.av_get_pix_fmt("bgr0"),
         _ => -1,
     };
 

@@ -37,12 +37,14 @@ internal sealed class SwsBufferScale : IDisposable
             return new Result<VideoFrameBuffer, string>(source);
 
         Result<int, string> destinationBytes = FrameConverter.ByteCount(format, width, height);
-        if (destinationBytes.IsError || destinationBytes.Value is not { } byteCount)
+        if (destinationBytes.IsError)
             return new Result<VideoFrameBuffer, string>(destinationBytes.Error, destinationBytes.DebugCode);
+        var byteCount = destinationBytes.Value;
 
         Result<int, string> sourceBytes = FrameConverter.ByteCount(source.Format, source.Width, source.Height);
-        if (sourceBytes.IsError || sourceBytes.Value is not { } sourceByteCount)
+        if (sourceBytes.IsError)
             return new Result<VideoFrameBuffer, string>(sourceBytes.Error, sourceBytes.DebugCode);
+        var sourceByteCount = sourceBytes.Value;
 
         // The source must be array-backed, because ScaleInto pins the array; a native or
         // pooled-memory buffer is rejected here even if it is large enough.

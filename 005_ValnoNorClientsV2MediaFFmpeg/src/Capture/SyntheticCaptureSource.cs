@@ -56,8 +56,9 @@ public sealed class SyntheticCaptureSource : ICaptureSource
             request.OutputFormat,
             request.OutputWidth,
             request.OutputHeight);
-        if (length.IsError || length.Value is not { } byteCount)
+        if (length.IsError)
             return new Result<SyntheticCaptureSource, string>(length.Error, length.DebugCode);
+        var byteCount = length.Value;
 
         // Each preloaded frame uses its index as its timestamp and a no-op return, since its array
         // is not pooled.
@@ -89,18 +90,19 @@ public sealed class SyntheticCaptureSource : ICaptureSource
             request.OutputFormat,
             request.OutputWidth,
             request.OutputHeight);
-        if (length.IsError || length.Value is not { } byteCount)
+        if (length.IsError)
             return new Result<SyntheticCaptureSource, string>(length.Error, length.DebugCode);
+        var byteCount = length.Value;
 
         int fps = request.FramesPerSecond;
         logger.LogDebugLazy(() => "Synthetic capture started",
-            fieldsFactory: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["fps"] = fps,
                 ["width"] = request.OutputWidth,
                 ["height"] = request.OutputHeight,
             },
-            outcome: "media.ffmpeg.capture.synthetic_started");
+            eventName: "media.ffmpeg.capture.synthetic_started");
         return new Result<SyntheticCaptureSource, string>(new SyntheticCaptureSource(InfoFor(request), byteCount, fps, logger));
     }
 
@@ -130,8 +132,8 @@ public sealed class SyntheticCaptureSource : ICaptureSource
         if (stopped)
         {
             _logger?.LogDebugLazy(() => "Synthetic capture stopped",
-                fieldsFactory: Diagnostics,
-                outcome: "media.ffmpeg.capture.synthetic_stopped");
+                dataLazy: Diagnostics,
+                eventName: "media.ffmpeg.capture.synthetic_stopped");
         }
         else
         {

@@ -32,8 +32,8 @@ public static class OrgPlanCatalogSync {
     if (string.IsNullOrWhiteSpace(subscription.CatalogPlanKey)) {
       subscription.CatalogPlanKey = "stripe";
       logger.LogDebugLazy(() => "Backfilled CatalogPlanKey to stripe", null,
-        contextProvider: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId },
-        "orgPlan.catalogPlanKeyBackfill", diagnosticsCode: 14001);
+        dataLazy: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId },
+        "orgPlan.catalogPlanKeyBackfill", debugCode: 14001);
     }
     // Overages are only realigned for licensed or permanently free orgs; others keep their current
     // flag.
@@ -69,8 +69,8 @@ public static class OrgPlanCatalogSync {
     }
     subscription.CatalogPlanKey = "Pro";
     logger.LogDebugLazy(() => "Backfilled CatalogPlanKey to Pro", null,
-      contextProvider: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId, ["provider"] = provider.ToString(), ["catalogPlanKey"] = "Pro" },
-      "orgPlan.catalogPlanKeyBackfill", diagnosticsCode: 14001);
+      dataLazy: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId, ["provider"] = provider.ToString(), ["catalogPlanKey"] = "Pro" },
+      "orgPlan.catalogPlanKeyBackfill", debugCode: 14001);
   }
 
   /// <summary>
@@ -81,8 +81,8 @@ public static class OrgPlanCatalogSync {
     SetCatalogPlanKey(subscription, catalogPlanKey, logger);
     SetAllowMeteredOverages(subscription, false, logger);
     logger.LogDebugLazy(() => "Persisted IAP catalog plan key", null,
-      contextProvider: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId, ["catalogPlanKey"] = catalogPlanKey },
-      "iapPlan.attachCatalogKey", diagnosticsCode: 14009);
+      dataLazy: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId, ["catalogPlanKey"] = catalogPlanKey },
+      "iapPlan.attachCatalogKey", debugCode: 14009);
   }
 
   public static void ApplyPermanentlyFree(OrgSubscription subscription, ICtLogger logger) {
@@ -115,7 +115,7 @@ public static class OrgPlanCatalogSync {
     var previous = subscription.AllowMeteredOverages;
     subscription.AllowMeteredOverages = allowMeteredOverages;
     logger.LogDebugLazy(() => "Set AllowMeteredOverages", null,
-      contextProvider: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId, ["previous"] = previous, ["current"] = allowMeteredOverages },
-      "orgPlan.allowMeteredOveragesSet", diagnosticsCode: 14002);
+      dataLazy: () => new Dictionary<string, object?> { ["orgId"] = subscription.MetaOrgId, ["previous"] = previous, ["current"] = allowMeteredOverages },
+      "orgPlan.allowMeteredOveragesSet", debugCode: 14002);
   }
 }

@@ -16,4 +16,5 @@ public sealed record OrgPlanDefinition(
   string? PlayProductId = null,
   string? PlayBasePlanId = null,
   string? AppleProductId = null,
-  string? StripePriceId = null);
+  string? StripePriceId = null,
+  string? AppleBundleId = null);

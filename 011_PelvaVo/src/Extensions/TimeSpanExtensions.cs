@@ -8,5 +8,10 @@ namespace PelvaVo.Extensions
             // 12:00.
             return DateTime.MinValue.ToUniversalTime() + timeSpan;
         }
+
+        public static TimeSpan ToTimeSpan(this DateTime dateTime)
+        {
+            return dateTime - DateTime.MinValue.ToUniversalTime();
+        }
     }
 }

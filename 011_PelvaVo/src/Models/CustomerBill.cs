@@ -185,8 +185,8 @@ public class CustomerBill
 
         // Net and tax are summed separately from the per-line results, so any rounding in the
         // calculator happens per line before the totals are formed.
-        TotalNoTax = computations.Sum(x => x.LineNet);
-        TaxAmount = computations.Sum(x => x.LineTax);
+        TotalNoTax = computations.Sum(x => x.NoTaxUnitPrice);
+        TaxAmount = computations.Sum(x => x.TaxUnitPrice);
     }
 
     /// <summary>
@@ -201,7 +201,7 @@ public class CustomerBill
         {
             // zero refunds
             var legacy = BillSettlementCalculator.Calculate(CustomerBillSettlementKind.LegacySimple, Status,
-                TotalNoTax, TaxAmount, totalRefunded: 0);
+                TotalNoTax, TaxAmount, ledgerPaidSum: 0);
             return new(legacy);
         }
 
@@ -209,7 +209,7 @@ public class CustomerBill
         // instead of being counted as zero.
         if (LifecycleEvents is null)
         {
-            return new(ErrorsLibrary.LifecycleEventsNotLoaded);
+            return new(Data.DebugCodes.BillLifecycleEventsNotLoaded);
         }
 
         // Events with a null Amount count as 0. An empty collection gives a total of 0.

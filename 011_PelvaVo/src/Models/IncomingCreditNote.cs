@@ -6,7 +6,6 @@ using Google.Protobuf.WellKnownTypes;
 using Microsoft.EntityFrameworkCore;
 using PelvaVo.ResourceRepositories;
 using PelvaVo.StaticLib;
-using PelvaVo.Utility;
 using Formats = PelvaVo.ResourceRepositories.Formats;
 
 namespace PelvaVo.Models;

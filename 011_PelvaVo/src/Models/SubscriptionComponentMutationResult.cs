@@ -1,5 +1,3 @@
-using PelvaVo.Enums;
-
 namespace PelvaVo.Models;
 
 /// <summary>

@@ -34,27 +34,27 @@ public static class BillSettlementCalculator {
         decimal total = totalNoTax + taxAmount;
         if (status == CustomerBillStatus.Paid) {
             return new BillSettledAmounts(
-                PaidNoTax: totalNoTax,
-                PaidTax: taxAmount,
-                PaidTotal: total,
-                UnpaidNoTax: 0m,
-                UnpaidTax: 0m,
-                Unpaid: 0m,
-                CollectedPayments: 0m,
-                IsPaid: total > 0m,
-                Kind: CustomerBillSettlementKind.LegacySimple);
+                SettledNoTax: totalNoTax,
+                SettledTax: taxAmount,
+                SettledTotal: total,
+                OutstandingNoTax: 0m,
+                OutstandingTax: 0m,
+                OutstandingTotal: 0m,
+                LedgerPaidSum: 0m,
+                IsFullySettled: total > 0m,
+                SettlementKind: CustomerBillSettlementKind.LegacySimple);
         }
 
         return new BillSettledAmounts(
-            PaidNoTax: 0m,
-            PaidTax: 0m,
-            PaidTotal: 0m,
-            UnpaidNoTax: totalNoTax,
-            UnpaidTax: taxAmount,
-            Unpaid: total,
-            CollectedPayments: 0m,
-            IsPaid: false,
-            Kind: CustomerBillSettlementKind.LegacySimple);
+            SettledNoTax: 0m,
+            SettledTax: 0m,
+            SettledTotal: 0m,
+            OutstandingNoTax: totalNoTax,
+            OutstandingTax: taxAmount,
+            OutstandingTotal: total,
+            LedgerPaidSum: 0m,
+            IsFullySettled: false,
+            SettlementKind: CustomerBillSettlementKind.LegacySimple);
     }
 
     private static BillSettledAmounts CalculateFromLedger(CustomerBillSettlementKind kind, decimal totalNoTax, decimal taxAmount, decimal ledgerPaidSum) {
@@ -95,14 +95,14 @@ public static class BillSettlementCalculator {
     /// </summary>
     private static BillSettledAmounts Zeros(CustomerBillSettlementKind kind, decimal ledgerPaidSum) {
         return new BillSettledAmounts(
-            PaidNoTax: 0m,
-            PaidTax: 0m,
-            PaidTotal: 0m,
-            UnpaidNoTax: 0m,
-            UnpaidTax: 0m,
-            Unpaid: 0m,
-            CollectedPayments: ledgerPaidSum,
-            IsPaid: false,
-            Kind: kind);
+            SettledNoTax: 0m,
+            SettledTax: 0m,
+            SettledTotal: 0m,
+            OutstandingNoTax: 0m,
+            OutstandingTax: 0m,
+            OutstandingTotal: 0m,
+            LedgerPaidSum: ledgerPaidSum,
+            IsFullySettled: false,
+            SettlementKind: kind);
     }
 }

@@ -276,8 +276,8 @@ public class InputValidator
         if (frenchIdResult.IsError)
             return new VoidResult<string>(frenchIdResult.Error, frenchIdResult.DebugCode);
         
-        customer.SirenFrance = frenchIdResult.Value.frenchSiren;
-        customer.SiretFrance = frenchIdResult.Value.frenchSiret;
+        customer.SirenFrance = frenchIdResult.Value.Siren;
+        customer.SiretFrance = frenchIdResult.Value.Siret;
 
         // Normalized the same way as email: blank becomes null, otherwise trimmed, before the
         // length limit is applied.
