@@ -12,7 +12,7 @@ public static class ClientsV2UpdateUrlManager
     private const string MacOsArm64ConfigPrefix = "macos_arm64_v2_config";
 
     /// <summary>
-    /// VelleRex publish prefix: when <see cref="ClientsV2MelvotecModeId.VelleRex"/>, CDN config keys use this segment.
+    /// VelleRex publish prefix: when <see cref="ClientsV2MelvotecModeId.VelleRexApp"/>, CDN config keys use this segment.
     /// </summary>
     private const string VelleRexPrefix = "vellerex_";
 
@@ -24,7 +24,7 @@ public static class ClientsV2UpdateUrlManager
         return $"{ReleasesCdnBase}{KeyPrefix(xsMode)}{MsiConfigPrefix}_{NormalizeMode(appMode)}.json";
     }
 
-    /// <summary>Latest MSI for the mode (VelleRex uses its own <c>vellerex_</c> blob prefix when <paramref name="xsMode"/> is <see cref="ClientsV2MelvotecModeId.VelleRex"/>).</summary>
+    /// <summary>Latest MSI for the mode (VelleRex uses its own <c>vellerex_</c> blob prefix when <paramref name="xsMode"/> is <see cref="ClientsV2MelvotecModeId.VelleRexApp"/>).</summary>
     public static string LatestMsiUrl(string appMode, ClientsV2MelvotecModeId xsMode = default)
     {
         return $"{ReleasesCdnBase}{MsiKeyPrefix(xsMode)}_latest_{NormalizeMode(appMode)}.msi";
@@ -84,16 +84,16 @@ public static class ClientsV2UpdateUrlManager
         => IsVelleRex(xsMode) ? "vellerex_clientsv2_macos_update_" : "clientsv2_macos_update_";
 
     private static bool IsVelleRex(ClientsV2MelvotecModeId xsMode) =>
-        xsMode == ClientsV2MelvotecModeId.VelleRex;
+        xsMode == ClientsV2MelvotecModeId.VelleRexApp;
 
     private static string KeyPrefix(ClientsV2MelvotecModeId xsMode) =>
-        xsMode == ClientsV2MelvotecModeId.VelleRex ? VelleRexPrefix : string.Empty;
+        xsMode == ClientsV2MelvotecModeId.VelleRexApp ? VelleRexPrefix : string.Empty;
 
     private static string MsiKeyPrefix(ClientsV2MelvotecModeId xsMode) =>
-        xsMode == ClientsV2MelvotecModeId.VelleRex ? "vellerex_win_x64_msi_v2" : MsiPrefix;
+        xsMode == ClientsV2MelvotecModeId.VelleRexApp ? "vellerex_win_x64_msi_v2" : MsiPrefix;
 
     private static string PkgKeyPrefix(ClientsV2MelvotecModeId xsMode) =>
-        xsMode == ClientsV2MelvotecModeId.VelleRex ? "vellerex_macos_arm64_v2" : MacOsArm64PkgPrefix;
+        xsMode == ClientsV2MelvotecModeId.VelleRexApp ? "vellerex_macos_arm64_v2" : MacOsArm64PkgPrefix;
 
     private static string NormalizeMode(string appMode)
     {

@@ -80,7 +80,7 @@ public static class ConfigurationProvider
             }
 
         }
-        else if (mode == AppEnvMode.Staging)
+        else if (mode == AppEnvMode.Test)
         {
             if (platform == AppPlatform.Web)
             {

@@ -1,4 +1,3 @@
-using LorviZo.Net.MessagePipe.EventDataStream;
 using LorviZo.Net.MessagePipe;
 using Google.Protobuf.WellKnownTypes;
 using PelvaVo.Types;
@@ -33,7 +32,7 @@ public class AnalyticsService : IAsyncDisposable
     /// </summary>
     public async Task<VoidResult<string>> InitializeAsync()
     {
-        var streamRes = await _server.OpenAnalyticsStream();
+        var streamRes = await _server.CreateAnalyticsStreamHandle();
         if (streamRes.IsError) return new VoidResult<string>(streamRes.Error);
         _streamHandle = streamRes.Value;
         return VoidResult<string>.Success;

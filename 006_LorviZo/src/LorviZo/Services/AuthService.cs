@@ -1,4 +1,3 @@
-using LorviZo.Events;
 using LorviZo.Net.MessagePipe;
 using PelvaVo.Extensions;
 using PelvaVo.Models;

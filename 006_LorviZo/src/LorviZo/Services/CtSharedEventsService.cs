@@ -151,7 +151,7 @@ namespace LorviZo.Services
     /// <summary>
     /// Event arg for login state change
     /// </summary>
-    public record struct LoginStateChangeEventArgs(bool LoggedIn, Bearer Bearer);
+    public record struct LoginStateChangeEventArgs(bool LoggedIn, Bearer Bearer = null!);
     /// <summary>
     /// Event arg for a guest user registering
     /// </summary>

@@ -23,7 +23,7 @@ namespace LorviZo.Services
         /// </summary>
         public async Task<VoidResult<string>> ExportDataAsync(string filePath, Action<uint> progressCallback, CancellationToken cancellationToken)
         {
-            var records = mServer.GetCustomersContactRecordsStream(progressCallback);
+            var records = mServer.ExportCustomerInformationBySession(progressCallback);
             return (await mSerializer.WriteLargeSetToFileAsync(filePath, records, cancellationToken));
         }
     }

@@ -449,7 +449,7 @@ namespace LorviZo.Services
                 var response = await client.CreateProfileRpcAsync(request);
                 // The profile endpoints report errors through Status and InfoMessage rather than
                 // Meta like the other exchanges.
-                if (response.Status is CtStatusCode.Error)
+                if (response.Status is CtStatusCode.Fail)
                 {
                     return new Result<UserProfile, string>(response.InfoMessage);
                 }
@@ -472,7 +472,7 @@ namespace LorviZo.Services
             var request = new GetProfilesMessage();
 
             var response = await client.GetProfilesRpcAsync(request);
-            if (response.Status is CtStatusCode.Error)
+            if (response.Status is CtStatusCode.Fail)
             {
                 return new Result<(User User, UserProfile Profile)[], string>(response.InfoMessage);
             }
@@ -496,7 +496,7 @@ namespace LorviZo.Services
             };
 
             var response = await client.UpdateProfileRpcAsync(request);
-            if (response.Status is CtStatusCode.Error)
+            if (response.Status is CtStatusCode.Fail)
             {
                 return new Result<UserProfile , string>(response.InfoMessage);
             }
@@ -515,7 +515,7 @@ namespace LorviZo.Services
                 };
 
                 var response = await client.SetMyDateOfBirthRpcAsync(request);
-                if (response.Status is CtStatusCode.Error)
+                if (response.Status is CtStatusCode.Fail)
                 {
                     return new Result<UserProfile , string>(response.InfoMessage);
                 }

@@ -23,7 +23,7 @@ public partial class ServerService
                 Language = (int)language
             });
 
-            if (result.Status == ValnoNor.Proto.CtStatusCode.Failure)
+            if (result.Status == ValnoNor.Proto.CtStatusCode.Fail)
             {
                 return new VoidResult<string>(result.InfoMessage);
             }
@@ -49,7 +49,7 @@ public partial class ServerService
                 FileName = fileName
             });
 
-            if (result.Status == ValnoNor.Proto.CtStatusCode.Failure)
+            if (result.Status == ValnoNor.Proto.CtStatusCode.Fail)
             {
                 return new Result<UserProfile, string>(result.InfoMessage);
             }
@@ -75,7 +75,7 @@ public partial class ServerService
             var client = new ValnoNor.Proto.ProfileExchange.ProfileExchangeClient(_handler.Invoker);
             var result = await client.ClearMyProfilePictureRpcAsync(new ValnoNor.Proto.ClearMyProfilePictureMessage());
 
-            if (result.Status == ValnoNor.Proto.CtStatusCode.Failure)
+            if (result.Status == ValnoNor.Proto.CtStatusCode.Fail)
             {
                 return new Result<UserProfile, string>(result.InfoMessage);
             }
@@ -282,7 +282,7 @@ public partial class ServerService
         {
             // A failure item ends the read at once; products already passed to the callback stay
             // delivered, so the caller may have seen a partial list before the error.
-            if (product.Status == CtStatusCode.Failure)
+            if (product.Status == CtStatusCode.Fail)
             {
                 return new VoidResult<string>(product.InfoMessage);
             }
@@ -320,7 +320,7 @@ public partial class ServerService
             DiscountPercentage = 0.0m,
             TaxPercentage = taxPercentage,
             TaxScheme = taxScheme,
-            Lifetime = ItemLifetime.Sticky,
+            Lifetime = ItemLifetime.OneTime,
             HasInventory = false
         };
 
@@ -413,7 +413,7 @@ public partial class ServerService
 
             // Create, update and delete check Status and InfoMessage, not the Meta block the other
             // product calls use.
-            if (response.Status == CtStatusCode.Failure)
+            if (response.Status == CtStatusCode.Fail)
             {
                 return new Result<ShopProduct, string>(response.InfoMessage);
             }
@@ -436,7 +436,7 @@ public partial class ServerService
         };
         var response = await client.ProductUpdateRpcAsync(request);
 
-        if (response.Status == CtStatusCode.Failure)
+        if (response.Status == CtStatusCode.Fail)
         {
             return new Result<ShopProduct, string>(response.InfoMessage);
         }
@@ -450,7 +450,7 @@ public partial class ServerService
         var request = new ProductDeleteMessage { Id = productId.ToString() };
         var response = await client.ProductDeleteRpcAsync(request);
 
-        if (response.Status == CtStatusCode.Failure)
+        if (response.Status == CtStatusCode.Fail)
         {
             return new VoidResult<string>(response.InfoMessage);
         }

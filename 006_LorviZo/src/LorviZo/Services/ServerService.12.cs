@@ -8,13 +8,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using ValnoNor.Proto;
-using ValnoNor.Proto.Validate;
-using ValnoNor.Proto.PopulateAutomatedBillData;
-using LorviZo.Models.DocScanned;
 using LorviZo.Models.OrgApiKeys;
-using LorviZo.Models.PopulateAutomatedBillData;
-using LorviZo.Types;
-using ValnoNorShared;
 using PelvaVo.Data;
 using PelvaVo.Models;
 using PelvaVo.Models.Tbo;
@@ -66,10 +60,10 @@ public partial class ServerService
             .BeginOnboardingRpcAsync(req);
             
         if (response.Meta.IsError) {
-            return new Result<string, string>(response.Meta.Info);
+            return Result<string, string>.AsError(response.Meta.Info);
         }
             
-        return new Result<string, string>(response.NextUrl);
+        return Result<string, string>.AsValue(response.NextUrl);
     }
     
     public async Task<Result<StripeOnboardStatus, string>> CheckStripeConnectOnboardingStatusAsync()
@@ -162,26 +156,26 @@ public partial class ServerService
     {
         try {
             var response = await new SubscriptionExchange.SubscriptionExchangeClient(_handler.Invoker)
-                .GetHostedInvoiceUrlRpcAsync(new GetHostedInvoiceUrlMessage());
+                .GetPendingSubscriptionPaymentRpcAsync(new GetPendingSubscriptionPaymentMessage());
             
             if (response.Meta.IsError) {
-                return new Result<string, string>(response.Meta.Info);
+                return Result<string, string>.AsError(response.Meta.Info);
             }
             
-            return new(response.HostedInvoiceUrl);
+            return Result<string, string>.AsValue(response.ProviderInvoiceUrl);
         }
         catch (Exception e) {
             _logger.LogError(e);
-            return new Result<string, string>(_localeService.Repo.UnknownError);
+            return Result<string, string>.AsError(_localeService.Repo.UnknownError);
         }
     }
     
     public async IAsyncEnumerable<ServiceInvoice> GetOrgServiceInvoices(DateTime startDate, DateTime endDate)
     {
-        var client = new BillExchangeService.BillExchangeServiceClient(_handler.Invoker);
-        var request = new GetServiceInvoicesRequest {
-            StartDate = startDate.ToTimestamp(),
-            EndDate = endDate.ToTimestamp()
+        var client = new SubscriptionExchange.SubscriptionExchangeClient(_handler.Invoker);
+        var request = new GetServiceInvoicesMessage {
+            MinDate = startDate.ToTimestamp(),
+            MaxDate = endDate.ToTimestamp()
         };
 
         // Disposing the call when enumeration ends or is abandoned cancels the server stream, so a
@@ -193,7 +187,7 @@ public partial class ServerService
         while (await call.ResponseStream.MoveNext())
         {
             var invoice = call.ResponseStream.Current;  
-            yield return ServiceInvoice.FromProto(invoice);
+            yield return ServiceInvoice.FromProto(invoice.Invoice);
         }
     }
 
@@ -215,6 +209,7 @@ public partial class ServerService
         }
     }
     
+#if false // repeat of GetSubscriptionAsync in ServerService.14.cs, which is the one built
     public async Task<Result<(OrgSubscription Subscription, decimal costPerSeat, int PurchasableSeats, decimal? DefaultSeatCost, StripeSeatVariant? SeatVariant, int? CurrentPaidSeatCount, int? CurrentAssignedSeatCount), string>> 
         GetSubscriptionAsync()
     {
@@ -248,6 +243,7 @@ public partial class ServerService
             return new Result<(OrgSubscription, decimal, int, decimal?, StripeSeatVariant?, int?, int?), string>(_localeService.Repo.UnknownError);
         }
     }
+#endif
 
     public async Task<Result<IReadOnlyList<StripeSeatPriceClientQuote>, string>> GetStripeSeatPricesAsync()
     {
@@ -283,16 +279,16 @@ public partial class ServerService
         string? requestedPlanId = null,
         StripeSeatVariant? stripeSeatVariant = null)
     {
-        var start = new StartOrUpdateSubscriptionMessage
+        var start = new SetDefaultMethodMessage
                     {
-                        PaymentMethodId = methodId.ToString(),
+                        MethodId = methodId.ToString(),
                         TotalSeats = totalSeats,
-                        RequestedPlanId = requestedPlanId,
-                        SeatVariant = stripeSeatVariant.HasValue ? (int)stripeSeatVariant.Value : null
+                        PlanId = requestedPlanId,
+                        StripeSeatVariant = stripeSeatVariant ?? StripeSeatVariant.Unspecified
                     };
         
         var response = await new SubscriptionExchange.SubscriptionExchangeClient(_handler.Invoker)
-            .StartOrUpdateSubscriptionRpcAsync(start);
+            .SetDefaultMethodRpcAsync(start);
             
         if (response.Meta.IsError) {
             return new VoidResult<string>(response.Meta.Info);

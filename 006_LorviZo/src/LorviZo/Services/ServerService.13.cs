@@ -1,22 +1,7 @@
 using ValnoNor.Proto;
-using LorviZo.Caches;
-using LorviZo.ClientHandlers;
-using LorviZo.Data;
-using LorviZo.Events;
-using LorviZo.Locale;
-using LorviZo.Pdf;
-using LorviZo.Session;
-using PelvaVo.Enums;
 using PelvaVo.Models;
-using PelvaVo.Models.Pagination;
-using PelvaVo.Models.Search;
-using PelvaVo.Models.Sorters;
 using PelvaVo.Models.Tbo;
 using PelvaVo.Types;
-using PelvaVo.Util;
-using PelvaVo.Util.Exchange;
-using PelvaVo.Util.Exchange.Requests;
-using PelvaVo.Util.Exchange.Responses;
 using PelvaVo.Data;
 using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
@@ -36,6 +21,7 @@ namespace LorviZo.Services;
 
 public partial class ServerService
 {
+#if false // dead: nothing calls GetStrayFileUrl (ServerService.7 GetStrayFileUrlAsync is built) and its service exists nowhere
     /// <summary>
     /// Returns a secure, time-limited public URL for a stored file (storage server state or profile picture).
     /// </summary>
@@ -58,6 +44,7 @@ public partial class ServerService
             return new Result<string, string>(_localeService.Repo.UnknownError);
         }
     }
+#endif
 
     /// <summary>
     /// Generates a stored PDF for the specified business-received cost invoice, or returns the
@@ -96,6 +83,7 @@ public partial class ServerService
         }
     }
 
+#if false // dead: nothing calls these and they need types that exist nowhere
     public async Task<Result<string, string>> GetOrgName(Guid orgId)
     {
         try
@@ -207,6 +195,7 @@ public partial class ServerService
             return new Result<string, string>(_localeService.Repo.UnknownError);
         }
     }
+#endif
 
     /// <summary>
     /// Streams minimal customer contact info across all of the current org's namespaces.

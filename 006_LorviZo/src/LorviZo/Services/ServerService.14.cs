@@ -77,10 +77,10 @@ public partial class ServerService
                 {
                     ["error"] = response.Meta.Info
                 }, "clientsv2.rpc.subscription.pending_payment.meta_error");
-                return new(response.Meta.Info);
+                return Result<string, string>.AsError(response.Meta.Info);
             }
 
-            return new(response.ReceiptUrl);
+            return Result<string, string>.AsValue(response.ProviderInvoiceUrl);
         }
         catch (Exception ex)
         {
@@ -89,7 +89,7 @@ public partial class ServerService
                 ["exceptionType"] = ex.GetType().FullName,
                 ["error"] = ex.Message
             }, "clientsv2.rpc.subscription.pending_payment.client_exception");
-            return new(_localeService.Repo.UnknownError);
+            return Result<string, string>.AsError(_localeService.Repo.UnknownError);
         }
     }
 
@@ -178,20 +178,20 @@ public partial class ServerService
     {
         try
         {
-            var client = new DeviceBarcodeExchange.DeviceBarcodeExchangeClient(_handler.Invoker);
+            var client = new ShopProductsExchange.ShopProductsExchangeClient(_handler.Invoker);
 
             var response = await client.PollBarcodeFromReaderRpcAsync(new PollBarcodeFromReaderMessage(), cancellationToken: cancellationToken);
 
-            return new(!response.Meta.IsError ? response.Barcode : response.Meta.Info);
+            return response.Meta.IsError ? Result<string, string>.AsError(response.Meta.Info) : Result<string, string>.AsValue(response.Barcode);
         }
         catch (Exception ex) when (ex is OperationCanceledException or TaskCanceledException)
         {
-            return new(_localeService.Repo.OperationCancelled);
+            return Result<string, string>.AsError(_localeService.Repo.OperationCancelled);
         }
         catch (Exception ex)
         {
             _logger.LogError(ex, null, null, null);
-            return new(_localeService.Repo.UnknownError);
+            return Result<string, string>.AsError(_localeService.Repo.UnknownError);
         }
     }
 }

@@ -45,7 +45,7 @@ public partial class ServerService
             : VoidResult<string>.Success;
     }
 
-    private
+    public
         async Task<Result<(Dictionary<string, bool> OrderResults, List<Guid> FulfillmentIds), string>>
         VerifyPlayStorePurchasesRpc(List<PlayStorePurchaseInfoClass> purchaseInfos)
     {
@@ -111,18 +111,18 @@ public partial class ServerService
     public async Task<Result<string, string>> SetOrgBillIdPrefix(string prefix)
     {
         var invoker = _handler.Invoker;
-        var client = new OrganizationExchange.OrganizationExchangeClient(invoker);
+        var client = new MetaOrgExchange.MetaOrgExchangeClient(invoker);
         var message = new SetOrgBillIdPrefixMessage
         {
-            Prefix = prefix
+            BillIdPrefix = prefix
         };
 
-        var response = await client.SetOrgBillIdPrefixAsync(message);
+        var response = await client.SetOrgBillIdPrefixRpcAsync(message);
 
         // On success the prefix echoed by the server is returned, which may differ from the one
         // sent.
         return response.Meta.IsError
-            ? new Result<string, string>(response.Meta.Info)
-            : new Result<string, string>(response.Prefix);
+            ? Result<string, string>.AsError(response.Meta.Info)
+            : Result<string, string>.AsValue(response.EffectivePrefix);
     }
 }

@@ -3,7 +3,6 @@ using System.IO;
 using System.Text.Json;
 using ValnoNor.Proto;
 using LorviZo.Models;
-using LorviZo.Services.Structs;
 using PelvaVo.Models;
 using PelvaVo.Services;
 using PelvaVo.Types;
@@ -96,7 +95,7 @@ public partial class ServerService
             var request = new GenerateBillPdfMessage
             {
                 BillId = billId.ToString(),
-                Format = asPdf ? BillPdfFormatRequest.BillPdfFormatRequestPdf : BillPdfFormatRequest.BillPdfFormatRequestEscpos
+                Format = asPdf ? BillPdfFormatRequest.Pdf : BillPdfFormatRequest.Img
             };
 
             var response = await client.GenerateBillPdfRpcAsync(request);
@@ -145,7 +144,7 @@ public partial class ServerService
 
             var request = new GenerateDummyBillPdfMessage
             {
-                Format = asPdf ? BillPdfFormatRequest.BillPdfFormatRequestPdf : BillPdfFormatRequest.BillPdfFormatRequestEscpos,
+                Format = asPdf ? BillPdfFormatRequest.Pdf : BillPdfFormatRequest.Img,
                 JsonTemplate = JsonSerializer.Serialize(template),
             };
 
@@ -193,7 +192,7 @@ public partial class ServerService
                 ["status"] = meta.Status.ToString(),
                 ["debugCode"] = debugCode
             },
-            action: "client.bills.pdf.server_rejected");
+            eventName: "client.bills.pdf.server_rejected");
 
         // A missing Info becomes an empty message, so the error result never carries a null.
         return Result<MemoryStream, string>.AsError(meta.Info ?? string.Empty, debugCode);
@@ -210,7 +209,7 @@ public partial class ServerService
                 ["asPdf"] = asPdf,
                 ["statusCode"] = ex.StatusCode.ToString()
             },
-            action: "client.bills.pdf.rpc_failed",
+            eventName: "client.bills.pdf.rpc_failed",
             debugCode: 16033);
 
         // Every RPC failure other than cancellation maps to the same localized network error with
@@ -236,7 +235,7 @@ public partial class ServerService
                 ["asPdf"] = asPdf,
                 ["exceptionType"] = ex.GetType().Name
             },
-            action: "client.bills.pdf.request_failed");
+            eventName: "client.bills.pdf.request_failed");
 
         // Unexpected failures return the network error without a debug code.
         return new Result<MemoryStream, string>(_localeService.Repo.NetworkError);
@@ -253,7 +252,7 @@ public partial class ServerService
 
             // One request is sent per CustomerBillStatus value, so adding an enum member adds
             // another parallel stream to every call.
-            foreach (var st in Enum.GetValues<CustomerBillStatus>())
+            foreach (var st in System.Enum.GetValues<CustomerBillStatus>())
             {
                 var request = new GetBillsMessage
                 {

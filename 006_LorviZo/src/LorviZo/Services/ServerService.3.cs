@@ -13,7 +13,6 @@ using PelvaVo.Types;
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Microsoft.Extensions.Caching.Memory;
-using InputType = PelvaVo.Models.Dto.BatchBillScanAzureInputType;
 
 namespace LorviZo.Services;
 
@@ -285,7 +284,7 @@ public partial class ServerService
         }
         catch (OperationCanceledException)
         {
-            return new VoidResult<string>(_localeService.Repo.OperationCancelled, ResultCode.OperationCancelled);
+            return new VoidResult<string>(_localeService.Repo.OperationCancelled, PelvaVo.Data.DebugCodes.Cancelled);
         }
         catch (Exception exception)
         {
@@ -429,7 +428,7 @@ public partial class ServerService
             _logger.LogError(exception);
             return new Result<IReadOnlyList<BatchBillScanAzureTempSource>, string>(
                 $"{_localeService.Repo.NetworkError} [debug:{exception.GetType().Name}:{exception.Message}]",
-                ResultCode.UnknownError);
+                PelvaVo.Data.DebugCodes.GenericError);
         }
     }
 

@@ -212,7 +212,7 @@ namespace LorviZo.Services
                 }
                 else if (OperatingSystem.IsIOS())
                 {
-                    pl = DeviceInstallationPlatform.Ios;
+                    pl = DeviceInstallationPlatform.IOS;
                 }
                 else
                 {
@@ -257,7 +257,7 @@ namespace LorviZo.Services
                 }
                 else if (OperatingSystem.IsIOS())
                 {
-                    pl = DeviceInstallationPlatform.Ios;
+                    pl = DeviceInstallationPlatform.IOS;
                 }
                 else
                 {
@@ -390,6 +390,7 @@ namespace LorviZo.Services
         /// _handler.Invoker for every call, so no client instance is kept between calls.
         /// </summary>
         public ServerService(ServiceHandler handler, LocaleService localeService, SessionDataService sessionData, CtSharedEventsService sharedEvents, ClientCacheService cacheService, ICtLogger logger)
+            : this(localeService, handler, sessionData, sharedEvents, cacheService, logger)
         {
             _localeService = localeService;
             _handler = handler;

@@ -251,6 +251,7 @@ public partial class ServerService
         }
     }
 
+#if false // repeat of GetZipExportJobStatusAsync in ServerService.14.cs, which is the one built
     /// <summary>
     /// Returns a snapshot of a zip export job. jobId is sent as-is without validation.
     /// </summary>
@@ -289,6 +290,7 @@ public partial class ServerService
             return Result<ZipExportJobStatusSnapshot, string>.AsError(_localeService.Repo.UnknownError);
         }
     }
+#endif
     
     /// <summary>
     /// Gets a zipped data export from a ValnoNor server in one shot, downloading and saving it to the specified location.
@@ -453,25 +455,23 @@ public partial class ServerService
     {
         try
         {
-            // Returns the server-provided download URL as-is. Unlike the other calls here, the
-            // export id and the namespace are both sent.
-            var getDataExportClient = new GetDataExportClient(_handler.Invoker);
-            var call = await getDataExportClient.GetDataExportRpcAsync(new ExportReportIdMessage()
+            // Returns the server-provided download URL as-is.
+            var getDataExportClient = new DataExportExchange.DataExportExchangeClient(_handler.Invoker);
+            var call = await getDataExportClient.DownloadExportBackupAsync(new DownloadExportMessage()
             {
-                ExportId = reportId.ToString(),
-                NamespaceId = _sessionData.SelectedNamespace.Id.ToString()
+                ReportId = reportId.ToString()
             });
             if (call.Meta.IsError)
             {
-                return new Result<string, string>(call.Meta.Info);
+                return Result<string, string>.AsError(call.Meta.Info);
             }
 
-            return new Result<string, string>(call.DownloadUrl);
+            return Result<string, string>.AsValue(call.FileDownloadUrl);
         }
         catch (Exception e)
         {
             _logger.LogError(e);
-            return new Result<string, string>(_localeService.Repo.UnknownError);
+            return Result<string, string>.AsError(_localeService.Repo.UnknownError);
         }
     }
 

@@ -1,13 +1,12 @@
 using PelvaVo.Models;
-using PelvaVo.Serializers;
 using PelvaVo.Services;
 using PelvaVo.Types;
 using ValnoNor.Proto;
-using ValnoNor.Proto.SystemExchange;
-using ValnoNor.Proto.DevExchange;
+using static ValnoNor.Proto.SystemExchange;
+using static ValnoNor.Proto.DevExchange;
 using Grpc.Core;
-using ValnoNor.Proto.EncryptionKeyExchange;
-using ValnoNor.Proto.EstimatesExchange;
+using static ValnoNor.Proto.EncryptionKeyExchange;
+using static ValnoNor.Proto.EstimatesExchange;
 using System.Text.Json;
 using System.Linq;
 
@@ -404,7 +403,7 @@ public partial class ServerService
             var client = new EstimatesExchangeClient(_handler.Invoker);
             var msg = new GenerateEstimatePreviewMessage
             {
-                Format = asPdf ? ValnoNor.Proto.EstimatePdfFormatRequest.EstimatePdfFormatPdf : ValnoNor.Proto.EstimatePdfFormatRequest.EstimatePdfFormatHtml,
+                Format = asPdf ? ValnoNor.Proto.EstimatePdfFormatRequest.EstimatePdf : ValnoNor.Proto.EstimatePdfFormatRequest.EstimateImg,
                 JsonTemplate = JsonSerializer.Serialize(template),
                 Language = (int)language
             };

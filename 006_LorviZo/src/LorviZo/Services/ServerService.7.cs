@@ -220,14 +220,14 @@ public partial class ServerService
             });
 
             if (response.Meta.IsError)
-                return new(response.Meta.Info);
+                return Result<string, string>.AsError(response.Meta.Info);
 
-            return new(response.Url);
+            return Result<string, string>.AsValue(response.Url);
         }
         catch (Exception ex)
         {
             _logger.LogError(ex);
-            return new(_localeService.Repo.NetworkError);
+            return Result<string, string>.AsError(_localeService.Repo.NetworkError);
         }        
     }
 
@@ -396,7 +396,7 @@ public partial class ServerService
                     Unwrap(row.CustomizationId),
                     row.IsSelfBilling,
                     Unwrap(row.ProfileId),
-                    row.BillingFrame != FrancePdpBillingFrame.Unknown ? row.BillingFrame : null,
+                    row.BillingFrame != FrancePdpBillingFrame.Unspecified ? row.BillingFrame : null,
                     row.PaymentStatus,
                     Unwrap(row.ContestedReason),
                     Unwrap(row.Currency),

@@ -30,7 +30,7 @@ namespace LorviZo.Services
             MetaOrgExchangeClient client = new(_handler.Invoker);
             var res = await client.GetMyOrgRpcAsync(new());
 
-            if (res.Status is CtStatusCode.Error)
+            if (res.Status is CtStatusCode.Fail)
             {
                 _sharedEvents.ErrorAlert(res.Info);
                 return new(res.Info);
@@ -48,16 +48,16 @@ namespace LorviZo.Services
         /// </summary>
         public async Task<Result<string, string>> SetOrgBillIdPrefixAsync(string prefix)
         {
-            MetaOrgUserExchangeClient client = new(_handler.Invoker);
+            MetaOrgExchangeClient client = new(_handler.Invoker);
             var res = await client.SetOrgBillIdPrefixRpcAsync(new()
             {
                 BillIdPrefix = prefix
             });
 
             if (res.Meta.IsError)
-                return new(res.Meta.Info);
+                return Result<string, string>.AsError(res.Meta.Info);
 
-            return new(res.Prefix);
+            return Result<string, string>.AsValue(res.EffectivePrefix);
         }
 
         /// <summary>
@@ -87,13 +87,13 @@ namespace LorviZo.Services
         /// </summary>
         public async Task<Result<string, string>> GetOrgNameAsync(Guid orgId)
         {
-            MetaOrgUserExchangeClient client = new(_handler.Invoker);
+            MetaOrgExchangeClient client = new(_handler.Invoker);
             var res = await client.GetOrgNameRpcAsync(new() { OrgId = orgId.ToString() });
 
             if (res.Meta.IsError)
-                return new(res.Meta.Info);
+                return Result<string, string>.AsError(res.Meta.Info);
 
-            return new(res.Name);
+            return Result<string, string>.AsValue(res.Name);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace LorviZo.Services
             {
                 MetaOrgExchangeClient client = new(_handler.Invoker);
                 var res = await client.CreateOrgRpcAsync(new());
-                if (res.Status is not CtStatusCode.Success)
+                if (res.Status is not CtStatusCode.Ok)
                 {
                     return new(res.Info);
                 }
@@ -131,7 +131,7 @@ namespace LorviZo.Services
                 InviteId = inviteId.ToString()
             });
 
-            if (res.Status is not CtStatusCode.Success)
+            if (res.Status is not CtStatusCode.Ok)
             {
                 return new(res.Info);
             }
@@ -330,7 +330,7 @@ namespace LorviZo.Services
             try
             {
                 var client = new MeteredSessionsExchangeClient(_handler.Invoker);
-                var request = new UpdateMeteredSessionPlanMessage()
+                var request = new UpdateMeteredSessionMessage()
                 {
                     PlanId = planId.ToString(),
                     UpdateData = updateData != null ? new()
@@ -353,7 +353,7 @@ namespace LorviZo.Services
                 // than an error, so callers must handle a null plan.
                 if (response.Plan == null)
                 {
-                    return new(null);
+                    return Result<MeteredSessionPlan?, string>.AsValue(null);
                 }
                 return new(MeteredSessionPlan.FromProto(response.Plan));
             }

@@ -336,7 +336,7 @@ public partial class ServerService
                 OrgId: Guid.Parse(result.Created.OrgId),
                 Name: result.Created.Name,
                 Prefix: result.Created.Prefix,
-                FullKey: result.Created.ApiKey,
+                ApiKey: result.Created.ApiKey,
                 CreatedAt: result.Created.CreatedAt.ToDateTime(),
                 ExpiresAt: result.Created.ExpiresAt?.ToDateTime());
 

@@ -1,13 +1,12 @@
 using System.Collections.Immutable;
 using ValnoNor.Proto;
-using ValnoNor.Proto.AccountExchange;
-using ValnoNor.Proto.AppStoreExchange;
-using ValnoNor.Proto.AuditExchange;
-using ValnoNor.Proto.BillingExchange;
-using ValnoNor.Proto.BillPaymentsExchange;
-using ValnoNor.Proto.LoginExchange;
+using static ValnoNor.Proto.AccountExchange;
+using static ValnoNor.Proto.AppStoreExchange;
+using static ValnoNor.Proto.AuditExchange;
+using static ValnoNor.Proto.BillingExchange;
+using static ValnoNor.Proto.BillPaymentsExchange;
+using static ValnoNor.Proto.LoginExchange;
 using LorviZo.Models;
-using LorviZo.ServiceHandlers;
 using PelvaVo.Models;
 using PelvaVo.Models.Dto;
 using PelvaVo.ResourceRepositories;
@@ -550,7 +549,7 @@ public partial class ServerService(
         catch (OperationCanceledException)
         {
             _logger.LogDebug("StartSumUpMobilePaymentAsync operation cancelled");
-            return new Result<CustomerBillStatus, string>(CustomerBillStatus.Pending);
+            return new Result<CustomerBillStatus, string>(CustomerBillStatus.Unpaid);
         }
         catch (Exception exc)
         {

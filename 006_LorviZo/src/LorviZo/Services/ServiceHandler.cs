@@ -117,12 +117,12 @@ public class ServiceHandler : IDisposable
 
         _logger?.LogDebugLazy(() =>
                 $"gRPC channel target {address.Host}:{address.Port}",
-            props: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["host"] = address.Host,
                 ["port"] = address.Port,
                 ["handler"] = httpHandler?.GetType().Name ?? "default"
-            }, eventProp: "clientlib.grpc.channel.target");
+            }, eventName: "clientlib.grpc.channel.target");
 
         return GrpcChannel.ForAddress(address, new GrpcChannelOptions
         {

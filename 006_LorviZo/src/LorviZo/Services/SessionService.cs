@@ -141,15 +141,15 @@ namespace LorviZo.Services
             // keeps its previous value.
             if (orgResult is not null
                 && !orgResult.IsError
-                && orgResult.Value.hasOrg)
+                && orgResult.Value.Item1)
             {
-                Data.Org = orgResult.Value.metaOrg!;
+                Data.Org = orgResult.Value.Item2!;
             }
 
             // Each optional part is written only on success, so a failed call leaves the older
             // cached value in place.
             if (!subResult.IsError)
-                Data.OrgSubscription = subResult.Value!.subscription;
+                Data.OrgSubscription = subResult.Value!.Subscription;
 
             if (!nsResult.IsError)
                 Data.Namespaces = nsResult.Value!;
@@ -164,18 +164,18 @@ namespace LorviZo.Services
             _sharedEvents.GotInfo(new GotInfoEventArgs());
             // Reads subResult.Value even when subResult failed, unlike the guarded assignment
             // above.
-            return new Result<GetSessionResult, string>(new GetSessionResult(prfResult, orgResult, new Result<OrgSubscription, string>(subResult.Value.subscription), nsResult));
+            return new Result<GetSessionResult, string>(new GetSessionResult(prfResult, orgResult, new Result<OrgSubscription, string>(subResult.Value.Subscription), nsResult));
         }
 
         /// <summary>
-        /// True when the user holds NamespaceManager on the selected namespace, or is an admin or
+        /// True when the user holds NamespaceConfig on the selected namespace, or is an admin or
         /// owner of the organisation.
         /// </summary>
         public bool IsCurrentUserNamespaceAdmin
         {
             get
             {
-                var asNsAdmin = Data.NamespaceRoles.Any(x => x.NamespaceId == SelectedNamespaceId && x.Permissions.Any(p => p.Key == ValnoNorPermissionType.NamespaceManager));
+                var asNsAdmin = Data.NamespaceRoles.Any(x => x.NamespaceId == SelectedNamespaceId && x.Permissions.Any(p => p.Key == ValnoNorPermissionType.NamespaceConfig));
                 // Requires User and Data.Org to be set, so call only after session info has been
                 // fetched.
                 var isOrgAdmin = Data.Org.Admins.Contains(User!.Id) || Data.Org.OwnerUserId == User.Id;

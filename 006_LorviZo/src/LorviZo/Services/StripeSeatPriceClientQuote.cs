@@ -1,4 +1,4 @@
-using PelvaVo.Data;
+using ValnoNor.Proto;
 
 namespace LorviZo.Services;
 

@@ -34,7 +34,7 @@ public sealed class GetMeteredSessionsMessage : Google.Protobuf.IMessage<GetMete
             // The index is the message's position in the file descriptor. Reordering messages in
             // the .proto file changes it, so it has to match the generated
             // MeteredSessionsExchangeReflection.
-            return MeteredSessionsExchangeReflection.Descriptor.MessageTypes[9];
+            return MeteredSessionsExchangeReflection.Descriptor.MessageTypes[6];
         }
     }
 
@@ -343,7 +343,7 @@ public sealed class GetMeteredSessionsResponse : Google.Protobuf.IMessage<GetMet
     {
         get
         {
-            return MeteredSessionsExchangeReflection.Descriptor.MessageTypes[10];
+            return MeteredSessionsExchangeReflection.Descriptor.MessageTypes[7];
         }
     }
 
@@ -597,7 +597,7 @@ public sealed class UpdateMeteredSessionMessage : Google.Protobuf.IMessage<Updat
     {
         get
         {
-            return MeteredSessionsExchangeReflection.Descriptor.MessageTypes[11];
+            return MeteredSessionsExchangeReflection.Descriptor.MessageTypes[8];
         }
     }
 

@@ -1,5 +1,4 @@
 using LorviZo.Net;
-using PelvaVo.Requests;
 using Grpc.Core;
 using Grpc.Core.Interceptors;
 
