@@ -19,8 +19,8 @@ public sealed record BridgeInvokeRequest(
 public sealed record BridgeInvokeResponse(
     [property: JsonPropertyName("correlationId")] string CorrelationId,
     [property: JsonPropertyName("ok")] bool Ok,
-    [property: JsonPropertyName("payload")] JsonElement? Payload,
-    [property: JsonPropertyName("error")] string? Error,
+    [property: JsonPropertyName("payload")] JsonElement? Payload = null,
+    [property: JsonPropertyName("error")] string? Error = null,
     [property: JsonPropertyName("errorCode")] string? ErrorCode = null);
 
 /// <summary>
@@ -28,5 +28,5 @@ public sealed record BridgeInvokeResponse(
 /// </summary>
 public sealed record BridgePushMessage(
     [property: JsonPropertyName("event")] string Event,
-    [property: JsonPropertyName("payload")] JsonElement? Payload,
-    [property: JsonPropertyName("correlationId")] string? CorrelationId);
+    [property: JsonPropertyName("payload")] JsonElement? Payload = null,
+    [property: JsonPropertyName("correlationId")] string? CorrelationId = null);

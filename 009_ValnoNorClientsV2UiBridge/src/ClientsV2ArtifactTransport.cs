@@ -28,4 +28,7 @@ public enum ClientsV2ArtifactTransport
     /// </summary>
     [JsonStringEnumMemberName("none")]
     None,
+
+    [JsonStringEnumMemberName("websocket")]
+    WebSocket,
 }

@@ -13,4 +13,5 @@ public enum ClientsV2HostKind
     [JsonStringEnumMemberName("photino")] Photino,
     [JsonStringEnumMemberName("wasm")]    Wasm,
     [JsonStringEnumMemberName("loopback")] Loopback,
+    [JsonStringEnumMemberName("avalonia")] Avalonia,
 }

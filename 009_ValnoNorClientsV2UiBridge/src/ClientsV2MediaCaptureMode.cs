@@ -16,4 +16,7 @@ public enum ClientsV2MediaCaptureMode
 
     [JsonStringEnumMemberName("native")]
     Native,
+
+    [JsonStringEnumMemberName("stubbed")]
+    Stubbed,
 }

@@ -17,4 +17,22 @@ public sealed record HostCapabilitiesDto(
     [property: JsonPropertyName("supportedCommands")] IReadOnlyList<string> SupportedCommands,
     [property: JsonPropertyName("artifactTransport")] ClientsV2ArtifactTransport ArtifactTransport,
     [property: JsonPropertyName("mediaCapture")] ClientsV2MediaCaptureMode MediaCapture = ClientsV2MediaCaptureMode.Browser,
-    [property: JsonPropertyName("nativeLoopbackPort")] int? NativeLoopbackPort = null);
+    [property: JsonPropertyName("nativeLoopbackPort")] int? NativeLoopbackPort = null,
+    [property: JsonPropertyName("notificationsSupported")] bool NotificationsSupported = false,
+    [property: JsonPropertyName("notificationPermissionEducation")] NotificationPermissionEducationPolicy? NotificationPermissionEducation = null,
+    [property: JsonPropertyName("notificationPermissionPrompt")] NotificationPermissionPromptPolicy NotificationPermissionPrompt = NotificationPermissionPromptPolicy.None);
+
+/// <summary>When the web interface explains notification permission before asking for it.</summary>
+[JsonConverter(typeof(JsonStringEnumConverter))]
+public enum NotificationPermissionEducationPolicy
+{
+    restrictedOnly,
+}
+
+/// <summary>Who asks the user for notification permission: nobody, or the native mobile host.</summary>
+[JsonConverter(typeof(JsonStringEnumConverter))]
+public enum NotificationPermissionPromptPolicy
+{
+    None,
+    NativeMobile,
+}
