@@ -57,7 +57,7 @@ public static class OfficeConfigurationProvider
         // Development gRPC-Web and native servers listen on different ports, so the flag picks the
         // address.
         SetOfficeServerUrl(useGrpcWeb ? "http://127.0.0.1:18947" : "http://localhost:18946");
-        SetOfficeNativeHttpBaseUrl(AppUrlResolver.OfficeApiNativeHttpBaseUrlFor(AppEnvMode.Development));
+        SetOfficeNativeHttpBaseUrl(AppUrlResolver.OfficeApiNativeHttpBaseUrlFor(AppEnvMode.Dev));
     }
 
     public static void ApplyConfiguration(

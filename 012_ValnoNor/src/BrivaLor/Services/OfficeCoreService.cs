@@ -19,19 +19,19 @@ public class OfficeCoreService
         {
             var client = new OfficeCoreExchange.OfficeCoreExchangeClient(_handler.Invoker);
             var response = await client.OfficePingRpcAsync(new OfficePingMessage(), cancellationToken: ct);
-            return new Result<string, string>(response.Version);
+            return Result<string, string>.AsValue(response.Version);
         }
         catch (RpcException e) when (e.StatusCode == StatusCode.Unauthenticated)
         {
-            return new Result<string, string>(e.Status.Detail);
+            return Result<string, string>.AsError(e.Status.Detail);
         }
         catch (RpcException e)
         {
-            return new Result<string, string>(e.Status.Detail);
+            return Result<string, string>.AsError(e.Status.Detail);
         }
         catch (Exception e)
         {
-            return new Result<string, string>(e.Message);
+            return Result<string, string>.AsError(e.Message);
         }
     }
 

@@ -299,7 +299,7 @@ public sealed partial class VelleRexServerActivityMessage : pb::IMessage<VelleRe
   /// Unspecified is the enum's zero default, never serialized, and indistinguishable from a status
   /// that was not sent.
   /// </summary>
-  private global::ValnoNor.Proto.VelleRexServerStatusMessage status_ = global::ValnoNor.Proto.VelleRexServerStatusMessage.Unspecified;
+  private global::ValnoNor.Proto.VelleRexServerStatusMessage status_ = global::ValnoNor.Proto.VelleRexServerStatusMessage.VellerexServerStatusUnknown;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
   [global::System.Diagnostics.CodeAnalysis.SuppressMessage("ApiDesign", "RS0030:Do not used banned APIs", Justification = "This is the implementation of the public API.")]
@@ -348,7 +348,7 @@ public sealed partial class VelleRexServerActivityMessage : pb::IMessage<VelleRe
     // Hashes only when present, so two messages that differ only in presence of an empty id
     // compare equal but may hash differently.
     if (HasLastMessageId) hash ^= LastMessageId.GetHashCode();
-    if (Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.Unspecified) hash ^= Status.GetHashCode();
+    if (Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.VellerexServerStatusUnknown) hash ^= Status.GetHashCode();
     if (_unknownFields != null) {
       hash ^= _unknownFields.GetHashCode();
     }
@@ -386,7 +386,7 @@ public sealed partial class VelleRexServerActivityMessage : pb::IMessage<VelleRe
       output.WriteRawTag(26);
       output.WriteString(LastMessageId);
     }
-    if (Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.Unspecified) {
+    if (Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.VellerexServerStatusUnknown) {
       // Tag 32 is field 4 with wire type 0 (varint): (4 << 3) | 0 = 32.
       output.WriteRawTag(32);
       output.WriteEnum((int) Status);
@@ -411,7 +411,7 @@ public sealed partial class VelleRexServerActivityMessage : pb::IMessage<VelleRe
     if (HasLastMessageId) {
       size += 1 + pb::CodedOutputStream.ComputeStringSize(LastMessageId);
     }
-    if (Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.Unspecified) {
+    if (Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.VellerexServerStatusUnknown) {
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Status);
     }
     if (_unknownFields != null) {
@@ -442,7 +442,7 @@ public sealed partial class VelleRexServerActivityMessage : pb::IMessage<VelleRe
     if (other.HasLastMessageId) {
       LastMessageId = other.LastMessageId;
     }
-    if (other.Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.Unspecified) {
+    if (other.Status != global::ValnoNor.Proto.VelleRexServerStatusMessage.VellerexServerStatusUnknown) {
       Status = other.Status;
     }
     _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
