@@ -1,0 +1,571 @@
+// Stand-in for the back-ends' behaviour, generic over the generated messages: what create/update/save/set
+// calls send is kept in memory per kind (message type, less Class/Message/Model/Dto/Lite) and entity id,
+// and returned from get/list calls (singular fields by id, repeated fields and stream shards as all
+// entities whose same-named fields match the request); request fields are echoed into replies by name
+// and type; the response meta is OK. Sign-in: register keeps email/username + password, login checks them
+// and "mails" a one-time code (printed and kept in Outbox), the code answers a bearer with a random token.
+// Billing, subscription and store calls answer unpaid. Nothing else is decided per RPC.
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Security.Cryptography;
+using System.Text.Json;
+using Google.Protobuf;
+using Google.Protobuf.Reflection;
+using StringValue = Google.Protobuf.WellKnownTypes.StringValue;
+using Timestamp = Google.Protobuf.WellKnownTypes.Timestamp;
+using Grpc.Core;
+
+namespace StandInServer;
+
+public sealed class Backend(string edgeUrl)
+{
+    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register"];
+    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
+    private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
+    private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
+    private static readonly string[] UnpaidValues = ["UNPAID", "NONE", "FREE", "INACTIVE", "PENDING", "DEFERRED", "NOT_PAID", "UNSPECIFIED", "UNKNOWN", "ERROR", "FAILED"];
+
+    private readonly object _gate = new();
+    private readonly Dictionary<string, List<Stored>> _entities = new();
+    private readonly List<Account> _accounts = new();
+    private readonly Dictionary<string, (Account Account, string Code)> _otps = new();
+    private readonly Dictionary<string, Account> _tokens = new();
+
+    public string EdgeUrl => edgeUrl;
+    /// <summary>Bytes sent to the HTTP upload routes, by id.</summary>
+    public ConcurrentDictionary<Guid, (string? ContentType, byte[] Bytes)> Files { get; } = new();
+    public ConcurrentDictionary<Guid, EdgeUpload> EdgeUploads { get; } = new();
+    /// <summary>The one-time codes the stand-in "mailed": recipient and code.</summary>
+    public ConcurrentQueue<(string To, string Code)> Outbox { get; } = new();
+    /// <summary>Chat hub presence rows by connection, and their version.</summary>
+    public ConcurrentDictionary<string, VelleRex.Client.ChatEventDto> Presence { get; } = new();
+    public long PresenceVersion;
+
+    public Guid? UserOf(string? token)
+    {
+        lock (_gate)
+            return token is not null && _tokens.TryGetValue(token, out var account) ? account.UserId : null;
+    }
+
+    private sealed record Stored(IMessage Message, Account? Owner);
+
+    private sealed class Account
+    {
+        public Guid UserId { get; } = Guid.NewGuid();
+        public string Email { get; init; } = "";
+        public string Username { get; init; } = "";
+        public string Password { get; set; } = "";
+        public string? OrgId { get; set; }
+    }
+
+    public IMessage Answer(IMethod method, IMessage request, MessageDescriptor replyType, ServerCallContext call)
+    {
+        lock (_gate)
+        {
+            var reply = Reply(method, request, replyType, call, out _);
+            Console.WriteLine($"stand-in: {method.FullName}");
+            return reply;
+        }
+    }
+
+    /// <summary>Server streams: one shard per stored entity for a shard that carries one entity, else one reply.</summary>
+    public IReadOnlyList<IMessage> AnswerStream(IMethod method, IMessage request, MessageDescriptor replyType, ServerCallContext call)
+    {
+        lock (_gate)
+        {
+            Console.WriteLine($"stand-in: {method.FullName} (stream)");
+            var reply = Reply(method, request, replyType, call, out var verb);
+            var field = replyType.Fields.InDeclarationOrder().FirstOrDefault(f => IsEntityField(f) && !f.IsRepeated);
+            if (verb != Verb.Read || field is null)
+                return [reply];
+            return Matching(Kind(field.MessageType), request).Select(e =>
+            {
+                var shard = Clone(reply);
+                field.Accessor.SetValue(shard, Convert(e.Message, field.MessageType));
+                return shard;
+            }).ToList();
+        }
+    }
+
+    private enum Verb { Read, Write, Delete }
+
+    private IMessage Reply(IMethod method, IMessage request, MessageDescriptor replyType, ServerCallContext call, out Verb verb)
+    {
+        var name = method.Name.EndsWith("Rpc") ? method.Name[..^3] : method.Name.EndsWith("Stream") ? method.Name[..^6] : method.Name;
+        var first = FirstWord(name);
+        verb = DeleteVerbs.Contains(first) ? Verb.Delete : WriteVerbs.Contains(first) ? Verb.Write : Verb.Read;
+        var billing = BillingWords.Any(w => method.FullName.Contains(w, StringComparison.Ordinal));
+        var caller = Caller(call);
+        var reply = (IMessage)Activator.CreateInstance(replyType.ClrType)!;
+
+        Copy(request, reply);
+        foreach (var meta in replyType.Fields.InDeclarationOrder().Where(IsMeta))
+            meta.Accessor.SetValue(reply, Activator.CreateInstance(meta.MessageType.ClrType));
+        Set(reply, "success", true);
+
+        if (SignIn(first, request, reply, caller))
+        {
+            if (verb == Verb.Write && !billing)
+                Save(request, reply, caller);
+            else if (verb == Verb.Delete)
+                Remove(name[first.Length..], request);
+            else if (verb == Verb.Read)
+                Fill(request, reply);
+        }
+
+        FillIssued(reply, caller);
+        if (billing)
+            Unpaid(reply);
+        return reply;
+    }
+
+    // ---- sign-in ----
+
+    private bool SignIn(string verb, IMessage request, IMessage reply, Account? caller)
+    {
+        var password = Get<string>(request, "password");
+        var credential = Get<string>(request, "login") ?? Get<string>(request, "login_credential") ?? Get<string>(request, "email") ?? Get<string>(request, "username");
+        Account? account = null;
+        if (password is not null && verb == "Register")
+        {
+            var email = Get<string>(request, "email") ?? "";
+            var username = Get<string>(request, "username") ?? "";
+            if (_accounts.Any(a => Same(a.Email, email) || (username.Length > 0 && Same(a.Username, username))))
+                return Fail(reply, "An account with this email or username already exists.");
+            _accounts.Add(new Account { Email = email, Username = username, Password = password });
+            return true;
+        }
+        if (password is not null && credential is not null)
+        {
+            account = _accounts.FirstOrDefault(a => (Same(a.Email, credential) || Same(a.Username, credential)) && a.Password == password);
+            if (account is null)
+                return Fail(reply, "Wrong login or password.");
+        }
+        else if (Get<string>(request, "otp_id") is { } otpId && Get<string>(request, "otp_code") is { } code)
+        {
+            if (!_otps.TryGetValue(otpId, out var otp) || otp.Code != code.Trim())
+                return Fail(reply, "Wrong or expired code.");
+            _otps.Remove(otpId);
+            account = otp.Account;
+            if (Get<string>(request, "new_password") is { } newPassword)
+                account.Password = newPassword;
+        }
+        else if (credential is not null && Has(reply, "otp_id"))
+        {
+            account = _accounts.FirstOrDefault(a => Same(a.Email, credential) || Same(a.Username, credential));
+            if (account is null)
+                return Fail(reply, "No account with this login.");
+        }
+        else if (Get<IMessage>(request, "bearer") is { } sent)
+        {
+            // A bearer sent in the body: verify it, or end it on logout.
+            var token = Get<string>(sent, "token") ?? "";
+            Set(reply, "valid", _tokens.ContainsKey(token));
+            if (verb == "Logout")
+                _tokens.Remove(token);
+            return true;
+        }
+        else if (Has(reply, "bearer"))
+        {
+            account = caller;
+            if (account is null)
+                return Fail(reply, "Not signed in.", "UNAUTHORIZED");
+        }
+        else
+            return true;
+
+        if (Has(reply, "otp_id") && !Has(request, "otp_id"))
+        {
+            var otpId = Guid.NewGuid().ToString();
+            var code = RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
+            _otps[otpId] = (account, code);
+            Outbox.Enqueue((account.Email, code));
+            Console.WriteLine($"stand-in mail to {account.Email}: one-time code {code}");
+            Set(reply, "otp_id", otpId);
+        }
+        if (Field(reply, "bearer") is { FieldType: FieldType.Message } bearerField)
+        {
+            var bearer = (IMessage)Activator.CreateInstance(bearerField.MessageType.ClrType)!;
+            var token = NewToken();
+            _tokens[token] = account;
+            account.OrgId = _entities.Where(k => k.Key.EndsWith("Org", StringComparison.Ordinal))
+                .SelectMany(k => k.Value).LastOrDefault(e => e.Owner == account) is { } org ? Get<string>(org.Message, "id") : account.OrgId;
+            Set(bearer, "id", Guid.NewGuid().ToString());
+            Set(bearer, "user_id", account.UserId.ToString());
+            Set(bearer, "org_id", account.OrgId);
+            Set(bearer, "token", token);
+            Set(bearer, "date_issued", Timestamp.FromDateTime(DateTime.UtcNow));
+            bearerField.Accessor.SetValue(reply, bearer);
+        }
+        return true;
+    }
+
+    private Account? Caller(ServerCallContext call)
+    {
+        foreach (var header in call.RequestHeaders)
+        {
+            var value = header.IsBinary ? null : header.Value;
+            if (value is null)
+                continue;
+            if (header.Key == "authorization" && value.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+                value = value[7..].Trim();
+            if (value.StartsWith('{'))
+            {
+                try
+                {
+                    using var json = JsonDocument.Parse(value);
+                    var token = json.RootElement.EnumerateObject().FirstOrDefault(p => Same(p.Name, "token")).Value;
+                    value = token.ValueKind == JsonValueKind.String ? token.GetString()! : "";
+                }
+                catch (JsonException)
+                {
+                    continue;
+                }
+            }
+            if (_tokens.TryGetValue(value, out var account))
+                return account;
+        }
+        return null;
+    }
+
+    private static bool Fail(IMessage reply, string info, string status = "FAIL")
+    {
+        Set(reply, "success", false);
+        Set(reply, "info_message", info);
+        SetStatus(reply, status, info);
+        return false;
+    }
+
+    // ---- store ----
+
+    private void Save(IMessage request, IMessage reply, Account? caller)
+    {
+        var savedTypes = new HashSet<string>();
+        string? firstId = null;
+        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated))
+        {
+            var sent = request.Descriptor.Fields.InDeclarationOrder()
+                .FirstOrDefault(f => !f.IsRepeated && f.FieldType == FieldType.Message && f.MessageType == field.MessageType);
+            var stored = Store(N(field), field.MessageType, sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
+            field.Accessor.SetValue(reply, Clone(stored));
+            savedTypes.Add(field.MessageType.FullName);
+            firstId ??= Get<string>(stored, "id");
+        }
+        foreach (var field in request.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated && !savedTypes.Contains(f.MessageType.FullName)))
+        {
+            if (field.Accessor.GetValue(request) is IMessage sent)
+                firstId ??= Get<string>(Store(N(field), field.MessageType, sent, request, caller), "id");
+        }
+        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f) == "id" || N(f).EndsWith("_id"))))
+        {
+            if (string.IsNullOrEmpty((string)field.Accessor.GetValue(reply)) && firstId is not null)
+                field.Accessor.SetValue(reply, firstId);
+        }
+    }
+
+    private IMessage Store(string fieldName, MessageDescriptor type, IMessage? sent, IMessage request, Account? caller)
+    {
+        var kind = Kind(type);
+        if (!_entities.TryGetValue(kind, out var list))
+            _entities[kind] = list = new();
+        var idField = Find(type, "id");
+        var id = sent is not null && idField is not null && IsIdentifying(idField.Accessor.GetValue(sent)) ? idField.Accessor.GetValue(sent) : null;
+        var existing = id is not null ? list.FindIndex(e => Equals(Get<object>(e.Message, "id"), id)) : IdFor(fieldName, request, list);
+        IMessage entity;
+        if (sent is not null)
+            entity = Clone(sent);
+        else
+        {
+            entity = existing >= 0 ? Clone(list[existing].Message) : (IMessage)Activator.CreateInstance(type.ClrType)!;
+            Copy(request, entity);
+            // A path names the entity by its last segment.
+            var path = request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && N(f).EndsWith("path"));
+            var last = path?.Accessor.GetValue(request) switch { IList l when l.Count > 0 => (string)l[l.Count - 1]!, string p => p.Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(), _ => null };
+            if (Get<string>(entity, "name") is null)
+                Set(entity, "name", last);
+        }
+        if (idField is not null)
+        {
+            if (existing >= 0)
+                idField.Accessor.SetValue(entity, idField.Accessor.GetValue(list[existing].Message));
+            else if (!IsIdentifying(idField.Accessor.GetValue(entity)))
+                idField.Accessor.SetValue(entity, idField.FieldType == FieldType.String ? Guid.NewGuid().ToString() : System.Convert.ChangeType(list.Count + 1, idField.Accessor.GetValue(entity).GetType()));
+        }
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated"))))
+        {
+            if (f.Accessor.GetValue(entity) is null || N(f).Contains("updated"))
+                f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.UtcNow));
+        }
+        var stored = new Stored(entity, existing >= 0 ? list[existing].Owner : caller);
+        if (existing >= 0)
+            list[existing] = stored;
+        else if (idField is null)
+        {
+            list.Clear();
+            list.Add(stored);
+        }
+        else
+            list.Add(stored);
+        return entity;
+    }
+
+    /// <summary>Index of the stored entity the request names: by {field}_id, id, or any *_id that matches.</summary>
+    private static int IdFor(string fieldName, IMessage request, List<Stored> list)
+    {
+        foreach (var (_, value) in Ids(fieldName, request))
+        {
+            var at = list.FindIndex(e => Equals(Get<object>(e.Message, "id"), value));
+            if (at >= 0)
+                return at;
+        }
+        return -1;
+    }
+
+    private static IEnumerable<(bool Named, object Value)> Ids(string fieldName, IMessage request) =>
+        request.Descriptor.Fields.InDeclarationOrder()
+            .Where(f => !f.IsRepeated && (N(f) == "id" || N(f).EndsWith("_id")) && IsIdentifying(f.Accessor.GetValue(request)))
+            .OrderBy(f => N(f) == fieldName + "_id" ? 0 : N(f) == "id" ? 1 : 2)
+            .Select(f => (N(f) == fieldName + "_id" || N(f) == "id", f.Accessor.GetValue(request)));
+
+    private void Remove(string noun, IMessage request)
+    {
+        var ids = Ids("", request).Select(i => i.Value).ToList();
+        foreach (var (kind, list) in _entities)
+        {
+            if (noun.Length == 0 || kind.EndsWith(noun, StringComparison.Ordinal) || noun.StartsWith(kind, StringComparison.Ordinal))
+                list.RemoveAll(e => ids.Any(id => Equals(Get<object>(e.Message, "id"), id)));
+        }
+    }
+
+    private void Fill(IMessage request, IMessage reply)
+    {
+        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(IsStorable))
+        {
+            var kind = Kind(field.MessageType);
+            if (field.IsRepeated)
+            {
+                var items = (IList)field.Accessor.GetValue(reply);
+                if (items.Count == 0)
+                    foreach (var e in Matching(kind, request))
+                        items.Add(Convert(e.Message, field.MessageType));
+                continue;
+            }
+            if (field.Accessor.GetValue(reply) is not null)
+                continue;
+            var list = _entities.GetValueOrDefault(kind) ?? [];
+            var at = IdFor(N(field), request, list);
+            if (at >= 0)
+                field.Accessor.SetValue(reply, Convert(list[at].Message, field.MessageType));
+            else if (Ids(N(field), request).Any(i => i.Named) && Find(field.MessageType, "id") is not null)
+                SetStatus(reply, "NOTFOUND", "Not found.");
+            else if (Matching(kind, request).LastOrDefault() is { } latest)
+                field.Accessor.SetValue(reply, Convert(latest.Message, field.MessageType));
+        }
+    }
+
+    /// <summary>Stored entities of a kind whose fields named like the request's set scalar fields hold the same values.</summary>
+    private IEnumerable<Stored> Matching(string kind, IMessage request)
+    {
+        var filters = request.Descriptor.Fields.InDeclarationOrder()
+            .Where(f => !f.IsRepeated && f.FieldType is not (FieldType.Message or FieldType.Group or FieldType.Bytes) && IsSet(f.Accessor.GetValue(request)))
+            .ToList();
+        return (_entities.GetValueOrDefault(kind) ?? []).Where(e => filters.All(f =>
+            Find(e.Message.Descriptor, N(f)) is not { } g || g.IsRepeated || g.FieldType != f.FieldType
+            || Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
+    }
+
+    // ---- issued values: tokens, ids of the caller, addresses of this machine ----
+
+    private void FillIssued(IMessage reply, Account? caller)
+    {
+        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated))
+        {
+            var value = field.Accessor.GetValue(reply);
+            if (field.FieldType == FieldType.Message && value is IMessage nested && !IsMeta(field))
+            {
+                FillIssued(nested, caller);
+                continue;
+            }
+            if (!IsString(field) || !string.IsNullOrEmpty((string?)value))
+            {
+                if (IsTimestamp(field) && value is null && N(field).Contains("expires"))
+                    field.Accessor.SetValue(reply, Timestamp.FromDateTime(DateTime.UtcNow.AddHours(1)));
+                continue;
+            }
+            if (N(field) == "token" || N(field).EndsWith("_token"))
+            {
+                var token = NewToken();
+                if (caller is not null)
+                    _tokens[token] = caller;
+                field.Accessor.SetValue(reply, token);
+            }
+            else if (N(field) == "user_id" && caller is not null)
+                field.Accessor.SetValue(reply, caller.UserId.ToString());
+            else if (N(field) == "org_id" && caller?.OrgId is not null)
+                field.Accessor.SetValue(reply, caller.OrgId);
+            else if (N(field) == "hostname" || N(field).EndsWith("grpc_url"))
+                field.Accessor.SetValue(reply, edgeUrl);
+        }
+    }
+
+    /// <summary>
+    /// Billing answers: a missing summary (a message without id) is the default one, paid/active flags are
+    /// false, and each state or outcome enum takes its unpaid value (free, pending, deferred, ...).
+    /// </summary>
+    private static void Unpaid(IMessage message)
+    {
+        foreach (var field in message.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated))
+        {
+            if (IsStorable(field) && field.Accessor.GetValue(message) is null && Find(field.MessageType, "id") is null)
+                field.Accessor.SetValue(message, Activator.CreateInstance(field.MessageType.ClrType));
+            if (field.FieldType == FieldType.Message && field.Accessor.GetValue(message) is IMessage nested && !IsMeta(field))
+                Unpaid(nested);
+            else if (field.FieldType == FieldType.Bool && PaidWords.Any(w => N(field).Contains(w)))
+                field.Accessor.SetValue(message, false);
+            else if (field.FieldType == FieldType.Enum)
+            {
+                var current = field.EnumType.FindValueByNumber(System.Convert.ToInt32(field.Accessor.GetValue(message)))?.Name.ToUpperInvariant() ?? "";
+                if (!new[] { "status", "state", "tier" }.Any(N(field).Contains) && !PaidWords.Any(w => current.Contains(w.ToUpperInvariant())))
+                    continue;
+                var value = UnpaidValues.Select(n => field.EnumType.Values.FirstOrDefault(v => v.Name.ToUpperInvariant().EndsWith(n))).FirstOrDefault(v => v is not null);
+                if (value is not null)
+                    field.Accessor.SetValue(message, Enum.ToObject(field.EnumType.ClrType, value.Number));
+            }
+        }
+    }
+
+    // ---- message helpers ----
+
+    /// <summary>Copies each set field of source into the same-named (or new_-named) field of the same type.</summary>
+    private static void Copy(IMessage source, IMessage target)
+    {
+        foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
+        {
+            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to));
+            if (from is null || from.FieldType != to.FieldType || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
+                || (to.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
+                || (to.FieldType == FieldType.Enum && to.IsRepeated && from.EnumType != to.EnumType))
+                continue;
+            var value = from.Accessor.GetValue(source);
+            if (!IsSet(value))
+                continue;
+            if (to.IsMap)
+                foreach (DictionaryEntry e in (IDictionary)value)
+                    ((IDictionary)to.Accessor.GetValue(target))[e.Key] = e.Value is IMessage m ? Clone(m) : e.Value;
+            else if (to.IsRepeated)
+            {
+                var list = (IList)to.Accessor.GetValue(target);
+                list.Clear();
+                foreach (var item in (IList)value)
+                    list.Add(item is IMessage m ? Clone(m) : item);
+            }
+            else if (to.FieldType == FieldType.Enum)
+                to.Accessor.SetValue(target, Enum.ToObject(to.EnumType.ClrType, System.Convert.ToInt32(value)));
+            else
+                to.Accessor.SetValue(target, value is IMessage m ? Clone(m) : value);
+        }
+    }
+
+    private static IMessage Convert(IMessage source, MessageDescriptor type)
+    {
+        if (source.Descriptor == type)
+            return Clone(source);
+        var target = (IMessage)Activator.CreateInstance(type.ClrType)!;
+        Copy(source, target);
+        return target;
+    }
+
+    private static IMessage Clone(IMessage message) => message.Descriptor.Parser.ParseFrom(message.ToByteString());
+
+    private static string Kind(MessageDescriptor type)
+    {
+        var name = type.Name;
+        foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite" })
+            if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
+                name = name[..^suffix.Length];
+        return name;
+    }
+
+    private static bool IsMeta(FieldDescriptor f) =>
+        f.FieldType == FieldType.Message && !f.IsRepeated && N(f) == "meta" && Find(f.MessageType, "status") is { FieldType: FieldType.Enum };
+
+    private static bool IsStorable(FieldDescriptor f) =>
+        f.FieldType == FieldType.Message && !f.IsMap && !IsMeta(f) && !f.MessageType.FullName.StartsWith("google.protobuf.", StringComparison.Ordinal);
+
+    private static bool IsString(FieldDescriptor f) =>
+        f.FieldType == FieldType.String || (f.FieldType == FieldType.Message && f.MessageType.FullName == StringValue.Descriptor.FullName);
+
+    private static bool IsTimestamp(FieldDescriptor f) =>
+        f.FieldType == FieldType.Message && f.MessageType.FullName == Timestamp.Descriptor.FullName;
+
+    private static bool IsEntityField(FieldDescriptor f) => IsStorable(f) && Find(f.MessageType, "id") is not null;
+
+    private static void SetStatus(IMessage reply, string status, string info)
+    {
+        foreach (var meta in reply.Descriptor.Fields.InDeclarationOrder().Where(IsMeta))
+        {
+            var m = (IMessage)meta.Accessor.GetValue(reply) ?? (IMessage)Activator.CreateInstance(meta.MessageType.ClrType)!;
+            var statusField = Find(m.Descriptor, "status")!;
+            if (statusField.EnumType.FindValueByName(status) is { } value)
+                statusField.Accessor.SetValue(m, Enum.ToObject(statusField.EnumType.ClrType, value.Number));
+            Set(m, "info", info);
+            meta.Accessor.SetValue(reply, m);
+        }
+    }
+
+    /// <summary>A field's name in snake case: the descriptors name fields both ways (OtpId, otp_id).</summary>
+    private static string N(FieldDescriptor f) => string.Concat(f.Name.Select((c, i) => i > 0 && char.IsUpper(c) && f.Name[i - 1] != '_' && !char.IsUpper(f.Name[i - 1]) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString()));
+
+    private static FieldDescriptor? Find(MessageDescriptor d, string name) => d.Fields.InDeclarationOrder().FirstOrDefault(f => N(f) == name);
+
+    private static FieldDescriptor? Field(IMessage m, string name) => Find(m.Descriptor, name) is { IsRepeated: false } f ? f : null;
+
+    private static bool Has(IMessage m, string name) => Field(m, name) is not null;
+
+    private static T? Get<T>(IMessage m, string name) where T : class =>
+        Field(m, name) is { } f && f.Accessor.GetValue(m) is T v && IsSet(v) ? v : null;
+
+    /// <summary>Sets a field when the message has one of that name and a fitting type.</summary>
+    private static void Set(IMessage m, string name, object? value)
+    {
+        if (Field(m, name) is not { } f || value is null)
+            return;
+        var fits = f.FieldType switch
+        {
+            FieldType.Bool => value is bool,
+            FieldType.String => value is string,
+            FieldType.Message => f.MessageType.ClrType.IsInstanceOfType(value) || (value is string && f.MessageType.FullName == StringValue.Descriptor.FullName),
+            _ => false,
+        };
+        if (fits)
+            f.Accessor.SetValue(m, value);
+    }
+
+    private static bool IsSet(object? value) => value switch
+    {
+        null => false,
+        string s => s.Length > 0,
+        ByteString b => b.Length > 0,
+        bool b => b,
+        Enum e => System.Convert.ToInt64(e) != 0,
+        IDictionary d => d.Count > 0,
+        IList l => l.Count > 0,
+        IMessage => true,
+        IConvertible c => c.ToDouble(null) != 0,
+        _ => true,
+    };
+
+    private static bool IsIdentifying(object? value) => IsSet(value) && !(value is string s && Guid.TryParse(s, out var g) && g == Guid.Empty);
+
+    private static string FirstWord(string name)
+    {
+        var end = 1;
+        while (end < name.Length && !char.IsUpper(name[end]))
+            end++;
+        return name[..end];
+    }
+
+    private static bool Same(string a, string b) => string.Equals(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
+
+    private static string NewToken() => System.Convert.ToHexString(RandomNumberGenerator.GetBytes(32));
+}

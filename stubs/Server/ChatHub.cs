@@ -1,0 +1,83 @@
+// Stand-in for the VelleRex edge chat hub (SignalR, /hubs/chat): rooms are SignalR groups, sent and
+// deleted messages and voice states go to the room (or all) as ReceiveChatEvent, presence is the set of
+// connected users. Messages are not kept.
+using Microsoft.AspNetCore.SignalR;
+using VelleRex.Client;
+
+namespace StandInServer;
+
+public sealed class ChatHub(Backend backend) : Hub
+{
+    private Guid? UserId => backend.UserOf(Context.GetHttpContext()?.Request.Query["access_token"].ToString());
+
+    public override async Task OnConnectedAsync()
+    {
+        await SetPresenceAsync(null, false, false, false, false, online: true);
+        await base.OnConnectedAsync();
+    }
+
+    public override async Task OnDisconnectedAsync(Exception? exception)
+    {
+        backend.Presence.TryRemove(Context.ConnectionId, out _);
+        await Clients.Others.SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
+        {
+            EventType = ChatEventTypes.PresenceChanged, UserId = UserId, Online = false,
+            OccurredUtc = DateTimeOffset.UtcNow, PresenceVersion = Interlocked.Increment(ref backend.PresenceVersion),
+        });
+        await base.OnDisconnectedAsync(exception);
+    }
+
+    public async Task JoinRoomAsync(Guid roomId)
+    {
+        await Groups.AddToGroupAsync(Context.ConnectionId, roomId.ToString());
+        await Clients.Caller.SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
+        {
+            EventType = ChatEventTypes.RoomJoined, RoomId = roomId, UserId = UserId, OccurredUtc = DateTimeOffset.UtcNow,
+        });
+    }
+
+    public Task LeaveRoomAsync(Guid roomId) => Groups.RemoveFromGroupAsync(Context.ConnectionId, roomId.ToString());
+
+    public Task PingAsync() => Task.CompletedTask;
+
+    public Task SendMessageAsync(Guid channelId, string body) => SendAsync(channelId, body, null, null);
+
+    public Task SendMessageWithFileAsync(Guid channelId, string body, Guid? fileId) => SendAsync(channelId, body, fileId, null);
+
+    public Task SendReplyAsync(Guid channelId, string body, Guid? fileId, Guid replyToMessageId) => SendAsync(channelId, body, fileId, replyToMessageId);
+
+    public Task DeleteMessageAsync(Guid messageId) =>
+        Clients.All.SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
+        {
+            EventType = ChatEventTypes.MessageDeleted, MessageId = messageId, OccurredUtc = DateTimeOffset.UtcNow,
+        });
+
+    public Task SetVoiceStateAsync(Guid? voiceChannelId, bool muted, bool deafened, bool videoOn, bool screenSharing) =>
+        SetPresenceAsync(voiceChannelId, muted, deafened, videoOn, screenSharing, online: true);
+
+    public PresenceSnapshotDto GetPresenceSnapshotAsync() =>
+        new() { Version = Interlocked.Read(ref backend.PresenceVersion), Rows = backend.Presence.Values.ToArray() };
+
+    private Task SendAsync(Guid channelId, string body, Guid? fileId, Guid? replyToMessageId)
+    {
+        var upload = fileId is { } id && backend.EdgeUploads.TryGetValue(id, out var u) ? u : null;
+        return Clients.Group(channelId.ToString()).SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
+        {
+            EventType = ChatEventTypes.MessageCreated, RoomId = channelId, MessageId = Guid.NewGuid(), AuthorUserId = UserId,
+            Body = body, OccurredUtc = DateTimeOffset.UtcNow, ReplyToMessageId = replyToMessageId,
+            FileId = fileId, FileName = upload?.FileName, MediaType = upload?.ContentType, ByteLength = upload?.ByteLength,
+        });
+    }
+
+    private Task SetPresenceAsync(Guid? voiceChannelId, bool muted, bool deafened, bool videoOn, bool screenSharing, bool online)
+    {
+        var row = new ChatEventDto
+        {
+            EventType = ChatEventTypes.PresenceChanged, UserId = UserId, Online = online, VoiceChannelId = voiceChannelId,
+            Muted = muted, Deafened = deafened, VideoOn = videoOn, ScreenSharing = screenSharing,
+            OccurredUtc = DateTimeOffset.UtcNow, PresenceVersion = Interlocked.Increment(ref backend.PresenceVersion),
+        };
+        backend.Presence[Context.ConnectionId] = row;
+        return Clients.All.SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, row);
+    }
+}
