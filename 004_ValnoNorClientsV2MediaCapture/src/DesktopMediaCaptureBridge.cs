@@ -226,7 +226,7 @@ public sealed class DesktopMediaCaptureBridge : IDesktopMediaCapture
         if (frame is not null)
         {
             // A non-BGRA frame fails this read but leaves the session open.
-            if (frame.Format != CaptureFrameFormat.Bgra)
+            if (frame.Format != CapturePixelFormat.Bgra32)
             {
                 return Fail(correlationId, "Preview frame was not BGRA.");
             }

@@ -215,12 +215,12 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
         lock (_formatsGate) _cameraFormats.Remove(memoKey);
         _logger.LogDebugLazy(
             () => "Dropped memoized camera rate after a non-terminal open failure.",
-            properties: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["source"] = device.Id,
                 ["framerate"] = attempts[0]?.ToString() ?? "none"
             },
-            eventId: "media.ffmpeg.capture.attempt");
+            eventName: "media.ffmpeg.capture.attempt");
         // With probeOnly false, RunCameraAttempts always returns a result, which is why the
         // null-forgiving operator holds here.
         return RunCameraAttempts(prepared, device, memoKey, format, width, height, fps, CameraAttempts(fps), probeOnly: false)!;
@@ -312,8 +312,8 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
     private void LogAttempt(string sourceId, int attempt, int? framerate, string code, string error, long elapsedMs, bool failure)
     {
         var properties = new Dictionary<string, object?> { ["source"] = sourceId, ["attempt"] = attempt, ["framerate"] = framerate?.ToString() ?? "none", ["code"] = code, ["error"] = error, ["elapsedMs"] = elapsedMs };
-        if (failure) _logger.LogError(null, "Camera capture open failed.", properties, eventId: "media.ffmpeg.capture.attempt");
-        else _logger.LogInfo("Camera capture open.", null, properties, eventId: "media.ffmpeg.capture.attempt");
+        if (failure) _logger.LogError(null, "Camera capture open failed.", properties, eventName: "media.ffmpeg.capture.attempt");
+        else _logger.LogInfo("Camera capture open.", null, properties, eventName: "media.ffmpeg.capture.attempt");
     }
 
     private static bool IsTerminalOpenFailure(string error)
@@ -383,7 +383,7 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
         if (native.IsSuccess) return native;
         // Only an "unsupported" failure falls back to gdigrab. Any other native failure is
         // reported as WindowUnavailable and keeps its debug code.
-        if (WgcFailure.FromCode(native.DebugCode) == WgcFailure.Unsupported)
+        if (WgcFailure.FromCode(native.DebugCode) == WgcKind.Unsupported)
         {
             LogWgcFallback(source, "unsupported");
             return OpenAttempt(prepared, format, width, height, fps, null);
@@ -392,11 +392,11 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
     }
 
     private void LogWgcFallback(string source, string reason)
-        => _logger.LogInfo("Window capture fell back to gdigrab.", properties: new Dictionary<string, object?>
+        => _logger.LogInfo("Window capture fell back to gdigrab.", data: new Dictionary<string, object?>
         {
             ["source"] = source,
             ["reason"] = reason
-        }, eventId: "media.capture.wgc.fallback");
+        }, eventName: "media.capture.wgc.fallback");
 
     private static WindowShareState ReadWindowState(nint hwnd)
     {
@@ -470,7 +470,7 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
             // The id carries the handle in hex, which TryParseWindow parses back.
             var id = "win:" + hwnd.ToString("X");
             found.Add(new CaptureSourceDescriptor { Id = id, Kind = "window", Label = label });
-            _logger.LogDebugLazy(() => "Listed shareable window " + hwnd.ToString("X"), properties: () => new Dictionary<string, object?> { ["source"] = id }, eventId: "media.ffmpeg.capture.open");
+            _logger.LogDebugLazy(() => "Listed shareable window " + hwnd.ToString("X"), dataLazy: () => new Dictionary<string, object?> { ["source"] = id }, eventName: "media.ffmpeg.capture.open");
             return true;
         };
         // KeepAlive keeps the delegate from being collected while native code still calls it.
@@ -488,7 +488,7 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
         {
             if (!entry.Available) continue;
             found.Add(new CaptureSourceDescriptor { Id = entry.Id, Kind = "camera", Label = entry.Description });
-            _logger.LogDebugLazy(() => "Listed camera " + entry.Id, properties: () => new Dictionary<string, object?> { ["name"] = entry.Description }, eventId: "media.ffmpeg.capture.open");
+            _logger.LogDebugLazy(() => "Listed camera " + entry.Id, dataLazy: () => new Dictionary<string, object?> { ["name"] = entry.Description }, eventName: "media.ffmpeg.capture.open");
         }
         return found;
     }
@@ -525,7 +525,7 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
                 var geometry = physical is { } mode ? ScreenCaptureRect.FromPhysical(new CaptureGeometry(mode.PositionX, mode.PositionY, mode.Width, mode.Height), logical) : ScreenCaptureRect.FromPhysical(logical, logical);
                 _logger.LogDebugLazy(
                     () => "Screen capture rect " + geometry.Width + "x" + geometry.Height,
-                    properties: () => new Dictionary<string, object?>
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["logical"] = width + "x" + height,
                         ["physical"] = physical is { } pm ? pm.Width + "x" + pm.Height : "unavailable",
@@ -536,7 +536,7 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
                         ["width"] = geometry.Width,
                         ["height"] = geometry.Height
                     },
-                    eventId: "media.ffmpeg.capture.open");
+                    eventName: "media.ffmpeg.capture.open");
                 found.Add(new ScreenRow("screen:" + found.Count, label, geometry));
                 return true;
             };

@@ -50,7 +50,7 @@ internal sealed class FfmpegCapturePreview : ICapturePreview, IDisposable
             ReadOnlySpan<byte> source;
             // Fast path only when the frame is already BGRA at exactly the fitted size; anything
             // else goes through the scaler.
-            if (frame!.Format == VideoPixelFormat.Bgra32 && frame.Width == targetWidth && frame.Height == targetHeight)
+            if (frame!.Format == VideoPixelFormat.Bgra && frame.Width == targetWidth && frame.Height == targetHeight)
             {
                 source = frame.Data.Span;
             }
@@ -58,7 +58,7 @@ internal sealed class FfmpegCapturePreview : ICapturePreview, IDisposable
             {
                 Result<VideoFrameBuffer, string> scaled = FrameConverter.ScaleBuffer(
                     new VideoFrameBuffer(frame.Format, frame.Width, frame.Height, frame.Data, frame.PtsMicros),
-                    VideoPixelFormat.Bgra32,
+                    VideoPixelFormat.Bgra,
                     targetWidth,
                     targetHeight);
                 if (scaled.IsError)

@@ -45,7 +45,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
     {
         _logger.LogInfo(
             "Native video open timing",
-            attributes: new Dictionary<string, object>
+            data: new Dictionary<string, object>
             {
                 ["kind"] = kind,
                 ["prepareMs"] = prepareMs,
@@ -56,7 +56,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 ["encoder"] = encoder,
                 ["attempts"] = attempts
             },
-            eventCode: "media.ffmpeg.open.timing");
+            eventName: "media.ffmpeg.open.timing");
     }
 
     private static long ElapsedMs(long started) =>
@@ -145,7 +145,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
     {
         // floor is the open rate when it is set, else the encoder's current rate.
         var floor = openFps > 0 ? openFps : currentFps;
-        if (VideoModeParser.Parse(videoMode) == VideoMode.Spinner)
+        if (VideoModeParser.Parse(videoMode) == VideoMode.Ultrafast)
         {
             // Spinner mode uses the open rate clamped to 1..60. An open rate of 0 with a current
             // rate of 90 gives 60.
@@ -307,7 +307,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
             // Test seam for encoder tier/failover coverage: substitute the encoder with a
             // scripted one. The discontinuity is flagged the same way a real swap signals it.
             internal void ReplaceEncoder(IDesktopVideoEncoder next) =>
-                SwapEncoder(next, NativeEncoderChangeReason.Initial);
+                SwapEncoder(next, NativeEncoderChangeReason.Switch);
 
             // The most restrictive of the open request's ceiling and the operator ceiling.
             private int? EffectiveCeiling(int? openCeiling)
@@ -334,7 +334,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     _bitrateCeilingBps = bitrateCeilingBps;
                 }
                 _requestedBitrateBps = bitrateBps;
-                Reopen(bitrateBps, NativeEncoderChangeReason.Initial);
+                Reopen(bitrateBps, NativeEncoderChangeReason.Switch);
             }
             // Mid-stream preference change: a new encoder family, video mode or bitrate
             // ceiling while this stream stays open (bools distinguish an omitted field from a
@@ -394,12 +394,12 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         _reopenPending = 1;
                         _logger.LogDebugLazy(
                             () => "Video encoder reopen coalesced",
-                            attributes: () => new Dictionary<string, object>
+                            dataLazy: () => new Dictionary<string, object>
                             {
                                 ["reason"] = reason.ToString(),
                                 ["bitrateBps"] = bitrateBps
                             },
-                            eventCode: "media.ffmpeg.encoder.reopen");
+                            eventName: "media.ffmpeg.encoder.reopen");
                         return;
                     }
 
@@ -488,7 +488,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         FramesPerSecond = modeFps,
                         BitrateBps = LiveBitrate(bitrateBps, size, modeFps),
                         Source = _kind == CaptureFormatKind.Camera
-                            ? VideoSourceKind.Camera
+                            ? VideoSourceKind.Webcam
                             : VideoSourceKind.Screen,
                         KeyframeIntervalMaxSeconds = _request.KeyframeIntervalMaxS,
                         LogicalCores = Environment.ProcessorCount,
@@ -527,7 +527,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     LogSwitch("", prepareMs, 0, 0, ElapsedMs(totalStarted), false);
                     // Any prepare failure ends the stream with SourceUnavailable, whether the
                     // source is missing or only busy.
-                    End(NativeCaptureErrorCode.SourceUnavailable);
+                    End(NativeCaptureErrorCode.SourceNotFound);
                     return Task.CompletedTask;
                 }
                 // Set the gate here and clear it on every return path.
@@ -568,7 +568,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 var tier = _encoder.Tier;
                 // The new source is opened in the pixel format the current encoder consumes, so
                 // the first frames need no conversion.
-                var pixelFormat = tier == EncoderTier.Software
+                var pixelFormat = tier == EncoderTier.Vp8Software
                     ? VideoPixelFormat.Bgr0
                     : VideoPixelFormat.Nv12;
                 // Hold the negotiated box; the first post-switch frame sets the real geometry.
@@ -602,7 +602,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     // through. Any other error ends the stream as SourceLost.
                     End(Enum.TryParse<NativeCaptureErrorCode>(openResult.Error, out var code)
                         ? code
-                        : NativeCaptureErrorCode.SourceLost);
+                        : NativeCaptureErrorCode.DeviceNotFound);
                     return Task.CompletedTask;
                 }
 
@@ -630,7 +630,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     {
                         _info = Describe(_encoder, _lease.Source.Info.CaptureFormat);
                         _events.Writer.TryWrite(new NativeVideoEncoderChangedEvent(
-                            NativeEncoderChangeReason.Initial, _info));
+                            NativeEncoderChangeReason.Switch, _info));
                     }
                 }
 
@@ -651,7 +651,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
             {
                 _logger.LogInfo(
                     "Native video switch timing",
-                    attributes: new Dictionary<string, object>
+                    data: new Dictionary<string, object>
                     {
                         ["kind"] = kind,
                         ["prepareMs"] = prepareMs,
@@ -660,7 +660,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         ["totalMs"] = totalMs,
                         ["ok"] = ok
                     },
-                    eventCode: "media.ffmpeg.switch.timing");
+                    eventName: "media.ffmpeg.switch.timing");
             }
 
             public async ValueTask DisposeAsync()
@@ -735,7 +735,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                                 {
                                     continue;
                                 }
-                                End(NativeCaptureErrorCode.SourceLost);
+                                End(NativeCaptureErrorCode.DeviceNotFound);
                                 return;
                             }
                             // WaitToReadAsync can report data that another path has already taken.
@@ -777,8 +777,8 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     _logger.LogError(
                         error,
                         "Native video encode loop failed.",
-                        eventCode: "media.ffmpeg.capture.ended");
-                    End(NativeCaptureErrorCode.Internal);
+                        eventName: "media.ffmpeg.capture.ended");
+                    End(NativeCaptureErrorCode.InvalidRequest);
                 }
                 finally
                 {
@@ -826,7 +826,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 // request's resolution mode.
                 if (_kind == CaptureFormatKind.Screen)
                 {
-                    return _request.ResolutionMode == ScreenCaptureResolutionMode.NativeCapture
+                    return _request.ResolutionMode == ScreenCaptureResolutionMode.Native
                         ? VideoDimensionPolicy.Native(frame)
                         : ResolveScreenSize(_request,
                             new CaptureGeometry(0, 0, frame.Width, frame.Height));
@@ -865,7 +865,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                             ["width"] = frame.Width,
                             ["height"] = frame.Height,
                             ["code"] = fitted.DebugCode
-                        }, eventCode: "media.ffmpeg.encoder.resize_failed",
+                        }, eventName: "media.ffmpeg.encoder.resize_failed",
                             debugCode: fitted.DebugCode);
                         _stats.DroppedEncode++;
                         return Task.CompletedTask;
@@ -940,7 +940,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     // stream; other per-frame failures are counted and logged.
                     if (encoded.DebugCode == 16210)
                     {
-                        End(NativeCaptureErrorCode.UnsupportedSource);
+                        End(NativeCaptureErrorCode.NoVideoEncoder);
                     }
                     else if (encoded.DebugCode != 16217)
                     {
@@ -1007,7 +1007,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 out Result<EncodedVideoFrame, string> encoded)
             {
                 var stats = _encoder.Stats;
-                var encoderFormat = _encoder.Tier == EncoderTier.Software
+                var encoderFormat = _encoder.Tier == EncoderTier.Vp8Software
                     ? VideoPixelFormat.Bgr0
                     : VideoPixelFormat.Nv12;
                 var input = new VideoFrameBuffer(frame.Format, frame.Width,
@@ -1016,7 +1016,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     || input.Width != stats.TargetWidth || input.Height != stats.TargetHeight)
                 {
                     var sourceKind = _kind == CaptureFormatKind.Camera
-                        ? VideoSourceKind.Camera
+                        ? VideoSourceKind.Webcam
                         : VideoSourceKind.Screen;
                     var scaleStarted = Stopwatch.GetTimestamp();
                     var mode = VideoModeParser.Parse(_request.VideoMode);
@@ -1036,7 +1036,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         {
                             ["width"] = stats.TargetWidth,
                             ["height"] = stats.TargetHeight
-                        }, eventCode: "media.ffmpeg.capture.retarget", debugCode: scaled.DebugCode);
+                        }, eventName: "media.ffmpeg.capture.retarget", debugCode: scaled.DebugCode);
                         encoded = null;
                         return false;
                     }
@@ -1116,7 +1116,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                             target,
                             modeFps),
                         Source = _kind == CaptureFormatKind.Camera
-                            ? VideoSourceKind.Camera
+                            ? VideoSourceKind.Webcam
                             : VideoSourceKind.Screen,
                         KeyframeIntervalMaxSeconds = _request.KeyframeIntervalMaxS,
                         LogicalCores = Environment.ProcessorCount,
@@ -1139,7 +1139,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         ["to"] = to,
                         ["encoder"] = _encoder.EncoderName,
                         ["code"] = opened.DebugCode
-                    }, eventCode: "media.ffmpeg.encoder.resize_failed",
+                    }, eventName: "media.ffmpeg.encoder.resize_failed",
                         debugCode: opened.DebugCode);
                     return;
                 }
@@ -1151,13 +1151,13 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     opened.Value.Dispose();
                     return;
                 }
-                _logger.LogInfo("Video encoder resized", attributes: new Dictionary<string, object>
+                _logger.LogInfo("Video encoder resized", data: new Dictionary<string, object>
                 {
                     ["from"] = from,
                     ["to"] = to,
                     ["encoder"] = encoderName,
                     ["elapsedMs"] = elapsedMs
-                }, eventCode: "media.ffmpeg.encoder.resize");
+                }, eventName: "media.ffmpeg.encoder.resize");
             }
 
             // A full packet queue means the consumer fell behind: shed the packet, ask the
@@ -1198,7 +1198,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
             private void NoteStats(long ptsMicros)
             {
                 VideoStatsSnapshot window = default;
-                if (!_stats.TryRoll(ptsMicros, ref window))
+                if (!_stats.TryRoll(ptsMicros, out window))
                 {
                     return;
                 }
@@ -1224,7 +1224,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 var targetH = stats.TargetHeight;
                 var targetFps = stats.TargetFramesPerSecond;
                 _logger.LogDebugLazy(() => "Native video stats",
-                    attributes: () => new Dictionary<string, object>
+                    dataLazy: () => new Dictionary<string, object>
                     {
                         ["captured"] = window.Captured,
                         ["kept"] = window.Kept,
@@ -1239,7 +1239,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         ["targetH"] = targetH,
                         ["targetFps"] = targetFps
                     },
-                    eventCode: "media.native.video.stats");
+                    eventName: "media.native.video.stats");
             }
 
             // Aggregates scale cost over a ten-second window instead of logging every scaled
@@ -1279,7 +1279,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 _scaleMsSum = 0;
                 _scaleSamples = 0;
                 _logger.LogDebugLazy(() => "Encode path scaled a frame",
-                    attributes: () => new Dictionary<string, object>
+                    dataLazy: () => new Dictionary<string, object>
                     {
                         ["srcW"] = logSrcW,
                         ["srcH"] = logSrcH,
@@ -1288,7 +1288,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                         ["filter"] = logFilter,
                         ["avgMs"] = avgMs
                     },
-                    eventCode: "media.ffmpeg.capture.scale");
+                    eventName: "media.ffmpeg.capture.scale");
             }
 
             // Per-frame failures can repeat at frame rate; one debug line per 10 s is plenty.
@@ -1308,14 +1308,14 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 }
                 var stats = _encoder.Stats;
                 _logger.LogDebugLazy(() => "Video frame encode failed",
-                    attributes: () => new Dictionary<string, object>
+                    dataLazy: () => new Dictionary<string, object>
                     {
                         ["code"] = encoded.DebugCode,
                         ["error"] = encoded.Error,
                         ["oversizePackets"] = stats.OversizePackets,
                         ["withheldPackets"] = stats.WithheldPackets
                     },
-                    eventCode: "media.ffmpeg.encode.frame_error");
+                    eventName: "media.ffmpeg.encode.frame_error");
             }
 
             // Inside the encoder: the stream is told via Info/event, never a silent consumer
@@ -1342,7 +1342,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     _events.Writer.TryWrite(new NativeVideoEncoderChangedEvent(
                         change.Reason == "fallback"
                             ? NativeEncoderChangeReason.Fallback
-                            : NativeEncoderChangeReason.Initial,
+                            : NativeEncoderChangeReason.Switch,
                         _info));
                 }
                 Interlocked.Exchange(ref _discontinuity, 1);
@@ -1435,18 +1435,18 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
 
             private static NativeVideoTier MapTier(EncoderTier tier) => tier switch
             {
-                EncoderTier.Hardware => NativeVideoTier.Hardware,
-                EncoderTier.HardwareRung1 => NativeVideoTier.HardwareRung1,
-                EncoderTier.HardwareRung2 => NativeVideoTier.HardwareRung2,
-                _ => NativeVideoTier.Software
+                EncoderTier.Av1Hardware => NativeVideoTier.Av1Hardware,
+                EncoderTier.HevcHardware => NativeVideoTier.HevcHardware,
+                EncoderTier.H264Hardware => NativeVideoTier.H264Hardware,
+                _ => NativeVideoTier.Vp8Software
             };
 
             private static NativeVideoCodec MapCodec(EncoderTier tier) => tier switch
             {
-                EncoderTier.Hardware => NativeVideoCodec.H264,
-                EncoderTier.HardwareRung1 => NativeVideoCodec.Hevc,
-                EncoderTier.HardwareRung2 => NativeVideoCodec.Vp8,
-                _ => NativeVideoCodec.H264Software
+                EncoderTier.Av1Hardware => NativeVideoCodec.Av1,
+                EncoderTier.HevcHardware => NativeVideoCodec.Hevc,
+                EncoderTier.H264Hardware => NativeVideoCodec.H264,
+                _ => NativeVideoCodec.Vp8
             };
         }
 

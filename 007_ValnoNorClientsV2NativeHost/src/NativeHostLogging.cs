@@ -1,7 +1,6 @@
 using System.Text.Json;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Logging;
-using PelvaVo.Chronology;
 using PelvaVo.Types;
 
 namespace ValnoNor.ClientsV2.NativeHost;

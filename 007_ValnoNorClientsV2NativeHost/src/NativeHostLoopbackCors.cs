@@ -1,6 +1,5 @@
 using System.Net;
 using System.Text.Json;
-using ValnoNor.ClientsV2.UiBridge.Contracts.Workflows;
 
 namespace ValnoNor.ClientsV2.NativeHost;
 

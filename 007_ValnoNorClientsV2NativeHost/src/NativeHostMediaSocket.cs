@@ -13,7 +13,7 @@ namespace ValnoNor.ClientsV2.NativeHost;
 /// <summary>
 /// Accepts binary browser WebM publish sockets at
 /// <c>/api/v2/bridge/media/native</c>, validates strict opaque tokens, enforces loopback Origin,
-/// and drives <see cref="NativeVideoEngine.PublishWebMStreamAsync"/>.
+/// and drives a <see cref="NativePublishSession"/>.
 /// </summary>
 internal static class NativeHostMediaSocket
 {
@@ -114,7 +114,7 @@ internal static class NativeHostMediaSocket
         }
         catch (PlatformNotSupportedException ex)
         {
-            logger.LogError(ex, "HttpListener WebSocket is not supported on this OS.", source: "media.native.socket.unsupported");
+            logger.LogError(ex, "HttpListener WebSocket is not supported on this OS.", eventName: "media.native.socket.unsupported");
             try
             {
                 response.Abort();

@@ -48,8 +48,8 @@ internal sealed class NativeHostSingleInstance : IDisposable
 
         logger?.LogDebugLazy(
             () => "Activate helper process handling --activate",
-            ctEvent: "clientsv2.native.singleinstance.activate.helper",
-            properties: () => new Dictionary<string, object?>
+            eventName: "clientsv2.native.singleinstance.activate.helper",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["pid"] = Environment.ProcessId,
             });
@@ -67,11 +67,11 @@ internal sealed class NativeHostSingleInstance : IDisposable
             {
                 using var activateEvent = EventWaitHandle.OpenExisting(ActivateEventName);
                 activateEvent.Set();
-                logger?.LogDebugLazy(() => "Windows activation event signaled", ctEvent: "clientsv2.native.singleinstance.activate.signal");
+                logger?.LogDebugLazy(() => "Windows activation event signaled", eventName: "clientsv2.native.singleinstance.activate.signal");
             }
             catch (WaitHandleCannotBeOpenedException)
             {
-                logger?.LogDebugLazy(() => "Windows activation event missing — no primary instance", ctEvent: "clientsv2.native.singleinstance.activate.missing");
+                logger?.LogDebugLazy(() => "Windows activation event missing — no primary instance", eventName: "clientsv2.native.singleinstance.activate.missing");
             }
         }
         else
@@ -91,8 +91,8 @@ internal sealed class NativeHostSingleInstance : IDisposable
     {
         logger.LogDebugLazy(
             () => "Attempting primary-instance acquisition",
-            ctEvent: "clientsv2.native.singleinstance.acquire.begin",
-            properties: () => new Dictionary<string, object?>
+            eventName: "clientsv2.native.singleinstance.acquire.begin",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["pid"] = Environment.ProcessId,
                 ["platform"] = OperatingSystem.IsWindows() ? "windows" : "unix",
@@ -107,7 +107,7 @@ internal sealed class NativeHostSingleInstance : IDisposable
             // A separate helper process is spawned with the activate argument rather than
             // signaling from here, so the signal path is the same one shortcuts and Run use.
             SpawnActivateProcess(logger);
-            logger.LogInfo("Second launch detected — activating existing NativeHost instance", ctEvent: "clientsv2.native.secondlaunch.activate");
+            logger.LogInfo("Second launch detected — activating existing NativeHost instance", eventName: "clientsv2.native.secondlaunch.activate");
             return null;
         }
 
@@ -120,8 +120,8 @@ internal sealed class NativeHostSingleInstance : IDisposable
             activateEvent = new EventWaitHandle(initialState: false, EventResetMode.AutoReset, ActivateEventName);
             logger.LogDebugLazy(
                 () => "Windows activation event created",
-                ctEvent: "clientsv2.native.singleinstance.acquire.windows.event",
-                properties: () => new Dictionary<string, object?>
+                eventName: "clientsv2.native.singleinstance.acquire.windows.event",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["eventName"] = ActivateEventName,
                 });
@@ -136,8 +136,8 @@ internal sealed class NativeHostSingleInstance : IDisposable
         MemoryMappedFile? primaryPidMap = PublishPrimaryProcessId(Environment.ProcessId, logger);
         logger.LogDebugLazy(
             () => "Primary NativeHost instance acquired",
-            ctEvent: "clientsv2.native.singleinstance.acquire.primary",
-            properties: () => new Dictionary<string, object?>
+            eventName: "clientsv2.native.singleinstance.acquire.primary",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["pid"] = Environment.ProcessId,
                 ["activationMechanism"] = OperatingSystem.IsWindows() ? "event" : "unix-socket",
@@ -152,7 +152,7 @@ internal sealed class NativeHostSingleInstance : IDisposable
         var processPath = Environment.ProcessPath;
         if (string.IsNullOrWhiteSpace(processPath))
         {
-            logger.LogDebug("Skipped activate spawn — ProcessPath unavailable", ctEvent: "clientsv2.native.activate.spawn.skipped");
+            logger.LogDebug("Skipped activate spawn — ProcessPath unavailable", eventName: "clientsv2.native.activate.spawn.skipped");
             return;
         }
 
@@ -165,11 +165,11 @@ internal sealed class NativeHostSingleInstance : IDisposable
                 UseShellExecute = true,
             };
             System.Diagnostics.Process.Start(startInfo);
-            logger.LogInfo("Spawned activate helper process", ctEvent: "clientsv2.native.activate.spawn");
+            logger.LogInfo("Spawned activate helper process", eventName: "clientsv2.native.activate.spawn");
         }
         catch (Exception ex)
         {
-            logger.LogError(ex, "Failed to spawn activate helper process", ctEvent: "clientsv2.native.activate.spawn.failed");
+            logger.LogError(ex, "Failed to spawn activate helper process", eventName: "clientsv2.native.activate.spawn.failed");
         }
     }
 
@@ -210,7 +210,7 @@ internal sealed class NativeHostSingleInstance : IDisposable
                 break;
             }
 
-            logger.LogDebugLazy(() => "Windows activation event received", ctEvent: "clientsv2.native.singleinstance.activate.received");
+            logger.LogDebugLazy(() => "Windows activation event received", eventName: "clientsv2.native.singleinstance.activate.received");
             await BringToForegroundFromListenerAsync(getMainWindow(), logger).ConfigureAwait(false);
         }
     }
@@ -294,8 +294,8 @@ internal sealed class NativeHostSingleInstance : IDisposable
             File.WriteAllText(pidPath, processId.ToString());
             logger?.LogDebugLazy(
                 () => "Primary PID published to file",
-                ctEvent: "clientsv2.native.singleinstance.pidfile.publish",
-                properties: () => new Dictionary<string, object?>
+                eventName: "clientsv2.native.singleinstance.pidfile.publish",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["pid"] = processId,
                     ["pidFilePath"] = pidPath,

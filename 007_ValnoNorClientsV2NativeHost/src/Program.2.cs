@@ -92,7 +92,7 @@ internal static class Program
             PhotinoBridge,
             () => _window,
             hostLogging.AsCtLogger,
-            bundledUiServer: bundledUiHost?.BaseUri);
+            packagedUi: bundledUiHost?.BaseUri);
         oauthLoopback.Start();
 
         hostLogging.Logger.LogInfo(
@@ -107,7 +107,7 @@ internal static class Program
                 ["xsMode"] = melvotecMode.EffectiveValue,
                 ["loopbackPort"] = ClientsV2NativeLoopback.Port,
             },
-            messageKey: "clientsv2.host.start");
+            eventName: "clientsv2.host.start");
 
         var window = melvotecMode.Brand.ResolveWindowTitle(null);
         var photinoRoot = new PhotinoWindow(null);
@@ -169,19 +169,19 @@ internal static class Program
 
         var picker = new ClientsV2PhotinoFilePicker(() => _window, hostLogger);
         return ClientsV2DesktopBridgeFactory.Create(
-            dispatchLogger: hostLogger,
+            hostLogger: hostLogger,
             localStorage: ClientsV2NativeLocalStorage.CreateDefault(),
-            nativeFilePicker: picker,
-            openPathWithShell: ClientsV2NativeHostShell.OpenPathWithShell,
-            openMeterPopup: route => ClientsV2NativeHostShell.OpenClientMeter(
+            filePicker: picker,
+            openPath: ClientsV2NativeHostShell.OpenPathWithShell,
+            openClientMeter: route => ClientsV2NativeHostShell.OpenClientMeter(
                 route,
                 () => _window,
                 meterBaseUrl),
-            handleSaveReceiptPdf: true,
-            nativeFileImportPicker: new ClientsV2PhotinoFileImportPicker(picker, hostLogger),
-            desktopCapabilities: ClientsV2DesktopBridgeFactory.CreateDesktopCapabilities(
-                hostKind: ClientsV2HostKind.NativePhotinoDesktop,
-                appMode: ConfigurationProvider.AppEnvMode));
+            enableAppUpdater: true,
+            fileImportPicker: new ClientsV2PhotinoFileImportPicker(picker, hostLogger),
+            hostCapabilities: ClientsV2DesktopBridgeFactory.CreateDesktopCapabilities(
+                hostKind: ClientsV2HostKind.Photino,
+                appEnvMode: ConfigurationProvider.AppEnvMode));
     }
 
     private static void EnsureNativePushWired()
@@ -206,7 +206,7 @@ internal static class Program
                 task => NativeHostLogging.Instance.Logger.LogError(
                     task.Exception?.GetBaseException(),
                     "Photino bridge push failed",
-                    messageKey: "clientsv2.photino.bridge.push.failed"),
+                    eventName: "clientsv2.photino.bridge.push.failed"),
                 CancellationToken.None,
                 TaskContinuationOptions.OnlyOnFaulted,
                 TaskScheduler.Default);
@@ -238,15 +238,15 @@ internal static class Program
                 logger.LogError(
                     null,
                     "Invalid bridge JSON from Photino web message",
-                    messageKey: "clientsv2.host.bridge.parse");
+                    eventName: "clientsv2.host.bridge.parse");
                 // Deserializing the JSON literal null yields null without throwing, which is
                 // handled here apart from malformed text, which reaches the catch.
                 response = new BridgeInvokeResponse(
                     CorrelationId: null,
-                    Success: false,
-                    Result: null,
+                    Ok: false,
+                    Payload: null,
                     Error: "Invalid JSON",
-                    Code: null);
+                    ErrorCode: null);
             }
             else
             {
@@ -262,7 +262,7 @@ internal static class Program
                             ["correlationId"] = request.CorrelationId,
                             ["via"] = "photino.message",
                         },
-                        messageKey: "clientsv2.host.bridge.message.save");
+                        eventName: "clientsv2.host.bridge.message.save");
                 }
 
                 response = await PhotinoBridge.HandleAsync(request, "photino.message").ConfigureAwait(false);
@@ -273,15 +273,15 @@ internal static class Program
             logger.LogError(
                 ex,
                 "Photino web message bridge failure",
-                messageKey: "clientsv2.host.bridge.handler");
+                eventName: "clientsv2.host.bridge.handler");
             // Exceptions raised before or during the bridge call lose the correlation id, so the
             // page gets a null CorrelationId here.
             response = new BridgeInvokeResponse(
                 CorrelationId: null,
-                Success: false,
-                Result: null,
+                Ok: false,
+                Payload: null,
                 Error: ex.Message,
-                Code: null);
+                ErrorCode: null);
         }
 
         // The response is serialized with default options, unlike pushes, which use camel case.

@@ -254,8 +254,8 @@ namespace ValnoNor.ClientsV2.NativeHost
                     "settings.paymentMethods.addStripe.complete",
                     null,
                     doc.RootElement),
-                correlationId: "native.oauth-loopback",
-                ct: _cts.Token).ConfigureAwait(false);
+                viaTag: "native.oauth-loopback",
+                cancellationToken: _cts.Token).ConfigureAwait(false);
 
             var locales = _bridge.GetBootstrap().Locales.Repo;
             var ok = result.Ok
@@ -303,7 +303,7 @@ namespace ValnoNor.ClientsV2.NativeHost
             var code = GetQueryValue(ctx.Request.Url?.Query, "sat") ?? GetQueryValue(ctx.Request.Url?.Query, "code") ?? string.Empty;
             var state = GetQueryValue(ctx.Request.Url?.Query, "state") ?? string.Empty;
 
-            var payload = JsonSerializer.Serialize(new { code, state });
+            var payload = JsonSerializer.Serialize(new { satCode = code, state });
             using var doc = JsonDocument.Parse(payload);
 
             var result = await _bridge.HandleAsync(
@@ -311,8 +311,8 @@ namespace ValnoNor.ClientsV2.NativeHost
                     "auth.melvotec.complete",
                     null,
                     doc.RootElement),
-                correlationId: "native.oauth-loopback",
-                ct: _cts.Token).ConfigureAwait(false);
+                viaTag: "native.oauth-loopback",
+                cancellationToken: _cts.Token).ConfigureAwait(false);
 
             var locales = _bridge.GetBootstrap().Locales.Repo;
             SchedulePinMainWindowTopMostUntilFocus(
@@ -342,8 +342,8 @@ namespace ValnoNor.ClientsV2.NativeHost
                     "office.bookings.connections.oauth.complete",
                     null,
                     doc.RootElement),
-                correlationId: "native.oauth-loopback",
-                ct: _cts.Token).ConfigureAwait(false);
+                viaTag: "native.oauth-loopback",
+                cancellationToken: _cts.Token).ConfigureAwait(false);
 
             var locales = _bridge.GetBootstrap().Locales.Repo;
             SchedulePinMainWindowTopMostUntilFocus(
@@ -387,6 +387,7 @@ namespace ValnoNor.ClientsV2.NativeHost
 
         private async Task HandleIdentityVerificationReturnAsync(HttpListenerContext ctx)
         {
+            ClientsV2PendingIdentityReturn.Default.Mark();
             PublishIdentityReturned();
             SchedulePinMainWindowTopMostUntilFocus("clientsv2.einvoicing.identity.return.foreground");
             try

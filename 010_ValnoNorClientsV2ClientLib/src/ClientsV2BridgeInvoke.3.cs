@@ -9,7 +9,6 @@ using ValnoNor.ClientsV2.UiBridge;
 using LorviZo.Config;
 using BrivaLor.Config;
 using PelvaVo.Data;
-using PelvaVo.Logging;
 using PelvaVo.StaticLib;
 using PelvaVo.Types;
 
@@ -98,7 +97,7 @@ public sealed partial class ClientsV2BridgeInvoke
         // A Photino desktop host serves the native endpoint on the brand's loopback port, and any
         // other or unknown host uses the bridge HTTP port. The number is formatted with the
         // invariant culture so the address never picks up culture-specific digits.
-        if (_hostCapabilities?.HostKind == ClientsV2HostKind.PhotinoDesktop)
+        if (_hostCapabilities?.HostKind == ClientsV2HostKind.Photino)
         {
             return $"ws://127.0.0.1:{MelvotecMode.Brand.NativeLoopbackPort.ToString(System.Globalization.CultureInfo.InvariantCulture)}/api/v2/bridge/media/native";
         }
@@ -150,19 +149,19 @@ public sealed partial class ClientsV2BridgeInvoke
         // tested before "wasm", so a tag holding both counts as Photino desktop. A tag with
         // neither falls back to Kestrel loopback.
         var hostKind = viaTag.Contains("photino", StringComparison.OrdinalIgnoreCase)
-            ? ClientsV2HostKind.PhotinoDesktop
+            ? ClientsV2HostKind.Photino
             : viaTag.Contains("wasm", StringComparison.OrdinalIgnoreCase)
-                ? ClientsV2HostKind.WasmBrowser
-                : ClientsV2HostKind.KestrelLoopback;
+                ? ClientsV2HostKind.Wasm
+                : ClientsV2HostKind.Loopback;
 
-        var uiPlatform = hostKind == ClientsV2HostKind.WasmBrowser
-            ? ClientsV2UiPlatform.Browser
-            : ClientsV2UiPlatform.NativeDesktop;
+        var uiPlatform = hostKind == ClientsV2HostKind.Wasm
+            ? ClientsV2UiPlatform.Web
+            : ClientsV2UiPlatform.Desktop;
 
         var osFamily = OperatingSystem.IsWindows()
             ? ClientsV2OsFamily.Windows
             : OperatingSystem.IsMacOS()
-                ? ClientsV2OsFamily.Macos
+                ? ClientsV2OsFamily.macOS
                 : OperatingSystem.IsLinux()
                     ? ClientsV2OsFamily.Linux
                     : ClientsV2OsFamily.Unknown;
@@ -176,7 +175,7 @@ public sealed partial class ClientsV2BridgeInvoke
             "unknown",
             false,
             new[] { "*" },
-            hostKind == ClientsV2HostKind.WasmBrowser
+            hostKind == ClientsV2HostKind.Wasm
                 ? ClientsV2ArtifactTransport.WebSocket
                 : ClientsV2ArtifactTransport.None,
             ClientsV2MediaCaptureMode.Stubbed);
@@ -241,7 +240,7 @@ public sealed partial class ClientsV2BridgeInvoke
             {
                 Logger.LogDebug(
                     "auth session check attempting melvotec oauth resume",
-                    tags: "clientsv2.auth.check.resume.attempt");
+                    eventName: "clientsv2.auth.check.resume.attempt");
             }
 
             bool melvotecResumed;
@@ -256,7 +255,7 @@ public sealed partial class ClientsV2BridgeInvoke
                 Logger.LogError(
                     ex,
                     "auth session check melvotec resume failed; continuing session check",
-                    tags: "clientsv2.auth.check.resume.error");
+                    eventName: "clientsv2.auth.check.resume.error");
                 melvotecResumed = false;
             }
 
@@ -266,8 +265,8 @@ public sealed partial class ClientsV2BridgeInvoke
                     melvotecResumed
                         ? "auth session check melvotec oauth resume completed login"
                         : "auth session check melvotec oauth resume skipped or incomplete",
-                    tags: "clientsv2.auth.check.resume.result",
-                    extraData: new Dictionary<string, object?> { ["resumed"] = melvotecResumed });
+                    eventName: "clientsv2.auth.check.resume.result",
+                    data: new Dictionary<string, object?> { ["resumed"] = melvotecResumed });
             }
         }
 

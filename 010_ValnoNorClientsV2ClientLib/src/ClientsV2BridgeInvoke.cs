@@ -22,6 +22,7 @@ using ValnoNor.ClientsV2.ClientLib.Media;
 using ValnoNor.ClientsV2.ClientLib.Media.NativePublish;
 using ValnoNor.ClientsV2.ClientLib.Native;
 using ValnoNor.ClientsV2.ClientLib.OrgAdmin;
+using ValnoNor.ClientsV2.ClientLib.Organization;
 using ValnoNor.ClientsV2.ClientLib.Office;
 using ValnoNor.ClientsV2.ClientLib.Office.Xsdoc;
 using ValnoNor.ClientsV2.ClientLib.Products;
@@ -30,6 +31,7 @@ using ValnoNor.ClientsV2.ClientLib.Support;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Dev;
 using ValnoNor.ClientsV2.ClientLib.Tools.CvGenerator;
+using ValnoNor.ClientsV2.ClientLib.Update;
 using ValnoNor.ClientsV2.UiBridge;
 using PelvaVo.Types;
 

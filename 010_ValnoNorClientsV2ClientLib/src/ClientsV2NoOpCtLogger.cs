@@ -14,6 +14,9 @@ public sealed class ClientsV2NoOpCtLogger : ICtLogger
     public static readonly ClientsV2NoOpCtLogger Instance = new();
 
     public string LogSystem => nameof(ClientsV2NoOpCtLogger);
+    public bool EnableErrors { get; set; }
+    public bool EnableInfo { get; set; }
+    public bool EnableDebug { get; set; }
     /// <summary>
     /// Never raised, since no log call does anything.
     /// </summary>

@@ -59,7 +59,7 @@ public static class ClientsV2DesktopBridgeFactory
         // When the host supplies no capabilities, the defaults are built for the Mobile host kind,
         // which also sets the loopback port.
         var hostCaps = hostCapabilities
-                       ?? CreateDesktopCapabilities(ClientsV2HostKind.Mobile);
+                       ?? CreateDesktopCapabilities(ClientsV2HostKind.Maui);
         var desktopMediaEncoderFactory = new DesktopMediaEncoderFactory(logger);
         var encoderAvailability = new VideoEncoderAvailabilityService(logger);
         // The availability service is attached to the encoder factory before Start is called, so
@@ -101,10 +101,10 @@ public static class ClientsV2DesktopBridgeFactory
             },
             BridgeBinaryArtifacts.Instance,
             hostCapabilities: hostCaps,
-            exportSinkFactory: new BridgeExportFileSinkFactory(ClientsV2UiEventHub.Default),
+            exportFileSinkFactory: new BridgeExportFileSinkFactory(ClientsV2UiEventHub.Default),
             fileImportPicker: fileImportPicker,
-            desktopMediaCapture: desktopMediaLogger,
-            mediaCaptureCore: videoOnlyCoreSource);
+            mediaCapture: desktopMediaLogger,
+            nativeVideo: videoOnlyCoreSource);
         // By this point bridgeRef is assigned, so the generator lambdas can safely dereference it.
         return bridgeRef;
     }
@@ -127,9 +127,9 @@ public static class ClientsV2DesktopBridgeFactory
         // The checks run in a fixed order, and an OS that matches none of them is reported as
         // Unknown.
         var os = OperatingSystem.IsAndroid() ? ClientsV2OsFamily.Android
-            : OperatingSystem.IsIOS() ? ClientsV2OsFamily.Ios
+            : OperatingSystem.IsIOS() ? ClientsV2OsFamily.iOS
             : OperatingSystem.IsWindows() ? ClientsV2OsFamily.Windows
-            : OperatingSystem.IsMacOS() ? ClientsV2OsFamily.MacOs
+            : OperatingSystem.IsMacOS() ? ClientsV2OsFamily.macOS
             : OperatingSystem.IsLinux() ? ClientsV2OsFamily.Linux
             : ClientsV2OsFamily.Unknown;
         // Only Android and iOS count as mobile UI. Every other OS, including Unknown, reports
@@ -140,10 +140,10 @@ public static class ClientsV2DesktopBridgeFactory
         // In DEV mode the allowlist includes the dev-only commands; in any other mode it holds
         // only the production commands.
         var allowlist = DesktopBridgeCommandAllowList.For(env);
-        var transport = ClientsV2ArtifactTransport.Loopback;
-        var captureMode = ClientsV2MediaCaptureMode.BridgeMediaCaptureOnly;
+        var transport = ClientsV2ArtifactTransport.Http;
+        var captureMode = ClientsV2MediaCaptureMode.Native;
         // null xsMode → default port (Native); supplied xsMode → matching kind port.
-        int? nativeBridgePort = hostKind != ClientsV2HostKind.Mobile
+        int? nativeBridgePort = hostKind != ClientsV2HostKind.Maui
             ? null
             : !xsMode.HasValue ? ClientsV2NativeLoopback.Port : ClientsV2NativeLoopback.PortFor(xsMode.Value);
         var notificationPermission = OperatingSystem.IsAndroid() || OperatingSystem.IsIOS()

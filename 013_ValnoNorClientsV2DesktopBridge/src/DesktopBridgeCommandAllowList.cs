@@ -513,6 +513,6 @@ public static class DesktopBridgeCommandAllowList
     {
         // Any mode other than DEV falls back to the production set. Both arrays are shared and
         // returned as they are, so callers must treat the result as read-only.
-        return mode != AppEnvMode.DEV ? ProductionCommands : AllCommands;
+        return mode != AppEnvMode.Dev ? ProductionCommands : AllCommands;
     }
 }

@@ -67,7 +67,7 @@ public sealed class ClientsV2AppContextService
                 namespaceCount = namespaces.Count,
                 hasBearer = session.Bearer != null,
                 org = data.Org?.FriendlyName,
-                isDemoHost = ConfigurationProvider.AppEnvMode == AppEnvMode.Demo,
+                isDemoHost = ConfigurationProvider.AppEnvMode == AppEnvMode.Test,
             }, ClientsV2BridgeJson.Options),
             null,
             null);

@@ -4,6 +4,7 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
+using ValnoNor.ClientsV2.ClientLib.Accounts;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Init;
 using ValnoNor.ClientsV2.ClientLib.Locales;
@@ -140,7 +141,7 @@ public sealed class ClientsV2AuthFlowService
 	public async Task<BridgeInvokeResponse> LegacyLoginAsync(string correlationId, JsonElement? payload, CancellationToken cancellationToken)
 	{
 		_bootstrap.EnsureInitialized();
-		_logger.LogInfo("legacy login start", code: "clientsv2.auth.legacy.login.start");
+		_logger.LogInfo("legacy login start", eventName: "clientsv2.auth.legacy.login.start");
 
 		// GetProperty throws when the key is absent, so a payload missing "login" or "password"
 		// raises instead of falling back to an empty string; the fallback applies only to a null
@@ -150,7 +151,7 @@ public sealed class ClientsV2AuthFlowService
 		var idResult = await _bootstrap.Auth.Login(login, password).ConfigureAwait(false);
 		if (idResult.IsError)
 		{
-			_logger.LogError(null, idResult.Error, code: "clientsv2.auth.legacy.login.error");
+			_logger.LogError(null, idResult.Error, eventName: "clientsv2.auth.legacy.login.error");
 			return Error(correlationId, idResult.Error);
 		}
 
@@ -176,7 +177,7 @@ public sealed class ClientsV2AuthFlowService
 	public async Task<BridgeInvokeResponse> LegacyLogin2FaAsync(string correlationId, JsonElement? payload, CancellationToken cancellationToken)
 	{
 		_bootstrap.EnsureInitialized();
-		_logger.LogInfo("legacy login 2FA start", code: "clientsv2.auth.legacy.login2fa.start");
+		_logger.LogInfo("legacy login 2FA start", eventName: "clientsv2.auth.legacy.login2fa.start");
 
 		// A null payload or null otpId becomes the empty Guid; a malformed string makes Guid.Parse
 		// throw rather than return an error reply.
@@ -185,11 +186,11 @@ public sealed class ClientsV2AuthFlowService
 		var loginResult = await _bootstrap.Auth.Login2FaAsync(otpId, code).ConfigureAwait(false);
 		if (loginResult.IsError)
 		{
-			_logger.LogError(null, loginResult.Error, code: "clientsv2.auth.legacy.login2fa.error");
+			_logger.LogError(null, loginResult.Error, eventName: "clientsv2.auth.legacy.login2fa.error");
 			return Error(correlationId, loginResult.Error);
 		}
 
-		_logger.LogInfo("legacy login 2FA ok", code: "clientsv2.auth.legacy.login2fa.ok");
+		_logger.LogInfo("legacy login 2FA ok", eventName: "clientsv2.auth.legacy.login2fa.ok");
 		return new BridgeInvokeResponse(correlationId, true, JsonSerializer.SerializeToElement(new { loggedIn = true }, ClientsV2BridgeJson.Options));
 	}
 
@@ -208,13 +209,13 @@ public sealed class ClientsV2AuthFlowService
 	{
 		cancellationToken.ThrowIfCancellationRequested();
 		_bootstrap.EnsureInitialized();
-		_logger.LogInfo("auth bridge complete start", code: "clientsv2.auth.bridge.complete.start");
+		_logger.LogInfo("auth bridge complete start", eventName: "clientsv2.auth.bridge.complete.start");
 
 		// The null check guards against a parser that reports success without producing a code,
 		// which would otherwise reach the server call.
 		if (!TryReadAuthBridgeCode(payload, out var decoded, out var parseError) || decoded == null)
 		{
-			_logger.LogInfo("auth bridge complete parse failed", code: "clientsv2.auth.bridge.complete.parse_failed");
+			_logger.LogInfo("auth bridge complete parse failed", eventName: "clientsv2.auth.bridge.complete.parse_failed");
 			return Error(correlationId, parseError);
 		}
 
@@ -222,7 +223,7 @@ public sealed class ClientsV2AuthFlowService
 		var completed = await server.VerifyAuthBridgeCodeAsync(decoded).ConfigureAwait(false);
 		if (completed.IsError)
 		{
-			_logger.LogError(null, completed.Error, code: "clientsv2.auth.bridge.complete.error");
+			_logger.LogError(null, completed.Error, eventName: "clientsv2.auth.bridge.complete.error");
 			return Error(correlationId, completed.Error);
 		}
 
@@ -230,7 +231,7 @@ public sealed class ClientsV2AuthFlowService
 		// value it returned.
 		_bootstrap.SharedEvents.LoggedIn(this, new LoginStateChangeEventArgs(true, completed.Value));
 
-		_logger.LogInfo("auth bridge complete ok", code: "clientsv2.auth.bridge.complete.ok");
+		_logger.LogInfo("auth bridge complete ok", eventName: "clientsv2.auth.bridge.complete.ok");
 		return new BridgeInvokeResponse(
 			correlationId,
 			true,
@@ -269,7 +270,7 @@ public sealed class ClientsV2AuthFlowService
 	public async Task<BridgeInvokeResponse> LegacyRegisterAsync(string correlationId, JsonElement? payload, CancellationToken cancellationToken)
 	{
 		_bootstrap.EnsureInitialized();
-		_logger.LogInfo("legacy register start", code: "clientsv2.auth.legacy.register.start");
+		_logger.LogInfo("legacy register start", eventName: "clientsv2.auth.legacy.register.start");
 
 		// As with login, each field must exist in the payload; only a null payload or a null value
 		// falls back to an empty string.
@@ -279,11 +280,11 @@ public sealed class ClientsV2AuthFlowService
 		var registerResult = await _bootstrap.Auth.Register(username, email, password).ConfigureAwait(false);
 		if (registerResult.IsError)
 		{
-			_logger.LogError(null, registerResult.Error, code: "clientsv2.auth.legacy.register.error");
+			_logger.LogError(null, registerResult.Error, eventName: "clientsv2.auth.legacy.register.error");
 			return Error(correlationId, registerResult.Error);
 		}
 
-		_logger.LogInfo("legacy register ok", code: "clientsv2.auth.legacy.register.ok");
+		_logger.LogInfo("legacy register ok", eventName: "clientsv2.auth.legacy.register.ok");
 		// Success carries no payload; the interface only needs the success flag.
 		return new BridgeInvokeResponse(correlationId, true);
 	}
@@ -298,14 +299,14 @@ public sealed class ClientsV2AuthFlowService
 	public async Task<BridgeInvokeResponse> LegacyResetBeginAsync(string correlationId, JsonElement? payload, CancellationToken cancellationToken)
 	{
 		_bootstrap.EnsureInitialized();
-		_logger.LogInfo("legacy reset begin", code: "clientsv2.auth.legacy.reset.begin.start");
+		_logger.LogInfo("legacy reset begin", eventName: "clientsv2.auth.legacy.reset.begin.start");
 
 		// The interface sends this value under the "credential" key.
 		var login = payload?.GetProperty("credential").GetString() ?? string.Empty;
 		var otpResult = await _bootstrap.Auth.BeginResetPasswordAsync(login).ConfigureAwait(false);
 		if (otpResult.IsError)
 		{
-			_logger.LogError(null, otpResult.Error, code: "clientsv2.auth.legacy.reset.begin.error");
+			_logger.LogError(null, otpResult.Error, eventName: "clientsv2.auth.legacy.reset.begin.error");
 			return Error(correlationId, otpResult.Error);
 		}
 
@@ -327,7 +328,7 @@ public sealed class ClientsV2AuthFlowService
 	public async Task<BridgeInvokeResponse> LegacyResetCompleteAsync(string correlationId, JsonElement? payload, CancellationToken cancellationToken)
 	{
 		_bootstrap.EnsureInitialized();
-		_logger.LogInfo("legacy reset complete start", code: "clientsv2.auth.legacy.reset.complete.start");
+		_logger.LogInfo("legacy reset complete start", eventName: "clientsv2.auth.legacy.reset.complete.start");
 
 		// Same parsing rule as the two-factor step: a missing otpId on a null payload becomes the
 		// empty Guid, a malformed one throws.
@@ -337,11 +338,11 @@ public sealed class ClientsV2AuthFlowService
 		var resetResult = await _bootstrap.Auth.CompleteResetPasswordAsync(otpId, code, newPassword).ConfigureAwait(false);
 		if (resetResult.IsError)
 		{
-			_logger.LogError(null, resetResult.Error, code: "clientsv2.auth.legacy.reset.complete.error");
+			_logger.LogError(null, resetResult.Error, eventName: "clientsv2.auth.legacy.reset.complete.error");
 			return Error(correlationId, resetResult.Error);
 		}
 
-		_logger.LogInfo("legacy reset complete ok", code: "clientsv2.auth.legacy.reset.complete.ok");
+		_logger.LogInfo("legacy reset complete ok", eventName: "clientsv2.auth.legacy.reset.complete.ok");
 		return new BridgeInvokeResponse(correlationId, true);
 	}
 
@@ -359,7 +360,7 @@ public sealed class ClientsV2AuthFlowService
 		var logoutResult = await _bootstrap.Auth.LogoutAsync().ConfigureAwait(false);
 		if (logoutResult.IsError)
 		{
-			_logger.LogError(null, logoutResult.Error, code: "clientsv2.auth.logout.error");
+			_logger.LogError(null, logoutResult.Error, eventName: "clientsv2.auth.logout.error");
 			return Error(correlationId, logoutResult.Error);
 		}
 
@@ -399,7 +400,7 @@ public sealed class ClientsV2AuthFlowService
 		}
 		catch (Exception ex)
 		{
-			_logger.LogError(ex, "Failed to persist saved account.", code: "clientsv2.auth.saveAccount.failed");
+			_logger.LogError(ex, "Failed to persist saved account.", eventName: "clientsv2.auth.saveAccount.failed");
 		}
 	}
 

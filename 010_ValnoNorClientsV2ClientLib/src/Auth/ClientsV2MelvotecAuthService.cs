@@ -4,7 +4,7 @@ using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Launch;
 using ValnoNor.ClientsV2.UiBridge;
-using PelvaVo.ApiModels.V2;
+using LorviZo.Services;
 using PelvaVo.Services;
 using PelvaVo.Types;
 
@@ -50,44 +50,46 @@ public sealed class ClientsV2MelvotecAuthService
         _bootstrap.EnsureInitialized();
 
         var clientFamily = ClientFamilyForHost(hostKind);
-        var oauth = await _bootstrap.Api.GetMelvotecOAuthAsync(
+        var redirectUrl = _returnUrlProvider.GetReturnUrl(hostKind, GetWebOrigin(payload));
+        var oauth = await _bootstrap.Server.GenerateMelvotecLoginUrlAsync(
+            redirectUrl,
+            createAccount: false,
+            OperatingSystem.IsIOS(),
             clientFamily,
-            redirectUrl: null,
-            _melvotecMode,
-            cancellationToken).ConfigureAwait(false);
+            XsModeForLogin).ConfigureAwait(false);
         if (oauth.Error is not null)
         {
             return new BridgeInvokeResponse(
                 correlationId,
-                Success: false,
+                Ok: false,
                 Payload: null,
-                ErrorMessage: oauth.Error,
+                Error: oauth.Error,
                 ErrorCode: null);
         }
 
-        var url = oauth.Value.Item2;
-        var state = oauth.Value.Item4;
-        var sessionId = oauth.Value.Item3;
+        var url = oauth.Value.RedirectUrl;
+        var state = oauth.Value.State;
+        var sessionId = oauth.Value.SessionId;
         var launched = false;
 
         if (!string.IsNullOrWhiteSpace(url))
         {
-            var redirectUrl = _returnUrlProvider.GetReturnUrl(hostKind, GetWebOrigin(payload));
             var launchUrl = ClientsV2MelvotecOAuthUrl.PrepareRedirectUrl(url, hostKind);
-            var launch = await _urlLauncher.LaunchUrlAsync(launchUrl, cancellationToken).ConfigureAwait(false);
-            launched = launch.IsSuccess;
+            var launch = await _urlLauncher.LaunchAsync(launchUrl, hostKind, cancellationToken).ConfigureAwait(false);
+            launched = launch.Action == UrlLaunchAction.ExternalLaunched;
 
             _oauthState = state;
             _sessionId = sessionId;
-            ClientsV2MelvotecOAuthPendingStore.Save(_bootstrap.LocalStorage, sessionId, state);
+            _completionSecret = oauth.Value.CompletionSecret;
+            ClientsV2MelvotecOAuthPendingStore.Save(_bootstrap.LocalStorage, sessionId, state, _completionSecret);
 
-            var action = launch.NavigatedInPlace
+            var action = launch.Action == UrlLaunchAction.Navigate
                 ? "navigate"
-                : launch.BrowserOpened
+                : launch.Action == UrlLaunchAction.ExternalLaunched
                     ? "browser"
                     : "navigate";
 
-            _logger.LogInfo("melvotec oauth begin", categories: null, new Dictionary<string, object>
+            _logger.LogInfo("melvotec oauth begin", args: null, new Dictionary<string, object>
             {
                 ["action"] = action,
                 ["urlLength"] = launchUrl.Length,
@@ -103,17 +105,17 @@ public sealed class ClientsV2MelvotecAuthService
 
             return new BridgeInvokeResponse(
                 correlationId,
-                Success: true,
+                Ok: true,
                 Payload: actionPayload,
-                ErrorMessage: null,
+                Error: null,
                 ErrorCode: null);
         }
 
         return new BridgeInvokeResponse(
             correlationId,
-            Success: true,
+            Ok: true,
             Payload: null,
-            ErrorMessage: null,
+            Error: null,
             ErrorCode: null);
     }
 
@@ -129,17 +131,17 @@ public sealed class ClientsV2MelvotecAuthService
 
         _logger.LogDebug(
             "melvotec resume pending login check",
-            categories: null,
-            context: null,
-            logKey: "clientsv2.auth.melvotec.resume.check");
+            args: null,
+            data: null,
+            eventName: "clientsv2.auth.melvotec.resume.check");
 
         if (IsAlreadyLoggedIn())
         {
             _logger.LogDebug(
                 "melvotec resume skipped; already logged in",
-                categories: null,
-                context: null,
-                logKey: "clientsv2.auth.melvotec.resume.skipped_logged_in");
+                args: null,
+                data: null,
+                eventName: "clientsv2.auth.melvotec.resume.skipped_logged_in");
             return false;
         }
 
@@ -151,9 +153,9 @@ public sealed class ClientsV2MelvotecAuthService
         {
             _logger.LogDebug(
                 "melvotec resume skipped; pending store missing",
-                categories: null,
-                context: null,
-                logKey: "clientsv2.auth.melvotec.resume.pending_missing");
+                args: null,
+                data: null,
+                eventName: "clientsv2.auth.melvotec.resume.pending_missing");
             return false;
         }
 
@@ -164,22 +166,22 @@ public sealed class ClientsV2MelvotecAuthService
         {
             _logger.LogDebug(
                 "melvotec resume skipped; callback store missing",
-                categories: null,
-                context: null,
-                logKey: "clientsv2.auth.melvotec.resume.callback_missing");
+                args: null,
+                data: null,
+                eventName: "clientsv2.auth.melvotec.resume.callback_missing");
             return false;
         }
 
         _logger.LogInfo(
             "melvotec resume loading pending and callback stores",
-            categories: null,
+            args: null,
             new Dictionary<string, object>
             {
                 ["satLength"] = callbackSat?.Length ?? 0,
                 ["callbackStateLength"] = callbackState?.Length ?? 0,
                 ["pendingOAuthStateLength"] = oauthState?.Length ?? 0,
             },
-            logKey: "clientsv2.auth.melvotec.resume.attempt");
+            eventName: "clientsv2.auth.melvotec.resume.attempt");
 
         _sessionId = sessionId;
         _oauthState = oauthState;
@@ -190,9 +192,9 @@ public sealed class ClientsV2MelvotecAuthService
         var resumed = outcome == CompleteOutcome.Success;
         _logger.LogInfo(
             resumed ? "melvotec resume completed login" : "melvotec resume did not complete login",
-            categories: null,
+            args: null,
             new Dictionary<string, object> { ["outcome"] = outcome.ToString() },
-            logKey: "clientsv2.auth.melvotec.resume.result");
+            eventName: "clientsv2.auth.melvotec.resume.result");
         return resumed;
     }
 
@@ -207,12 +209,12 @@ public sealed class ClientsV2MelvotecAuthService
         var sat = ReadPayloadString(payload, "satCode");
         var state = ReadPayloadString(payload, "state");
 
-        _logger.LogInfo("melvotec oauth complete invoked", categories: null, new Dictionary<string, object>
+        _logger.LogInfo("melvotec oauth complete invoked", args: null, new Dictionary<string, object>
         {
             ["satLength"] = sat.Length,
             ["stateLength"] = state.Length,
             ["payloadSessionIdPresent"] = TryReadPayloadSessionId(payload, out _),
-        }, logKey: "clientsv2.auth.melvotec.complete");
+        }, eventName: "clientsv2.auth.melvotec.complete");
 
         if (_sessionId is null)
         {
@@ -222,14 +224,14 @@ public sealed class ClientsV2MelvotecAuthService
             {
                 _logger.LogDebug(
                     "melvotec complete skipped; already logged in",
-                    categories: null,
-                    context: null,
-                    logKey: "clientsv2.auth.melvotec.complete.skipped_logged_in");
+                    args: null,
+                    data: null,
+                    eventName: "clientsv2.auth.melvotec.complete.skipped_logged_in");
                 return new BridgeInvokeResponse(
                     correlationId,
-                    Success: true,
+                    Ok: true,
                     Payload: JsonSerializer.SerializeToElement(new { isSuccess = true }, ClientsV2BridgeJson.Options),
-                    ErrorMessage: null,
+                    Error: null,
                     ErrorCode: null);
             }
 
@@ -237,18 +239,18 @@ public sealed class ClientsV2MelvotecAuthService
             {
                 _logger.LogDebug(
                     "melvotec complete failed; pending store missing",
-                    categories: null,
+                    args: null,
                     new Dictionary<string, object>
                     {
                         ["payloadSessionIdPresent"] = TryReadPayloadSessionId(payload, out _),
                         ["pendingStorageLength"] = _bootstrap.LocalStorage.Get(ClientsV2MelvotecOAuthPendingStore.StorageKey)?.Length ?? 0,
                     },
-                    logKey: "clientsv2.auth.melvotec.complete.pending_missing");
+                    eventName: "clientsv2.auth.melvotec.complete.pending_missing");
                 return new BridgeInvokeResponse(
                     correlationId,
-                    Success: false,
+                    Ok: false,
                     Payload: null,
-                    ErrorMessage: "OAuth session not started.",
+                    Error: "OAuth session not started.",
                     ErrorCode: null);
             }
         }
@@ -260,21 +262,21 @@ public sealed class ClientsV2MelvotecAuthService
         {
             CompleteOutcome.Success => new BridgeInvokeResponse(
                 correlationId,
-                Success: true,
+                Ok: true,
                 Payload: JsonSerializer.SerializeToElement(new { isSuccess = true }, ClientsV2BridgeJson.Options),
-                ErrorMessage: null,
+                Error: null,
                 ErrorCode: null),
             CompleteOutcome.InvalidState => new BridgeInvokeResponse(
                 correlationId,
-                Success: false,
+                Ok: false,
                 Payload: null,
-                ErrorMessage: "Invalid OAuth state.",
+                Error: "Invalid OAuth state.",
                 ErrorCode: null),
             _ => new BridgeInvokeResponse(
                 correlationId,
-                Success: false,
+                Ok: false,
                 Payload: null,
-                ErrorMessage: failureMessage ?? "Melvotec sign-in failed.",
+                Error: failureMessage ?? "Melvotec sign-in failed.",
                 ErrorCode: null),
         };
     }
@@ -297,32 +299,30 @@ public sealed class ClientsV2MelvotecAuthService
         {
             _logger.LogDebug(
                 "melvotec complete rejected; state mismatch",
-                categories: null,
-                context: null,
-                logKey: "clientsv2.auth.melvotec.complete.state_mismatch");
+                args: null,
+                data: null,
+                eventName: "clientsv2.auth.melvotec.complete.state_mismatch");
             return (CompleteOutcome.InvalidState, null);
         }
 
-        var exchange = await _bootstrap.Api.ExchangeMelvotecSatForBearerAsync(
-            new MelvotecExchangeSatRequestV1(satCode),
-            cancellationToken).ConfigureAwait(false);
+        var exchange = await _bootstrap.Server.CompleteMelvotecLoginAsync(
+            _sessionId ?? Guid.Empty, satCode, responseState,
+            _completionSecret ?? string.Empty).ConfigureAwait(false);
         if (exchange.Error is not null)
         {
             return (CompleteOutcome.ServerError, exchange.Error);
         }
 
-        _bootstrap.WriteBearer(exchange.Value);
+        _bootstrap.SharedEvents.LoggedIn(this, new LoginStateChangeEventArgs(true, exchange.Value));
 
-        var resumed = await _bootstrap.Api.ResumeSessionAsync(
-            new ResumeSessionRequestV1(null),
-            cancellationToken).ConfigureAwait(false);
+        var resumed = await _bootstrap.Session.GetAndCacheSessionInfo().ConfigureAwait(false);
         if (resumed.Error is not null)
         {
             ClearOAuthStores();
             return (CompleteOutcome.ServerError, resumed.Error);
         }
 
-        if (!_bootstrap.LoginResponseIndicatesSuccess(resumed.Value))
+        if (!_bootstrap.Session.LoggedIn)
         {
             ClearOAuthStores();
             return (CompleteOutcome.ServerError, "Melvotec sign-in was not completed.");
@@ -350,13 +350,13 @@ public sealed class ClientsV2MelvotecAuthService
         {
             _logger.LogDebug(
                 "melvotec complete loaded pending store",
-                categories: null,
+                args: null,
                 new Dictionary<string, object>
                 {
                     ["oauthStateLength"] = oauthState.Length,
                     ["source"] = "localStorage",
                 },
-                logKey: "clientsv2.auth.melvotec.complete.pending_loaded");
+                eventName: "clientsv2.auth.melvotec.complete.pending_loaded");
             _sessionId = sessionId;
             _oauthState = oauthState;
             _completionSecret = completionSecret;
@@ -381,13 +381,13 @@ public sealed class ClientsV2MelvotecAuthService
 
         _logger.LogDebug(
             "melvotec complete using payload sessionId; pending store missing",
-            categories: null,
+            args: null,
             new Dictionary<string, object>
             {
                 ["oauthStateLength"] = payloadOauthState.Length,
                 ["source"] = "payload",
             },
-            logKey: "clientsv2.auth.melvotec.complete.pending_payload");
+            eventName: "clientsv2.auth.melvotec.complete.pending_payload");
         _sessionId = payloadSessionId;
         _oauthState = payloadOauthState;
         return true;
@@ -418,9 +418,9 @@ public sealed class ClientsV2MelvotecAuthService
     {
         _logger.LogDebug(
             "melvotec oauth stores cleared",
-            categories: null,
-            context: null,
-            logKey: "clientsv2.auth.melvotec.stores_cleared");
+            args: null,
+            data: null,
+            eventName: "clientsv2.auth.melvotec.stores_cleared");
         _completionSecret = null;
         ClientsV2MelvotecOAuthPendingStore.Clear(_bootstrap.LocalStorage);
         ClientsV2MelvotecOAuthCallbackStore.Clear(_bootstrap.LocalStorage);

@@ -51,7 +51,7 @@ public sealed class ClientsV2BillCheckoutService
         var stripeStatus = await _bootstrap.Server.CheckStripeConnectOnboardingStatusAsync().ConfigureAwait(false);
         // Any failure of the onboarding status call is treated the same as not onboarded, so the
         // SumUp button is offered instead of the embedded sheet.
-        if (stripeStatus.IsSuccess && stripeStatus.Value == StripeOnboardStatus.FinalizedNetOk)
+        if (stripeStatus.IsSuccess && stripeStatus.Value == StripeOnboardStatus.Validated)
         {
             stripeEnabled = true;
         }
@@ -62,7 +62,7 @@ public sealed class ClientsV2BillCheckoutService
         {
             billId = billId.Value.ToString(),
             easyId = billResult.Value.EasyId ?? string.Empty,
-            currency = Currency.Gbp.ToString(),
+            currency = Currency.GBP.ToString(),
             showEmbedPaymentSheet = stripeEnabled && paymentCollectionAllowed,
             showTerminalPaymentButton = false,
             showSumUpPaymentButton = paymentCollectionAllowed && !stripeEnabled,
@@ -82,7 +82,7 @@ public sealed class ClientsV2BillCheckoutService
 
         // Defaults to GBP when "currency" is absent, not a string or not a Currency name. Matching
         // is case-insensitive.
-        Currency currency = Currency.Gbp;
+        Currency currency = Currency.GBP;
         if (payload is { } p && p.ValueKind == JsonValueKind.Object && p.TryGetProperty("currency", out var cur)
             && Enum.TryParse<Currency>(cur.GetString(), true, out var parsed))
         {
@@ -187,7 +187,7 @@ public sealed class ClientsV2BillCheckoutService
             });
         }
 
-        var terminalsResult = await _bootstrap.Server.GetPaymentTerminalsAsync().ConfigureAwait(false);
+        var terminalsResult = await _bootstrap.Server.GetPaymentTerminalsAsync(null).ConfigureAwait(false);
         if (terminalsResult.IsError)
         {
             return Fail(correlationId, terminalsResult.Error);
@@ -319,11 +319,11 @@ public sealed class ClientsV2BillCheckoutService
         var template = templateResult.Value;
         var amount = bill.TotalNoTax + bill.TaxAmount;
         // The raw decimal is printed here without the CurrencyManager formatting that FormatMoney
-        // uses. For example, Left with format "£" and amount 12.5 gives "£ 12.5".
+        // uses. For example, Pre with format "£" and amount 12.5 gives "£ 12.5".
         var display = template.CurrencySymbolAlignment switch
         {
-            CurrencySymbolAlignment.Left => $"{template.CurrencyFormat} {amount}",
-            CurrencySymbolAlignment.Right => $"{amount} {template.CurrencyFormat}",
+            CurrencySymbolAlignment.Pre => $"{template.CurrencyFormat} {amount}",
+            CurrencySymbolAlignment.Post => $"{amount} {template.CurrencyFormat}",
             _ => amount.ToString(),
         };
 

@@ -14,25 +14,25 @@ public static class ClientsV2BillComboIcons
     public static string GetStatusIconFile(CustomerBillStatus status)
         => status switch
         {
-            CustomerBillStatus.Created => "feather_yellow.png",
-            CustomerBillStatus.Overdue => "cross_red.png",
+            CustomerBillStatus.Draft => "feather_yellow.png",
+            CustomerBillStatus.Unpaid => "cross_red.png",
             CustomerBillStatus.Paid => "check_green.png",
-            CustomerBillStatus.Terminated => "neutral_grey.png",
+            CustomerBillStatus.Void => "neutral_grey.png",
             _ => "neutral_grey.png",
         };
 
     /// <summary>
-    /// DigitalCryptoCurrency shares the bond image because no crypto-specific file is named.
+    /// Check shares the bond image because no check-specific file is named.
     /// </summary>
     public static string GetCheckoutIconFile(CustomerBillCheckoutMethod method)
         => method switch
         {
-            CustomerBillCheckoutMethod.Unknown => "unknown.png",
-            CustomerBillCheckoutMethod.CreditCard => "credit_card.png",
-            CustomerBillCheckoutMethod.NetInvoice => "net_invoice.png",
+            CustomerBillCheckoutMethod.Untracked => "unknown.png",
+            CustomerBillCheckoutMethod.TerminalCheckout => "credit_card.png",
+            CustomerBillCheckoutMethod.InvoiceCheckout => "net_invoice.png",
             CustomerBillCheckoutMethod.Cash => "cash.png",
-            CustomerBillCheckoutMethod.BankPaymentTransfer => "bank.png",
-            CustomerBillCheckoutMethod.DigitalCryptoCurrency => "bond.png",
+            CustomerBillCheckoutMethod.BankTransfer => "bank.png",
+            CustomerBillCheckoutMethod.Check => "bond.png",
             _ => "unknown.png",
         };
 

@@ -120,8 +120,8 @@ public static class ClientsV2BillEditorMapper
     public static string FormatMoney(decimal amount, BillTemplate template)
         => template.CurrencySymbolAlignment switch
         {
-            CurrencySymbolAlignment.Left => template.CurrencyFormat + " " + CurrencyManager.ToDisplayFormatString(amount),
-            CurrencySymbolAlignment.Right => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
+            CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + CurrencyManager.ToDisplayFormatString(amount),
+            CurrencySymbolAlignment.Post => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
             _ => CurrencyManager.ToDisplayFormatString(amount),
         };
 

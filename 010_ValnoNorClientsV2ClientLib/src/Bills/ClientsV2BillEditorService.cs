@@ -146,7 +146,8 @@ public sealed class ClientsV2BillEditorService
                             Sku = line.Product.Sku,
                             ImageId = line.Product.ImageId,
                             TaxPercentage = line.Product.TaxPercentage,
-                            TaxScheme = line.Product.TaxScheme
+                            TaxScheme = line.Product.TaxScheme,
+                            OriginalPrice = null
                         }
                         : productsResult.Value.FirstOrDefault(p => p.Id == line.Product.ProductId);
                     if (product is not null)
@@ -205,7 +206,7 @@ public sealed class ClientsV2BillEditorService
                 ns?.DefaultTaxRate ?? 20m,
                 franchiseTaxLocked),
             franchiseTaxLocked,
-            defaultTaxScheme = (ns?.DefaultTaxScheme ?? TaxScheme.Normal).ToString()
+            defaultTaxScheme = (ns?.DefaultTaxScheme ?? TaxScheme.TaxIncludedInProduct).ToString()
         };
         return Ok(correlationId, payloadOut);
     }
@@ -450,9 +451,9 @@ public sealed class ClientsV2BillEditorService
         }
 
         var ns = _bootstrap.Session.Data.SelectedNamespace;
-        // The scheme falls back to the namespace default, then Normal. An unrecognised scheme
+        // The scheme falls back to the namespace default, then TaxIncludedInProduct. An unrecognised scheme
         // string is ignored rather than rejected.
-        var taxScheme = ns?.DefaultTaxScheme ?? TaxScheme.Normal;
+        var taxScheme = ns?.DefaultTaxScheme ?? TaxScheme.TaxIncludedInProduct;
         if (!string.IsNullOrWhiteSpace(draft.TaxScheme)
             && Enum.TryParse<TaxScheme>(draft.TaxScheme, true, out var parsedScheme))
         {
@@ -476,7 +477,7 @@ public sealed class ClientsV2BillEditorService
             return Fail(correlationId, result.Error);
         }
 
-        return Ok(correlationId, new { product = ClientsV2BillEditorMapper.MapProductLite(result.Value.Lite) });
+        return Ok(correlationId, new { product = ClientsV2BillEditorMapper.MapProductLite(result.Value.lite) });
     }
 
     public async Task<BridgeInvokeResponse> UpdateTemporaryProductAsync(
@@ -529,7 +530,7 @@ public sealed class ClientsV2BillEditorService
             return Fail(correlationId, result.Error);
         }
 
-        var lite = result.Value.Lite;
+        var lite = result.Value.lite;
         var taxPercentage = lite.TaxPercentage;
         // A numeric taxPercentage in the payload replaces the stored rate in the response, after
         // coercion.
@@ -571,7 +572,7 @@ public sealed class ClientsV2BillEditorService
             return Fail(correlationId, result.Error);
         }
 
-        var lite = result.Value.Lite;
+        var lite = result.Value.lite;
         var freshTaxLocked = await TryLoadFranchiseTaxLockedAsync(cancellationToken).ConfigureAwait(false);
         // Uses the sticky lock so a failed lookup here cannot unlock rates after LoadAsync found
         // them locked.
@@ -704,7 +705,7 @@ public sealed class ClientsV2BillEditorService
         {
             // Credits are checked before any packing or server writes. A non-null response is the
             // ready-made "needs credits" reply and is returned as is.
-            var creditsResponse = await ClientsV2NeedsCredits.RequireAsync(_bootstrap, correlationId, CreditType.Bill, 1)
+            var creditsResponse = await ClientsV2NeedsCredits.RequireAsync(_bootstrap, correlationId, CreditType.Bills, 1)
                 .ConfigureAwait(false);
             if (creditsResponse is not null)
             {
@@ -733,7 +734,7 @@ public sealed class ClientsV2BillEditorService
                 return ClientsV2NeedsCredits.Response(
                     correlationId,
                     _bootstrap.Locales.Repo.NeedToPurchaseCreditsForOperation,
-                    CreditType.Bill,
+                    CreditType.Bills,
                     1);
             }
 
@@ -903,7 +904,7 @@ public sealed class ClientsV2BillEditorService
                     var taxScheme = productEl.TryGetProperty("taxScheme", out var schemeEl)
                         && Enum.TryParse<TaxScheme>(schemeEl.GetString(), true, out var parsedScheme)
                         ? parsedScheme
-                        : TaxScheme.Normal;
+                        : TaxScheme.TaxIncludedInProduct;
                     Guid? imageId = null;
                     // Unlike cart parsing, an imageId that is not a guid is ignored here rather
                     // than rejected.
@@ -1094,9 +1095,9 @@ public sealed class ClientsV2BillEditorService
                             Name = line.Product?.Name ?? "Negative balance",
                             TotalPrice = -Math.Abs(line.Product?.Price ?? 0m),
                             TaxPercentage = line.Product?.TaxPercentage ?? 0m,
-                            TaxScheme = line.Product?.TaxScheme ?? TaxScheme.Normal,
+                            TaxScheme = line.Product?.TaxScheme ?? TaxScheme.TaxIncludedInProduct,
                             IsNegativeBalance = true,
-                            Lifetime = ItemLifetime.Unique,
+                            Lifetime = ItemLifetime.OneTime,
                             DiscountPercentage = 0m,
                             Sku = line.Product?.Sku,
                             ImageId = line.Product?.ImageId
@@ -1278,7 +1279,7 @@ public sealed class ClientsV2BillEditorService
             _bootstrap.Logger.LogDebugLazy(
                 () => "Bill editor PDP info load failed; continuing unlocked",
                 eventName: "clientsv2.bills.editor.pdp_info.failed",
-                propsFactory: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = false,
                     ["error"] = pdpResult.Error

@@ -84,25 +84,25 @@ public sealed class ClientsV2BillEditorStateMachine
 
     /// <summary>
     /// The currency text goes before or after the amount, joined by one space. Any alignment other
-    /// than Left or Right shows the amount with no symbol.
+    /// than Pre or Post shows the amount with no symbol.
     /// </summary>
     private static string FormatMoneyForDisplay(decimal amount, BillTemplate template)
         => template.CurrencySymbolAlignment switch
         {
-            CurrencySymbolAlignment.Left => template.CurrencyFormat + " " + CurrencyManager.ToDisplayFormatString(amount),
-            CurrencySymbolAlignment.Right => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
+            CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + CurrencyManager.ToDisplayFormatString(amount),
+            CurrencySymbolAlignment.Post => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
             _ => CurrencyManager.ToDisplayFormatString(amount),
         };
 
     /// <summary>
-    /// Tax follows the same placement rule as the other amounts, but the Left case formats the
+    /// Tax follows the same placement rule as the other amounts, but the Pre case formats the
     /// amount through ToCtFormatString.
     /// </summary>
     private static string FormatTaxForDisplay(decimal amount, BillTemplate template)
         => template.CurrencySymbolAlignment switch
         {
-            CurrencySymbolAlignment.Left => template.CurrencyFormat + " " + CurrencyManager.ToCtFormatString(amount),
-            CurrencySymbolAlignment.Right => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
+            CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + CurrencyManager.ToCtFormatString(amount),
+            CurrencySymbolAlignment.Post => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
             _ => CurrencyManager.ToDisplayFormatString(amount),
         };
 

@@ -106,7 +106,7 @@ public static class ClientsV2BillTemplatesMapper
 			SelfCompanyDetails = ReadString(el, "selfCompanyDetails"),
 			DateFormat = ReadString(el, "dateFormat") ?? "DD/MM/YYYY",
 			CurrencyFormat = ReadString(el, "currencyFormat") ?? "€",
-			CurrencySymbolAlignment = ParseEnum(el, "currencySymbolAlignment", CurrencySymbolAlignment.RightNoSpace),
+			CurrencySymbolAlignment = ParseEnum(el, "currencySymbolAlignment", CurrencySymbolAlignment.Post),
 			TaxName = ReadString(el, "taxName"),
 			Header = ReadString(el, "header"),
 			HeaderSize = ReadFloat(el, "headerSize", 1f),
@@ -136,7 +136,7 @@ public static class ClientsV2BillTemplatesMapper
 
 	/// <summary>An export's target culture, by code. Falls back to the default language when the code is unknown.</summary>
 	public static ClientLanguage ParseExportLanguage(string code) =>
-		Enum.TryParse(code, ignoreCase: true, out ClientLanguage lang) ? lang : ClientLanguage.FR;
+		Enum.TryParse(code, ignoreCase: true, out ClientLanguage lang) ? lang : ClientLanguage.French;
 
 	/// <summary>
 	/// Null, numbers and other kinds read as null, the same as an absent property, so callers' ??

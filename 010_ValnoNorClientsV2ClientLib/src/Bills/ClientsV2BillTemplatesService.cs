@@ -68,7 +68,7 @@ public sealed class ClientsV2BillTemplatesService
         // seeded from the org's legal information.
         if (templateId is { } tid && tid != Guid.Empty)
         {
-            var templateResult = await _bootstrap.Server.GetBillTemplateAsync(tid, fullTemplate: true).ConfigureAwait(false);
+            var templateResult = await _bootstrap.Server.GetBillTemplateAsync(tid, invalidateCache: true).ConfigureAwait(false);
             if (templateResult.IsError)
             {
                 return Fail(correlationId, templateResult.Error);
@@ -88,7 +88,7 @@ public sealed class ClientsV2BillTemplatesService
             }
 
             legal = legalResult.Value;
-            template = CreateDefaultTemplate(ns.Id.Value, legal);
+            template = CreateDefaultTemplate(ns.Id, legal);
         }
 
         // For a new template the legal information loaded above is passed in so it is not fetched
@@ -143,7 +143,7 @@ public sealed class ClientsV2BillTemplatesService
             _bootstrap.Logger.LogDebugLazy(
                 () => "Template editor PDP info load failed; continuing without pdpInfo",
                 eventName: "clientsv2.templates.editor.pdp_info.failed",
-                context: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = false,
                     ["error"] = pdpResult.Error,
@@ -152,7 +152,7 @@ public sealed class ClientsV2BillTemplatesService
         }
 
         return ValnoNor.ClientsV2.ClientLib.Einvoicing.ClientsV2EInvoicingComplianceMapper.MapEditorPdpInfo(
-            pdpEnabled: true,
+            isFrance: true,
             pdpResult);
     }
 
@@ -182,7 +182,7 @@ public sealed class ClientsV2BillTemplatesService
             editingId = parsedId;
         }
 
-        var template = ClientsV2BillTemplatesMapper.ParseTemplateDraft(payload.Value, editingId, ns.Id.Value);
+        var template = ClientsV2BillTemplatesMapper.ParseTemplateDraft(payload.Value, editingId, ns.Id);
         var validation = _validator.ValidateTemplate(template);
         if (validation.IsError)
         {
@@ -352,7 +352,7 @@ public sealed class ClientsV2BillTemplatesService
             _bootstrap.LocalStorage.Set("BILL_LANG", language);
         }
 
-        return (ClientsV2BillTemplatesMapper.ParseTemplateDraft(payload.Value, editingId, ns.Id.Value), null);
+        return (ClientsV2BillTemplatesMapper.ParseTemplateDraft(payload.Value, editingId, ns.Id), null);
     }
 
     /// <summary>
@@ -367,7 +367,7 @@ public sealed class ClientsV2BillTemplatesService
             NamespaceId = namespaceId,
             Name = string.Empty,
             CurrencyFormat = "€",
-            CurrencySymbolAlignment = CurrencySymbolAlignment.AfterNumberWithSpace,
+            CurrencySymbolAlignment = CurrencySymbolAlignment.Post,
             DateFormat = "DD/MM/YYYY",
             HeaderSize = 1f,
             FooterSize = 1f,

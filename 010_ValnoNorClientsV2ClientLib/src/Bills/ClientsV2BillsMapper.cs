@@ -14,7 +14,7 @@ public static class ClientsV2BillsMapper
     /// <summary>Status options offered for bills whose status can only be set manually.</summary>
     internal static readonly CustomerBillStatus[] ManualStatusOnlyOptions =
     [
-        CustomerBillStatus.Issued,
+        CustomerBillStatus.Unpaid,
         CustomerBillStatus.Paid
     ];
 
@@ -41,9 +41,9 @@ public static class ClientsV2BillsMapper
     public static string MapPriceTone(CustomerBillStatus status) => status switch
     {
         CustomerBillStatus.Draft => "draft",
-        CustomerBillStatus.Issued => "warning",
+        CustomerBillStatus.Unpaid => "warning",
         CustomerBillStatus.Paid => "success",
-        CustomerBillStatus.Canceled => "void",
+        CustomerBillStatus.Void => "void",
         _ => "void"
     };
 
@@ -111,7 +111,7 @@ public static class ClientsV2BillsMapper
         var language = bootstrap.Locales.CurrentLanguage;
         var tz = bootstrap.Session.Data.SelectedNamespace?.TimeZoneId;
 
-        // Externally issued bills can only move between Issued and Paid, so the status picker is
+        // Externally issued bills can only move between Unpaid and Paid, so the status picker is
         // narrowed to those two options.
         var statuses = (IsManualStatusOnlyBill(bill)
                 ? ManualStatusOnlyOptions
@@ -131,9 +131,9 @@ public static class ClientsV2BillsMapper
         // bill is Paid.
         var canSubmitToPa = isFreeneticsCustomer && bill.Status == CustomerBillStatus.Paid;
         // Since IsManualStatusOnlyBill is exactly IsExternallyIssued, the first clause is always
-        // true; in practice only a Canceled status turns editing off.
+        // true; in practice only a Void status turns editing off.
         var allowBillMetadataEdit = (!bill.IsExternallyIssued || IsManualStatusOnlyBill(bill))
-            && bill.Status != CustomerBillStatus.Canceled;
+            && bill.Status != CustomerBillStatus.Void;
 
         var customerForPlatform = customer ?? bill.Customer;
         // Preflight codes are only evaluated for French organisations; others get an empty array
@@ -141,10 +141,10 @@ public static class ClientsV2BillsMapper
         var pdpPreflightCodes = isFreeneticsCustomer
             ? ClientsV2SubmitToPaPreflight.Evaluate(bill, customerForPlatform)
             : Array.Empty<string>();
-        // Credit notes can be linked at bill level only on bills issued here and already Issued or
+        // Credit notes can be linked at bill level only on bills issued here and already Unpaid or
         // Paid.
         var allowBillLevelCreditNoteLink = !bill.IsExternallyIssued
-            && bill.Status is CustomerBillStatus.Issued or CustomerBillStatus.Paid;
+            && bill.Status is CustomerBillStatus.Unpaid or CustomerBillStatus.Paid;
 
         // Currency comes from the ledger first, then the normalised bill denomination, and finally
         // the raw denomination when normalisation yields null.

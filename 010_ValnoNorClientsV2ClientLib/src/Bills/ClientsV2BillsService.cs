@@ -9,6 +9,7 @@ using ValnoNor.Proto;
 using LorviZo.Config;
 using LorviZo.Models;
 using PelvaVo;
+using PelvaVo.Data;
 using PelvaVo.Models;
 using PelvaVo.ResourceRepositories;
 using PelvaVo.Services;
@@ -55,7 +56,7 @@ public sealed class ClientsV2BillsService
         public const string PdfBytesError = "clientsv2.bills.pdf.bytes.error";
     }
 
-    public static bool IsDevBillsSeedAllowed() => ConfigurationProvider.AppEnvMode == AppEnvMode.Development;
+    public static bool IsDevBillsSeedAllowed() => ConfigurationProvider.AppEnvMode == AppEnvMode.Dev;
 
     public static string? GetDevSeedBlockingError(ClientsV2ClientBootstrap bootstrap)
     {
@@ -173,7 +174,7 @@ public sealed class ClientsV2BillsService
         var billTask = _bootstrap.Server.GetBillAsync(billId.Value);
         var templatesTask = _bootstrap.Server.GetBillTemplatesAsync();
         var legalTask = _bootstrap.Server.GetMetaOrgLegalInformationAsync();
-        var creditNotesTask = _bootstrap.Server.GetIncomingCreditNotesAsync(billId.Value);
+        var creditNotesTask = _bootstrap.Server.GetIncomingCreditNotesAsync(billId.Value, null, null);
         var lifecycleTask = _bootstrap.Server.GetBillLifecycleEventsAsync(billId.Value);
         // The five reads run in parallel. Only a failed bill or template read aborts the load.
         // Legal info, credit notes and lifecycle failures degrade to null or empty, and the last
@@ -534,7 +535,7 @@ public sealed class ClientsV2BillsService
         {
             // Generation errors are not logged here; other failure codes are. Every failure is
             // still returned to the caller with its debug code.
-            if (doc.DebugCode != (int)BillLogicDebugCode.GenerationError)
+            if (doc.DebugCode != DebugCodes.BillPdfDocumentBuildFailed)
             {
                 _logger.LogError(null, "Bill preview image failed",
                     new Dictionary<string, object?>
@@ -564,7 +565,7 @@ public sealed class ClientsV2BillsService
         var doc = await _documentGeneratorFactory(viaTag).GeneratePdfBytesAsync(billId.Value, cancellationToken).ConfigureAwait(false);
         if (doc.IsError)
         {
-            if (doc.DebugCode != (int)BillLogicDebugCode.GenerationError)
+            if (doc.DebugCode != DebugCodes.BillPdfDocumentBuildFailed)
             {
                 _logger.LogError(null, "Bill PDF bytes failed",
                     new Dictionary<string, object?>
@@ -607,7 +608,7 @@ public sealed class ClientsV2BillsService
 
         if (doc.IsError)
         {
-            if (doc.DebugCode != (int)BillLogicDebugCode.GenerationError)
+            if (doc.DebugCode != DebugCodes.BillPdfDocumentBuildFailed)
             {
                 _logger.LogError(null, "bill pdf native preview generate failed",
                     new Dictionary<string, object?>
@@ -694,7 +695,7 @@ public sealed class ClientsV2BillsService
         var result = await docGenerator.GeneratePdfBytesAsync(billId.Value, cancellationToken).ConfigureAwait(false);
         if (result.IsError)
         {
-            if (result.DebugCode != (int)BillLogicDebugCode.GenerationError)
+            if (result.DebugCode != DebugCodes.BillPdfDocumentBuildFailed)
             {
                 _logger.LogError(null, "bill pdf generation failed",
                     new Dictionary<string, object?>
@@ -885,7 +886,7 @@ public sealed class ClientsV2BillsService
                 status,
                 checkout,
                 b => _bootstrap.Server.UpdateBillAsync(b),
-                (id, s) => _bootstrap.Server.SetBillStatusAsync(id, s),
+                (id, s) => _bootstrap.Server.SetBillStatusAsync(id, s, null),
                 (id, c) => _bootstrap.Server.SetBillCheckoutMethodAsync(id, c)).ConfigureAwait(false);
             if (!applied.ok)
                 return Fail(correlationId, applied.error ?? "Failed to update bill.");
@@ -1126,7 +1127,7 @@ public sealed class ClientsV2BillsService
         _bootstrap.EnsureInitialized();
         // The credits check runs before the email RPC and returns its own response when the send
         // is not allowed.
-        var paymentBlocked = await ClientsV2NeedsCredits.RequireAsync(_bootstrap, correlationId, CreditType.ResendCustomerBillEmail).ConfigureAwait(false);
+        var paymentBlocked = await ClientsV2NeedsCredits.RequireAsync(_bootstrap, correlationId, CreditType.Emails).ConfigureAwait(false);
         if (paymentBlocked != null)
             return paymentBlocked;
 
@@ -1297,14 +1298,14 @@ public sealed class ClientsV2BillsService
         else
         {
             error = "merchandiseKind must be goods or services.";
-            debugCode = (int)BillLogicDebugCode.FrancePdpMerchandiseKindInvalid;
+            debugCode = DebugCodes.FranceBillingMerchandiseKindInvalid;
             return false;
         }
         var paymentDateRaw = el.TryGetProperty("paymentDate", out var paymentDateProp) ? paymentDateProp.GetString() : null;
         if (string.IsNullOrWhiteSpace(paymentDateRaw))
         {
             error = "paymentDate is required as yyyy-MM-dd.";
-            debugCode = (int)BillLogicDebugCode.FrancePdpPaymentDateRequired;
+            debugCode = DebugCodes.FranceBillingPaymentDateRequired;
             return false;
         }
 
@@ -1313,7 +1314,7 @@ public sealed class ClientsV2BillsService
         if (!DateOnly.TryParseExact(paymentDateRaw.Trim(), "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _))
         {
             error = "paymentDate is required as yyyy-MM-dd.";
-            debugCode = (int)BillLogicDebugCode.FrancePdpPaymentDateInvalid;
+            debugCode = DebugCodes.FranceBillingPaymentDateInvalid;
             return false;
         }
 

@@ -157,7 +157,7 @@ public static class ClientsV2SubmitToPaPreflight
                 || line.SaleCount <= 0
                 || string.IsNullOrWhiteSpace(product.Name)
                 || product.TaxPercentage < 0m
-                || product.TaxScheme is not (TaxScheme.Taxable or TaxScheme.NonTaxable))
+                || product.TaxScheme is not (TaxScheme.TaxIncludedInProduct or TaxScheme.TaxExcludedFromProduct))
             {
                 invalidLine = true;
                 continue;

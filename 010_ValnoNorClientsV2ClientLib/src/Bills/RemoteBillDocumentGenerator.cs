@@ -26,9 +26,9 @@ public sealed class RemoteBillDocumentGenerator : IClientsV2BillDocumentGenerato
         // cannot be cancelled midway.
         cancellationToken.ThrowIfCancellationRequested();
 
-        // The preview and the PDF come from the same server call; only includeOnlyOriginal
+        // The preview and the PDF come from the same server call; only asPdf
         // differs, false for the preview and true for the single-copy PDF.
-        var result = await _server.GenerateBillPdfAsync(billId, includeOnlyOriginal: false)
+        var result = await _server.GenerateBillPdfAsync(billId, asPdf: false)
             .ConfigureAwait(false);
 
         if (result.IsError)
@@ -48,7 +48,7 @@ public sealed class RemoteBillDocumentGenerator : IClientsV2BillDocumentGenerato
     {
         cancellationToken.ThrowIfCancellationRequested();
 
-        var result = await _server.GenerateBillPdfAsync(billId, includeOnlyOriginal: true)
+        var result = await _server.GenerateBillPdfAsync(billId, asPdf: true)
             .ConfigureAwait(false);
 
         if (result.IsError)

@@ -31,7 +31,7 @@ public static class ClientsV2AppEnvBootstrap
                 "Angular should call ApplyHostApiConfig before bridge invoke.");
             // In the browser the bundled file is not read, so the mode is always DEV until the
             // host config is applied.
-            ApplyResolvedMode((AppEnvMode.DEV, "default (DEV, no host bootstrap)"));
+            ApplyResolvedMode((AppEnvMode.Dev, "default (DEV, no host bootstrap)"));
             return;
         }
 
@@ -78,7 +78,7 @@ public static class ClientsV2AppEnvBootstrap
             Console.WriteLine($"Clients v2 app env: using DEV (could not read {AppModeRelativePath}: {ex.Message})");
         }
 
-        return (AppEnvMode.DEV, "default (DEV)");
+        return (AppEnvMode.Dev, "default (DEV)");
     }
 
     /// <summary>Sync test hook: same resolution when no host config was applied.</summary>
@@ -115,7 +115,7 @@ public static class ClientsV2AppEnvBootstrap
         // Sets the shared mode before applying configuration, and the platform is inferred from
         // the runtime, not the resolved mode.
         SharedConfiguration.AppEnvMode = resolved.Mode;
-        var platform = IsBrowserWasmHost() ? AppPlatform.Wasm : AppPlatform.MAUI;
+        var platform = IsBrowserWasmHost() ? AppPlatform.Web : AppPlatform.Desktop;
         ConfigurationProvider.ApplyConfiguration(resolved.Mode, platform);
         Console.WriteLine(
             $"Clients v2 app env: {resolved.Mode} ({AppModes.GetFromEnum(resolved.Mode)}), " +

@@ -1,24 +1,15 @@
 using LorviZo.Config;
 using LorviZo.Net;
 using LorviZo.Net.MessagePipe;
-using LorviZo.Output;
-using LorviZo.Resolvers;
 using LorviZo.Services;
-using LorviZo.Threading;
-using LorviZo.Tools;
-using LorviZo.User;
-using LorviZo.Utils;
 using BrivaLor.Config;
-using BrivaLor.Media;
 using BrivaLor.Services;
-using BrivaLor.Tools;
 using PelvaVo.Extensions;
 using PelvaVo.Models;
-using PelvaVo.Output;
-using PelvaVo.Protocols;
 using PelvaVo.Services;
 using PelvaVo.StaticLib;
 using PelvaVo.Types;
+using ValnoNor.ClientsV2.ClientLib.Accounts;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Logging;
 using ValnoNor.ClientsV2.ClientLib.Locales;
@@ -83,7 +74,7 @@ public sealed class ClientsV2ClientBootstrap
             ClientsV2AppEnvBootstrap.ApplyFromBakedAppMode();
             if (string.IsNullOrEmpty(ConfigurationProvider.ServerUrl))
             {
-                ConfigurationProvider.ApplyConfiguration(AppEnvMode.Debug, AppPlatform.Desktop);
+                ConfigurationProvider.ApplyConfiguration(AppEnvMode.Dev, AppPlatform.Desktop);
             }
 
             var services = new ClientsV2WasmServiceProvider();
@@ -128,8 +119,7 @@ public sealed class ClientsV2ClientBootstrap
                 OfficeConfigurationProvider.ApplyConfiguration(
                     ConfigurationProvider.AppEnvMode,
                     officeUseGrpcWeb,
-                    officeServerUrl: null,
-                    filesPublicBase: null);
+                    explicitOfficeServerUrl: null);
             }
 
             OfficeHandler = new OfficeServiceHandler(new OfficeServiceHandlerConfiguration

@@ -24,7 +24,7 @@ public static class ClientsV2DevWebOrigin
     /// </summary>
     public static int PortFor(ClientsV2MelvotecModeId mode)
     {
-        return ClientsV2MelvotecMode.ToEffective(mode) == ClientsV2MelvotecModeId.VelleRex
+        return ClientsV2MelvotecMode.ToEffective(mode) == ClientsV2MelvotecModeId.VelleRexApp
             ? VelleRexAppPort
             : ValnoNorPort;
     }

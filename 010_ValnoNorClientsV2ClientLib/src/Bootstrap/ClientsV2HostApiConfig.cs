@@ -29,9 +29,9 @@ public static class ClientsV2HostApiConfig
     /// </summary>
     public static string GetServerUrlForWeb(AppEnvMode mode) => mode switch
     {
-        AppEnvMode.Debug => "http://localhost:18941",
-        AppEnvMode.Beta => "https://testhttpapi.service.example",
-        AppEnvMode.Release => "https://httpapi.service.example",
+        AppEnvMode.Dev => "http://localhost:18941",
+        AppEnvMode.Test => "https://testhttpapi.service.example",
+        AppEnvMode.Prod => "https://httpapi.service.example",
         _ => "http://localhost:18941"
     };
 
@@ -39,7 +39,7 @@ public static class ClientsV2HostApiConfig
     {
         // A missing or unparsable mode becomes Debug. The mode is set on SharedConfiguration as
         // well as on ConfigurationProvider.
-        var mode = ParseAppMode(appMode) ?? AppEnvMode.Debug;
+        var mode = ParseAppMode(appMode) ?? AppEnvMode.Dev;
         SharedConfiguration.AppEnvMode = mode;
 
         // A server URL supplied by the host wins over the mode default. Both paths go through
@@ -113,14 +113,14 @@ public static class ClientsV2HostApiConfig
 
         // The URL matches by scheme, host and port only; the path is ignored. A matching Beta or
         // Release web origin is swapped for that mode's native URL.
-        if (IsGrpcWebHttpApiOrigin(AppEnvMode.Beta, serverUrl))
+        if (IsGrpcWebHttpApiOrigin(AppEnvMode.Test, serverUrl))
         {
-            return GetNativeServerUrlForMode(AppEnvMode.Beta);
+            return GetNativeServerUrlForMode(AppEnvMode.Test);
         }
 
-        if (IsGrpcWebHttpApiOrigin(AppEnvMode.Release, serverUrl))
+        if (IsGrpcWebHttpApiOrigin(AppEnvMode.Prod, serverUrl))
         {
-            return GetNativeServerUrlForMode(AppEnvMode.Release);
+            return GetNativeServerUrlForMode(AppEnvMode.Prod);
         }
 
         return serverUrl;
@@ -142,9 +142,9 @@ public static class ClientsV2HostApiConfig
 
     private static string GetNativeServerUrlForMode(AppEnvMode mode) => mode switch
     {
-        AppEnvMode.Debug => "http://localhost:18940",
-        AppEnvMode.Beta => "https://testapi.service.example",
-        AppEnvMode.Release => "https://api.service.example",
+        AppEnvMode.Dev => "http://localhost:18940",
+        AppEnvMode.Test => "https://testapi.service.example",
+        AppEnvMode.Prod => "https://api.service.example",
         _ => "http://localhost:18940"
     };
 
@@ -169,14 +169,14 @@ public static class ClientsV2HostApiConfig
             return "http://localhost:18946";
         }
 
-        if (OfficeConfigurationProvider.IsGrpcWebOfficeOrigin(AppEnvMode.Beta, officeServerUrl))
+        if (OfficeConfigurationProvider.IsGrpcWebOfficeOrigin(AppEnvMode.Test, officeServerUrl))
         {
-            return AppUrlResolver.OfficeApiNativeBaseUrlFor(AppEnvMode.Beta);
+            return AppUrlResolver.OfficeApiNativeBaseUrlFor(AppEnvMode.Test);
         }
 
-        if (OfficeConfigurationProvider.IsGrpcWebOfficeOrigin(AppEnvMode.Release, officeServerUrl))
+        if (OfficeConfigurationProvider.IsGrpcWebOfficeOrigin(AppEnvMode.Prod, officeServerUrl))
         {
-            return AppUrlResolver.OfficeApiNativeBaseUrlFor(AppEnvMode.Release);
+            return AppUrlResolver.OfficeApiNativeBaseUrlFor(AppEnvMode.Prod);
         }
 
         return officeServerUrl;

@@ -146,7 +146,7 @@ public sealed class ClientsV2MelvotecMode
                 mode = ClientsV2MelvotecModeId.VelleRexApp;
                 return true;
             case XsOfficeValue:
-                mode = ClientsV2MelvotecModeId.Office;
+                mode = ClientsV2MelvotecModeId.XsOffice;
                 return true;
             default:
                 // default is only a placeholder, and callers must check the false result.
@@ -161,7 +161,7 @@ public sealed class ClientsV2MelvotecMode
     public static string ToValue(ClientsV2MelvotecModeId mode) => mode switch
     {
         ClientsV2MelvotecModeId.VelleRexApp => VelleRexAppValue,
-        ClientsV2MelvotecModeId.Office => XsOfficeValue,
+        ClientsV2MelvotecModeId.XsOffice => XsOfficeValue,
         _ => ValnoNorValue,
     };
 
@@ -181,7 +181,7 @@ public sealed class ClientsV2MelvotecMode
     public static OAuthClient ToOAuthClient(ClientsV2MelvotecModeId mode) => mode switch
     {
         ClientsV2MelvotecModeId.VelleRexApp => OAuthClient.VelleRexApp,
-        ClientsV2MelvotecModeId.Office => OAuthClient.Office,
+        ClientsV2MelvotecModeId.XsOffice => OAuthClient.MelvotecOffice,
         _ => OAuthClient.ValnoNor,
     };
 
@@ -203,8 +203,8 @@ public sealed class ClientsV2MelvotecMode
             ["source"] = Source,
         };
         if (Warning is not null)
-            logger.LogWarning(Warning, properties: properties, eventId: "clientsv2.xsmode.unrecognized");
-        logger.LogInfo("Melvotec client mode resolved", properties: properties, eventId: "clientsv2.xsmode.resolved");
+            logger.LogWarning(Warning, data: properties, eventName: "clientsv2.xsmode.unrecognized");
+        logger.LogInfo("Melvotec client mode resolved", data: properties, eventName: "clientsv2.xsmode.resolved");
     }
 
     /// <summary>

@@ -238,10 +238,10 @@ public sealed class ClientsV2BusinessCostsBatchScanPollService
     {
         var counts = BuildCounts(jobId);
         // The UI sees completed only when the server stream has ended and every tracked item is
-        // Succeeded or Failed. An empty or unknown state map never counts as complete.
+        // Completed or Failed. An empty or unknown state map never counts as complete.
         var allTerminal = _workItemStates.TryGetValue(jobId, out var states)
             && states.Count > 0
-            && states.Values.All(x => x is BatchBillScanWorkItemStatus.Succeeded or BatchBillScanWorkItemStatus.Failed);
+            && states.Values.All(x => x is BatchBillScanWorkItemStatus.Completed or BatchBillScanWorkItemStatus.Failed);
 
         _hub.Publish(new BridgePushMessage(
             "businessCosts.batchScan.poll",
@@ -302,9 +302,9 @@ public sealed class ClientsV2BusinessCostsBatchScanPollService
         return new
         {
             pending = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Pending),
-            running = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Running),
-            cancelled = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Cancelled),
-            succeeded = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Succeeded),
+            running = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Processing),
+            cancelled = 0,
+            succeeded = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Completed),
             failed = states.Values.Count(x => x == BatchBillScanWorkItemStatus.Failed)
         };
     }

@@ -64,7 +64,7 @@ public sealed class ClientsV2BusinessCostsBatchScanService
             var creditGate = await ClientsV2NeedsCredits.RequireAsync(
                 _bootstrap,
                 correlationId,
-                CreditType.BillScanning,
+                CreditType.BillScan,
                 1).ConfigureAwait(false);
             if (creditGate != null)
                 return creditGate;
@@ -88,7 +88,7 @@ public sealed class ClientsV2BusinessCostsBatchScanService
                         },
                         progress =>
                         {
-                            PublishProgress(correlationId, new { type = "uploading", progress.Index, progress.Progress });
+                            PublishProgress(correlationId, new { type = "uploading", Index = progress.FileNumber, Progress = progress.Percent });
                             return Task.CompletedTask;
                         },
                         number =>
@@ -127,7 +127,7 @@ public sealed class ClientsV2BusinessCostsBatchScanService
                     },
                     progress =>
                     {
-                        PublishProgress(correlationId, new { type = "uploading", progress.Index, progress.Progress });
+                        PublishProgress(correlationId, new { type = "uploading", Index = progress.FileNumber, Progress = progress.Percent });
                         return Task.CompletedTask;
                     },
                     number =>
@@ -137,7 +137,7 @@ public sealed class ClientsV2BusinessCostsBatchScanService
                     },
                     ids =>
                     {
-                        PublishProgress(correlationId, new { type = "processed", processedCount = ids.ProcessedCount });
+                        PublishProgress(correlationId, new { type = "processed", processedCount = ids.FileNumber });
                         return Task.CompletedTask;
                     },
                     cancellationToken)
@@ -204,7 +204,7 @@ public sealed class ClientsV2BusinessCostsBatchScanService
             // as an image.
             var inputType = mime.Contains("pdf", StringComparison.OrdinalIgnoreCase)
                 ? BillScanInputType.Pdf
-                : BillScanInputType.Image;
+                : BillScanInputType.Jpg;
 
             // Sources are checked in a fixed order: handleId, then sourceId, then base64. Only the
             // first one present is used for an entry.

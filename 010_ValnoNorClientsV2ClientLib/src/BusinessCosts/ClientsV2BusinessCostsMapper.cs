@@ -51,17 +51,17 @@ public static class ClientsV2BusinessCostsMapper
         }
         else
         {
-            // Any scheme other than Inclusive or Exclusive shows zero tax.
+            // Any scheme other than TaxIncludedInProduct or TaxExcludedFromProduct shows zero tax.
             vatTotal = cost.TaxScheme switch
             {
-                TaxScheme.Inclusive => TaxManager.GetTaxFromTotal(cost.CostAmount, cost.CostTaxPercentage),
-                TaxScheme.Exclusive => TaxManager.GetAddedTaxToPrice(cost.CostAmount, cost.CostTaxPercentage),
+                TaxScheme.TaxIncludedInProduct => TaxManager.GetTaxFromTotal(cost.CostAmount, cost.CostTaxPercentage),
+                TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(cost.CostAmount, cost.CostTaxPercentage),
                 _ => decimal.Zero
             };
 
             // For an inclusive scheme, CostAmount already contains the tax and is used as the
             // total. Only an exclusive scheme adds tax on top.
-            total = cost.TaxScheme == TaxScheme.Exclusive
+            total = cost.TaxScheme == TaxScheme.TaxExcludedFromProduct
                 ? TaxManager.GetPriceWithTax(cost.CostAmount, cost.CostTaxPercentage)
                 : cost.CostAmount;
 
@@ -108,9 +108,9 @@ public static class ClientsV2BusinessCostsMapper
     /// </summary>
     public static string MapStatusTone(BusinessCostStatus status) => status switch
     {
-        BusinessCostStatus.ReadyForReview => "warning",
-        BusinessCostStatus.Approved => "success",
-        BusinessCostStatus.Voided => "void",
+        BusinessCostStatus.Unpaid => "warning",
+        BusinessCostStatus.Paid => "success",
+        BusinessCostStatus.Void => "void",
         _ => "void"
     };
 

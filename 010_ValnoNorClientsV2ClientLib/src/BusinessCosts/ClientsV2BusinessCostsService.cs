@@ -46,7 +46,7 @@ public sealed class ClientsV2BusinessCostsService
         var todayInConfigured = dateService.ConvertUtcToConfigured(DateTime.UtcNow);
         // When today's conversion fails, the upper bound falls back to the UTC date, so it can
         // differ by a day from the configured date.
-        var maxDate = todayInConfigured.IsOk ? todayInConfigured.Value : DateTime.UtcNow;
+        var maxDate = todayInConfigured.IsSuccess ? todayInConfigured.Value : DateTime.UtcNow;
         return Ok(correlationId, new
         {
             minDate = startInConfigured.Value.ToString("yyyy-MM-dd"),
@@ -103,7 +103,7 @@ public sealed class ClientsV2BusinessCostsService
         }
 
         _bootstrap.EnsureInitialized();
-        var result = await _bootstrap.Server.GenerateBusinessCostPdfAsync(costId).ConfigureAwait(false);
+        var result = await _bootstrap.Server.GenerateAndGetBusinessCostPdf(costId).ConfigureAwait(false);
         if (result.IsError)
         {
             return Fail(correlationId, result.Error);
@@ -171,7 +171,7 @@ public sealed class ClientsV2BusinessCostsService
             return Fail(correlationId, guidError ?? "costId is required.");
         }
 
-        var result = await _bootstrap.Server.ValidatePendingBusinessCostAsync(pendingId).ConfigureAwait(false);
+        var result = await _bootstrap.Server.ValidatePendingBusinessCostAsync(pendingId, null).ConfigureAwait(false);
         if (result.IsError)
         {
             return Fail(correlationId, result.Error);
@@ -217,7 +217,7 @@ public sealed class ClientsV2BusinessCostsService
         }
 
         var result = await _bootstrap.Server
-            .SetBusinessCostPaymentStatusAsync(costId, status, paidDateUtc: null, receiptNote: null)
+            .SetBusinessCostPaymentStatusAsync(costId, status, occurredAt: null, note: null)
             .ConfigureAwait(false);
         if (result.IsError)
         {
@@ -261,7 +261,7 @@ public sealed class ClientsV2BusinessCostsService
                      schemeProp.ValueKind == JsonValueKind.String &&
                      Enum.TryParse<TaxScheme>(schemeProp.GetString(), out var parsedScheme)
             ? parsedScheme
-            : TaxScheme.TaxExcluded;
+            : TaxScheme.TaxExcludedFromProduct;
 
         // DateTime.TryParse uses the current culture, so ambiguous formats parse per the machine's
         // locale.
@@ -340,7 +340,7 @@ public sealed class ClientsV2BusinessCostsService
         return Ok(correlationId, new
         {
             defaultTaxRatePercent = ns?.DefaultTaxRate ?? 0m,
-            defaultTaxScheme = (ns?.DefaultTaxScheme ?? TaxScheme.TaxExcluded).ToString(),
+            defaultTaxScheme = (ns?.DefaultTaxScheme ?? TaxScheme.TaxExcludedFromProduct).ToString(),
             currency = template?.CurrencyFormat ?? string.Empty
         });
     }

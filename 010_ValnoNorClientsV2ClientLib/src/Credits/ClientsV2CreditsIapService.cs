@@ -52,7 +52,7 @@ public sealed class ClientsV2CreditsIapService
 
 		// Only Apple hosts use App Store verification; every other or unknown host, including a
 		// null capabilities object, falls through to Play Store.
-		if (_hostCapabilities?.OsFamily is ClientsV2OsFamily.Apple)
+		if (_hostCapabilities?.OsFamily is ClientsV2OsFamily.iOS or ClientsV2OsFamily.macOS)
 		{
 			var appStoreResult = await VerifyAppStoreAsync(productId, tokens).ConfigureAwait(false);
 			if (appStoreResult.IsError)
@@ -87,13 +87,13 @@ public sealed class ClientsV2CreditsIapService
 		// Logs the plan id length, not its value.
 		_bootstrap.Logger.LogDebugLazy(
 			() => "org IAP attach start",
-			data: () => new Dictionary<string, object?>
+			dataLazy: () => new Dictionary<string, object?>
 			{
 				["correlationId"] = correlationId,
 				["provider"] = mapping.Value.Provider.ToString(),
 				["planIdLength"] = requestedPlanId?.Length ?? 0
 			},
-			eventCode: "clientsv2.iap.org.attach.start");
+			eventName: "clientsv2.iap.org.attach.start");
 
 		var created = await _bootstrap.Server
 			.CreateOrgPaymentMethodAsync(compactToken, mapping.Value.Provider, mapping.Value.DisplayName, requestedPlanId)
@@ -102,8 +102,8 @@ public sealed class ClientsV2CreditsIapService
 		{
 			_bootstrap.Logger.LogDebugLazy(
 				() => "org IAP attach create-method failed",
-				data: () => new Dictionary<string, object?> { ["correlationId"] = correlationId },
-				eventCode: "clientsv2.iap.org.attach.failed");
+				dataLazy: () => new Dictionary<string, object?> { ["correlationId"] = correlationId },
+				eventName: "clientsv2.iap.org.attach.failed");
 			return Fail(correlationId, created.Error);
 		}
 
@@ -117,15 +117,15 @@ public sealed class ClientsV2CreditsIapService
 		{
 			_bootstrap.Logger.LogDebugLazy(
 				() => "org IAP attach start-sub failed",
-				data: () => new Dictionary<string, object?> { ["correlationId"] = correlationId },
-				eventCode: "clientsv2.iap.org.attach.failed");
+				dataLazy: () => new Dictionary<string, object?> { ["correlationId"] = correlationId },
+				eventName: "clientsv2.iap.org.attach.failed");
 			return Fail(correlationId, startResult.Error);
 		}
 
 		_bootstrap.Logger.LogDebugLazy(
 			() => "org IAP attach ok",
-			data: () => new Dictionary<string, object?> { ["correlationId"] = correlationId },
-			eventCode: "clientsv2.iap.org.attach.ok");
+			dataLazy: () => new Dictionary<string, object?> { ["correlationId"] = correlationId },
+			eventName: "clientsv2.iap.org.attach.ok");
 
 		// The product id returned is the platform mapping's, not the one the caller sent.
 		return Ok(
@@ -154,10 +154,10 @@ public sealed class ClientsV2CreditsIapService
 			PurchaseToken = token
 		}).ToList();
 
-		var verifyResult = await _bootstrap.Server.VerifyPlayStorePurchaseAsync(infos).ConfigureAwait(false);
+		var verifyResult = await _bootstrap.Server.VerifyPlayStorePurchasesRpc(infos).ConfigureAwait(false);
 		if (verifyResult.IsError)
 			return new PelvaVo.Types.VoidResult<string>(verifyResult.Error);
-		foreach (var fulfillmentId in verifyResult.Value.fulfillmentIds)
+		foreach (var fulfillmentId in verifyResult.Value.FulfillmentIds)
 		{
 			var poll = await _bootstrap.Server.PollFulfillmentRecordAsync(fulfillmentId).ConfigureAwait(false);
 			if (poll.IsError)
@@ -189,7 +189,7 @@ public sealed class ClientsV2CreditsIapService
 				return new PelvaVo.Types.VoidResult<string>(verifyResult.Error);
 			// Polling happens only when the server returns a fulfillment id; without one the token
 			// counts as accepted.
-			if (verifyResult.Value.fulfillmentId is Guid fulfillmentId)
+			if (verifyResult.Value.FulfillmentId is Guid fulfillmentId)
 			{
 				var poll = await _bootstrap.Server.PollFulfillmentRecordAsync(fulfillmentId).ConfigureAwait(false);
 				if (poll.IsError)

@@ -26,8 +26,8 @@ public static class ClientsV2IapCatalog
 		{
 			CreditType.Bills => "bills_100",
 			CreditType.Emails => "emails_200",
-			CreditType.Exports => "exports_20",
-			CreditType.Scans => "scan_100",
+			CreditType.Export => "exports_20",
+			CreditType.BillScan => "scan_100",
 			_ => throw new ArgumentOutOfRangeException(nameof(creditType), creditType, null)
 		};
 
@@ -44,8 +44,8 @@ public static class ClientsV2IapCatalog
 		{
 			CreditType.Bills => data.Bills.Sum(x => x.Total - x.Used),
 			CreditType.Emails => data.Emails.Sum(x => x.Total - x.Used),
-			CreditType.Exports => data.Exports.Sum(x => x.Total - x.Used),
-			CreditType.Scans => data.Scans.Sum(x => x.Total - x.Used),
+			CreditType.Export => data.Exports.Sum(x => x.Total - x.Used),
+			CreditType.BillScan => data.Scans.Sum(x => x.Total - x.Used),
 			_ => throw new ArgumentOutOfRangeException(nameof(creditType), creditType, null)
 		};
 

@@ -23,27 +23,27 @@ public static class ClientsV2IapOrgAttach
 	/// A null platform counts as non-React Native and allows Stripe checkout.
 	/// </summary>
 	public static bool AllowsStripeCheckout(ClientsV2UiPlatform? platform) =>
-		platform != ClientsV2UiPlatform.ReactNative;
+		platform != ClientsV2UiPlatform.Mobile;
 
 	/// <summary>
-	/// RN Android → <see cref="PaymentProvider.Google"/> + <see cref="ClientsV2IapCatalog.OrgSeatsPlayProductId"/>;
-	/// RN iOS → <see cref="PaymentProvider.Apple"/> + <see cref="ClientsV2IapCatalog.OrgSeatsAppleProductId"/>.
+	/// RN Android → <see cref="PaymentProvider.GoogleIap"/> + <see cref="ClientsV2IapCatalog.OrgSeatsPlayProductId"/>;
+	/// RN iOS → <see cref="PaymentProvider.AppleIap"/> + <see cref="ClientsV2IapCatalog.OrgSeatsAppleProductId"/>.
 	/// Other hosts return <c>null</c>.
 	/// </summary>
 	public static ClientsV2IapOrgAttachMapping? TryResolve(HostCapabilitiesDto? capabilities)
 	{
 		// A null capabilities object also returns null here, so the dereference below only runs
 		// for React Native hosts.
-		if (capabilities?.UiPlatform != ClientsV2UiPlatform.ReactNative)
+		if (capabilities?.UiPlatform != ClientsV2UiPlatform.Mobile)
 			return null;
 		return capabilities.OsFamily switch
 		{
 			ClientsV2OsFamily.Android => new ClientsV2IapOrgAttachMapping(
-				PaymentProvider.Google,
+				PaymentProvider.GoogleIap,
 				ClientsV2IapCatalog.OrgSeatsPlayProductId,
 				"Google IAP"),
-			ClientsV2OsFamily.Apple => new ClientsV2IapOrgAttachMapping(
-				PaymentProvider.Apple,
+			ClientsV2OsFamily.iOS => new ClientsV2IapOrgAttachMapping(
+				PaymentProvider.AppleIap,
 				ClientsV2IapCatalog.OrgSeatsAppleProductId,
 				"Apple IAP"),
 			_ => null

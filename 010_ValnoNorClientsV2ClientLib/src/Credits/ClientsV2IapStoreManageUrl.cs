@@ -17,8 +17,8 @@ public static class ClientsV2IapStoreManageUrl
 	public static string? Build(ClientsV2IapOrgAttachMapping? mapping) =>
 		mapping?.Provider switch
 		{
-			PaymentProvider.Apple => "https://apps.apple.com/account/subscriptions",
-			PaymentProvider.Google => $"https://play.google.com/store/account/subscriptions?sku={Uri.EscapeDataString(mapping.Value.ProductId)}&package={AndroidPackage}",
+			PaymentProvider.AppleIap => "https://apps.apple.com/account/subscriptions",
+			PaymentProvider.GoogleIap => $"https://play.google.com/store/account/subscriptions?sku={Uri.EscapeDataString(mapping.Value.ProductId)}&package={AndroidPackage}",
 			_ => null
 		};
 }

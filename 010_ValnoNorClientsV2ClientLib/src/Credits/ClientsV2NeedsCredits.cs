@@ -75,7 +75,7 @@ public static class ClientsV2NeedsCredits
 		if (creditType == CreditType.Bills)
 		{
 			var subResult = await bootstrap.Server.GetSubscriptionAsync().ConfigureAwait(false);
-			if (!subResult.IsError && subResult.Value.subscription.AllowMeteredOverages)
+			if (!subResult.IsError && subResult.Value.Subscription.AllowMeteredOverages)
 				return null;
 		}
 

@@ -53,7 +53,7 @@ public static class ClientsV2CustomersMapper
             vatNumber = customer.VatNumber ?? string.Empty,
             isGuestCustomer = customer.IsGuestCustomer,
             displayName = $"{customer.FirstName} {customer.LastName}".Trim(),
-            displayInfo = customer.GenerateInfo(locales, showCompanyName: true, hideNameWhenCompanyIsShown: true),
+            displayInfo = customer.GenerateInfo(locales),
             addresses = customer.Addresses.Select(MapAddress).ToList(),
         };
     }

@@ -1,6 +1,7 @@
 using System.Text;
 using System.Text.Json;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
+using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Native;
 using ValnoNor.ClientsV2.UiBridge;
 using ValnoNor.Proto;
@@ -109,12 +110,12 @@ public sealed class ClientsV2CustomersService
             // themselves never go into the debug details.
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Customer France identifiers validation failed",
-                debugDetails: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["debugCode"] = franceIds.DebugCode,
                     ["outcome"] = "rejected",
                 },
-                operation: "clientsv2.customers.france_identifiers.validation_failed");
+                eventName: "clientsv2.customers.france_identifiers.validation_failed");
             return Fail(correlationId, franceIds.Error!);
         }
 
@@ -184,7 +185,7 @@ public sealed class ClientsV2CustomersService
         // is the server's count, not the number of rows written here, and stays 0 if the callback
         // never fires.
         await foreach (var row in _bootstrap.Server
-                           .GetCustomersContactRecordsStream(count => { processed = count; })
+                           .ExportCustomerInformationBySession(count => { processed = count; })
                            .ConfigureAwait(false))
         {
             cancellationToken.ThrowIfCancellationRequested();
@@ -228,10 +229,10 @@ public sealed class ClientsV2CustomersService
                 cancellationToken.ThrowIfCancellationRequested();
                 // The stray file is attached to the drive-file row before it is collected, so the
                 // stale-binding check and the mapper both see the same object.
-                if (tuple.StrayFile is not null)
-                    tuple.DriveFile.StrayFile = tuple.StrayFile;
+                if (tuple.strayFile is not null)
+                    tuple.driveFile.StrayFile = tuple.strayFile;
 
-                collected.Add((tuple.DriveFile, tuple.StrayFile));
+                collected.Add((tuple.driveFile, tuple.strayFile));
                 await Task.CompletedTask;
             },
             customerId).ConfigureAwait(false);
@@ -255,12 +256,12 @@ public sealed class ClientsV2CustomersService
     }
 
     /// <summary>
-    /// When a <see cref="CustomerDriveFileKind.Office"/> row points at a deleted or trashed Office file, unregister it and omit
+    /// When a <see cref="CustomerDriveFileKind.OfficeDriveFile"/> row points at a deleted or trashed Office file, unregister it and omit
     /// the synthetic stray so the generic file list does not show a duplicate of the stale binding.
     /// </summary>
     private async Task<bool> ShouldOmitStaleOfficeDriveBindingAsync(CustomerDriveFile driveFile, CancellationToken cancellationToken)
     {
-        if (driveFile.Kind != CustomerDriveFileKind.Office || string.IsNullOrWhiteSpace(driveFile.OfficeDriveFileId))
+        if (driveFile.Kind != CustomerDriveFileKind.OfficeDriveFile || string.IsNullOrWhiteSpace(driveFile.OfficeDriveFileId))
             return false;
 
         // The row's own namespace is used first, then the selected namespace. Without a namespace
@@ -293,21 +294,21 @@ public sealed class ClientsV2CustomersService
         // row that rule does not approve stays in the list.
         if (!CustomerDriveOfficeBindingPrune.ShouldPruneOfficeDriveBinding(
                 getSucceeded: !getResult.IsError,
-                getError: getResult.IsError ? getResult.Error : null,
-                hasDriveFileMessage: hasWireRow,
+                errorMessage: getResult.IsError ? getResult.Error : null,
+                filePresent: hasWireRow,
                 isInTrash: isInTrash))
             return false;
 
         _bootstrap.Logger.LogDebugLazy(
             static () => "Pruning stale CustomerDriveFile Office binding",
-            debugDetails: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["driveFileId"] = driveFile.Id.ToString(),
                 ["officeDriveFileId"] = driveFile.OfficeDriveFileId,
                 ["getError"] = getResult.IsError ? getResult.Error : null,
                 ["isInTrash"] = isInTrash,
             },
-            operation: "clientsv2.customers.files.prune_stale_office");
+            eventName: "clientsv2.customers.files.prune_stale_office");
 
         // If unregistering fails, the row is still omitted from this response. It will be tried
         // again the next time the list loads.
@@ -316,12 +317,12 @@ public sealed class ClientsV2CustomersService
         {
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Failed to unregister stale CustomerDriveFile; omitting from list anyway",
-                debugDetails: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["driveFileId"] = driveFile.Id.ToString(),
                     ["error"] = unregisterResult.Error,
                 },
-                operation: "clientsv2.customers.files.prune_unregister_failed");
+                eventName: "clientsv2.customers.files.prune_unregister_failed");
         }
 
         return true;
@@ -394,8 +395,8 @@ public sealed class ClientsV2CustomersService
                 // Only an ok flag is logged here, never the handle id or the file name.
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native customer-file handle open failed",
-                    debugDetails: () => new Dictionary<string, object?> { ["ok"] = false },
-                    operation: "clientsv2.customers.files.upload.handle.failed");
+                    dataLazy: () => new Dictionary<string, object?> { ["ok"] = false },
+                    eventName: "clientsv2.customers.files.upload.handle.failed");
                 return Fail(
                     correlationId,
                     opened.Error!,
@@ -404,8 +405,8 @@ public sealed class ClientsV2CustomersService
 
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Uploading customer file from native file handle",
-                debugDetails: () => new Dictionary<string, object?> { ["ok"] = true },
-                operation: "clientsv2.customers.files.upload.handle.start");
+                dataLazy: () => new Dictionary<string, object?> { ["ok"] = true },
+                eventName: "clientsv2.customers.files.upload.handle.start");
 
             var response = await CompleteCustomerFileUploadAsync(
                     correlationId,
@@ -419,15 +420,15 @@ public sealed class ClientsV2CustomersService
             {
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native customer-file handle upload completed",
-                    debugDetails: () => new Dictionary<string, object?> { ["ok"] = true },
-                    operation: "clientsv2.customers.files.upload.handle.ok");
+                    dataLazy: () => new Dictionary<string, object?> { ["ok"] = true },
+                    eventName: "clientsv2.customers.files.upload.handle.ok");
             }
             else
             {
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native customer-file handle upload failed",
-                    debugDetails: () => new Dictionary<string, object?> { ["error"] = response.Error },
-                    operation: "clientsv2.customers.files.upload.handle.failed");
+                    dataLazy: () => new Dictionary<string, object?> { ["error"] = response.Error },
+                    eventName: "clientsv2.customers.files.upload.handle.failed");
             }
 
             return response;

@@ -100,11 +100,11 @@ public sealed class ClientsV2DevService
     private static BridgeInvokeResponse Ok(string correlationId, object payload) =>
         new(
             correlationId,
-            Success: true,
-            Result: JsonSerializer.SerializeToElement(payload, ClientsV2BridgeJson.Options),
+            Ok: true,
+            Payload: JsonSerializer.SerializeToElement(payload, ClientsV2BridgeJson.Options),
             Error: null,
             ErrorCode: null);
 
     private static BridgeInvokeResponse Fail(string correlationId, string error) =>
-        new(correlationId, Success: false, Result: null, Error: error, ErrorCode: null);
+        new(correlationId, Ok: false, Payload: null, Error: error, ErrorCode: null);
 }

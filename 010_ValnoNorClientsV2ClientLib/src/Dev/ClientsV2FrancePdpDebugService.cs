@@ -4,7 +4,6 @@ using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.UiBridge;
 using ValnoNor.Proto;
 using LorviZo.Config;
-using PelvaVo.Logging;
 using PelvaVo.StaticLib;
 
 namespace ValnoNor.ClientsV2.ClientLib.Dev;
@@ -69,8 +68,8 @@ public sealed class ClientsV2FrancePdpDebugService
             // only when debug logging is on.
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug self-billed send parse failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
+                args: null,
+                dataLazy: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
                 eventName: LogEvents.SendFailed);
             return Fail(correlationId, mapError ?? "Self-billed debug payload is invalid.");
         }
@@ -81,8 +80,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug self-billed send started",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["headerFlavour"] = request.HeaderFlavour.ToString(),
                 ["documentKind"] = request.DocumentKind.ToString(),
@@ -97,8 +96,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug self-billed send failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?>
+                args: null,
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["outcome"] = "failed",
                     ["debugCode"] = result.DebugCode,
@@ -112,8 +111,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug self-billed send succeeded",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["outcome"] = "succeeded",
                 ["typeCode"] = result.Value.TypeCode,
@@ -151,8 +150,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug self-billed mock parse failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
+                args: null,
+                dataLazy: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
                 eventName: LogEvents.MockFailed);
             return Fail(correlationId, mapError ?? "Self-billed debug payload is invalid.");
         }
@@ -162,8 +161,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug self-billed mock started",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["headerFlavour"] = request.HeaderFlavour.ToString(),
                 ["documentKind"] = request.DocumentKind.ToString(),
@@ -178,8 +177,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug self-billed mock failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?>
+                args: null,
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["outcome"] = "failed",
                     ["debugCode"] = result.DebugCode,
@@ -191,8 +190,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug self-billed mock succeeded",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["outcome"] = "succeeded",
                 ["typeCode"] = result.Value.TypeCode,
@@ -239,8 +238,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp incoming list started",
-            claims: null,
-            extra: () => new Dictionary<string, object?> { ["take"] = take },
+            args: null,
+            dataLazy: () => new Dictionary<string, object?> { ["take"] = take },
             eventName: LogEvents.ListStarted);
 
         var result = await _bootstrap.Server
@@ -250,8 +249,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp incoming list failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?>
+                args: null,
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["outcome"] = "failed",
                     ["debugCode"] = result.DebugCode,
@@ -263,8 +262,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp incoming list succeeded",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["outcome"] = "succeeded",
                 ["count"] = result.Value.Count,
@@ -302,8 +301,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "peppol lab outbox list started",
-            claims: null,
-            extra: () => new Dictionary<string, object?> { ["idCount"] = queueInvoiceIds.Count },
+            args: null,
+            dataLazy: () => new Dictionary<string, object?> { ["idCount"] = queueInvoiceIds.Count },
             eventName: LogEvents.OutboxListStarted);
 
         var result = await _bootstrap.Server
@@ -313,8 +312,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "peppol lab outbox list failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?>
+                args: null,
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["outcome"] = "failed",
                     ["debugCode"] = result.DebugCode,
@@ -328,8 +327,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "peppol lab outbox list succeeded",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["outcome"] = "succeeded",
                 ["count"] = result.Value.Count,
@@ -357,8 +356,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug lifecycle send parse failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
+                args: null,
+                dataLazy: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
                 eventName: LogEvents.LifecycleSendFailed);
             return Fail(correlationId, mapError ?? "Lifecycle debug payload is invalid.");
         }
@@ -368,8 +367,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug lifecycle send started",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["carrier"] = request.Carrier.ToString(),
                 ["statusCode"] = request.StatusCode,
@@ -384,8 +383,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug lifecycle send failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?>
+                args: null,
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["outcome"] = "failed",
                     ["debugCode"] = result.DebugCode,
@@ -399,8 +398,8 @@ public sealed class ClientsV2FrancePdpDebugService
         // variant below logs the result's status code.
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug lifecycle send succeeded",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["outcome"] = "succeeded",
                 ["statusCode"] = request.StatusCode,
@@ -434,8 +433,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug lifecycle mock parse failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
+                args: null,
+                dataLazy: () => new Dictionary<string, object?> { ["outcome"] = "failed", ["error"] = mapError },
                 eventName: LogEvents.LifecycleMockFailed);
             return Fail(correlationId, mapError ?? "Lifecycle debug payload is invalid.");
         }
@@ -445,8 +444,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug lifecycle mock started",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["carrier"] = request.Carrier.ToString(),
                 ["statusCode"] = request.StatusCode,
@@ -461,8 +460,8 @@ public sealed class ClientsV2FrancePdpDebugService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "france pdp debug lifecycle mock failed",
-                claims: null,
-                extra: () => new Dictionary<string, object?>
+                args: null,
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["outcome"] = "failed",
                     ["debugCode"] = result.DebugCode,
@@ -474,8 +473,8 @@ public sealed class ClientsV2FrancePdpDebugService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "france pdp debug lifecycle mock succeeded",
-            claims: null,
-            extra: () => new Dictionary<string, object?>
+            args: null,
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["outcome"] = "succeeded",
                 ["statusCode"] = result.Value.StatusCode,
@@ -768,18 +767,18 @@ public sealed class ClientsV2FrancePdpDebugService
     /// </summary>
     private static bool TryMapLifecycleCarrier(string? value, out FrancePdpLifecycleDebugCarrier carrier)
     {
-        carrier = FrancePdpLifecycleDebugCarrier.UnspecifiedCarrier;
+        carrier = FrancePdpLifecycleDebugCarrier.Unspecified;
         if (string.Equals(value, "Cdar", StringComparison.OrdinalIgnoreCase)
             || string.Equals(value, "1", StringComparison.Ordinal))
         {
-            carrier = FrancePdpLifecycleDebugCarrier.CarrierCdar;
+            carrier = FrancePdpLifecycleDebugCarrier.Cdar;
             return true;
         }
 
         if (string.Equals(value, "PeppolInvoiceResponse", StringComparison.OrdinalIgnoreCase)
             || string.Equals(value, "2", StringComparison.Ordinal))
         {
-            carrier = FrancePdpLifecycleDebugCarrier.CarrierPeppolResponse;
+            carrier = FrancePdpLifecycleDebugCarrier.PeppolInvoiceResponse;
             return true;
         }
 

@@ -399,7 +399,7 @@ public static class ClientsV2EInvoicingComplianceMapper
     public static BridgeInvokeResponse MapIdentityStartResult(
         string correlationId,
         Result<EInvoicingIdentityVerificationStart, string> result,
-        object? launch)
+        object? launch = null)
     {
         ArgumentNullException.ThrowIfNull(result);
 
@@ -440,19 +440,19 @@ public static class ClientsV2EInvoicingComplianceMapper
         // other bridge replies.
         return new BridgeInvokeResponse(
             correlationId,
-            Success: true,
+            Ok: true,
             Payload: JsonSerializer.SerializeToElement(payload, ClientsV2BridgeJson.Options),
             Error: null,
-            Detail: null);
+            ErrorCode: null);
     }
 
     internal static BridgeInvokeResponse Fail(string correlationId, string error)
     {
         return new BridgeInvokeResponse(
             correlationId,
-            Success: false,
+            Ok: false,
             Payload: null,
             Error: error,
-            Detail: null);
+            ErrorCode: null);
     }
 }

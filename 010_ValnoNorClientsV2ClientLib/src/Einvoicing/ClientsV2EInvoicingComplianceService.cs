@@ -119,17 +119,17 @@ public sealed class ClientsV2EInvoicingComplianceService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Org PDP info load skipped (not France)",
-                prop: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["isFrance"] = false,
                 },
-                category: "clientsv2.einvoicing.org_pdp_info.load");
+                eventName: "clientsv2.einvoicing.org_pdp_info.load");
             // Skipping the load still returns Ok, with the France check marked false, so the host
             // can hide the section without treating it as an error.
             return ClientsV2EInvoicingComplianceMapper.Ok(
                 correlationId,
                 ClientsV2EInvoicingComplianceMapper.MapOrgPdpInfoLoadPayload(
-                    passesFranceCheck: false,
+                    isFrance: false,
                     pdpResult: null));
         }
 
@@ -138,28 +138,28 @@ public sealed class ClientsV2EInvoicingComplianceService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Org PDP info load failed",
-                prop: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = false,
                     ["error"] = pdpResult.Error,
                 },
-                category: "clientsv2.einvoicing.org_pdp_info.load");
+                eventName: "clientsv2.einvoicing.org_pdp_info.load");
             return ClientsV2EInvoicingComplianceMapper.Fail(correlationId, pdpResult.Error);
         }
 
         _bootstrap.Logger.LogDebugLazy(
             () => "Org PDP info load succeeded",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["ok"] = true,
                 ["vatStatusMissing"] = string.IsNullOrWhiteSpace(pdpResult.Value.VatStatus),
                 ["hasTemplateFooter"] = !string.IsNullOrWhiteSpace(pdpResult.Value.TemplateFooter),
             },
-            category: "clientsv2.einvoicing.org_pdp_info.load");
+            eventName: "clientsv2.einvoicing.org_pdp_info.load");
         return ClientsV2EInvoicingComplianceMapper.Ok(
             correlationId,
             ClientsV2EInvoicingComplianceMapper.MapOrgPdpInfoLoadPayload(
-                passesFranceCheck: true,
+                isFrance: true,
                 pdpResult: pdpResult));
     }
 
@@ -178,11 +178,11 @@ public sealed class ClientsV2EInvoicingComplianceService
         // Only the step id is logged here; the step's validity is left to the server.
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing completeStep forwarding",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["stepId"] = step.Value,
             },
-            category: "clientsv2.einvoicing.compliance.complete_step");
+            eventName: "clientsv2.einvoicing.compliance.complete_step");
 
         var result = await _bootstrap.Server.CompleteEInvoicingSetupStepAsync(step.Value!).ConfigureAwait(false);
         LogComplianceOutcome("completeStep", result);
@@ -205,12 +205,12 @@ public sealed class ClientsV2EInvoicingComplianceService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing identity start forwarding",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["platform"] = hostViaTag,
                 ["returnTarget"] = returnTarget,
             },
-            category: "clientsv2.einvoicing.identity.start");
+            eventName: "clientsv2.einvoicing.identity.start");
 
         var result = await _bootstrap.Server.StartEInvoicingIdentityVerificationAsync(
                 returnTarget,
@@ -223,12 +223,12 @@ public sealed class ClientsV2EInvoicingComplianceService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "E-invoicing identity start failed",
-                prop: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = false,
                     ["error"] = result.Error,
                 },
-                category: "clientsv2.einvoicing.identity.start.result");
+                eventName: "clientsv2.einvoicing.identity.start.result");
             return ClientsV2EInvoicingComplianceMapper.MapIdentityStartResult(correlationId, result);
         }
 
@@ -245,13 +245,13 @@ public sealed class ClientsV2EInvoicingComplianceService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing identity start result",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["ok"] = true,
                 ["status"] = result.Value.Status,
                 ["hasVerificationUrl"] = !string.IsNullOrWhiteSpace(verificationUrl),
             },
-            category: "clientsv2.einvoicing.identity.start.result");
+            eventName: "clientsv2.einvoicing.identity.start.result");
 
         return ClientsV2EInvoicingComplianceMapper.MapIdentityStartResult(
             correlationId,
@@ -273,11 +273,11 @@ public sealed class ClientsV2EInvoicingComplianceService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing identity resume forwarding",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["platform"] = hostViaTag,
             },
-            category: "clientsv2.einvoicing.identity.resume");
+            eventName: "clientsv2.einvoicing.identity.resume");
 
         var result = await _bootstrap.Server.ResumeEInvoicingIdentityVerificationAsync()
             .ConfigureAwait(false);
@@ -286,12 +286,12 @@ public sealed class ClientsV2EInvoicingComplianceService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "E-invoicing identity resume failed",
-                prop: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = false,
                     ["error"] = result.Error,
                 },
-                category: "clientsv2.einvoicing.identity.resume.result");
+                eventName: "clientsv2.einvoicing.identity.resume.result");
             return ClientsV2EInvoicingComplianceMapper.MapIdentityStartResult(correlationId, result);
         }
 
@@ -306,13 +306,13 @@ public sealed class ClientsV2EInvoicingComplianceService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing identity resume result",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["ok"] = true,
                 ["status"] = result.Value.Status,
                 ["hasVerificationUrl"] = !string.IsNullOrWhiteSpace(verificationUrl),
             },
-            category: "clientsv2.einvoicing.identity.resume.result");
+            eventName: "clientsv2.einvoicing.identity.resume.result");
 
         return ClientsV2EInvoicingComplianceMapper.MapIdentityStartResult(
             correlationId,
@@ -330,13 +330,13 @@ public sealed class ClientsV2EInvoicingComplianceService
         var result = await _bootstrap.Server.GetEInvoicingIdentityVerificationAsync().ConfigureAwait(false);
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing identity status result",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["ok"] = result.IsSuccess,
                 ["status"] = result.IsError ? null : result.Value.Status,
                 ["hasErrorCode"] = result.IsError ? null : !string.IsNullOrWhiteSpace(result.Value.ErrorCode),
             },
-            category: "clientsv2.einvoicing.identity.status.result");
+            eventName: "clientsv2.einvoicing.identity.status.result");
 
         // Status is reported as-is with no launch; this is for polling after the user comes back.
         return ClientsV2EInvoicingComplianceMapper.MapIdentityStatusResult(correlationId, result);
@@ -382,15 +382,13 @@ public sealed class ClientsV2EInvoicingComplianceService
         // fields are logged as null.
         _bootstrap.Logger.LogDebugLazy(
             () => "E-invoicing compliance bridge result",
-            prop: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["operation"] = operation,
                 ["ok"] = result.IsSuccess,
-                ["score"] = result.IsError ? null : result.Value.Score,
-                ["readyForCharging"] = result.IsError ? null : result.Value.ReadyForCharging,
-                ["missingItemCount"] = result.IsError ? null : result.Value.MissingItems.Count,
-                ["nextPendingStepId"] = result.IsError ? null : result.Value.NextPendingStepId,
+                ["readyForCharging"] = result.IsError ? null : result.Value.IsSetupComplete,
+                ["nextPendingStepId"] = result.IsError ? null : result.Value.NextStep,
             },
-            category: "clientsv2.einvoicing.compliance.result");
+            eventName: "clientsv2.einvoicing.compliance.result");
     }
 }

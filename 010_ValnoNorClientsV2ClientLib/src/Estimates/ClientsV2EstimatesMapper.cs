@@ -88,7 +88,7 @@ public static class ClientsV2EstimatesMapper
             CurrencyFormat = ReadString(el, "currencyFormat") ?? "€",
             Alignment = Enum.TryParse<CurrencySymbolAlignment>(ReadString(el, "currencySymbolAlignment"), out var align)
                 ? align
-                : CurrencySymbolAlignment.Suffix,
+                : CurrencySymbolAlignment.Post,
             TaxName = ReadString(el, "taxName") ?? string.Empty,
             Footer = ReadString(el, "footer"),
             Paragraphs = new List<EstimateTemplateParagraph>(),
@@ -154,7 +154,7 @@ public static class ClientsV2EstimatesMapper
                     ProductName = ReadString(li, "productName") ?? string.Empty,
                     ProductUnitPrice = ReadDecimal(li, "productUnitPrice"),
                     Count = ReadInt(li, "count"),
-                    TaxScheme = Enum.TryParse<TaxScheme>(ReadString(li, "taxScheme"), out var ts) ? ts : TaxScheme.FullTax,
+                    TaxScheme = Enum.TryParse<TaxScheme>(ReadString(li, "taxScheme"), out var ts) ? ts : TaxScheme.TaxIncludedInProduct,
                     TaxRate = ReadDecimal(li, "taxRate")
                 });
             }
@@ -165,10 +165,10 @@ public static class ClientsV2EstimatesMapper
 
     /// <summary>
     /// Enum.TryParse also accepts numeric strings, even ones that name no defined member; null or
-    /// unknown names give EN_US.
+    /// unknown names give English.
     /// </summary>
     public static ClientLanguage ParseLanguage(string code) =>
-        Enum.TryParse<ClientLanguage>(code, out var lang) ? lang : ClientLanguage.EN_US;
+        Enum.TryParse<ClientLanguage>(code, out var lang) ? lang : ClientLanguage.English;
 
     /// <summary>
     /// A stored estimate language takes priority over the session language.

@@ -228,7 +228,7 @@ namespace ValnoNor.ClientsV2.ClientLib.Estimates {
 			var creditCheck = await ClientsV2NeedsCredits.RequireAsync(
 				_bootstrap,
 				correlationId,
-				CreditType.Email,
+				CreditType.Emails,
 				1).ConfigureAwait(false);
 			if (creditCheck != null)
 				return creditCheck;
@@ -520,7 +520,7 @@ namespace ValnoNor.ClientsV2.ClientLib.Estimates {
 				FriendlyName = string.Empty,
 				Header = _bootstrap.Locales.Repo.Estimate,
 				CurrencyFormat = "€",
-				Alignment = CurrencySymbolAlignment.Right,
+				Alignment = CurrencySymbolAlignment.Post,
 				Paragraphs = new List<EstimateTemplateParagraph>(),
 				SignatureTemplate = null,
 				TaxName = string.Empty

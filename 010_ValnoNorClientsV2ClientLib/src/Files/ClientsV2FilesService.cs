@@ -185,7 +185,7 @@ public sealed class ClientsV2FilesService
 
         Result<StoredPdfArtifact, string> downloaded = await _pdfBytes.DownloadAndStoreAsync(
             presign.Value,
-            artifactKind: null,
+            fileName: null,
             cancellationToken).ConfigureAwait(false);
         if (downloaded.IsError)
         {
@@ -247,8 +247,8 @@ public sealed class ClientsV2FilesService
             {
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native image handle open failed",
-                    logOperation: "clientsv2.files.image.upload.handle.failed",
-                    detailsFactory: () => new Dictionary<string, object?>
+                    eventName: "clientsv2.files.image.upload.handle.failed",
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["ok"] = false
                     });
@@ -262,8 +262,8 @@ public sealed class ClientsV2FilesService
 
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Uploading image from native file handle",
-                logOperation: "clientsv2.files.image.upload.handle.start",
-                detailsFactory: () => new Dictionary<string, object?>
+                eventName: "clientsv2.files.image.upload.handle.start",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = true
                 });
@@ -276,8 +276,8 @@ public sealed class ClientsV2FilesService
             {
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native image handle upload failed",
-                    logOperation: "clientsv2.files.image.upload.handle.failed",
-                    detailsFactory: () => new Dictionary<string, object?>
+                    eventName: "clientsv2.files.image.upload.handle.failed",
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["error"] = result.Error
                     });
@@ -286,8 +286,8 @@ public sealed class ClientsV2FilesService
 
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Native image handle upload completed",
-                logOperation: "clientsv2.files.image.upload.handle.ok",
-                detailsFactory: () => new Dictionary<string, object?>
+                eventName: "clientsv2.files.image.upload.handle.ok",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["imageId"] = result.Value.ToString()
                 });
@@ -322,8 +322,8 @@ public sealed class ClientsV2FilesService
             {
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native stray-file handle open failed",
-                    logOperation: "clientsv2.files.stray.upload.handle.failed",
-                    detailsFactory: () => new Dictionary<string, object?>
+                    eventName: "clientsv2.files.stray.upload.handle.failed",
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["ok"] = false
                     });
@@ -335,8 +335,8 @@ public sealed class ClientsV2FilesService
 
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Uploading stray file from native file handle",
-                logOperation: "clientsv2.files.stray.upload.handle.start",
-                detailsFactory: () => new Dictionary<string, object?>
+                eventName: "clientsv2.files.stray.upload.handle.start",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["ok"] = true
                 });
@@ -350,8 +350,8 @@ public sealed class ClientsV2FilesService
             {
                 _bootstrap.Logger.LogDebugLazy(
                     static () => "Native stray-file handle upload failed",
-                    logOperation: "clientsv2.files.stray.upload.handle.failed",
-                    detailsFactory: () => new Dictionary<string, object?>
+                    eventName: "clientsv2.files.stray.upload.handle.failed",
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["error"] = result.Error
                     });
@@ -361,8 +361,8 @@ public sealed class ClientsV2FilesService
             PelvaVo.Models.StrayFile file = result.Value;
             _bootstrap.Logger.LogDebugLazy(
                 static () => "Native stray-file handle upload completed",
-                logOperation: "clientsv2.files.stray.upload.handle.ok",
-                detailsFactory: () => new Dictionary<string, object?>
+                eventName: "clientsv2.files.stray.upload.handle.ok",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["strayFileId"] = file.Id.ToString()
                 });

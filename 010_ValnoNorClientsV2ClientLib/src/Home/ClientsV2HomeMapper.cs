@@ -71,8 +71,8 @@ public static class ClientsV2HomeMapper
             // currency symbol.
             return template.CurrencySymbolAlignment switch
             {
-                CurrencySymbolAlignment.Before => template.CurrencyFormat + " " + CurrencyManager.ToDisplayFormatString(amount),
-                CurrencySymbolAlignment.After => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
+                CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + CurrencyManager.ToDisplayFormatString(amount),
+                CurrencySymbolAlignment.Post => CurrencyManager.ToDisplayFormatString(amount) + " " + template.CurrencyFormat,
                 _ => CurrencyManager.ToDisplayFormatString(amount)
             };
         }

@@ -85,7 +85,7 @@ public sealed class ClientsV2InitFlowService
             },
             ClientsV2BridgeJson.Options);
 
-        return new BridgeInvokeResponse(correlationId, Payload: payload);
+        return new BridgeInvokeResponse(correlationId, true, Payload: payload);
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public sealed class ClientsV2InitFlowService
         _initTries = 0;
         var boot = new { routeId = "init-spinner" };
         var payload = JsonSerializer.SerializeToElement(boot, ClientsV2BridgeJson.Options);
-        return new BridgeInvokeResponse(correlationId, Payload: payload);
+        return new BridgeInvokeResponse(correlationId, true, Payload: payload);
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ public sealed class ClientsV2InitFlowService
         logger.LogInfo(
             "vellerex auto-provision: time zone lookup error is not the expected unset answer",
             eventName: "clientsv2.init.vellerex.autoprovision.timezone.lookupUnexpected",
-            dict: new Dictionary<string, object?> { ["error"] = lookupError });
+            data: new Dictionary<string, object?> { ["error"] = lookupError });
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public sealed class ClientsV2InitFlowService
             if (orgInfo.IsError)
                 return LogRoute("networkError", "orgError", isError: true);
 
-            if (!orgInfo.Value.HasOrg)
+            if (!orgInfo.Value.Item1)
             {
                 if (_autoProvisioner is not null && !orgAutoTried)
                 {
@@ -171,9 +171,10 @@ public sealed class ClientsV2InitFlowService
             // refreshed and persisted before any org-scoped calls are made.
             if (session.Bearer?.OrgId == Guid.Empty)
             {
-                var bearerResult = await _bootstrap.Auth.RefreshBearerAsync(persist: true).ConfigureAwait(false);
+                var bearerResult = await _bootstrap.Auth.RefreshBearerAsync(refreshOrg: true).ConfigureAwait(false);
                 if (bearerResult.IsError)
                     return LogRoute("networkError", "bearerRefreshError", isError: true);
+                _bootstrap.SharedEvents.NewBearer(bearerResult.Value);
             }
 
             var nsList = sessionResult.Value.Namespaces;
@@ -230,9 +231,9 @@ public sealed class ClientsV2InitFlowService
             var subResult = await server.GetSubscriptionAsync().ConfigureAwait(false);
             if (subResult.IsError)
             {
-                _logger.LogError(Error: subResult.Error,
+                _logger.LogError(null, message: subResult.Error,
                                  eventName: "clientsv2.init.subscription.rpc.failed",
-                                 dict: new Dictionary<string, object?>
+                                 data: new Dictionary<string, object?>
                                  {
                                      ["error"] = subResult.Error,
                                      ["orgId"] = session.Bearer?.OrgId
@@ -265,9 +266,9 @@ public sealed class ClientsV2InitFlowService
         var dict = new Dictionary<string, object?> { ["route"] = route, ["tries"] = _initTries };
         var eventName = $"clientsv2.init.route.{eventSuffix}";
         if (isError)
-            _logger.LogError($"init route {route}", eventName: eventName, dict: dict);
+            _logger.LogError(null, $"init route {route}", eventName: eventName, data: dict);
         else
-            _logger.LogInfo($"init route {route}", eventName: eventName, dict: dict);
+            _logger.LogInfo($"init route {route}", eventName: eventName, data: dict);
         return route;
     }
 

@@ -1,12 +1,11 @@
-using ValnoNor.ClientsV2.ClientLib.ApiProxy;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
+using ValnoNor.ClientsV2.ClientLib.Accounts;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.UiBridge;
 using LorviZo.Helpers;
 using LorviZo.Services;
 using PelvaVo.Extensions;
 using PelvaVo.Models;
-using PelvaVo.Repositories;
 using PelvaVo.Services;
 using PelvaVo.Types;
 using System.Text.Json;
@@ -164,7 +163,7 @@ public sealed class ClientsV2InitMutationsService
             },
             ClientsV2BridgeJson.Options);
 
-        return new BridgeInvokeResponse(correlationId, Payload: payload);
+        return new BridgeInvokeResponse(correlationId, true, Payload: payload);
     }
 
     public async Task<BridgeInvokeResponse> AcceptMetaOrgInviteAsync(
@@ -248,7 +247,7 @@ public sealed class ClientsV2InitMutationsService
             ClientsV2BridgeJson.Options);
 
         _logger.LogDebug("timezone list", eventName: "clientsv2.init.timezone.list");
-        return new BridgeInvokeResponse(correlationId, Payload: payload);
+        return new BridgeInvokeResponse(correlationId, true, Payload: payload);
     }
 
     public async Task<BridgeInvokeResponse> SetTimezoneAsync(
@@ -291,9 +290,9 @@ public sealed class ClientsV2InitMutationsService
         {
             // Logged inline instead of through LogMutationError so the org id is included.
             _logger.LogError(
-                Error: subResult.Error,
+                null, message: subResult.Error,
                 eventName: "clientsv2.init.mutation.error",
-                dict: new Dictionary<string, object?>
+                data: new Dictionary<string, object?>
                 {
                     ["mutation"] = "continueSubscription",
                     ["error"] = subResult.Error,
@@ -311,9 +310,9 @@ public sealed class ClientsV2InitMutationsService
     private void LogMutationError(string mutation, string error)
     {
         _logger.LogError(
-            Error: error,
+            null, message: error,
             eventName: "clientsv2.init.mutation.error",
-            dict: new Dictionary<string, object?>
+            data: new Dictionary<string, object?>
             {
                 ["mutation"] = mutation
             });

@@ -49,15 +49,15 @@ public static class ClientsV2RoleCheck
             return true;
         }
 
-        // A role counts only when ManageOrgApiKeys is explicitly Grant; a missing entry or any
+        // A role counts only when ApiKeyManagement is explicitly Write; a missing entry or any
         // other access value does not grant.
         return assignedRoles is not null
             && assignedRoles.Any(role =>
-                role.Permissions.TryGetValue(ValnoNorPermissionType.ManageOrgApiKeys, out var access)
-                && access == PermissionAccess.Grant);
+                role.Permissions.TryGetValue(ValnoNorPermissionType.ApiKeyManagement, out var access)
+                && access == PermissionAccess.Write);
     }
 
-    // ManageTasks grants tasks admin access alongside the org and namespace administrators.
+    // TasksAdmin grants tasks admin access alongside the org and namespace administrators.
     public static bool CanTasksAdmin(SessionService session, IReadOnlyList<NamespaceRole>? assignedRoles)
     {
         if (IsCurrentUserOrgAdmin(session) || session.IsCurrentUserNamespaceAdmin)
@@ -67,8 +67,8 @@ public static class ClientsV2RoleCheck
 
         return assignedRoles is not null
             && assignedRoles.Any(role =>
-                role.Permissions.TryGetValue(ValnoNorPermissionType.ManageTasks, out var access)
-                && access == PermissionAccess.Grant);
+                role.Permissions.TryGetValue(ValnoNorPermissionType.TasksAdmin, out var access)
+                && access == PermissionAccess.Write);
     }
 
     public static async Task<VoidResult<string>> HasAnyRoleAsync(

@@ -116,8 +116,8 @@ public sealed class ClientsV2VelleRexAutoProvisioner
                 var invitesPendingCount = pendingInvites.Value;
                 _logger.LogDebugLazy(
                     static () => "vellerex auto-provision: pending invites, manual org step",
-                    () => new Dictionary<string, object> { ["invites"] = invitesPendingCount },
-                    eventId: $"{EventPrefix}.org.invitesPending");
+                    dataLazy: () => new Dictionary<string, object> { ["invites"] = invitesPendingCount },
+                    eventName: $"{EventPrefix}.org.invitesPending");
                 return false;
             }
 
@@ -146,8 +146,8 @@ public sealed class ClientsV2VelleRexAutoProvisioner
             {
                 _logger.LogWarning(
                     "vellerex auto-provision: bearer refresh after org create failed",
-                    errorData: new Dictionary<string, object> { ["error"] = refreshed.Error! },
-                    eventId: $"{EventPrefix}.org.bearerRefreshError");
+                    data: new Dictionary<string, object> { ["error"] = refreshed.Error! },
+                    eventName: $"{EventPrefix}.org.bearerRefreshError");
                 return true;
             }
 
@@ -316,8 +316,8 @@ public sealed class ClientsV2VelleRexAutoProvisioner
 
             _logger.LogDebugLazy(
                 static () => "vellerex auto-provision: namespace time zone set from host",
-                () => new Dictionary<string, object> { ["timeZoneId"] = ianaId },
-                eventId: $"{EventPrefix}.timezone.set");
+                dataLazy: () => new Dictionary<string, object> { ["timeZoneId"] = ianaId },
+                eventName: $"{EventPrefix}.timezone.set");
             return true;
         }
         finally
@@ -405,12 +405,12 @@ public sealed class ClientsV2VelleRexAutoProvisioner
     {
         _logger.LogWarning(
             $"vellerex auto-provision: {step} step falls back to its manual page",
-            errorData: new Dictionary<string, object>
+            data: new Dictionary<string, object>
             {
                 ["reason"] = reason,
                 ["error"] = error,
             },
-            eventId: $"{EventPrefix}.{step}.{reason}");
+            eventName: $"{EventPrefix}.{step}.{reason}");
         // Always false so callers can return Fallback(...) directly as the step result.
         return false;
     }
@@ -418,7 +418,7 @@ public sealed class ClientsV2VelleRexAutoProvisioner
     /// <summary>Logs a successful skip or completion of one auto-provision step.</summary>
     private void LogStep(string step, string outcome) => _logger.LogDebugLazy(
         $"vellerex auto-provision: {step} {outcome}",
-        eventId: $"{EventPrefix}.{step}.{outcome}");
+        eventName: $"{EventPrefix}.{step}.{outcome}");
 }
 
 /// <summary>

@@ -36,7 +36,7 @@ public sealed class ClientsV2LocaleService
 
         // With no stored value the app falls back to English, and that default is not persisted,
         // so a later explicit choice is the first thing written.
-        ApplyLanguage(ClientLanguage.en, false);
+        ApplyLanguage(ClientLanguage.English, false);
     }
 
     /// <summary>
@@ -164,7 +164,7 @@ public sealed class ClientsV2LocaleService
     /// <returns><c>true</c> when a supported language was parsed; otherwise, <c>false</c>.</returns>
     private static bool TryParseLanguage(JsonElement? payload, out ClientLanguage language, out string? error)
     {
-        language = ClientLanguage.en;
+        language = ClientLanguage.English;
         error = null;
 
         if (payload is null || payload.Value.ValueKind is JsonValueKind.Undefined or JsonValueKind.Null)
@@ -218,16 +218,16 @@ public sealed class ClientsV2LocaleService
         switch (code?.ToLowerInvariant())
         {
             case "en":
-                language = ClientLanguage.en;
+                language = ClientLanguage.English;
                 return true;
             case "fr":
-                language = ClientLanguage.fr;
+                language = ClientLanguage.French;
                 return true;
             case "es":
-                language = ClientLanguage.es;
+                language = ClientLanguage.Spanish;
                 return true;
             default:
-                language = ClientLanguage.en;
+                language = ClientLanguage.English;
                 return false;
         }
     }
@@ -240,8 +240,8 @@ public sealed class ClientsV2LocaleService
     internal static string ToLanguageCode(ClientLanguage language)
         => language switch
         {
-            ClientLanguage.fr => "fr",
-            ClientLanguage.es => "es",
+            ClientLanguage.French => "fr",
+            ClientLanguage.Spanish => "es",
             _ => "en",
         };
 }

@@ -1,6 +1,7 @@
 namespace ValnoNor.ClientsV2.ClientLib.Media;
 
 using System.Collections.Generic;
+using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
 
 /// <summary>
 /// Browser-side open parameters carried as a wire-compatible (de)serialization

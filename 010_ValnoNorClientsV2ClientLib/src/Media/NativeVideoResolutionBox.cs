@@ -1,5 +1,7 @@
 namespace ValnoNor.ClientsV2.ClientLib.Media;
 
+using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
+
 /// <summary>
 /// Maps the Tauri 'hi' resolution tier (R-Q3-1) onto the <see cref="ScreenCaptureResolutionMode" />
 /// capture-pipeline box,

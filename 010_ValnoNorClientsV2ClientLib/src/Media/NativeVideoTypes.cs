@@ -31,13 +31,6 @@ public enum NativeVideoResolution
     Native
 }
 
-/// <summary>Screen-only resolution cap when <see cref="NativeVideoResolution.Native"/> is requested.</summary>
-public enum ScreenCaptureResolutionMode
-{
-    Native,
-    Capped
-}
-
 public enum NativePreviewMode
 {
     Decode,

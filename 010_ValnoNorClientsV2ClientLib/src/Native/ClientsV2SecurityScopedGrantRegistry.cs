@@ -103,8 +103,8 @@ public sealed class ClientsV2SecurityScopedGrantRegistry
 
         _logger.LogDebugLazy(
             static () => "save pick grant held",
-            eventCode: "clientsv2.native.files.savepick.grant.held",
-            properties: static () => new Dictionary<string, object?>
+            eventName: "clientsv2.native.files.savepick.grant.held",
+            dataLazy: static () => new Dictionary<string, object?>
             {
                 ["command"] = "native.files.savePick",
             });
@@ -159,8 +159,8 @@ public sealed class ClientsV2SecurityScopedGrantRegistry
     {
         _logger.LogDebugLazy(
             static () => "save pick grant released",
-            eventCode: "clientsv2.native.files.savepick.grant.released",
-            properties: () => new Dictionary<string, object?>
+            eventName: "clientsv2.native.files.savepick.grant.released",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["command"] = "native.files.savePick",
                 ["reason"] = reason,

@@ -104,6 +104,11 @@ public sealed partial class UnsupportedNativePlayBilling : INativePlayBilling
     /// <summary>
     /// Purchase and consume calls all return one fixed error instead of orders.
     /// </summary>
+    private static Task<Result<String, string>> UnsupportedPrice()
+    {
+        return Task.FromResult(Result<String, string>.AsError("Store billing is not available on this host."));
+    }
+
     private static Task<Result<IReadOnlyList<NativePlayBillingOrder>, string>> UnsupportedPurchase()
     {
         return Task.FromResult(
@@ -136,7 +141,7 @@ public sealed class UnsupportedNativeFilePicker : INativeFilePicker
     public Task<IReadOnlyList<string>> PickFilesAsync(
         string title,
         bool allowMultiple,
-        IReadOnlyList<(string Label, string[] Extensions)>? filters = null,
+        IReadOnlyList<(string Name, string[] Extensions)>? filters = null,
         CancellationToken cancellationToken = default)
     {
         return Task.FromResult<IReadOnlyList<string>>(Array.Empty<string>());
@@ -145,7 +150,7 @@ public sealed class UnsupportedNativeFilePicker : INativeFilePicker
     public Task<string?> PickSaveFileAsync(
         string title,
         string suggestedFileName,
-        IReadOnlyList<(string Label, string[] Extensions)>? filters = null,
+        IReadOnlyList<(string Name, string[] Extensions)>? filters = null,
         CancellationToken cancellationToken = default)
     {
         // A null save path reads the same as the user cancelling the save dialog.
@@ -156,11 +161,23 @@ public sealed class UnsupportedNativeFilePicker : INativeFilePicker
 public sealed class UnsupportedNativeQrScanner : INativeQrScanner
 {
     public bool IsAvailable => false;
+
+    public Task<PelvaVo.Types.Result<string, string>> ScanValnoNorQrAsync(CancellationToken cancellationToken = default)
+    {
+        return Task.FromResult(
+            PelvaVo.Types.Result<string, string>.AsError("QR scanning is not available on this host."));
+    }
 }
 
 public sealed class UnsupportedNativeBarcodeScanner : INativeBarcodeScanner
 {
     public bool IsAvailable => false;
+
+    public Task<PelvaVo.Types.Result<string, string>> ScanAsync(CancellationToken cancellationToken = default)
+    {
+        return Task.FromResult(
+            PelvaVo.Types.Result<string, string>.AsError("Barcode scanning is not available on this host."));
+    }
 }
 
 public sealed class UnsupportedNativeFileImportPicker : INativeFileImportPicker
@@ -170,7 +187,7 @@ public sealed class UnsupportedNativeFileImportPicker : INativeFileImportPicker
     public Task<PelvaVo.Types.Result<IReadOnlyList<ClientsV2NativeFileEntry>, string>> PickAsync(
         string title,
         bool allowMultiple,
-        IReadOnlyList<(string Label, string[] Extensions)> filters,
+        IReadOnlyList<(string Name, string[] Extensions)> filters,
         CancellationToken cancellationToken = default)
     {
         return Task.FromResult(

@@ -96,8 +96,8 @@ public sealed class ClientsV2OfficeBookingsService
         // debug-level so it stays out of info traces in production.
         _bootstrap.Logger.LogDebugLazy(
             () => "Office Bookings OAuth redirect resolved",
-            logName: "clientsv2.office.bookings.oauth.redirect",
-            vars: () => new Dictionary<string, object?>
+            eventName: "clientsv2.office.bookings.oauth.redirect",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["hostKind"] = hostKind,
                 ["redirectUri"] = redirectUri,
@@ -561,7 +561,7 @@ public sealed class ClientsV2OfficeBookingsService
 
         var nsId = _bootstrap.Session.Data.SelectedNamespace?.Id;
         // An empty Guid counts the same as no selected namespace.
-        if (nsId is null or Guid.Empty)
+        if (nsId is null || nsId == Guid.Empty)
         {
             fail = Fail(correlationId, "Selected namespace is required.");
             return false;
@@ -669,7 +669,7 @@ public sealed class ClientsV2OfficeBookingsService
 
     private static bool TryParseProvider(string? raw, out BookingsCalendarProviderKindMessage provider)
     {
-        provider = BookingsCalendarProviderKindMessage.Unspecified;
+        provider = BookingsCalendarProviderKindMessage.BookingsCalendarProviderUnknown;
         if (string.IsNullOrWhiteSpace(raw))
             return false;
 
@@ -677,10 +677,10 @@ public sealed class ClientsV2OfficeBookingsService
         switch (raw!.Trim().ToLowerInvariant())
         {
             case "google":
-                provider = BookingsCalendarProviderKindMessage.Google;
+                provider = BookingsCalendarProviderKindMessage.BookingsCalendarProviderGoogle;
                 return true;
             case "microsoft":
-                provider = BookingsCalendarProviderKindMessage.Microsoft;
+                provider = BookingsCalendarProviderKindMessage.BookingsCalendarProviderMicrosoft;
                 return true;
             default:
                 return false;
@@ -693,16 +693,16 @@ public sealed class ClientsV2OfficeBookingsService
     /// </summary>
     private static string ProviderToWire(BookingsCalendarProviderKindMessage provider) => provider switch
     {
-        BookingsCalendarProviderKindMessage.Google => "google",
-        BookingsCalendarProviderKindMessage.Microsoft => "microsoft",
+        BookingsCalendarProviderKindMessage.BookingsCalendarProviderGoogle => "google",
+        BookingsCalendarProviderKindMessage.BookingsCalendarProviderMicrosoft => "microsoft",
         _ => "unknown",
     };
 
     private static string StatusToWire(BookingsCalendarConnectionStatusMessage status) => status switch
     {
-        BookingsCalendarConnectionStatusMessage.Active => "active",
-        BookingsCalendarConnectionStatusMessage.Revoked => "revoked",
-        BookingsCalendarConnectionStatusMessage.Error => "error",
+        BookingsCalendarConnectionStatusMessage.BookingsCalendarConnectionStatusActive => "active",
+        BookingsCalendarConnectionStatusMessage.BookingsCalendarConnectionStatusRevoked => "revoked",
+        BookingsCalendarConnectionStatusMessage.BookingsCalendarConnectionStatusError => "error",
         _ => "unknown",
     };
 
@@ -775,8 +775,8 @@ public sealed class ClientsV2OfficeBookingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Office Bookings Unauthorized",
-                logName: "clientsv2.office.bookings.unauthorized",
-                vars: () => new Dictionary<string, object?>
+                eventName: "clientsv2.office.bookings.unauthorized",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["officeServerUrl"] = OfficeConfigurationProvider.OfficeServerUrl,
                     ["bearerPresent"] = _bootstrap.Session.Bearer is not null,

@@ -438,7 +438,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             "Drive upload begin",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["uploadId"] = () => uploadId,
                 ["namespaceId"] = () => namespaceId,
@@ -448,7 +448,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
                 ["tasksCardId"] = () => tasksCardId,
                 ["temporary"] = () => temporary,
             },
-            category: "clientsv2.office.drive.upload.begin");
+            eventName: "clientsv2.office.drive.upload.begin");
 
         // The order matters: the watch is started and briefly awaited before the pump begins, so
         // early progress is observed.
@@ -629,7 +629,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
             _bootstrap.Logger.LogDebugLazy(
                 "Drive upload from native handle",
-                () => new Dictionary<string, Func<object?>>
+                dataLazy: () => new Dictionary<string, Func<object?>>
                 {
                     ["uploadId"] = () => uploadId,
                     ["namespaceId"] = () => namespaceId,
@@ -639,7 +639,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
                     ["tasksCardId"] = () => tasksCardId,
                     ["temporary"] = () => temporary,
                 },
-                category: "clientsv2.office.drive.upload.handle.begin");
+                eventName: "clientsv2.office.drive.upload.handle.begin");
 
             await StartUploadProgressWatchAsync(session).ConfigureAwait(false);
 
@@ -663,14 +663,14 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
             _bootstrap.Logger.LogDebugLazy(
                 "Drive upload from native handle complete",
-                () => new Dictionary<string, Func<object?>>
+                dataLazy: () => new Dictionary<string, Func<object?>>
                 {
                     ["uploadId"] = () => session.UploadId,
                     ["namespaceId"] = () => session.NamespaceId,
                     ["jobId"] = () => session.JobId,
                     ["totalBytes"] = () => session.TotalBytes,
                 },
-                category: "clientsv2.office.drive.upload.handle.complete");
+                eventName: "clientsv2.office.drive.upload.handle.complete");
 
             StartUploadJobResync(session);
             // Ownership of a completed session passes to the resync and the watch. Clearing it
@@ -719,7 +719,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
                     ["namespaceId"] = namespaceId,
                     ["exceptionType"] = ex.GetType().Name,
                 },
-                category: "clientsv2.office.drive.upload.handle.failed");
+                eventName: "clientsv2.office.drive.upload.handle.failed");
 
             return Fail(correlationId, "The file could not be uploaded.");
         }
@@ -883,14 +883,14 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
             _bootstrap.Logger.LogDebugLazy(
                 "Drive upload complete",
-                () => new Dictionary<string, Func<object?>>
+                dataLazy: () => new Dictionary<string, Func<object?>>
                 {
                     ["uploadId"] = () => session.UploadId,
                     ["namespaceId"] = () => session.NamespaceId,
                     ["jobId"] = () => session.JobId,
                     ["totalBytes"] = () => session.TotalBytes,
                 },
-                category: "clientsv2.office.drive.upload.complete");
+                eventName: "clientsv2.office.drive.upload.complete");
 
             StartUploadJobResync(session);
 
@@ -989,14 +989,14 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             "Drive upload cancelled",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["uploadId"] = () => session.UploadId,
                 ["namespaceId"] = () => session.NamespaceId,
                 ["jobId"] = () => session.JobId,
                 ["committedBytes"] = () => session.CommittedBytes,
             },
-            category: "clientsv2.office.drive.upload.cancel");
+            eventName: "clientsv2.office.drive.upload.cancel");
 
         return Ok(correlationId, new { uploadId, cancelled = true });
     }
@@ -1053,11 +1053,11 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             "Drive upload cancel-lifetime reaped",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["reaped"] = () => reaped,
             },
-            category: "clientsv2.office.drive.upload.lifetime.reap");
+            eventName: "clientsv2.office.drive.upload.lifetime.reap");
     }
 
     /// <summary>
@@ -1140,12 +1140,12 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             "Drive upload poll watch start",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["uploadId"] = () => session.UploadId,
                 ["namespaceId"] = () => session.NamespaceId,
             },
-            category: "clientsv2.office.drive.upload.poll.start");
+            eventName: "clientsv2.office.drive.upload.poll.start");
 
         // Fire-and-forget. The loop owns cts and disposes it in its finally block, so nothing here
         // may dispose it.
@@ -1189,12 +1189,12 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
                                 {
                                     _bootstrap.Logger.LogDebugLazy(
                                         "Drive upload poll watch acknowledged",
-                                        () => new Dictionary<string, Func<object?>>
+                                        dataLazy: () => new Dictionary<string, Func<object?>>
                                         {
                                             ["uploadId"] = () => session.UploadId,
                                             ["namespaceId"] = () => session.NamespaceId,
                                         },
-                                        category: "clientsv2.office.drive.upload.poll.ack");
+                                        eventName: "clientsv2.office.drive.upload.poll.ack");
                                 }
 
                                 ApplyPollShard(session, shard, fingerprint);
@@ -1229,13 +1229,13 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
                     var failMessage = thrown ?? poll!.Error;
                     _bootstrap.Logger.LogDebugLazy(
                         "Drive upload poll watch failed",
-                        () => new Dictionary<string, Func<object?>>
+                        dataLazy: () => new Dictionary<string, Func<object?>>
                         {
                             ["uploadId"] = () => session.UploadId,
                             ["namespaceId"] = () => session.NamespaceId,
                             ["error"] = () => failMessage,
                         },
-                        category: "clientsv2.office.drive.upload.poll.fail");
+                        eventName: "clientsv2.office.drive.upload.poll.fail");
                 }
 
                 // Example: the fifth and later reconnects all use index 3, which is 10 seconds.
@@ -1247,13 +1247,13 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
                 _bootstrap.Logger.LogDebugLazy(
                     "Drive upload poll watch reconnect",
-                    () => new Dictionary<string, Func<object?>>
+                    dataLazy: () => new Dictionary<string, Func<object?>>
                     {
                         ["uploadId"] = () => session.UploadId,
                         ["namespaceId"] = () => session.NamespaceId,
                         ["delaySeconds"] = () => seconds,
                     },
-                    category: "clientsv2.office.drive.upload.poll.reconnect");
+                    eventName: "clientsv2.office.drive.upload.poll.reconnect");
 
                 try
                 {
@@ -1358,13 +1358,13 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             "Drive upload job resync start",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["uploadId"] = () => session.UploadId,
                 ["namespaceId"] = () => session.NamespaceId,
                 ["jobId"] = () => session.JobId,
             },
-            category: "clientsv2.office.drive.upload.job.resync");
+            eventName: "clientsv2.office.drive.upload.job.resync");
 
         // Fire-and-forget. Cancellation and disposal of the shared token are the expected ways it
         // ends, so both are swallowed.
@@ -2490,26 +2490,26 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
         var logger = _bootstrap.Logger;
         logger.LogDebugLazy(
             "Drive file transfer create",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["namespaceId"] = () => namespaceId,
                 ["fileCount"] = () => fileIds.Count,
                 ["recipientCount"] = () => recipients.Count,
             },
-            category: "clientsv2.office.drive.transfer.create");
+            eventName: "clientsv2.office.drive.transfer.create");
 
         var result = await _bootstrap.OfficeDrive.CreateDriveFileTransferAsync(message, cancellationToken).ConfigureAwait(false);
         if (result.IsError)
         {
             logger.LogDebugLazy(
                 "Drive file transfer create failed",
-                () => new Dictionary<string, Func<object?>>
+                dataLazy: () => new Dictionary<string, Func<object?>>
                 {
                     ["namespaceId"] = () => namespaceId,
                     ["fileCount"] = () => fileIds.Count,
                     ["recipientCount"] = () => recipients.Count,
                 },
-                category: "clientsv2.office.drive.transfer.create.failed");
+                eventName: "clientsv2.office.drive.transfer.create.failed");
             return Fail(correlationId, result.Error);
         }
 
@@ -2544,12 +2544,12 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             "Drive temporary file discard",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["namespaceId"] = () => namespaceId,
                 ["fileId"] = () => fileId,
             },
-            category: "clientsv2.office.drive.transfer.discard");
+            eventName: "clientsv2.office.drive.transfer.discard");
 
         var result = await _bootstrap.OfficeDrive.DiscardDriveTemporaryFileAsync(
                 new DiscardDriveTemporaryFileMessage { NamespaceId = namespaceId.ToString("D"), FileId = fileId },
@@ -3551,7 +3551,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
 
         _bootstrap.Logger.LogDebugLazy(
             () => "Drive upload job created",
-            () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["uploadId"] = uploadId,
                 ["namespaceId"] = namespaceId,
@@ -3560,7 +3560,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
                 ["totalBytes"] = totalBytes,
                 ["clientKind"] = clientKind,
             },
-            category: "clientsv2.office.drive.upload.job.created");
+            eventName: "clientsv2.office.drive.upload.job.created");
 
         return new Result<DriveChunkedUploadSession, string>(session);
     }
@@ -3584,7 +3584,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
         new(
             correlationId,
             true,
-            payload: JsonSerializer.SerializeToElement(payload, ClientsV2BridgeJson.Options));
+            Payload: JsonSerializer.SerializeToElement(payload, ClientsV2BridgeJson.Options));
 
     /// <summary>
     /// Maps the host kind onto the backend's client kind (<c>web</c>, <c>desktop</c>,
@@ -3592,8 +3592,8 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
     /// </summary>
     private static string? UploadClientKind(ClientsV2HostKind? hostKind) => hostKind switch
     {
-        ClientsV2HostKind.Web => "web",
-        ClientsV2HostKind.Desktop or ClientsV2HostKind.Avalonia => "desktop",
+        ClientsV2HostKind.Wasm => "web",
+        ClientsV2HostKind.Photino or ClientsV2HostKind.Avalonia => "desktop",
         ClientsV2HostKind.Maui => "mobile",
         _ => null,
     };
@@ -3688,12 +3688,12 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Office Drive Unauthorized",
-                () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["officeServerUrl"] = OfficeConfigurationProvider.OfficeServerUrl,
                     ["bearerPresent"] = _bootstrap.Session.Bearer is not null,
                 },
-                category: "clientsv2.office.unauthorized");
+                eventName: "clientsv2.office.unauthorized");
         }
 
         return new BridgeInvokeResponse(correlationId, false, payload, error, errorCode);

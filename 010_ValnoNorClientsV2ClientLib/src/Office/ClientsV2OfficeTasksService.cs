@@ -12,7 +12,6 @@ using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Native;
 using ValnoNor.ClientsV2.UiBridge;
 using ValnoNor.Proto;
-using BrivaLor.Client;
 using BrivaLor.Config;
 using BrivaLor.Services;
 using PelvaVo.Extensions;
@@ -855,7 +854,7 @@ public sealed class ClientsV2OfficeTasksService
 
                 _bootstrap.Logger.LogDebugLazy(
                     "Tasks attachment from native handle",
-                    () => new Dictionary<string, Func<object?>>
+                    dataLazy: () => new Dictionary<string, Func<object?>>
                     {
                         ["byteLength"] = () => content.Length
                     },
@@ -1100,7 +1099,7 @@ public sealed class ClientsV2OfficeTasksService
             driveBase,
             progressPublisher,
             officeBase,
-            sendBearer: !string.IsNullOrWhiteSpace(contentType)).ConfigureAwait(false);
+            preferPreferredMime: !string.IsNullOrWhiteSpace(contentType)).ConfigureAwait(false);
 
         if (fetch.IsError)
         {
@@ -1621,7 +1620,7 @@ public sealed class ClientsV2OfficeTasksService
     private void LogView(string eventName, string cardId, string fileId, int? debugCode) =>
         _bootstrap.Logger.LogDebugLazy(
             "Tasks attachment view",
-            () => new Dictionary<string, Func<object?>>
+            dataLazy: () => new Dictionary<string, Func<object?>>
             {
                 ["cardId"] = () => cardId,
                 ["fileId"] = () => fileId,
@@ -1868,7 +1867,7 @@ public sealed class ClientsV2OfficeTasksService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Office Tasks Unauthorized",
-                () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["officeServerUrl"] = OfficeConfigurationProvider.OfficeServerUrl,
                     ["bearerPresent"] = _bootstrap.Session.Bearer is not null

@@ -501,7 +501,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
             return null;
         }
 
-        return new BridgeInvokeResponse(correlationId, Success: false, Payload: null, Error: code, ErrorCode: code);
+        return new BridgeInvokeResponse(correlationId, Ok: false, Payload: null, Error: code, ErrorCode: code);
     }
 
     /// <summary>
@@ -519,7 +519,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
     internal static BridgeInvokeResponse DeleteFailureResponse(string correlationId, int debugCode)
     {
         var code = DeleteErrorToken(debugCode);
-        return new BridgeInvokeResponse(correlationId, Success: false, Payload: null, Error: code, ErrorCode: code);
+        return new BridgeInvokeResponse(correlationId, Ok: false, Payload: null, Error: code, ErrorCode: code);
     }
 
     public async Task<BridgeInvokeResponse> GetBillingAsync(
@@ -648,7 +648,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
     {
         // The environment is checked before authentication, so outside Development this always
         // fails.
-        if (LorviZo.Config.ConfigurationProvider.AppEnvMode != PelvaVo.StaticLib.AppEnvMode.Development)
+        if (LorviZo.Config.ConfigurationProvider.AppEnvMode != PelvaVo.StaticLib.AppEnvMode.Dev)
         {
             return Fail(correlationId, "office.vellerex.resetLocalServer is only available in Development.");
         }

@@ -3,14 +3,10 @@ using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.UiBridge;
 using ValnoNor.Proto;
 using BrivaLor;
-using BrivaLor.Models;
 using BrivaLor.Services;
 using PelvaVo.Extensions;
 using PelvaVo.Types;
 using Google.Protobuf;
-using ValnoNor.ClientLib;
-using ValnoNor.ClientLib.Services;
-using ValnoNor.ClientLib.Sync;
 using ValnoNor.ClientsV2.Updater;
 using Google.Protobuf.Collections;
 
@@ -87,7 +83,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
     private static bool TryParseGeographicRegion(string raw, out VelleRexGeographicRegionMessage region, out string error)
     {
-        region = VelleRexGeographicRegionMessage.Default;
+        region = VelleRexGeographicRegionMessage.VellerexGeographicRegionUnknown;
         error = null;
         if (string.IsNullOrWhiteSpace(raw))
         {
@@ -101,7 +97,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // Default is rejected even when it parses, so it can never count as a chosen region. Input
         // such as "Default" falls through to the alias map and then fails as invalid.
         if (Enum.TryParse(normalized, ignoreCase: true, out region) &&
-            region != VelleRexGeographicRegionMessage.Default)
+            region != VelleRexGeographicRegionMessage.VellerexGeographicRegionUnknown)
         {
             return true;
         }
@@ -110,15 +106,15 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // Map common user-friendly aliases onto the enum values.
         region = normalized.ToUpperInvariant() switch
         {
-            "EUROPE" or "VELLEREX_GEOGRAPHIC_REGION_EUROPE" => VelleRexGeographicRegionMessage.Europe,
-            "USA" or "US" or "NORTHAMERICA" or "VELLEREX_GEOGRAPHIC_REGION_USA" => VelleRexGeographicRegionMessage.Usa,
-            "EASTASIA" or "ASIA" or "VELLEREX_GEOGRAPHIC_REGION_EAST_ASIA" => VelleRexGeographicRegionMessage.EastAsia,
-            "INDIA" or "VELLEREX_GEOGRAPHIC_REGION_INDIA" => VelleRexGeographicRegionMessage.India,
-            _ => VelleRexGeographicRegionMessage.Default,
+            "EUROPE" or "VELLEREX_GEOGRAPHIC_REGION_EUROPE" => VelleRexGeographicRegionMessage.VellerexGeographicRegionEurope,
+            "USA" or "US" or "NORTHAMERICA" or "VELLEREX_GEOGRAPHIC_REGION_USA" => VelleRexGeographicRegionMessage.VellerexGeographicRegionUsa,
+            "EASTASIA" or "ASIA" or "VELLEREX_GEOGRAPHIC_REGION_EAST_ASIA" => VelleRexGeographicRegionMessage.VellerexGeographicRegionEastAsia,
+            "INDIA" or "VELLEREX_GEOGRAPHIC_REGION_INDIA" => VelleRexGeographicRegionMessage.VellerexGeographicRegionIndia,
+            _ => VelleRexGeographicRegionMessage.VellerexGeographicRegionUnknown,
         };
 
         // Unknown aliases map to Default, which is reported as invalid rather than accepted.
-        if (region == VelleRexGeographicRegionMessage.Default)
+        if (region == VelleRexGeographicRegionMessage.VellerexGeographicRegionUnknown)
         {
             error = "geographicRegion is invalid.";
             return false;
@@ -133,7 +129,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
     /// </summary>
     internal static object? MapPaymentAction(VelleRexServerResponse response)
     {
-        if (response.PaymentActionType == VelleRexPaymentActionTypeMessage.PaymentActionNone)
+        if (response.PaymentActionType == VelleRexPaymentActionTypeMessage.VellerexPaymentActionTypeDirectSuccess)
         {
             return null;
         }
@@ -166,30 +162,30 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
     internal static string MapServerStatus(VelleRexServerStatusMessage status) => status switch
     {
-        VelleRexServerStatusMessage.VellerexServerProvisioning => "Provisioning",
-        VelleRexServerStatusMessage.VellerexServerRunning => "Running",
-        VelleRexServerStatusMessage.VellerexServerIdledestroyed => "IdleDestroyed",
-        VelleRexServerStatusMessage.VellerexServerFailed => "Failed",
-        VelleRexServerStatusMessage.VellerexServerDeleting => "Deleting",
-        VelleRexServerStatusMessage.VellerexServerDestroyed => "Destroyed",
-        VelleRexServerStatusMessage.VellerexServerDeallocating => "Deallocating",
-        VelleRexServerStatusMessage.VellerexServerAwaitingpayment => "AwaitingPayment",
+        VelleRexServerStatusMessage.VellerexServerStatusProvisioning => "Provisioning",
+        VelleRexServerStatusMessage.VellerexServerStatusRunning => "Running",
+        VelleRexServerStatusMessage.VellerexServerStatusIdleDestroyed => "IdleDestroyed",
+        VelleRexServerStatusMessage.VellerexServerStatusFailed => "Failed",
+        VelleRexServerStatusMessage.VellerexServerStatusDeleting => "Deleting",
+        VelleRexServerStatusMessage.VellerexServerStatusDestroyed => "Destroyed",
+        VelleRexServerStatusMessage.VellerexServerStatusDeallocating => "Deallocating",
+        VelleRexServerStatusMessage.VellerexServerStatusAwaitingPayment => "AwaitingPayment",
         _ => "Unknown",
     };
 
     internal static string MapHostingMode(VelleRexHostingModeMessage mode) => mode switch
     {
-        VelleRexHostingModeMessage.VellerexHostingDedicated => "Dedicated",
-        VelleRexHostingModeMessage.VellerexHostingPooled => "Pooled",
+        VelleRexHostingModeMessage.VellerexHostingModeDedicated => "Dedicated",
+        VelleRexHostingModeMessage.VellerexHostingModePooled => "Pooled",
         _ => "Unknown",
     };
 
     internal static string MapPaymentActionType(VelleRexPaymentActionTypeMessage type) => type switch
     {
-        VelleRexPaymentActionTypeMessage.PaymentActionNone => "DirectSuccess",
-        VelleRexPaymentActionTypeMessage.PaymentActionRedirect => "Redirect",
-        VelleRexPaymentActionTypeMessage.PaymentActionDeferred => "Deferred",
-        VelleRexPaymentActionTypeMessage.PaymentActionFailedError => "Error",
+        VelleRexPaymentActionTypeMessage.VellerexPaymentActionTypeDirectSuccess => "DirectSuccess",
+        VelleRexPaymentActionTypeMessage.VellerexPaymentActionTypeRedirect => "Redirect",
+        VelleRexPaymentActionTypeMessage.VellerexPaymentActionTypeDeferred => "Deferred",
+        VelleRexPaymentActionTypeMessage.VellerexPaymentActionTypeError => "Error",
         _ => "Unknown",
     };
 
@@ -359,16 +355,16 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
     private static string MapMembershipRole(VelleRexMembershipRoleMessage role) => role switch
     {
-        VelleRexMembershipRoleMessage.VellerexMembershipOwner => "Owner",
-        VelleRexMembershipRoleMessage.VellerexMembershipMember => "Member",
+        VelleRexMembershipRoleMessage.VellerexMembershipRoleOwner => "Owner",
+        VelleRexMembershipRoleMessage.VellerexMembershipRoleMember => "Member",
         _ => "Unknown",
     };
 
     private static string MapMembershipSource(VelleRexMembershipSourceMessage source) => source switch
     {
-        VelleRexMembershipSourceMessage.VellerexMembershipOrgauto => "OrgAuto",
-        VelleRexMembershipSourceMessage.VellerexMembershipInvite => "Invite",
-        VelleRexMembershipSourceMessage.VellerexMembershipPublicjoin => "PublicJoin",
+        VelleRexMembershipSourceMessage.VellerexMembershipSourceOrgAuto => "OrgAuto",
+        VelleRexMembershipSourceMessage.VellerexMembershipSourceInvite => "Invite",
+        VelleRexMembershipSourceMessage.VellerexMembershipSourcePublicJoin => "PublicJoin",
         _ => "Unknown",
     };
 
@@ -599,8 +595,8 @@ public sealed partial class ClientsV2OfficeVelleRexService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "VelleRex edge hub state ignored for a non-current client",
-                eventId: "clientsv2.vellerex.edge.hub_state.ignored",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.vellerex.edge.hub_state.ignored",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["serverId"] = serverId,
                     ["state"] = MapHubState(state),
@@ -612,8 +608,8 @@ public sealed partial class ClientsV2OfficeVelleRexService
         var gapMs = NoteHubStateGap(serverId, state);
         _bootstrap.Logger.LogDebugLazy(
             () => "VelleRex edge hub state",
-            eventId: "clientsv2.vellerex.edge.hub_state",
-            context: () => new Dictionary<string, object?>
+            eventName: "clientsv2.vellerex.edge.hub_state",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["serverId"] = serverId,
                 ["state"] = wire,

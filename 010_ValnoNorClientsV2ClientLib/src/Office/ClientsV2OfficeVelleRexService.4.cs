@@ -2,9 +2,6 @@ using Google.Protobuf.WellKnownTypes;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.UiBridge;
-using BrivaLor.Services.VelleRex;
-using BrivaLor.Services.RpcRouter;
-using PelvaVo.Logging;
 using BrivaLor.Config;
 using VelleRex.Client;
 using VelleRex.Client.Hub;
@@ -21,24 +18,24 @@ public sealed partial class ClientsV2OfficeVelleRexService
     {
         _bootstrap.Logger.LogDebugLazy(
             () => "VelleRex native gRPC URL missing or invalid; using edge hostname",
-            extra: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["serverId"] = serverId,
                 ["reason"] = string.IsNullOrWhiteSpace(nativeGrpcUrl) ? "missing" : "invalid"
             },
-            eventId: "CV2_VELLEREX_NATIVE_GRPC_FALLBACK");
+            eventName: "CV2_VELLEREX_NATIVE_GRPC_FALLBACK");
     }
 
     private void LogEdgeConnectFailed(string serverId, Exception ex)
     {
         _bootstrap.Logger.LogDebugLazy(
             () => "VelleRex edge connect failed",
-            extra: () => new Dictionary<string, object?>
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["serverId"] = serverId,
                 ["exceptionType"] = ex.GetType().Name
             },
-            eventId: "clientsv2.office.vellerex.edge.connect.failed");
+            eventName: "clientsv2.office.vellerex.edge.connect.failed");
     }
 
     /// <summary>
@@ -263,7 +260,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
                 isTerminal,
                 error
             }, ClientsV2BridgeJson.Options),
-            JobId: serverId));
+            CorrelationId: serverId));
     }
 
     private static bool TryReadRequired(JsonElement? payload, string property, out string value, out BridgeInvokeResponse? fail, string correlationId)
@@ -356,12 +353,12 @@ public sealed partial class ClientsV2OfficeVelleRexService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Office VelleRex Unauthorized",
-                extra: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["officeServerUrl"] = OfficeConfigurationProvider.OfficeServerUrl,
                     ["bearerPresent"] = _bootstrap.Session.Bearer is not null
                 },
-                eventId: "clientsv2.office.vellerex.unauthorized");
+                eventName: "clientsv2.office.vellerex.unauthorized");
         }
 
         return new(correlationId, false, null, error);

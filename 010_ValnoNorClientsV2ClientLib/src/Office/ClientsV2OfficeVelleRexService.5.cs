@@ -1,10 +1,8 @@
 using System.Text.Json;
 using ValnoNor.ClientsV2.ClientLib.BusinessCosts;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
-using ValnoNor.ClientsV2.ClientLib.Services;
 using ValnoNor.ClientsV2.Updater;
 using ValnoNor.ClientsV2.UiBridge;
-using ValnoNor.ClientsV2.UiBridge.Contracts;
 using BrivaLor;
 using PelvaVo.Types;
 using VelleRex.Client;

@@ -75,7 +75,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // ErrorCode empty.
         return new BridgeInvokeResponse(
             correlationId,
-            Success: false,
+            Ok: false,
             Payload: null,
             Error: code ?? ex.Status.Detail,
             ErrorCode: code);
@@ -101,7 +101,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
         return new BridgeInvokeResponse(
             correlationId,
-            Success: false,
+            Ok: false,
             Payload: null,
             Error: code ?? detail,
             ErrorCode: code);
@@ -117,7 +117,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         {
             return new BridgeInvokeResponse(
                 correlationId,
-                Success: false,
+                Ok: false,
                 Payload: null,
                 Error: PresenceSnapshotNotSupportedCode,
                 ErrorCode: PresenceSnapshotNotSupportedCode);

@@ -223,7 +223,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         return true;
     }
 
-    private void PublishUploadProgress(Guid uploadId, string status, long bytesSent, long totalBytes, string? error, string? mediaType = null)
+    private void PublishUploadProgress(Guid uploadId, string status, long bytesSent, long totalBytes, string? error = null, string? mediaType = null)
     {
         // The push carries the upload id in "D" form, the hyphenated 36-character layout, as its
         // key so listeners can match progress to one upload.
@@ -266,7 +266,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
             // Mapping happens before the rejection check because both the success and the
             // rejection responses carry the same mapped shape.
             var mapped = MapMediaJoin(joined, webSocketUrl);
-            if (joined.RejectReason != MediaJoinRejectReason.Unspecified)
+            if (joined.RejectReason != MediaJoinRejectReason.None)
             {
                 // A rejection: surface the structured reason together with a stable token
                 // in both error and detail so the UI can branch on a single value.
@@ -275,10 +275,10 @@ public sealed partial class ClientsV2OfficeVelleRexService
                 // flags and config alongside the error token.
                 return new BridgeInvokeResponse(
                     correlationId,
-                    ok: false,
-                    payload: JsonSerializer.SerializeToElement(mapped, ClientsV2BridgeJson.Options),
-                    error: rejectToken,
-                    errorDetail: rejectToken);
+                    Ok: false,
+                    Payload: JsonSerializer.SerializeToElement(mapped, ClientsV2BridgeJson.Options),
+                    Error: rejectToken,
+                    ErrorCode: rejectToken);
             }
 
             return Ok(correlationId, mapped);
@@ -288,11 +288,11 @@ public sealed partial class ClientsV2OfficeVelleRexService
     internal static string MediaRejectToken(MediaJoinRejectReason reason) => reason switch
     {
         MediaJoinRejectReason.ChannelFull => "vellerex_media_channel_full",
-        MediaJoinRejectReason.VoiceCapacity => "vellerex_media_publishers_full",
+        MediaJoinRejectReason.VideoPublishersFull => "vellerex_media_publishers_full",
         MediaJoinRejectReason.NotVoiceChannel => "vellerex_media_not_voice",
         MediaJoinRejectReason.Forbidden => "vellerex_media_forbidden",
-        MediaJoinRejectReason.VideoNotAllowed => "vellerex_media_video_off",
-        MediaJoinRejectReason.BandwidthExhausted => "vellerex_media_bandwidth_exhausted",
+        MediaJoinRejectReason.VideoDisabledByTier => "vellerex_media_video_off",
+        MediaJoinRejectReason.WeeklyBandwidthExhausted => "vellerex_media_bandwidth_exhausted",
         _ => "vellerex_media_join_failed",
     };
 

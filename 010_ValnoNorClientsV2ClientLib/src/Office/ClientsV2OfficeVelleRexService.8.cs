@@ -1,11 +1,8 @@
 using System.Text.Json;
-using LorviZo.Managers;
-using PelvaVo.Logging;
 using Grpc.Core;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Office;
 using ValnoNor.ClientsV2.UiBridge;
-using ValnoNor.ClientsV2.UiBridge.Contracts;
 using PelvaVo.Types;
 using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
@@ -110,12 +107,12 @@ public sealed partial class ClientsV2OfficeVelleRexService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Office VelleRex server activity RPC is not implemented",
-                context: () => new Dictionary<string, object?>
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["debugCode"] = result.DebugCode,
                     ["errorCode"] = ServerActivityNotSupportedCode
                 },
-                tag: "clientsv2.office.vellerex.activity.not_supported");
+                eventName: "clientsv2.office.vellerex.activity.not_supported");
             return FailCode(correlationId, ServerActivityNotSupportedCode);
         }
 
@@ -214,23 +211,23 @@ public sealed partial class ClientsV2OfficeVelleRexService
                 // already started is never cut short by it; only the next retry is skipped.
                 if (DateTimeOffset.UtcNow - startedAt >= EdgeExchangeRetryBudget)
                 {
-                    logger.LogWarningLazy(
-                        () => "Edge session exchange retry budget exhausted",
-                        context: () => new Dictionary<string, object?> { ["serverId"] = serverId },
-                        tag: "clientsv2.edge.exchange.retry_exhausted");
+                    logger.LogWarning(
+                        "Edge session exchange retry budget exhausted",
+                        data: new Dictionary<string, object?> { ["serverId"] = serverId },
+                        eventName: "clientsv2.edge.exchange.retry_exhausted");
                     // A bare throw keeps the original exception and its stack for the caller.
                     throw;
                 }
 
-                logger.LogWarningLazy(
-                    () => "Edge session exchange failed; retrying",
-                    context: () => new Dictionary<string, object?>
+                logger.LogWarning(
+                    "Edge session exchange failed; retrying",
+                    data: new Dictionary<string, object?>
                     {
                         ["serverId"] = serverId,
                         ["errorType"] = ex.GetType().FullName,
                         ["message"] = ex.Message
                     },
-                    tag: "clientsv2.edge.exchange.retry");
+                    eventName: "clientsv2.edge.exchange.retry");
 
                 // The final wait is trimmed to the time left in the budget. With 0.3 s remaining
                 // and a 5 s backoff, the wait is 0.3 s, and the next failure then hits the budget
@@ -410,7 +407,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
     private static bool TryParseChannelKind(string? raw, out ChannelKind kind, out string? error)
     {
-        kind = ChannelKind.ChannelKindUnspecified;
+        kind = ChannelKind.Unspecified;
         error = null;
         if (string.IsNullOrWhiteSpace(raw))
         {
@@ -421,7 +418,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // Underscores are removed and case is ignored first, so "channel_kind_text" and
         // "ChannelKindText" both match the enum name. Unspecified is never accepted as a result.
         string normalized = raw.Trim().Replace("_", string.Empty, StringComparison.Ordinal);
-        if (Enum.TryParse(normalized, ignoreCase: true, out kind) && kind != ChannelKind.ChannelKindUnspecified)
+        if (System.Enum.TryParse(normalized, ignoreCase: true, out kind) && kind != ChannelKind.Unspecified)
         {
             return true;
         }
@@ -432,18 +429,18 @@ public sealed partial class ClientsV2OfficeVelleRexService
         {
             case "TEXT":
             case "CHANNELKINDTEXT":
-                kind = ChannelKind.ChannelKindText;
+                kind = ChannelKind.Text;
                 break;
             case "VOICE":
             case "CHANNELKINDVOICE":
-                kind = ChannelKind.ChannelKindVoice;
+                kind = ChannelKind.Voice;
                 break;
             default:
-                kind = ChannelKind.ChannelKindUnspecified;
+                kind = ChannelKind.Unspecified;
                 break;
         }
 
-        if (kind == ChannelKind.ChannelKindUnspecified)
+        if (kind == ChannelKind.Unspecified)
         {
             error = "kind is invalid.";
             return false;
@@ -775,7 +772,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
     internal static bool TryParsePermission(string? raw, out Permission permission)
     {
-        permission = Permission.PermissionUnspecified;
+        permission = Permission.Unspecified;
         if (string.IsNullOrWhiteSpace(raw))
         {
             return false;
@@ -784,52 +781,52 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // Same normalization as channel kinds: names that use underscores and any letter case
         // match the enum. The switch also accepts short names without the PERMISSION prefix.
         string normalized = raw.Trim().Replace("_", string.Empty, StringComparison.Ordinal);
-        if (Enum.TryParse(normalized, ignoreCase: true, out permission) && permission != Permission.PermissionUnspecified)
+        if (System.Enum.TryParse(normalized, ignoreCase: true, out permission) && permission != Permission.Unspecified)
         {
             return true;
         }
 
         permission = normalized.ToUpperInvariant() switch
         {
-            "CHANNELSADMIN" or "PERMISSIONCHANNELSADMIN" => Permission.PermissionChannelsAdmin,
-            "CHANNELREAD" or "PERMISSIONCHANNELREAD" => Permission.PermissionChannelRead,
-            "CHANNELWRITE" or "PERMISSIONCHANNELWRITE" => Permission.PermissionChannelWrite,
-            "FILEUPLOAD" or "PERMISSIONFILEUPLOAD" => Permission.PermissionFileUpload,
-            "PASTEFILES" or "PERMISSIONPASTEFILES" => Permission.PermissionPasteFiles,
-            "PINGUSER" or "PERMISSIONPINGUSER" => Permission.PermissionPingUser,
-            "PINGROLES" or "PERMISSIONPINGROLES" => Permission.PermissionPingRoles,
-            "VOICECONNECT" or "PERMISSIONVOICECONNECT" => Permission.PermissionVoiceConnect,
-            "VOICESPEAK" or "PERMISSIONVOICESPEAK" => Permission.PermissionVoiceSpeak,
-            "VIDEOPUBLISH" or "PERMISSIONVIDEOPUBLISH" => Permission.PermissionVideoPublish,
-            "SCREENSHARE" or "PERMISSIONSCREENSHARE" => Permission.PermissionScreenShare,
-            "MODERATIONREVIEW" or "PERMISSIONMODERATIONREVIEW" => Permission.PermissionModerationReview,
-            _ => Permission.PermissionUnspecified,
+            "CHANNELSADMIN" or "PERMISSIONCHANNELSADMIN" => Permission.ChannelsAdmin,
+            "CHANNELREAD" or "PERMISSIONCHANNELREAD" => Permission.ChannelRead,
+            "CHANNELWRITE" or "PERMISSIONCHANNELWRITE" => Permission.ChannelWrite,
+            "FILEUPLOAD" or "PERMISSIONFILEUPLOAD" => Permission.FileUpload,
+            "PASTEFILES" or "PERMISSIONPASTEFILES" => Permission.PasteFiles,
+            "PINGUSER" or "PERMISSIONPINGUSER" => Permission.PingUser,
+            "PINGROLES" or "PERMISSIONPINGROLES" => Permission.PingRoles,
+            "VOICECONNECT" or "PERMISSIONVOICECONNECT" => Permission.VoiceConnect,
+            "VOICESPEAK" or "PERMISSIONVOICESPEAK" => Permission.VoiceSpeak,
+            "VIDEOPUBLISH" or "PERMISSIONVIDEOPUBLISH" => Permission.VideoPublish,
+            "SCREENSHARE" or "PERMISSIONSCREENSHARE" => Permission.ScreenShare,
+            "MODERATIONREVIEW" or "PERMISSIONMODERATIONREVIEW" => Permission.ModerationReview,
+            _ => Permission.Unspecified,
         };
-        return permission != Permission.PermissionUnspecified;
+        return permission != Permission.Unspecified;
     }
 
     internal static bool TryParsePermissionEffect(string? raw, out PermissionEffect effect)
     {
-        effect = PermissionEffect.PermissionEffectUnspecified;
+        effect = PermissionEffect.Unspecified;
         if (string.IsNullOrWhiteSpace(raw))
         {
             return false;
         }
 
         string normalized = raw.Trim().Replace("_", string.Empty, StringComparison.Ordinal);
-        if (Enum.TryParse(normalized, ignoreCase: true, out effect) && effect != PermissionEffect.PermissionEffectUnspecified)
+        if (System.Enum.TryParse(normalized, ignoreCase: true, out effect) && effect != PermissionEffect.Unspecified)
         {
             return true;
         }
 
         effect = normalized.ToUpperInvariant() switch
         {
-            "ALLOW" or "PERMISSIONEFFECTALLOW" => PermissionEffect.PermissionEffectAllow,
-            "DENY" or "PERMISSIONEFFECTDENY" => PermissionEffect.PermissionEffectDeny,
-            "CLEAR" or "UNSET" or "PERMISSIONEFFECTCLEAR" => PermissionEffect.PermissionEffectClear,
-            _ => PermissionEffect.PermissionEffectUnspecified,
+            "ALLOW" or "PERMISSIONEFFECTALLOW" => PermissionEffect.Allow,
+            "DENY" or "PERMISSIONEFFECTDENY" => PermissionEffect.Deny,
+            "CLEAR" or "UNSET" or "PERMISSIONEFFECTCLEAR" => PermissionEffect.Clear,
+            _ => PermissionEffect.Unspecified,
         };
-        return effect != PermissionEffect.PermissionEffectUnspecified;
+        return effect != PermissionEffect.Unspecified;
     }
 
     private readonly partial record struct BackgroundEdgeSession(string Id, VelleRexEdgeSessionClient Client);

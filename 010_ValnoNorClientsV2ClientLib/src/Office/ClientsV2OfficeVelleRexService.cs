@@ -4,14 +4,12 @@ using System.Globalization;
 using System.Text.Json;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.BusinessCosts;
-using ValnoNor.ClientsV2.ClientLib.Update;
 using ValnoNor.ClientsV2.UiBridge;
 using PelvaVo;
 using Google.Protobuf.WellKnownTypes;
 using VelleRex.Client;
 using Grpc.Core;
 using ValnoNor.Proto;
-using PelvaVo.Logging;
 using PelvaVo.Types;
 using LorviZo;
 
@@ -229,7 +227,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
                     progress.IsTerminal,
                     progress.HasErrorMessage ? progress.ErrorMessage : null);
 
-                if (progress.Phase == VelleRexWarmUpPhaseMessage.Ready && progress.IsTerminal)
+                if (progress.Phase == VelleRexWarmUpPhaseMessage.VellerexWarmUpPhaseReady && progress.IsTerminal)
                 {
                     ready = true;
                 }
@@ -633,13 +631,13 @@ public sealed partial class ClientsV2OfficeVelleRexService
             {
                 _bootstrap.Logger.LogDebugLazy(
                     () => "Office VelleRex create failed",
-                    fields: null,
-                    dataFactory: () => new Dictionary<string, object?>
+                    args: null,
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["debugCode"] = result.DebugCode,
                         ["errorCode"] = mapped.ErrorCode
                     },
-                    tag: "clientsv2.office.vellerex.create.failed");
+                    eventName: "clientsv2.office.vellerex.create.failed");
                 return mapped;
             }
 
@@ -760,9 +758,9 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // Any state other than the three named ones, including unset, is reported as Idle.
         var state = response.State switch
         {
-            VelleRexDevImagePublishStateMessage.Running => "Running",
-            VelleRexDevImagePublishStateMessage.Succeeded => "Succeeded",
-            VelleRexDevImagePublishStateMessage.Failed => "Failed",
+            VelleRexDevImagePublishStateMessage.VellerexDevImagePublishStateRunning => "Running",
+            VelleRexDevImagePublishStateMessage.VellerexDevImagePublishStateSucceeded => "Succeeded",
+            VelleRexDevImagePublishStateMessage.VellerexDevImagePublishStateFailed => "Failed",
             _ => "Idle"
         };
 

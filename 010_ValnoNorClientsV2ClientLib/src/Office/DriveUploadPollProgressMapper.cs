@@ -67,7 +67,7 @@ internal static class DriveUploadPollProgressMapper
             // fixed processing percent of 90.
             if (copyState == "uploading_storage")
             {
-                copyRecord.ProgressPercent = StorageCopyPercent(bytesSent, totalBytes);
+                copyRecord = copyRecord with { ProgressPercent = StorageCopyPercent(bytesSent, totalBytes) };
             }
 
             return copyRecord;
@@ -250,7 +250,7 @@ internal static class DriveUploadPollProgressMapper
             Status: status,
             BytesSent: Math.Max(0L, bytesSent),
             ProgressPercent: Percent(percentKey, chunksSaved, chunksTotal),
-            Percent: null,
+            Error: null,
             Phase: phase,
             JobId: string.IsNullOrWhiteSpace(jobId) ? null : jobId,
             ChunkIndex: chunkIndex,

@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Text;
 using System.Text.Json;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
+using ValnoNor.ClientsV2.ClientLib.Accounts;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Native;
 using ValnoNor.ClientsV2.UiBridge;
@@ -926,7 +927,7 @@ public sealed class ClientsV2OrgAdminService
         var access = ReadString(payload.Value, "access");
 
         VoidResult<string> permResult;
-        // Access values are matched case-insensitively. "disallowed" is sent as Read with restrict
+        // Access values are matched case-insensitively. "disallowed" is sent as Read with remove
         // set, and "write" as Write. Any other value, including a missing one, grants Read.
         if (string.Equals(access, "disallowed", StringComparison.OrdinalIgnoreCase))
         {
@@ -934,7 +935,7 @@ public sealed class ClientsV2OrgAdminService
                 roleId,
                 permissionType,
                 PermissionAccess.Read,
-                restrict: true).ConfigureAwait(false);
+                remove: true).ConfigureAwait(false);
         }
         else if (string.Equals(access, "write", StringComparison.OrdinalIgnoreCase))
         {
@@ -942,7 +943,7 @@ public sealed class ClientsV2OrgAdminService
                 roleId,
                 permissionType,
                 PermissionAccess.Write,
-                restrict: false).ConfigureAwait(false);
+                remove: false).ConfigureAwait(false);
         }
         else
         {
@@ -950,7 +951,7 @@ public sealed class ClientsV2OrgAdminService
                 roleId,
                 permissionType,
                 PermissionAccess.Read,
-                restrict: false).ConfigureAwait(false);
+                remove: false).ConfigureAwait(false);
         }
 
         if (permResult.IsError)
@@ -990,11 +991,11 @@ public sealed class ClientsV2OrgAdminService
     {
         var writeCount = 0;
         var readCount = 0;
-        // ManageOrgAdministration is excluded from the counts, matching MapRoleDetail, which never
+        // Admin is excluded from the counts, matching MapRoleDetail, which never
         // lists it. Any access other than Write is counted as read.
         foreach (var (type, access) in role.Permissions)
         {
-            if (type == ValnoNorPermissionType.ManageOrgAdministration)
+            if (type == ValnoNorPermissionType.Admin)
             {
                 continue;
             }
@@ -1020,13 +1021,13 @@ public sealed class ClientsV2OrgAdminService
     }
 
     /// <summary>
-    /// Lists every permission type except ManageOrgAdministration. A type absent from the role
+    /// Lists every permission type except Admin. A type absent from the role
     /// reports "disallowed", so the UI always sees the full set.
     /// </summary>
     private static object MapRoleDetail(NamespaceRole role)
     {
         var permissions = Enum.GetValues<ValnoNorPermissionType>()
-            .Where(p => p != ValnoNorPermissionType.ManageOrgAdministration)
+            .Where(p => p != ValnoNorPermissionType.Admin)
             .Select(p =>
             {
                 var found = role.Permissions.TryGetValue(p, out var access);

@@ -319,13 +319,13 @@ public sealed class ClientsV2OrgApiKeysService
     }
 
     /// <summary>
-    /// OfficeAdmin is never offered as an org permission, and IsAssignableRole hides roles that
+    /// Admin is never offered as an org permission, and IsAssignableRole hides roles that
     /// grant it, so neither path can hand it to a key.
     /// </summary>
     private static List<object> BuildAvailableOrgPermissions()
     {
         return Enum.GetValues<ValnoNorPermissionType>()
-            .Where(p => p != ValnoNorPermissionType.OfficeAdmin)
+            .Where(p => p != ValnoNorPermissionType.Admin)
             .Select(p => new { id = (int)p, label = p.ToString() })
             .Cast<object>()
             .ToList();
@@ -333,7 +333,7 @@ public sealed class ClientsV2OrgApiKeysService
 
     private static bool IsAssignableRole(NamespaceRole role)
     {
-        return !role.Permissions.ContainsKey(ValnoNorPermissionType.OfficeAdmin);
+        return !role.Permissions.ContainsKey(ValnoNorPermissionType.Admin);
     }
 
     private static bool TryReadKeyId(JsonElement? payload, out Guid keyId)

@@ -74,7 +74,7 @@ public static class ClientsV2ProductsMapper
             totalPrice,
             taxPercentage,
             franchiseTaxLocked,
-            isTaxIncluded = taxScheme == TaxScheme.Included,
+            isTaxIncluded = taxScheme == TaxScheme.TaxIncludedInProduct,
             hasInventory = product?.HasInventory ?? false,
             note = product?.Note ?? string.Empty,
             imageId = product?.ImageId?.ToString(),
@@ -94,13 +94,13 @@ public static class ClientsV2ProductsMapper
         franchiseTaxLocked ? 0m : taxPercentage;
 
     /// <summary>
-    /// Included takes the tax out of the total, Excluded adds it on top; any other scheme gives 0.
+    /// TaxIncludedInProduct takes the tax out of the total, TaxExcludedFromProduct adds it on top; any other scheme gives 0.
     /// </summary>
     public static decimal ComputeTaxTotal(decimal totalPrice, decimal taxPercentage, TaxScheme scheme) =>
         scheme switch
         {
-            TaxScheme.Included => TaxManager.GetTaxFromTotal(totalPrice, taxPercentage),
-            TaxScheme.Excluded => TaxManager.GetAddedTaxToPrice(totalPrice, taxPercentage),
+            TaxScheme.TaxIncludedInProduct => TaxManager.GetTaxFromTotal(totalPrice, taxPercentage),
+            TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(totalPrice, taxPercentage),
             _ => 0m
         };
 

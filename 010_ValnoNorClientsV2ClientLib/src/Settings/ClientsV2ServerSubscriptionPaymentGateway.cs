@@ -1,6 +1,4 @@
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
-using LorviZo.Data;
-using LorviZo.Extensions;
 using LorviZo.Services;
 using PelvaVo.Data;
 using PelvaVo.Models;

@@ -24,7 +24,6 @@ using LorviZo.Models;
 using PelvaVo.Data;
 using LorviZo.Helpers;
 using LorviZo.Services;
-using LorviZo.Services.Login;
 using PelvaVo.StaticLib;
 
 namespace ValnoNor.ClientsV2.ClientLib.Settings;
@@ -89,7 +88,7 @@ public sealed class ClientsV2SettingsService
             orgDisplayName = org?.FriendlyName ?? string.Empty,
             namespaceDisplayName = ns?.DisplayName ?? string.Empty,
             namespaceDefaultTaxRate = ns?.DefaultTaxRate ?? 0m,
-            namespaceDefaultTaxScheme = (ns?.DefaultTaxScheme ?? TaxScheme.Unknown).ToString(),
+            namespaceDefaultTaxScheme = (ns?.DefaultTaxScheme ?? TaxScheme.TaxIncludedInProduct).ToString(),
             namespaceTimeZoneId = ns?.TimeZoneId ?? string.Empty,
             billIdPrefix = BillIdPrefixManager.Resolve(org?.Id ?? Guid.Empty, org?.BillIdPrefix),
             billIdPrefixIsDefault = string.IsNullOrWhiteSpace(org?.BillIdPrefix)
@@ -148,9 +147,9 @@ public sealed class ClientsV2SettingsService
         // Negative rates are rejected. Zero is allowed.
         if (taxRate < 0m) return Fail(correlationId, _bootstrap.Locales.Repo.MinimumRateIsX(0m));
         // A missing or unknown scheme name does not fail the call. It is saved as
-        // TaxScheme.Unknown.
+        // TaxScheme.TaxIncludedInProduct.
         var scheme = payload.Value.TryGetProperty("taxScheme", out var schemeProp) && schemeProp.ValueKind == JsonValueKind.String
-            && Enum.TryParse<TaxScheme>(schemeProp.GetString(), out var parsed) ? parsed : TaxScheme.Unknown;
+            && Enum.TryParse<TaxScheme>(schemeProp.GetString(), out var parsed) ? parsed : TaxScheme.TaxIncludedInProduct;
         var schemeResult = await _bootstrap.Server.SetNamespaceDefaultTaxScheme(scheme).ConfigureAwait(false);
         if (schemeResult.IsError) return Fail(correlationId, schemeResult.Error);
         var result = await _bootstrap.Server.SetNamespaceDefaultTaxRateAsync(taxRate).ConfigureAwait(false);
@@ -420,7 +419,7 @@ public sealed class ClientsV2SettingsService
         var friendlyName = (ReadString(el, "friendlyName") ?? string.Empty).Trim();
         if (string.IsNullOrWhiteSpace(sessionId) || string.IsNullOrWhiteSpace(friendlyName))
             return Fail(correlationId, "sessionId and friendlyName are required.");
-        var result = await _bootstrap.Server.CreateOrgPaymentMethodAsync(sessionId, PaymentProvider.ValnoNor, friendlyName).ConfigureAwait(false);
+        var result = await _bootstrap.Server.CreateOrgPaymentMethodAsync(sessionId, PaymentProvider.StripeGateway, friendlyName).ConfigureAwait(false);
         if (result.IsError) return Fail(correlationId, result.Error);
         return Ok(correlationId, new { methodId = result.Value.Id.ToString(), displayName = result.Value.DisplayName, provider = result.Value.Provider.ToString() });
     }
@@ -429,7 +428,7 @@ public sealed class ClientsV2SettingsService
     {
         _bootstrap.EnsureInitialized();
         cancellationToken.ThrowIfCancellationRequested();
-        var result = await _bootstrap.Server.GetPaymentTerminalsAsync().ConfigureAwait(false);
+        var result = await _bootstrap.Server.GetPaymentTerminalsAsync(null).ConfigureAwait(false);
         if (result.IsError) return Fail(correlationId, result.Error);
         return Ok(correlationId, new
         {
@@ -475,8 +474,8 @@ public sealed class ClientsV2SettingsService
             activeUsers,
             hasError = subscription.HasError,
             stripeError = subscription.StripeError ?? string.Empty,
-            isLifetime = subscription.Tier == SubscriptionTier.Paid,
-            hasSubscription = subscription.Tier == SubscriptionTier.Paid,
+            isLifetime = subscription.Tier == SubscriptionTier.Licensed,
+            hasSubscription = subscription.Tier == SubscriptionTier.Licensed,
             orgPaymentMethodId = subscription.OrgPaymentMethodId?.ToString(),
             paymentLink,
             intervalSeatCost,
@@ -495,8 +494,8 @@ public sealed class ClientsV2SettingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Stripe seat catalog quotes were not returned",
-                source: "clientsv2.settings.subscription.prices.failed",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.settings.subscription.prices.failed",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["error"] = result.Error,
                     ["debugCode"] = result.DebugCode
@@ -554,7 +553,7 @@ public sealed class ClientsV2SettingsService
         if (methodsResult.IsError) return Fail(correlationId, methodsResult.Error);
         var selected = methodsResult.Value.FirstOrDefault(m => m.Id == methodId);
         if (selected is null) return Fail(correlationId, _bootstrap.Locales.Repo.PaymentMethodRequired);
-        if (selected.Provider != PaymentProvider.ValnoNor && selected.Provider != PaymentProvider.PayPal) return Fail(correlationId, _bootstrap.Locales.Repo.PaymentMethodUnsupported);
+        if (selected.Provider != PaymentProvider.StripeGateway && selected.Provider != PaymentProvider.PayPal) return Fail(correlationId, _bootstrap.Locales.Repo.PaymentMethodUnsupported);
 
         var subResult = await _bootstrap.Server.GetSubscriptionAsync().ConfigureAwait(false);
         if (subResult.IsError) return Fail(correlationId, subResult.Error);
@@ -564,10 +563,10 @@ public sealed class ClientsV2SettingsService
         // tier yet or the provider is absent or Free. For an existing paid subscription both are
         // passed as null and the seat variant in the payload is ignored.
         var canEditPriceElection = subscription.Tier == SubscriptionTier.None
-                                   || subscription.PaymentProvider is null or PaymentProvider.Free;
+                                   || subscription.PaymentProvider is null or PaymentProvider.Null;
         var selectedVariant = canEditPriceElection ? ReadStripeSeatVariant(el) : null;
         var updateSubscriptionResult = await _bootstrap.Server
-            .StartOrUpdateSubscriptionAsync(methodId, canEditPriceElection ? activeUsers : null, restartPeriod: null, stripeSeatVariant: selectedVariant).ConfigureAwait(false);
+            .StartOrUpdateSubscriptionAsync(methodId, canEditPriceElection ? activeUsers : null, stripeSeatVariant: selectedVariant).ConfigureAwait(false);
         if (updateSubscriptionResult.IsError) return Fail(correlationId, updateSubscriptionResult.Error);
 
         if (extraSeats > 0)
@@ -585,11 +584,11 @@ public sealed class ClientsV2SettingsService
         // fail the save, and is reported as a null link.
         var pendingLink = await ReadLaunchablePendingLinkAsync(AppUrlResolver.HttpRpcApiUrl).ConfigureAwait(false);
         var paymentLink = pendingLink.IsError ? null : pendingLink.Value;
-        var licensed = subscription.Tier == SubscriptionTier.Paid;
+        var licensed = subscription.Tier == SubscriptionTier.Licensed;
         // The tier is read again after the seat changes so that the state reflects the server
         // after this save. If that read fails, the tier read before the update is used.
         var latestSubscription = await _bootstrap.Server.GetSubscriptionAsync().ConfigureAwait(false);
-        if (!latestSubscription.IsError) licensed = latestSubscription.Value.Item1.Tier == SubscriptionTier.Paid;
+        if (!latestSubscription.IsError) licensed = latestSubscription.Value.Item1.Tier == SubscriptionTier.Licensed;
         return Ok(correlationId, new
         {
             saved = true,
@@ -622,8 +621,8 @@ public sealed class ClientsV2SettingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Subscription payment status could not read the subscription",
-                source: "clientsv2.settings.subscription.paymentStatus.failed",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.settings.subscription.paymentStatus.failed",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["correlationId"] = correlationId,
                     ["debugCode"] = subResult.DebugCode
@@ -632,10 +631,10 @@ public sealed class ClientsV2SettingsService
         }
 
         var subscription = subResult.Value;
-        if (subscription.Tier == SubscriptionTier.Paid)
+        if (subscription.Tier == SubscriptionTier.Licensed)
             return PaymentStatusOk(correlationId, "active", null, "db");
         if (!subscription.PaymentProvider.HasValue ||
-            subscription.PaymentProvider.Value != PaymentProvider.ValnoNor)
+            subscription.PaymentProvider.Value != PaymentProvider.StripeGateway)
             return PaymentStatusOk(correlationId, "pending", null, "nonStripe");
 
         // The link is filtered through IsLaunchable against apiBaseUrl. A link that exists but is
@@ -645,8 +644,8 @@ public sealed class ClientsV2SettingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Subscription payment status could not read the pending payment link",
-                source: "clientsv2.settings.subscription.paymentStatus.linkRead.failed",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.settings.subscription.paymentStatus.linkRead.failed",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["correlationId"] = correlationId,
                     ["debugCode"] = linkRead.DebugCode
@@ -675,7 +674,7 @@ public sealed class ClientsV2SettingsService
         {
             var refresh = await _paymentGateway.RefreshStripeCacheAsync().ConfigureAwait(false);
             refreshSucceeded = !refresh.IsError;
-            licensed = refreshSucceeded && refresh.Value.Tier == SubscriptionTier.Paid;
+            licensed = refreshSucceeded && refresh.Value.Tier == SubscriptionTier.Licensed;
         }
         finally
         {
@@ -707,8 +706,8 @@ public sealed class ClientsV2SettingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Subscription payment link could not be read",
-                source: "clientsv2.settings.subscription.paymentLink.open.failed",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.settings.subscription.paymentLink.open.failed",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["correlationId"] = correlationId,
                     ["debugCode"] = linkResult.DebugCode
@@ -732,8 +731,8 @@ public sealed class ClientsV2SettingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Subscription payment link was missing or not launchable",
-                source: "clientsv2.settings.subscription.paymentLink.open.rejected",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.settings.subscription.paymentLink.open.rejected",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["correlationId"] = correlationId,
                     ["hasLink"] = link is not null
@@ -744,8 +743,8 @@ public sealed class ClientsV2SettingsService
         var launch = await _urlLauncher.LaunchAsync(link, hostViaTag, cancellationToken).ConfigureAwait(false);
         _bootstrap.Logger.LogDebugLazy(
             () => "Opened subscription payment link",
-            source: "clientsv2.settings.subscription.paymentLink.open.ok",
-            context: () => new Dictionary<string, object?>
+            eventName: "clientsv2.settings.subscription.paymentLink.open.ok",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["correlationId"] = correlationId,
                 ["action"] = launch.Action.ToString()
@@ -817,8 +816,8 @@ public sealed class ClientsV2SettingsService
     {
         _bootstrap.Logger.LogDebugLazy(
             () => "Subscription payment status resolved",
-            source: "clientsv2.settings.subscription.paymentStatus.ok",
-            context: () => new Dictionary<string, object?>
+            eventName: "clientsv2.settings.subscription.paymentStatus.ok",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["correlationId"] = correlationId,
                 ["state"] = state,
@@ -855,8 +854,8 @@ public sealed class ClientsV2SettingsService
         {
             _bootstrap.Logger.LogDebugLazy(
                 () => "Store subscription management is not available on this host",
-                source: "clientsv2.settings.subscription.manageStore.failed",
-                context: () => new Dictionary<string, object?>
+                eventName: "clientsv2.settings.subscription.manageStore.failed",
+                dataLazy: () => new Dictionary<string, object?>
                 {
                     ["correlationId"] = correlationId,
                     ["uiPlatform"] = _hostCapabilities?.UiPlatform.ToString(),
@@ -867,8 +866,8 @@ public sealed class ClientsV2SettingsService
 
         _bootstrap.Logger.LogDebugLazy(
             () => "Opening store subscription management",
-            source: "clientsv2.settings.subscription.manageStore.start",
-            context: () => new Dictionary<string, object?>
+            eventName: "clientsv2.settings.subscription.manageStore.start",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["correlationId"] = correlationId,
                 ["provider"] = mapping.Value.Provider.ToString(),
@@ -878,8 +877,8 @@ public sealed class ClientsV2SettingsService
         var launched = launch.Action == UrlLaunchAction.ExternalLaunched;
         _bootstrap.Logger.LogDebugLazy(
             () => "Opened store subscription management",
-            source: "clientsv2.settings.subscription.manageStore.ok",
-            context: () => new Dictionary<string, object?>
+            eventName: "clientsv2.settings.subscription.manageStore.ok",
+            dataLazy: () => new Dictionary<string, object?>
             {
                 ["correlationId"] = correlationId,
                 ["launched"] = launched,
@@ -925,7 +924,7 @@ public sealed class ClientsV2SettingsService
 
         var statusResult = await _bootstrap.Server.CheckStripeConnectOnboardingStatusAsync().ConfigureAwait(false);
         if (statusResult.IsError) return Fail(correlationId, statusResult.Error);
-        if (statusResult.Value == StripeOnboardStatus.NotStarted)
+        if (statusResult.Value == StripeOnboardStatus.NeedCreateAccount)
         {
             var createResult = await _bootstrap.Server.CreateStripeConnectAccountAsync().ConfigureAwait(false);
             if (createResult.IsError) return Fail(correlationId, createResult.Error);
@@ -968,8 +967,8 @@ public sealed class ClientsV2SettingsService
             if (pdpResult.IsError)
                 _bootstrap.Logger.LogDebugLazy(
                     () => "Legal info PDP VAT status load failed; continuing without vatStatus",
-                    source: "clientsv2.settings.legal.pdp_info.failed",
-                    context: () => new Dictionary<string, object?>
+                    eventName: "clientsv2.settings.legal.pdp_info.failed",
+                    dataLazy: () => new Dictionary<string, object?>
                     {
                         ["ok"] = false,
                         ["error"] = pdpResult.Error
@@ -1044,7 +1043,7 @@ public sealed class ClientsV2SettingsService
             ? new MetaOrgLegalInformation
             {
                 MetaOrgId = _bootstrap.Session.Data.Org?.Id ?? Guid.Empty,
-                OrgType = OrgType.Other,
+                OrgType = OrgType.Unspecified,
                 OrgName = orgName,
                 RegistrationNumber = registrationNumber,
                 RegistrationCountry = registrationCountry,
@@ -1302,7 +1301,7 @@ public sealed class ClientsV2SettingsService
         }
         catch (Exception ex)
         {
-            _bootstrap.Logger.LogError(ex, "Failed to export debug logs.", source: "clientsv2.settings.debugLogs.export");
+            _bootstrap.Logger.LogError(ex, "Failed to export debug logs.", eventName: "clientsv2.settings.debugLogs.export");
             return Fail(correlationId, ex.Message);
         }
     }
@@ -1376,7 +1375,7 @@ public sealed class ClientsV2SettingsService
             vatNumber = info?.VatNumber ?? string.Empty,
             siren = ClientsV2LegalRegistrationNumber.ParseSirenDigits(registrationNumber),
             siret,
-            orgType = (info?.OrgType ?? OrgType.Other).ToString(),
+            orgType = (info?.OrgType ?? OrgType.Unspecified).ToString(),
             informationVerified = info?.InformationVerified ?? false,
             addressLine1 = address?.RoadName ?? string.Empty,
             addressComplement = address?.Complement ?? string.Empty,
@@ -1402,7 +1401,7 @@ public sealed class ClientsV2SettingsService
     /// value other than 1, 2 or 3 gives null, which means no variant is chosen, not an error.
     /// Example: "2" gives variant 2, while 4 or "x" give null.
     /// </summary>
-    private static StripeSeatVariant? ReadStripeSeatVariant(JsonElement el)
+    private static ValnoNor.Proto.StripeSeatVariant? ReadStripeSeatVariant(JsonElement el)
     {
         if (!el.TryGetProperty("stripeSeatVariant", out var p) || p.ValueKind is JsonValueKind.Undefined or JsonValueKind.Null)
             return null;
@@ -1420,15 +1419,15 @@ public sealed class ClientsV2SettingsService
         }
 
         return variantValue is 1 or 2 or 3
-            ? (StripeSeatVariant)variantValue
+            ? (ValnoNor.Proto.StripeSeatVariant)variantValue
             : null;
     }
 
     private static string FormatPaymentProvider(PaymentProvider provider) => provider switch
     {
-        PaymentProvider.ValnoNor => "Stripe",
-        PaymentProvider.AppleIAP => "Apple IAP",
-        PaymentProvider.GooglePlayIAP => "Google IAP",
+        PaymentProvider.StripeGateway => "Stripe",
+        PaymentProvider.AppleIap => "Apple IAP",
+        PaymentProvider.GoogleIap => "Google IAP",
         PaymentProvider.PayPal => "PayPal",
         _ => provider.ToString()
     };

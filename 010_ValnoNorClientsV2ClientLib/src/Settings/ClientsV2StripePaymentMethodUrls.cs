@@ -18,8 +18,8 @@ public static class ClientsV2StripePaymentMethodUrls
     /// </summary>
     public static ClientAppType ResolveAppType(string hostViaTag) =>
         ClientsV2HostUrlLauncher.UsesNativeOsBrowser(hostViaTag)
-            ? ClientAppType.Native
-            : ClientAppType.Wasm;
+            ? ClientAppType.Desktop
+            : ClientAppType.Web;
 
     /// <summary>
     /// {CHECKOUT_SESSION_ID} is left unescaped so Stripe can substitute it; only friendlyName is

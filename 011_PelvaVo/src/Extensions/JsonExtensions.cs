@@ -27,7 +27,7 @@ namespace PelvaVo.Extensions
         {
             try
             {
-                return JsonSerializer.Deserialize<T>(json);
+                return JsonSerializer.Deserialize<T>(json, _options);
             }
             catch (Exception)
             {

@@ -190,6 +190,32 @@ public class CustomerBill
     }
 
     /// <summary>
+    /// Builds an unsaved estimate of this bill for its customer under the given template; each
+    /// line item becomes one estimate line with the same price, count and tax.
+    /// </summary>
+    public Result<CustomerEstimate, string> GenerateEstimate(Guid templateId)
+    {
+        return new(new CustomerEstimate
+        {
+            TemplateId = templateId,
+            NamespaceId = NamespaceId,
+            CustomerId = CustomerId,
+            Customer = Customer!,
+            BillId = Id,
+            DateCreated = DateTime.UtcNow,
+            LineItems = SoldProductsInformation.LineItems.Select(x => new CustomerEstimateLineItem
+            {
+                EstimateId = Guid.Empty,
+                ProductName = x.Product.Name,
+                ProductUnitPrice = x.Product.TotalPrice,
+                Count = x.SaleCount,
+                TaxScheme = x.Product.TaxScheme,
+                TaxRate = x.Product.TaxPercentage
+            }).ToList()
+        });
+    }
+
+    /// <summary>
     /// Computes net-taken, tax-kept and outstanding balance per this bill's settlement
     /// semantics. Returns a failed result if the lifecycle events were not loaded.
     /// </summary>

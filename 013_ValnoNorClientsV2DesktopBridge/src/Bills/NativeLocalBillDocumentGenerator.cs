@@ -73,7 +73,7 @@ public sealed class NativeLocalBillDocumentGenerator : IClientsV2BillDocumentGen
 				try
 				{
 					var pdfResult = await _pdf.GenerateBillAsync(templateResult.Value, bill, language, timeZone,
-						ExportFormat.PDF).ConfigureAwait(false);
+						ExportFormat.Pdf).ConfigureAwait(false);
 					if (pdfResult.IsError)
 						return Result<BillDocumentPayload, string>.AsError(pdfResult.Error, pdfResult.DebugCode);
 

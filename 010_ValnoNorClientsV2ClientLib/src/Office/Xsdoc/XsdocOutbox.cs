@@ -390,9 +390,9 @@ internal sealed class XsdocOutbox : IDisposable
     /// <summary>Rejections the client can act on get their own status; everything else is generic read-only.</summary>
     private static string StatusForRejection(string? code) => code switch
     {
-        XsdocWireErrorCode.VersionConflict => XsdocOutboxStatus.Conflict,
-        XsdocWireErrorCode.Invalid => XsdocOutboxStatus.Invalid,
-        XsdocWireErrorCode.TooLarge => XsdocOutboxStatus.TooLarge,
+        XsdocErrorCodes.VersionConflict => XsdocOutboxStatus.Conflict,
+        XsdocErrorCodes.Invalid => XsdocOutboxStatus.Invalid,
+        XsdocErrorCodes.TooLarge => XsdocOutboxStatus.TooLarge,
         _ => XsdocOutboxStatus.ReadOnly,
     };
 

@@ -1,0 +1,3 @@
+// The client keeps its configuration (server URLs, environment, process state) in static classes, so test classes
+// run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
