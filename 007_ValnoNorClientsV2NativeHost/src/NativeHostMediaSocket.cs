@@ -32,6 +32,9 @@ internal static class NativeHostMediaSocket
         if (packagedUi is { IsAbsoluteUri: true })
             origins.Add(packagedUi.GetLeftPart(UriPartial.Authority));
 
+        origins.Add(ClientLib.Bootstrap.ClientsV2DevWebOrigin.For(mode));
+        origins.Add(ClientLib.Bootstrap.ClientsV2DevWebOrigin.LocalhostFor(mode));
+
         if (Uri.TryCreate(Environment.GetEnvironmentVariable("CLIENTS_V2_WEB_URL"), UriKind.Absolute,
                 out var web))
         {

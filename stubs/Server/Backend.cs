@@ -2,7 +2,8 @@
 // calls send is kept in memory per kind (message type, less Class/Message/Model/Dto/Lite) and entity id,
 // and returned from get/list calls (singular fields by id, repeated fields and stream shards as all
 // entities whose same-named fields match the request); request fields are echoed into replies by name
-// and type; the response meta is OK. Sign-in: register keeps email/username + password, login checks them
+// and type (scalars also from the entity a {kind}_id names, which a values-only write updates); a get of
+// one entity that none matches answers NOTFOUND; the response meta is OK. Sign-in: register keeps email/username + password, login checks them
 // and "mails" a one-time code (printed and kept in Outbox), the code answers a bearer with a random token.
 // Billing, subscription and store calls answer unpaid. Nothing else is decided per RPC.
 using System.Collections;
@@ -110,7 +111,7 @@ public sealed class Backend(string edgeUrl)
             else if (verb == Verb.Delete)
                 Remove(name[first.Length..], request);
             else if (verb == Verb.Read)
-                Fill(request, reply);
+                Fill(request, reply, caller);
         }
 
         FillIssued(reply, caller);
@@ -200,6 +201,18 @@ public sealed class Backend(string edgeUrl)
         return true;
     }
 
+    /// <summary>The signed-in account as a user record: it signed in with a password (provider 0).</summary>
+    private static IMessage AccountRecord(Account account, MessageDescriptor type)
+    {
+        var user = (IMessage)Activator.CreateInstance(type.ClrType)!;
+        Set(user, "id", account.UserId.ToString());
+        Set(user, "email", account.Email);
+        Set(user, "username", account.Username);
+        Set(user, "meta_org_id", account.OrgId);
+        Set(user, "auth_provider", 0);
+        return user;
+    }
+
     private Account? Caller(ServerCallContext call)
     {
         foreach (var header in call.RequestHeaders)
@@ -249,28 +262,42 @@ public sealed class Backend(string edgeUrl)
             var stored = Store(N(field), field.MessageType, sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
             field.Accessor.SetValue(reply, Clone(stored));
             savedTypes.Add(field.MessageType.FullName);
-            firstId ??= Get<string>(stored, "id");
+            firstId ??= IdOf(stored) as string;
         }
         foreach (var field in request.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated && !savedTypes.Contains(f.MessageType.FullName)))
         {
             if (field.Accessor.GetValue(request) is IMessage sent)
-                firstId ??= Get<string>(Store(N(field), field.MessageType, sent, request, caller), "id");
+                firstId ??= IdOf(Store(N(field), field.MessageType, sent, request, caller)) as string;
         }
+        // A create that keeps no entity (a job, a session) still names what it made, by a new id.
+        var made = firstId ?? (savedTypes.Count == 0 && request.Descriptor.Name.StartsWith("Create", StringComparison.Ordinal) ? NewId(reply.Descriptor) : null);
         foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f) == "id" || N(f).EndsWith("_id"))))
         {
-            if (string.IsNullOrEmpty((string)field.Accessor.GetValue(reply)) && firstId is not null)
-                field.Accessor.SetValue(reply, firstId);
+            if (string.IsNullOrEmpty((string)field.Accessor.GetValue(reply)) && made is not null)
+                field.Accessor.SetValue(reply, made);
         }
+        // A write that sends only values: they update the entity its {kind}_id names.
+        if (savedTypes.Count == 0 && firstId is null)
+            foreach (var entity in Named(request))
+                Copy(request, entity);
     }
+
+    /// <summary>Stored entities the request names by a {kind}_id field (namespace_id: the Namespace).</summary>
+    private IEnumerable<IMessage> Named(IMessage request) =>
+        request.Descriptor.Fields.InDeclarationOrder()
+            .Where(f => !f.IsRepeated && N(f).EndsWith("_id") && IsIdentifying(f.Accessor.GetValue(request)))
+            .SelectMany(f => _entities.Where(k => string.Concat(k.Key.Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString())) == N(f)[..^3])
+                .SelectMany(k => k.Value).Where(e => Equals(IdOf(e.Message), f.Accessor.GetValue(request))).Select(e => e.Message))
+            .ToList();
 
     private IMessage Store(string fieldName, MessageDescriptor type, IMessage? sent, IMessage request, Account? caller)
     {
         var kind = Kind(type);
         if (!_entities.TryGetValue(kind, out var list))
             _entities[kind] = list = new();
-        var idField = Find(type, "id");
+        var idField = IdField(type);
         var id = sent is not null && idField is not null && IsIdentifying(idField.Accessor.GetValue(sent)) ? idField.Accessor.GetValue(sent) : null;
-        var existing = id is not null ? list.FindIndex(e => Equals(Get<object>(e.Message, "id"), id)) : IdFor(fieldName, request, list);
+        var existing = id is not null ? list.FindIndex(e => Equals(IdOf(e.Message), id)) : IdFor(fieldName, request, list);
         IMessage entity;
         if (sent is not null)
             entity = Clone(sent);
@@ -278,24 +305,32 @@ public sealed class Backend(string edgeUrl)
         {
             entity = existing >= 0 ? Clone(list[existing].Message) : (IMessage)Activator.CreateInstance(type.ClrType)!;
             Copy(request, entity);
-            // A path names the entity by its last segment.
+            // A "<kind's last word>_name" field (file_name for a DriveFile), else a path's last segment, names the entity.
             var path = request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && N(f).EndsWith("path"));
             var last = path?.Accessor.GetValue(request) switch { IList l when l.Count > 0 => (string)l[l.Count - 1]!, string p => p.Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(), _ => null };
             if (Get<string>(entity, "name") is null)
-                Set(entity, "name", last);
+                Set(entity, "name", Get<string>(request, LastWord(kind) + "_name") ?? last);
         }
         if (idField is not null)
         {
             if (existing >= 0)
                 idField.Accessor.SetValue(entity, idField.Accessor.GetValue(list[existing].Message));
             else if (!IsIdentifying(idField.Accessor.GetValue(entity)))
-                idField.Accessor.SetValue(entity, idField.FieldType == FieldType.String ? Guid.NewGuid().ToString() : System.Convert.ChangeType(list.Count + 1, idField.Accessor.GetValue(entity).GetType()));
+                idField.Accessor.SetValue(entity, IsString(idField) ? NewId(type) : System.Convert.ChangeType(list.Count + 1, idField.Accessor.GetValue(entity).GetType()));
         }
+        // Amounts kept as decimal text read 0 until set.
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && new[] { "rate", "cost", "price", "amount" }.Any(N(f).EndsWith)))
+            if ((string)f.Accessor.GetValue(entity) == "")
+                f.Accessor.SetValue(entity, "0");
+        // Nested parts (settings without an id of their own) are present, if empty.
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && f.Accessor.GetValue(entity) is null))
+            f.Accessor.SetValue(entity, Activator.CreateInstance(f.MessageType.ClrType));
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated"))))
         {
             if (f.Accessor.GetValue(entity) is null || N(f).Contains("updated"))
                 f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.UtcNow));
         }
+        FillIssued(entity, caller);
         var stored = new Stored(entity, existing >= 0 ? list[existing].Owner : caller);
         if (existing >= 0)
             list[existing] = stored;
@@ -314,7 +349,7 @@ public sealed class Backend(string edgeUrl)
     {
         foreach (var (_, value) in Ids(fieldName, request))
         {
-            var at = list.FindIndex(e => Equals(Get<object>(e.Message, "id"), value));
+            var at = list.FindIndex(e => Equals(IdOf(e.Message), value));
             if (at >= 0)
                 return at;
         }
@@ -333,12 +368,17 @@ public sealed class Backend(string edgeUrl)
         foreach (var (kind, list) in _entities)
         {
             if (noun.Length == 0 || kind.EndsWith(noun, StringComparison.Ordinal) || noun.StartsWith(kind, StringComparison.Ordinal))
-                list.RemoveAll(e => ids.Any(id => Equals(Get<object>(e.Message, "id"), id)));
+                list.RemoveAll(e => ids.Any(id => Equals(IdOf(e.Message), id)));
         }
     }
 
-    private void Fill(IMessage request, IMessage reply)
+    private void Fill(IMessage request, IMessage reply, Account? caller)
     {
+        foreach (var entity in Named(request))
+        {
+            Copy(entity, reply);
+            Copy(request, reply);
+        }
         foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(IsStorable))
         {
             var kind = Kind(field.MessageType);
@@ -356,10 +396,18 @@ public sealed class Backend(string edgeUrl)
             var at = IdFor(N(field), request, list);
             if (at >= 0)
                 field.Accessor.SetValue(reply, Convert(list[at].Message, field.MessageType));
-            else if (Ids(N(field), request).Any(i => i.Named) && Find(field.MessageType, "id") is not null)
+            else if (Ids(N(field), request).Any(i => i.Named) && IdField(field.MessageType) is not null)
                 SetStatus(reply, "NOTFOUND", "Not found.");
             else if (Matching(kind, request).LastOrDefault() is { } latest)
                 field.Accessor.SetValue(reply, Convert(latest.Message, field.MessageType));
+            if (field.Accessor.GetValue(reply) is not null)
+                Set(reply, "has_" + N(field), true);
+            else if (caller is not null && Find(field.MessageType, "username") is not null && Find(field.MessageType, "email") is not null)
+                field.Accessor.SetValue(reply, AccountRecord(caller, field.MessageType));
+            else if (IdField(field.MessageType) is not null)
+                SetStatus(reply, "NOTFOUND", "Not found.");
+            else
+                field.Accessor.SetValue(reply, Activator.CreateInstance(field.MessageType.ClrType));
         }
     }
 
@@ -399,9 +447,9 @@ public sealed class Backend(string edgeUrl)
                     _tokens[token] = caller;
                 field.Accessor.SetValue(reply, token);
             }
-            else if (N(field) == "user_id" && caller is not null)
+            else if ((N(field) is "user_id" or "owner_id" || N(field).EndsWith("_user_id")) && caller is not null)
                 field.Accessor.SetValue(reply, caller.UserId.ToString());
-            else if (N(field) == "org_id" && caller?.OrgId is not null)
+            else if ((N(field) == "org_id" || N(field).EndsWith("_org_id")) && caller?.OrgId is not null)
                 field.Accessor.SetValue(reply, caller.OrgId);
             else if (N(field) == "hostname" || N(field).EndsWith("grpc_url"))
                 field.Accessor.SetValue(reply, edgeUrl);
@@ -441,7 +489,7 @@ public sealed class Backend(string edgeUrl)
     {
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
         {
-            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to));
+            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null);
             if (from is null || from.FieldType != to.FieldType || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
                 || (to.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
                 || (to.FieldType == FieldType.Enum && to.IsRepeated && from.EnumType != to.EnumType))
@@ -498,7 +546,14 @@ public sealed class Backend(string edgeUrl)
     private static bool IsTimestamp(FieldDescriptor f) =>
         f.FieldType == FieldType.Message && f.MessageType.FullName == Timestamp.Descriptor.FullName;
 
-    private static bool IsEntityField(FieldDescriptor f) => IsStorable(f) && Find(f.MessageType, "id") is not null;
+    /// <summary>An entity's id: id, else {its kind's last word}_id (schedule_id of a BookingsSchedule).</summary>
+    private static FieldDescriptor? IdField(MessageDescriptor type) => Find(type, "id") ?? Find(type, LastWord(Kind(type)) + "_id");
+
+    private static object? IdOf(IMessage m) => IdField(m.Descriptor) is { IsRepeated: false } f && f.Accessor.GetValue(m) is { } v && IsSet(v) ? v : null;
+
+    private static string LastWord(string name) => name[Math.Max(0, name.LastIndexOf(name.LastOrDefault(char.IsUpper)))..].ToLowerInvariant();
+
+    private static bool IsEntityField(FieldDescriptor f) => IsStorable(f) && IdField(f.MessageType) is not null;
 
     private static void SetStatus(IMessage reply, string status, string info)
     {
@@ -534,7 +589,8 @@ public sealed class Backend(string edgeUrl)
         {
             FieldType.Bool => value is bool,
             FieldType.String => value is string,
-            FieldType.Message => f.MessageType.ClrType.IsInstanceOfType(value) || (value is string && f.MessageType.FullName == StringValue.Descriptor.FullName),
+            FieldType.Message => f.MessageType.ClrType.IsInstanceOfType(value) || (value is string && f.MessageType.FullName == StringValue.Descriptor.FullName)
+                || (value is int && f.MessageType.FullName == Google.Protobuf.WellKnownTypes.Int32Value.Descriptor.FullName),
             _ => false,
         };
         if (fits)
@@ -566,6 +622,10 @@ public sealed class Backend(string edgeUrl)
     }
 
     private static bool Same(string a, string b) => string.Equals(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>The office Drive back-end names its objects by 24 hex digits (the client takes no other id); the rest by GUIDs.</summary>
+    private static string NewId(MessageDescriptor type) =>
+        type.File == ValnoNor.Proto.OfficeDriveModelsReflection.Descriptor ? System.Convert.ToHexStringLower(RandomNumberGenerator.GetBytes(12)) : Guid.NewGuid().ToString();
 
     private static string NewToken() => System.Convert.ToHexString(RandomNumberGenerator.GetBytes(32));
 }

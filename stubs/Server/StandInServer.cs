@@ -1,6 +1,7 @@
 // Stand-in for the back-ends the client reaches, which cannot be had here: the main API (gRPC, in Dev
 // http://localhost:18940, and its HTTP origin http://localhost:18941, e.g. batch-scan uploads
-// PUT /api/batch-bill-scans/uploads/{n}), the office API (gRPC, http://localhost:18946) and the
+// PUT /api/batch-bill-scans/uploads/{n}), the office API (gRPC, http://localhost:18946, and its files host
+// http://127.0.0.1:18949: PUT /api/drive/upload-jobs/{jobId}/chunks/{index}) and the
 // VelleRex edge (gRPC session/permissions/media, SignalR hub /hubs/chat, POST /api/uploads then PUT).
 // Everything listens on loopback; every port serves every generated service (gRPC and gRPC-Web) and the
 // HTTP routes. Start it with `dotnet run --project stubs/Server` (settings in appsettings.json, override on
@@ -9,7 +10,9 @@ using System.Buffers;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using Grpc.AspNetCore.Server.Model;
 using Microsoft.AspNetCore.Connections;
 using Microsoft.AspNetCore.Server.Kestrel.Core.Features;
@@ -23,7 +26,7 @@ public sealed class StandInServer : IAsyncDisposable
 {
     private readonly WebApplication _app;
 
-    private StandInServer(WebApplication app, Backend backend, string bindAddress, int mainGrpcPort, int mainHttpPort, int officeGrpcPort, int edgePort)
+    private StandInServer(WebApplication app, Backend backend, string bindAddress, int mainGrpcPort, int mainHttpPort, int officeGrpcPort, int edgePort, int officeHttpPort)
     {
         _app = app;
         Backend = backend;
@@ -31,6 +34,7 @@ public sealed class StandInServer : IAsyncDisposable
         MainHttpUrl = $"http://{bindAddress}:{mainHttpPort}";
         OfficeGrpcUrl = $"http://{bindAddress}:{officeGrpcPort}";
         EdgeUrl = $"http://{bindAddress}:{edgePort}";
+        OfficeHttpUrl = $"http://{bindAddress}:{officeHttpPort}";
     }
 
     /// <summary>What the client's ConfigurationProvider.ServerUrl points at.</summary>
@@ -40,6 +44,8 @@ public sealed class StandInServer : IAsyncDisposable
     public string OfficeGrpcUrl { get; }
     /// <summary>Handed out as the hostname / native gRPC URL of every VelleRex server record.</summary>
     public string EdgeUrl { get; }
+    /// <summary>What OfficeConfigurationProvider.OfficeNativeHttpBaseUrl points at (Drive upload chunks).</summary>
+    public string OfficeHttpUrl { get; }
     public Backend Backend { get; }
 
     public static async Task Main(string[] args)
@@ -52,8 +58,8 @@ public sealed class StandInServer : IAsyncDisposable
         var s = config.GetSection("StandIn");
         await using var server = await StartAsync(
             s.GetValue("MainGrpcPort", 18940), s.GetValue("MainHttpPort", 18941), s.GetValue("OfficeGrpcPort", 18946),
-            s.GetValue("EdgePort", 18948), s["BindAddress"] ?? "127.0.0.1", config);
-        Console.WriteLine($"Stand-in server: main {server.MainGrpcUrl} (HTTP {server.MainHttpUrl}), office {server.OfficeGrpcUrl}, edge {server.EdgeUrl}. Ctrl+C stops it.");
+            s.GetValue("EdgePort", 18948), s["BindAddress"] ?? "127.0.0.1", config, s.GetValue("OfficeHttpPort", 18949));
+        Console.WriteLine($"Stand-in server: main {server.MainGrpcUrl} (HTTP {server.MainHttpUrl}), office {server.OfficeGrpcUrl} (HTTP {server.OfficeHttpUrl}), edge {server.EdgeUrl}. Ctrl+C stops it.");
         await server._app.WaitForShutdownAsync();
     }
 
@@ -62,10 +68,10 @@ public sealed class StandInServer : IAsyncDisposable
     /// </summary>
     public static async Task<StandInServer> StartAsync(
         int mainGrpcPort = 0, int mainHttpPort = 0, int officeGrpcPort = 0, int edgePort = 0,
-        string bindAddress = "127.0.0.1", IConfiguration? configuration = null)
+        string bindAddress = "127.0.0.1", IConfiguration? configuration = null, int officeHttpPort = 0)
     {
         var address = IPAddress.Parse(bindAddress);
-        int[] ports = [FreePort(address, mainGrpcPort), FreePort(address, mainHttpPort), FreePort(address, officeGrpcPort), FreePort(address, edgePort)];
+        int[] ports = [FreePort(address, mainGrpcPort), FreePort(address, mainHttpPort), FreePort(address, officeGrpcPort), FreePort(address, edgePort), FreePort(address, officeHttpPort)];
         var backend = new Backend($"http://{bindAddress}:{ports[3]}");
 
         var builder = WebApplication.CreateSlimBuilder();
@@ -103,7 +109,7 @@ public sealed class StandInServer : IAsyncDisposable
         app.MapHub<ChatHub>("/hubs/chat");
         MapUploads(app, backend);
         await app.StartAsync();
-        return new StandInServer(app, backend, bindAddress, ports[0], ports[1], ports[2], ports[3]);
+        return new StandInServer(app, backend, bindAddress, ports[0], ports[1], ports[2], ports[3], ports[4]);
     }
 
     private static void MapUploads(WebApplication app, Backend backend)
@@ -130,6 +136,14 @@ public sealed class StandInServer : IAsyncDisposable
             var mediaType = upload.ContentType ?? request.ContentType ?? "application/octet-stream";
             backend.Files[id] = (mediaType, await ReadAllAsync(request));
             return Results.Json(new { id, mediaType });
+        });
+        // Office files host: Drive upload-job chunks, in order; the bytes so far are kept as the job's file, named by the job id.
+        app.MapPut("/api/drive/upload-jobs/{jobId}/chunks/{index:int}", async (string jobId, int index, HttpRequest request) =>
+        {
+            var sent = await ReadAllAsync(request);
+            backend.Files.AddOrUpdate(new Guid(MD5.HashData(Encoding.UTF8.GetBytes(jobId))), (request.ContentType, sent),
+                (_, kept) => (kept.ContentType, index == 0 ? sent : [.. kept.Bytes, .. sent]));
+            return Results.Json(new { fileId = jobId, index });
         });
     }
 

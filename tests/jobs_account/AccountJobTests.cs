@@ -1,0 +1,96 @@
+using System.Text.Json;
+using ValnoNor.Tests.Support;
+
+namespace ValnoNor.Tests.JobsAccount;
+
+/// <summary>Jobs 8–15 (account and organisation) through the bridge against the back-end stand-in.</summary>
+public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<BackendFixture>
+{
+    private static string Str(JsonElement? payload, string name) => payload!.Value.GetProperty(name).ToString();
+
+    [Fact]
+    public async Task Job08_register_login_2fa_then_reset_password_and_log_in_with_the_new_one()
+    {
+        await backend.SignInAsync();
+        (await backend.SendAsync("auth.session.check")).Payload!.Value.GetProperty("isLoggedIn").GetBoolean().Should().BeTrue();
+
+        var begin = BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.begin", new { credential = backend.Email }));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.complete", new { otpId = Str(begin.Payload, "otpId"), code = backend.LastCode(), newPassword = "Other-Pass-2" }));
+        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+        (await backend.SendAsync("auth.session.check")).Payload!.Value.GetProperty("isLoggedIn").GetBoolean().Should().BeFalse();
+
+        (await backend.SendAsync("auth.legacy.login", new { login = backend.Email, password = backend.Password })).Ok.Should().BeFalse();
+        var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = backend.Email, password = "Other-Pass-2" }));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.LastCode() }));
+        (await backend.SendAsync("auth.session.check")).Payload!.Value.GetProperty("isLoggedIn").GetBoolean().Should().BeTrue();
+    }
+
+    [Fact]
+    public async Task Job10_signed_in_account_is_saved_locally()
+    {
+        await backend.SignInAsync();
+
+        var list = BackendFixture.Expect(await backend.SendAsync("accounts.saved.list"));
+
+        list.Payload!.Value.GetProperty("accounts").EnumerateArray().Select(a => a.GetProperty("email").GetString()).Should().Contain(backend.Email);
+    }
+
+    [Fact]
+    public async Task Job11_onboarding_ends_at_the_subscription_step_while_unpaid()
+    {
+        await backend.SignInAsync();
+
+        var run = BackendFixture.Expect(await backend.SendAsync("init.run"));
+
+        Str(run.Payload, "routeId").Should().Be("subscription");
+        (await backend.SendAsync("init.timezone.list")).Payload!.Value.GetProperty("timezones").GetArrayLength().Should().BeGreaterThan(0);
+    }
+
+    [Fact]
+    public async Task Job12_renamed_namespace_and_new_role_come_back_from_the_server()
+    {
+        await backend.SignInAsync();
+
+        BackendFixture.Expect(await backend.SendAsync("app.namespace.rename", new { name = "Shop" }));
+        BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Cashier" }));
+
+        var namespaces = BackendFixture.Expect(await backend.SendAsync("org.namespaces.list")).Payload!.Value.GetProperty("namespaces");
+        namespaces.EnumerateArray().Select(n => n.GetProperty("name").GetString()).Should().Contain("Shop");
+        var roles = BackendFixture.Expect(await backend.SendAsync("org.roles.list")).Payload!.Value.GetProperty("roles");
+        roles.EnumerateArray().Select(r => r.GetProperty("name").GetString()).Should().Contain("Cashier");
+    }
+
+    [Fact]
+    public async Task Job13_hub_context_names_the_signed_in_org()
+    {
+        await backend.SignInAsync();
+
+        var hub = BackendFixture.Expect(await backend.SendAsync("settings.hubContext"));
+        var manage = BackendFixture.Expect(await backend.SendAsync("org.manage.load"));
+
+        Str(hub.Payload, "orgId").Should().Be(manage.Payload!.Value.GetProperty("org").GetProperty("id").GetString());
+    }
+
+    [Fact]
+    public async Task Job14_org_outside_france_needs_no_pdp_setup()
+    {
+        await backend.SignInAsync();
+
+        var info = BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load"));
+
+        info.Payload!.Value.GetProperty("isFrance").GetBoolean().Should().BeFalse();
+    }
+
+    [Fact]
+    public async Task Job15_credits_are_empty_and_store_purchases_are_unavailable()
+    {
+        await backend.SignInAsync();
+
+        var credits = BackendFixture.Expect(await backend.SendAsync("credits.load"));
+        var price = await backend.SendAsync("credits.iap.price");
+
+        credits.Payload!.Value.GetProperty("cards").EnumerateArray()
+            .SelectMany(c => c.GetProperty("creditDetails").EnumerateArray()).Should().OnlyContain(d => d.GetProperty("available").GetDecimal() == 0);
+        price.Ok.Should().BeFalse();
+    }
+}
