@@ -115,8 +115,12 @@ public sealed class Backend(string edgeUrl)
         }
 
         FillIssued(reply, caller);
+        // Outside billing, a number the reply wraps (a status, a count) reads 0 until set, as a plain number would.
         if (billing)
             Unpaid(reply);
+        else
+            foreach (var f in replyType.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsNumberWrapper(f) && f.Accessor.GetValue(reply) is null))
+                f.Accessor.SetValue(reply, f.MessageType.Fields.InDeclarationOrder()[0].Accessor.GetValue((IMessage)Activator.CreateInstance(f.MessageType.ClrType)!));
         return reply;
     }
 
@@ -305,10 +309,12 @@ public sealed class Backend(string edgeUrl)
         {
             entity = existing >= 0 ? Clone(list[existing].Message) : (IMessage)Activator.CreateInstance(type.ClrType)!;
             Copy(request, entity);
-            // A "<kind's last word>_name" field (file_name for a DriveFile), else a path's last segment, names the entity.
+            // new_file_name renames a DriveFile; file_name, else a path's last segment, names a new one.
             var path = request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && N(f).EndsWith("path"));
             var last = path?.Accessor.GetValue(request) switch { IList l when l.Count > 0 => (string)l[l.Count - 1]!, string p => p.Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(), _ => null };
-            if (Get<string>(entity, "name") is null)
+            if (Get<string>(request, "new_" + LastWord(kind) + "_name") is { } renamed)
+                Set(entity, "name", renamed);
+            else if (Get<string>(entity, "name") is null)
                 Set(entity, "name", Get<string>(request, LastWord(kind) + "_name") ?? last);
         }
         if (idField is not null)
@@ -318,10 +324,13 @@ public sealed class Backend(string edgeUrl)
             else if (!IsIdentifying(idField.Accessor.GetValue(entity)))
                 idField.Accessor.SetValue(entity, IsString(idField) ? NewId(type) : System.Convert.ChangeType(list.Count + 1, idField.Accessor.GetValue(entity).GetType()));
         }
-        // Amounts kept as decimal text read 0 until set.
-        foreach (var f in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && new[] { "rate", "cost", "price", "amount" }.Any(N(f).EndsWith)))
+        // Amounts kept as decimal text (prices per unit too) read 0 until set.
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && (new[] { "rate", "cost", "price", "amount" }.Any(N(f).EndsWith) || N(f).StartsWith("price_per_"))))
             if ((string)f.Accessor.GetValue(entity) == "")
                 f.Accessor.SetValue(entity, "0");
+        // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
+            f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.MinValue.ToUniversalTime()));
         // Nested parts (settings without an id of their own) are present, if empty.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Activator.CreateInstance(f.MessageType.ClrType));
@@ -404,7 +413,10 @@ public sealed class Backend(string edgeUrl)
                 Set(reply, "has_" + N(field), true);
             else if (caller is not null && Find(field.MessageType, "username") is not null && Find(field.MessageType, "email") is not null)
                 field.Accessor.SetValue(reply, AccountRecord(caller, field.MessageType));
-            else if (IdField(field.MessageType) is not null)
+            // A record with an optional id that no Create call makes (a setup state) exists for every caller, unsaved.
+            else if (IdField(field.MessageType) is { FieldType: FieldType.Message } && !GeneratedServices.Methods.Any(m => m.Name.StartsWith("Create", StringComparison.Ordinal) && m.Name.Contains(kind)))
+                field.Accessor.SetValue(reply, Activator.CreateInstance(field.MessageType.ClrType));
+            else if (Find(field.MessageType, "id") is not null)
                 SetStatus(reply, "NOTFOUND", "Not found.");
             else
                 field.Accessor.SetValue(reply, Activator.CreateInstance(field.MessageType.ClrType));
@@ -422,7 +434,7 @@ public sealed class Backend(string edgeUrl)
             || Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
     }
 
-    // ---- issued values: tokens, ids of the caller, addresses of this machine ----
+    // ---- issued values: tokens, ids of the caller, new session ids, addresses of this machine ----
 
     private void FillIssued(IMessage reply, Account? caller)
     {
@@ -451,6 +463,8 @@ public sealed class Backend(string edgeUrl)
                 field.Accessor.SetValue(reply, caller.UserId.ToString());
             else if ((N(field) == "org_id" || N(field).EndsWith("_org_id")) && caller?.OrgId is not null)
                 field.Accessor.SetValue(reply, caller.OrgId);
+            else if (N(field) == "session_id" || N(field).EndsWith("_session_id"))
+                field.Accessor.SetValue(reply, Guid.NewGuid().ToString());
             else if (N(field) == "hostname" || N(field).EndsWith("grpc_url"))
                 field.Accessor.SetValue(reply, edgeUrl);
         }
@@ -542,6 +556,10 @@ public sealed class Backend(string edgeUrl)
 
     private static bool IsString(FieldDescriptor f) =>
         f.FieldType == FieldType.String || (f.FieldType == FieldType.Message && f.MessageType.FullName == StringValue.Descriptor.FullName);
+
+    private static bool IsNumberWrapper(FieldDescriptor f) =>
+        f.FieldType == FieldType.Message && f.MessageType.File == Google.Protobuf.WellKnownTypes.WrappersReflection.Descriptor
+        && f.MessageType.Fields.InDeclarationOrder()[0].FieldType is not (FieldType.String or FieldType.Bytes or FieldType.Bool);
 
     private static bool IsTimestamp(FieldDescriptor f) =>
         f.FieldType == FieldType.Message && f.MessageType.FullName == Timestamp.Descriptor.FullName;

@@ -8,7 +8,10 @@ namespace StandInServer;
 
 public sealed class ChatHub(Backend backend) : Hub
 {
-    private Guid? UserId => backend.UserOf(Context.GetHttpContext()?.Request.Query["access_token"].ToString());
+    // Browsers send the token as ?access_token=, the .NET client as an Authorization bearer.
+    private Guid? UserId => Context.GetHttpContext()?.Request is { } request
+        ? backend.UserOf(request.Query.TryGetValue("access_token", out var token) ? token.ToString() : request.Headers.Authorization.ToString().Split(' ').Last())
+        : null;
 
     public override async Task OnConnectedAsync()
     {

@@ -1,4 +1,9 @@
+using System.Net;
+using System.Net.Sockets;
 using System.Text.Json;
+using ValnoNor.ClientsV2.ClientLib.Bootstrap;
+using ValnoNor.ClientsV2.ClientLib.Logging;
+using ValnoNor.ClientsV2.NativeHost;
 using ValnoNor.Tests.Support;
 
 namespace ValnoNor.Tests.JobsAccount;
@@ -23,6 +28,32 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = backend.Email, password = "Other-Pass-2" }));
         BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.LastCode() }));
         (await backend.SendAsync("auth.session.check")).Payload!.Value.GetProperty("isLoggedIn").GetBoolean().Should().BeTrue();
+    }
+
+    [Fact]
+    public async Task Job09_external_sign_in_begins_and_its_return_page_answers_that_none_is_pending()
+    {
+        await backend.SignInAsync();
+        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+        using var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        using var loopback = new ClientsV2NativeOAuthLoopback(backend.Bridge, () => null, new ClientsV2NativeCtLogger(backend.LogPath));
+        loopback.Start(port);
+
+        var begin = await backend.SendAsync("auth.melvotec.begin", new { });
+        using var http = new HttpClient();
+        var page = await http.GetStringAsync($"{ClientsV2NativeLoopback.BaseUrlFor(port)}/melvotec-auth-return?sat=x&state=y");
+        // Back in for the other tests, with the fixture's password (job 8 may have changed it).
+        var reset = BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.begin", new { credential = backend.Email }));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.complete", new { otpId = Str(reset.Payload, "otpId"), code = backend.LastCode(), newPassword = backend.Password }));
+        var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = backend.Email, password = backend.Password }));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.LastCode() }));
+        BackendFixture.Expect(await backend.SendAsync("auth.session.check"));
+
+        begin.Ok.Should().BeTrue(begin.Error);
+        page.Should().Contain("OAuth session not started.");
     }
 
     [Fact]
@@ -69,28 +100,35 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var manage = BackendFixture.Expect(await backend.SendAsync("org.manage.load"));
 
         Str(hub.Payload, "orgId").Should().Be(manage.Payload!.Value.GetProperty("org").GetProperty("id").GetString());
+        Str(BackendFixture.Expect(await backend.SendAsync("settings.stripe.status")).Payload, "status").Should().Be("NeedCreateAccount");
     }
 
     [Fact]
-    public async Task Job14_org_outside_france_needs_no_pdp_setup()
+    public async Task Job14_org_outside_france_needs_no_pdp_setup_and_its_compliance_is_not_set_up()
     {
         await backend.SignInAsync();
 
         var info = BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load"));
+        var compliance = BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.load"));
 
         info.Payload!.Value.GetProperty("isFrance").GetBoolean().Should().BeFalse();
+        compliance.Payload!.Value.GetProperty("isSetupComplete").GetBoolean().Should().BeFalse();
     }
 
     [Fact]
-    public async Task Job15_credits_are_empty_and_store_purchases_are_unavailable()
+    public async Task Job15_credits_are_empty_store_purchases_unavailable_and_a_metered_plan_is_kept()
     {
         await backend.SignInAsync();
 
         var credits = BackendFixture.Expect(await backend.SendAsync("credits.load"));
         var price = await backend.SendAsync("credits.iap.price");
+        var plan = BackendFixture.Expect(await backend.SendAsync("metered.plans.create", new { name = "Hourly" }));
+        var plans = BackendFixture.Expect(await backend.SendAsync("metered.plans.list"));
 
         credits.Payload!.Value.GetProperty("cards").EnumerateArray()
             .SelectMany(c => c.GetProperty("creditDetails").EnumerateArray()).Should().OnlyContain(d => d.GetProperty("available").GetDecimal() == 0);
         price.Ok.Should().BeFalse();
+        plans.Payload!.Value.GetProperty("items").EnumerateArray().Select(p => p.GetProperty("id").GetString())
+            .Should().Contain(plan.Payload!.Value.GetProperty("item").GetProperty("id").GetString());
     }
 }

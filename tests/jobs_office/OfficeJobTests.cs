@@ -1,0 +1,122 @@
+using System.Text;
+using System.Text.Json;
+using BrivaLor.Config;
+using ValnoNor.ClientsV2.ClientLib.Bridge;
+using ValnoNor.Tests.Support;
+
+namespace ValnoNor.Tests.JobsOffice;
+
+/// <summary>JOBS.md 30–35 (Office) from the bridge, against the back-end stand-in.</summary>
+public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<BackendFixture>
+{
+    private async Task<JsonElement> SendOkAsync(string command, object? payload = null)
+    {
+        var response = await backend.SendAsync(command, payload);
+        response.Ok.Should().BeTrue($"{command} answers ok, not: {response.Error}");
+        return response.Payload!.Value;
+    }
+
+    private async Task<string> CreateServerAsync()
+    {
+        await backend.SignInAsync();
+        var created = await SendOkAsync("office.vellerex.createServer", new { geographicRegion = "EUROPE", idempotencyKey = Guid.NewGuid().ToString(), name = "Team" });
+        return created.GetProperty("server").GetProperty("id").GetString()!;
+    }
+
+    [Fact]
+    public async Task Job30_Drive_folder_created_comes_back_from_the_listing()
+    {
+        await backend.SignInAsync();
+
+        var created = await SendOkAsync("office.drive.createDirectory", new { name = "Reports" });
+        var list = await SendOkAsync("office.drive.listDirectories", new { });
+
+        var id = created.GetProperty("directory").GetProperty("id").GetString();
+        list.GetProperty("directories").EnumerateArray().Should().Contain(d => d.GetProperty("id").GetString() == id && d.GetProperty("name").GetString() == "Reports");
+    }
+
+    [Fact]
+    public async Task Job30_Drive_upload_sends_its_bytes_to_the_upload_job()
+    {
+        await backend.SignInAsync();
+        OfficeConfigurationProvider.SetOfficeNativeHttpBaseUrl(backend.Server.OfficeHttpUrl);
+
+        var begin = await SendOkAsync("office.drive.uploadFile.begin", new { uploadId = "u1", fileName = "hello.txt", totalBytes = 5, directoryPath = new[] { "Reports" } });
+        var chunk = await SendOkAsync("office.drive.uploadFile.chunk", new { uploadId = "u1", offset = 0, chunkBase64 = Convert.ToBase64String("hello"u8) });
+
+        var jobId = begin.GetProperty("jobId").GetString();
+        chunk.GetProperty("file").GetProperty("id").GetString().Should().Be(jobId);
+        backend.Backend.Files.Values.Select(f => Encoding.UTF8.GetString(f.Bytes)).Should().Contain("hello");
+    }
+
+    [Fact]
+    public async Task Job31_Xsdoc_document_created_opens_from_the_drive()
+    {
+        await backend.SignInAsync();
+
+        var created = await SendOkAsync("office.drive.xsdoc.create", new { stem = "Notes" });
+        var fileId = created.GetProperty("file").GetProperty("id").GetString();
+        var opened = await SendOkAsync("office.drive.xsdoc.open", new { fileId });
+
+        opened.GetProperty("file").GetProperty("id").GetString().Should().Be(fileId);
+        (await SendOkAsync("office.drive.xsdoc.status", new { fileId })).GetProperty("status").GetString().Should().Be("readOnly");
+    }
+
+    [Fact]
+    public async Task Job32_Tasks_card_created_on_a_board_comes_back_from_the_card_list()
+    {
+        await backend.SignInAsync();
+
+        var boardId = (await SendOkAsync("office.tasks.createBoard", new { name = "Roadmap" })).GetProperty("board").GetProperty("boardId").GetString();
+        var card = await SendOkAsync("office.tasks.createCard", new { boardId, columnId = "todo", title = "Write tests" });
+        var cards = await SendOkAsync("office.tasks.listCards", new { boardId });
+
+        cards.GetProperty("cards").EnumerateArray().Select(c => c.GetProperty("cardId").GetString())
+            .Should().Equal(card.GetProperty("card").GetProperty("cardId").GetString());
+    }
+
+    [Fact]
+    public async Task Job33_Bookings_schedule_created_and_updated_comes_back_by_id()
+    {
+        await backend.SignInAsync();
+
+        var scheduleId = (await SendOkAsync("office.bookings.schedules.create", new { name = "Intro call", calendarConnectionId = "c1", timeZoneId = "Europe/Oslo" }))
+            .GetProperty("schedule").GetProperty("scheduleId").GetString();
+        await SendOkAsync("office.bookings.schedules.update", new { scheduleId, name = "Demo", calendarConnectionId = "c1" });
+        var got = await SendOkAsync("office.bookings.schedules.get", new { scheduleId });
+
+        got.GetProperty("schedule").GetProperty("name").GetString().Should().Be("Demo");
+    }
+
+    [Fact]
+    public async Task Job34_VelleRex_server_created_comes_back_from_the_server_list()
+    {
+        var serverId = await CreateServerAsync();
+
+        var list = await SendOkAsync("office.vellerex.listServers");
+
+        list.GetProperty("servers").EnumerateArray().Select(s => s.GetProperty("id").GetString()).Should().Contain(serverId);
+    }
+
+    [Fact]
+    public async Task Job35_Edge_connects_to_the_hub_and_a_sent_message_comes_back_as_a_chat_event()
+    {
+        var serverId = await CreateServerAsync();
+        var received = new TaskCompletionSource<JsonElement>(TaskCreationOptions.RunContinuationsAsynchronously);
+        using var _ = ClientsV2UiEventHub.Default.Subscribe(push =>
+        {
+            if (push.Event == "office.vellerex.edge.chatEvent" && push.Payload is { } p && p.GetProperty("eventType").GetString() == "MessageCreated")
+                received.TrySetResult(p.Clone());
+        });
+
+        (await SendOkAsync("office.vellerex.connectEdge", new { serverId })).GetProperty("edgeConnected").GetBoolean().Should().BeTrue();
+        var channel = (await SendOkAsync("office.vellerex.edge.createChannel", new { serverId, name = "general", kind = "text" })).GetProperty("channel").GetProperty("id").GetString();
+        await SendOkAsync("office.vellerex.edge.joinRoom", new { serverId, roomId = channel });
+        await SendOkAsync("office.vellerex.edge.sendMessage", new { serverId, channelId = channel, body = "hello" });
+
+        var message = await received.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        message.GetProperty("body").GetString().Should().Be("hello");
+        message.GetProperty("roomId").GetString().Should().Be(channel);
+        message.GetProperty("authorUserId").GetString().Should().NotBeNullOrEmpty("the hub knows the edge token it was given");
+    }
+}
