@@ -94,6 +94,10 @@ public sealed class Backend(string edgeUrl)
     {
         var name = method.Name.EndsWith("Rpc") ? method.Name[..^3] : method.Name.EndsWith("Stream") ? method.Name[..^6] : method.Name;
         var first = FirstWord(name);
+        var noun = name[first.Length..];
+        // A name that starts with its noun (ProductCreate, ProductDelete) takes its verb from the next word.
+        if (!WriteVerbs.Contains(first) && !DeleteVerbs.Contains(first) && noun.Length > 0 && FirstWord(noun) is var next && (WriteVerbs.Contains(next) || DeleteVerbs.Contains(next)))
+            (first, noun) = (next, first);
         verb = DeleteVerbs.Contains(first) ? Verb.Delete : WriteVerbs.Contains(first) ? Verb.Write : Verb.Read;
         var billing = BillingWords.Any(w => method.FullName.Contains(w, StringComparison.Ordinal));
         var caller = Caller(call);
@@ -109,11 +113,13 @@ public sealed class Backend(string edgeUrl)
             if (verb == Verb.Write && !billing)
                 Save(request, reply, caller);
             else if (verb == Verb.Delete)
-                Remove(name[first.Length..], request);
+                Remove(noun, request);
             else if (verb == Verb.Read)
                 Fill(request, reply, caller);
         }
 
+        if (!billing)
+            KeepJson(method.ServiceName, verb, request, reply);
         FillIssued(reply, caller);
         // Outside billing, a number the reply wraps (a status, a count) reads 0 until set, as a plain number would.
         if (billing)
@@ -253,6 +259,47 @@ public sealed class Backend(string edgeUrl)
         return false;
     }
 
+    // ---- records sent as JSON text (json_template, template_json): kept per service and kind like entities ----
+
+    private readonly Dictionary<string, List<System.Text.Json.Nodes.JsonObject>> _json = new();
+
+    private static string? JsonKind(FieldDescriptor f) =>
+        !IsString(f) || f.IsRepeated ? null : N(f).StartsWith("json_") ? N(f)[5..].TrimEnd('s') : N(f).EndsWith("_json") ? N(f)[..^5].TrimEnd('s') : null;
+
+    private static System.Text.Json.Nodes.JsonNode? JsonId(System.Text.Json.Nodes.JsonObject record) =>
+        record.FirstOrDefault(p => Same(p.Key, "id")).Value;
+
+    private void KeepJson(string service, Verb verb, IMessage request, IMessage reply)
+    {
+        var ids = Ids("", request).Select(i => i.Value.ToString()).ToList();
+        if (verb == Verb.Delete)
+            foreach (var (_, list) in _json.Where(k => k.Key.StartsWith(service + "/")))
+                list.RemoveAll(r => ids.Any(id => Same(JsonId(r)?.ToString() ?? "", id!)));
+        foreach (var field in request.Descriptor.Fields.InDeclarationOrder().Where(f => verb == Verb.Write && JsonKind(f) is not null))
+        {
+            if (Get<string>(request, N(field)) is not { } text || System.Text.Json.Nodes.JsonNode.Parse(text) is not System.Text.Json.Nodes.JsonObject record)
+                continue;
+            if (!_json.TryGetValue(service + "/" + JsonKind(field), out var list))
+                _json[service + "/" + JsonKind(field)] = list = new();
+            var id = JsonId(record)?.ToString() is { } sent && IsIdentifying(sent) ? sent : Get<string>(request, "id") ?? Guid.NewGuid().ToString();
+            record[record.FirstOrDefault(p => Same(p.Key, "id")).Key ?? "Id"] = id;
+            list.RemoveAll(r => Same(JsonId(r)?.ToString() ?? "", id));
+            list.Add(record);
+            Set(reply, N(field), record.ToJsonString());
+        }
+        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => verb == Verb.Read && JsonKind(f) is not null))
+        {
+            // Kept records whose same-named values match the request's (namespace_id: NamespaceId).
+            var filters = request.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && IsSet(f.Accessor.GetValue(request))).ToList();
+            var matching = (_json.GetValueOrDefault(service + "/" + JsonKind(field)) ?? []).Where(r => filters.All(f =>
+                r.FirstOrDefault(p => Same(p.Key.Replace("_", ""), N(f).Replace("_", ""))).Value is not { } v || Same(v.ToString(), (string)f.Accessor.GetValue(request)))).ToList();
+            if (N(field).EndsWith('s'))
+                Set(reply, N(field), new System.Text.Json.Nodes.JsonArray(matching.Select(r => (System.Text.Json.Nodes.JsonNode)r.DeepClone()).ToArray()).ToJsonString());
+            else if (matching.LastOrDefault() is { } record)
+                Set(reply, N(field), record.ToJsonString());
+        }
+    }
+
     // ---- store ----
 
     private void Save(IMessage request, IMessage reply, Account? caller)
@@ -324,10 +371,7 @@ public sealed class Backend(string edgeUrl)
             else if (!IsIdentifying(idField.Accessor.GetValue(entity)))
                 idField.Accessor.SetValue(entity, IsString(idField) ? NewId(type) : System.Convert.ChangeType(list.Count + 1, idField.Accessor.GetValue(entity).GetType()));
         }
-        // Amounts kept as decimal text (prices per unit too) read 0 until set.
-        foreach (var f in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && (new[] { "rate", "cost", "price", "amount" }.Any(N(f).EndsWith) || N(f).StartsWith("price_per_"))))
-            if ((string)f.Accessor.GetValue(entity) == "")
-                f.Accessor.SetValue(entity, "0");
+        ZeroAmounts(entity);
         // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.MinValue.ToUniversalTime()));
@@ -419,8 +463,17 @@ public sealed class Backend(string edgeUrl)
             else if (Find(field.MessageType, "id") is not null)
                 SetStatus(reply, "NOTFOUND", "Not found.");
             else
-                field.Accessor.SetValue(reply, Activator.CreateInstance(field.MessageType.ClrType));
+                field.Accessor.SetValue(reply, ZeroAmounts((IMessage)Activator.CreateInstance(field.MessageType.ClrType)!));
         }
+    }
+
+    /// <summary>Amounts kept as decimal text (prices per unit too, totals of income) read 0 until set.</summary>
+    private static IMessage ZeroAmounts(IMessage entity)
+    {
+        foreach (var f in entity.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && (new[] { "rate", "cost", "price", "amount", "income" }.Any(N(f).EndsWith) || N(f).StartsWith("price_per_"))))
+            if ((string)f.Accessor.GetValue(entity) == "")
+                f.Accessor.SetValue(entity, "0");
+        return entity;
     }
 
     /// <summary>Stored entities of a kind whose fields named like the request's set scalar fields hold the same values.</summary>
@@ -534,6 +587,13 @@ public sealed class Backend(string edgeUrl)
             return Clone(source);
         var target = (IMessage)Activator.CreateInstance(type.ClrType)!;
         Copy(source, target);
+        // A view's empty field takes the entity's field it shortens or extends (price: total_price, short_description: description).
+        foreach (var to in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && !N(f).EndsWith("id") && Get<string>(target, N(f)) is null))
+            if (source.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f).EndsWith("_" + N(to)) || N(to).EndsWith("_" + N(f)))) is { } from)
+                to.Accessor.SetValue(target, from.Accessor.GetValue(source));
+        // A view without the names shows them joined as its display name (a person's first and last name).
+        if (Has(target, "display_name") && Get<string>(target, "display_name") is null && !Has(target, "first_name"))
+            Set(target, "display_name", string.Join(" ", new[] { Get<string>(source, "first_name"), Get<string>(source, "last_name") }.Where(n => n is not null)));
         return target;
     }
 

@@ -308,8 +308,8 @@ public sealed class ClientsV2ProductsService
             return Fail(correlationId, "name is required.");
         if (ReadDecimal(el, "percentage") is not { } percentage || percentage <= 0 || percentage > 100)
             return Fail(correlationId, "percentage must be between 0 and 100.");
-        if (!DateTime.TryParseExact(ReadString(el, "dateFrom"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateFrom)
-            || !DateTime.TryParseExact(ReadString(el, "dateTo"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateTo)
+        if (!DateTime.TryParseExact(ReadString(el, "dateFrom"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var dateFrom)
+            || !DateTime.TryParseExact(ReadString(el, "dateTo"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var dateTo)
             || dateTo < dateFrom)
             return Fail(correlationId, "dateFrom and dateTo are required.");
         if (!TimeSpan.TryParseExact(ReadString(el, "timeFrom"), @"hh\:mm", CultureInfo.InvariantCulture, out var timeFrom)
