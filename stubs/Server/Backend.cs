@@ -20,7 +20,7 @@ namespace StandInServer;
 
 public sealed class Backend(string edgeUrl)
 {
-    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register"];
+    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open"];
     private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
     private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
     private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
@@ -36,6 +36,8 @@ public sealed class Backend(string edgeUrl)
     /// <summary>Bytes sent to the HTTP upload routes, by id.</summary>
     public ConcurrentDictionary<Guid, (string? ContentType, byte[] Bytes)> Files { get; } = new();
     public ConcurrentDictionary<Guid, EdgeUpload> EdgeUploads { get; } = new();
+    /// <summary>JSON bodies posted to the customer portal, by path (Support/OpenTicket).</summary>
+    public ConcurrentQueue<(string Path, JsonElement Body)> PortalPosts { get; } = new();
     /// <summary>The one-time codes the stand-in "mailed": recipient and code.</summary>
     public ConcurrentQueue<(string To, string Code)> Outbox { get; } = new();
     /// <summary>Chat hub presence rows by connection, and their version.</summary>
@@ -98,7 +100,8 @@ public sealed class Backend(string edgeUrl)
         // A name that starts with its noun (ProductCreate, ProductDelete) takes its verb from the next word.
         if (!WriteVerbs.Contains(first) && !DeleteVerbs.Contains(first) && noun.Length > 0 && FirstWord(noun) is var next && (WriteVerbs.Contains(next) || DeleteVerbs.Contains(next)))
             (first, noun) = (next, first);
-        verb = DeleteVerbs.Contains(first) ? Verb.Delete : WriteVerbs.Contains(first) ? Verb.Write : Verb.Read;
+        // A Complete that ends a Begin (BeginBookingsOAuth: CompleteBookingsOAuth) keeps what it completes.
+        verb = DeleteVerbs.Contains(first) ? Verb.Delete : WriteVerbs.Contains(first) || (first == "Complete" && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Begin" + noun, StringComparison.Ordinal))) ? Verb.Write : Verb.Read;
         var billing = BillingWords.Any(w => method.FullName.Contains(w, StringComparison.Ordinal));
         var caller = Caller(call);
         var reply = (IMessage)Activator.CreateInstance(replyType.ClrType)!;
@@ -111,21 +114,24 @@ public sealed class Backend(string edgeUrl)
         if (SignIn(first, request, reply, caller))
         {
             if (verb == Verb.Write && !billing)
-                Save(request, reply, caller);
+                Save(first, noun, request, reply, caller);
             else if (verb == Verb.Delete)
                 Remove(noun, request);
             else if (verb == Verb.Read)
+            {
                 Fill(request, reply, caller);
+                FillFile(request, reply);
+            }
         }
 
         if (!billing)
             KeepJson(method.ServiceName, verb, request, reply);
         FillIssued(reply, caller);
-        // Outside billing, a number the reply wraps (a status, a count) reads 0 until set, as a plain number would.
+        // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
             Unpaid(reply);
         else
-            foreach (var f in replyType.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsNumberWrapper(f) && f.Accessor.GetValue(reply) is null))
+            foreach (var f in replyType.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsValueWrapper(f) && f.Accessor.GetValue(reply) is null))
                 f.Accessor.SetValue(reply, f.MessageType.Fields.InDeclarationOrder()[0].Accessor.GetValue((IMessage)Activator.CreateInstance(f.MessageType.ClrType)!));
         return reply;
     }
@@ -302,7 +308,7 @@ public sealed class Backend(string edgeUrl)
 
     // ---- store ----
 
-    private void Save(IMessage request, IMessage reply, Account? caller)
+    private void Save(string verb, string noun, IMessage request, IMessage reply, Account? caller)
     {
         var savedTypes = new HashSet<string>();
         string? firstId = null;
@@ -320,8 +326,14 @@ public sealed class Backend(string edgeUrl)
             if (field.Accessor.GetValue(request) is IMessage sent)
                 firstId ??= IdOf(Store(N(field), field.MessageType, sent, request, caller)) as string;
         }
-        // A create that keeps no entity (a job, a session) still names what it made, by a new id.
-        var made = firstId ?? (savedTypes.Count == 0 && request.Descriptor.Name.StartsWith("Create", StringComparison.Ordinal) ? NewId(reply.Descriptor) : null);
+        // A write that sends an entity's values flat (AddBusinessCost) and names none of its kind makes one.
+        if (savedTypes.Count == 0 && firstId is null && EntityTypes.Value.GetValueOrDefault(noun) is { } type && IdFor("", request, _entities.GetValueOrDefault(noun) ?? []) < 0)
+            firstId = IdOf(Store(LastWord(noun), type, null, request, caller)) as string;
+        // A create or upload that keeps no entity (a job, a session, an image) still names what it made, by a new id.
+        var made = firstId ?? (savedTypes.Count == 0 && (request.Descriptor.Name.StartsWith("Create", StringComparison.Ordinal) || verb == "Upload") ? NewId(reply.Descriptor) : null);
+        // The bytes an upload sends are kept under the id it made (read back by that id, and at {edge}/api/files/{id}).
+        if (verb == "Upload" && Guid.TryParse(made, out var fileId) && request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.Bytes && !f.IsRepeated) is { } data)
+            Files[fileId] = (null, ((ByteString)data.Accessor.GetValue(request)).ToByteArray());
         foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f) == "id" || N(f).EndsWith("_id"))))
         {
             if (string.IsNullOrEmpty((string)field.Accessor.GetValue(reply)) && made is not null)
@@ -332,6 +344,25 @@ public sealed class Backend(string edgeUrl)
             foreach (var entity in Named(request))
                 Copy(request, entity);
     }
+
+    /// <summary>Entity message types (those with an id) of every generated call, by kind.</summary>
+    private static readonly Lazy<Dictionary<string, MessageDescriptor>> EntityTypes = new(() =>
+    {
+        var types = new Dictionary<string, MessageDescriptor>();
+        void Walk(MessageDescriptor d)
+        {
+            if (d.FullName.StartsWith("google.protobuf.", StringComparison.Ordinal) || !types.TryAdd("/" + d.FullName, d))
+                return;
+            if (IdField(d) is not null)
+                types.TryAdd(Kind(d), d);
+            foreach (var f in d.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.Message))
+                Walk(f.MessageType);
+        }
+        foreach (var m in GeneratedServices.Methods)
+            foreach (var t in m.GetType().GetGenericArguments())
+                Walk((MessageDescriptor)t.GetProperty("Descriptor")!.GetValue(null)!);
+        return types;
+    });
 
     /// <summary>Stored entities the request names by a {kind}_id field (namespace_id: the Namespace).</summary>
     private IEnumerable<IMessage> Named(IMessage request) =>
@@ -372,6 +403,12 @@ public sealed class Backend(string edgeUrl)
                 idField.Accessor.SetValue(entity, IsString(idField) ? NewId(type) : System.Convert.ChangeType(list.Count + 1, idField.Accessor.GetValue(entity).GetType()));
         }
         ZeroAmounts(entity);
+        // A record the entity names by {name}_id is attached to it when it has none (customer_id: customer, attached_customer).
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f) && f.Accessor.GetValue(entity) is null))
+            if (type.Fields.InDeclarationOrder().FirstOrDefault(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_id") && (N(f) == N(g)[..^3] || N(f).EndsWith("_" + N(g)[..^3]))) is { } named
+                && Get<string>(entity, N(named)) is { } linked
+                && _entities.GetValueOrDefault(Kind(f.MessageType))?.FirstOrDefault(e => Equals(IdOf(e.Message), linked)) is { } record)
+                f.Accessor.SetValue(entity, Clone(record.Message));
         // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.MinValue.ToUniversalTime()));
@@ -441,6 +478,19 @@ public sealed class Backend(string edgeUrl)
                 if (items.Count == 0)
                     foreach (var e in Matching(kind, request))
                         items.Add(Convert(e.Message, field.MessageType));
+                // Names with counts that nothing stores (tag metas: tag_name, item_count) count the values of the
+                // same-named repeated strings (tags) of the matching entities, those containing the request's search.
+                var fs = field.MessageType.Fields.InDeclarationOrder();
+                if (items.Count == 0 && IdField(field.MessageType) is null && fs.FirstOrDefault(f => f.FieldType == FieldType.String && N(f).EndsWith("_name")) is { } nameField && fs.FirstOrDefault(f => f.FieldType == FieldType.Int32 && N(f).EndsWith("count")) is { } countField)
+                    foreach (var named in _entities.Keys.SelectMany(k => Matching(k, request))
+                        .SelectMany(e => Find(e.Message.Descriptor, N(nameField)[..^5] + "s") is { IsRepeated: true, FieldType: FieldType.String } f ? ((IList)f.Accessor.GetValue(e.Message)).Cast<string>() : [])
+                        .Where(v => v.Contains(Get<string>(request, "search") ?? "", StringComparison.OrdinalIgnoreCase)).GroupBy(v => v))
+                    {
+                        var item = (IMessage)Activator.CreateInstance(field.MessageType.ClrType)!;
+                        nameField.Accessor.SetValue(item, named.Key);
+                        countField.Accessor.SetValue(item, named.Count());
+                        items.Add(item);
+                    }
                 continue;
             }
             if (field.Accessor.GetValue(reply) is not null)
@@ -464,6 +514,23 @@ public sealed class Backend(string edgeUrl)
                 SetStatus(reply, "NOTFOUND", "Not found.");
             else
                 field.Accessor.SetValue(reply, ZeroAmounts((IMessage)Activator.CreateInstance(field.MessageType.ClrType)!));
+        }
+    }
+
+    /// <summary>A read that names an uploaded file by id answers its bytes, and its address on this stand-in as its url.</summary>
+    private void FillFile(IMessage request, IMessage reply)
+    {
+        foreach (var (_, value) in Ids("", request))
+        {
+            if (!Guid.TryParse(value as string, out var id) || !Files.TryGetValue(id, out var file))
+                continue;
+            foreach (var f in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && !IsSet(f.Accessor.GetValue(reply))))
+            {
+                if (f.FieldType == FieldType.Bytes || (f.FieldType == FieldType.Message && f.MessageType.FullName == Google.Protobuf.WellKnownTypes.BytesValue.Descriptor.FullName))
+                    f.Accessor.SetValue(reply, ByteString.CopyFrom(file.Bytes));
+                else if (IsString(f) && (N(f) == "url" || N(f).EndsWith("_url")))
+                    f.Accessor.SetValue(reply, $"{edgeUrl}/api/files/{id}");
+            }
         }
     }
 
@@ -499,9 +566,12 @@ public sealed class Backend(string edgeUrl)
                 FillIssued(nested, caller);
                 continue;
             }
+            // {x}_held_by_caller: whether the reply's {x} (a lease) names the caller as its holder.
+            if (field.FieldType == FieldType.Bool && N(field).EndsWith("_held_by_caller") && caller is not null && Get<IMessage>(reply, N(field)[..^15]) is { } held)
+                field.Accessor.SetValue(reply, Get<string>(held, "holder_user_id") == caller.UserId.ToString());
             if (!IsString(field) || !string.IsNullOrEmpty((string?)value))
             {
-                if (IsTimestamp(field) && value is null && N(field).Contains("expires"))
+                if (IsTimestamp(field) && value is null && (N(field).Contains("expires") || N(field).EndsWith("until")))
                     field.Accessor.SetValue(reply, Timestamp.FromDateTime(DateTime.UtcNow.AddHours(1)));
                 continue;
             }
@@ -516,7 +586,7 @@ public sealed class Backend(string edgeUrl)
                 field.Accessor.SetValue(reply, caller.UserId.ToString());
             else if ((N(field) == "org_id" || N(field).EndsWith("_org_id")) && caller?.OrgId is not null)
                 field.Accessor.SetValue(reply, caller.OrgId);
-            else if (N(field) == "session_id" || N(field).EndsWith("_session_id"))
+            else if (N(field) is "session_id" or "job_id" || N(field).EndsWith("_session_id"))
                 field.Accessor.SetValue(reply, Guid.NewGuid().ToString());
             else if (N(field) == "hostname" || N(field).EndsWith("grpc_url"))
                 field.Accessor.SetValue(reply, edgeUrl);
@@ -557,8 +627,9 @@ public sealed class Backend(string edgeUrl)
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
         {
             var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null);
-            if (from is null || from.FieldType != to.FieldType || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
-                || (to.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
+            // Text copies between a plain string and a wrapped one (easy_id: StringValue on a bill, string on its list view).
+            if (from is null || (from.FieldType != to.FieldType && !(IsString(from) && IsString(to))) || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
+                || (to.FieldType == FieldType.Message && from.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
                 || (to.FieldType == FieldType.Enum && to.IsRepeated && from.EnumType != to.EnumType))
                 continue;
             var value = from.Accessor.GetValue(source);
@@ -617,9 +688,9 @@ public sealed class Backend(string edgeUrl)
     private static bool IsString(FieldDescriptor f) =>
         f.FieldType == FieldType.String || (f.FieldType == FieldType.Message && f.MessageType.FullName == StringValue.Descriptor.FullName);
 
-    private static bool IsNumberWrapper(FieldDescriptor f) =>
+    private static bool IsValueWrapper(FieldDescriptor f) =>
         f.FieldType == FieldType.Message && f.MessageType.File == Google.Protobuf.WellKnownTypes.WrappersReflection.Descriptor
-        && f.MessageType.Fields.InDeclarationOrder()[0].FieldType is not (FieldType.String or FieldType.Bytes or FieldType.Bool);
+        && f.MessageType.Fields.InDeclarationOrder()[0].FieldType is not (FieldType.String or FieldType.Bool);
 
     private static bool IsTimestamp(FieldDescriptor f) =>
         f.FieldType == FieldType.Message && f.MessageType.FullName == Timestamp.Descriptor.FullName;

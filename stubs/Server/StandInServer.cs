@@ -2,7 +2,9 @@
 // http://localhost:18940, and its HTTP origin http://localhost:18941, e.g. batch-scan uploads
 // PUT /api/batch-bill-scans/uploads/{n}), the office API (gRPC, http://localhost:18946, and its files host
 // http://127.0.0.1:18949: PUT /api/drive/upload-jobs/{jobId}/chunks/{index}) and the
-// VelleRex edge (gRPC session/permissions/media, SignalR hub /hubs/chat, POST /api/uploads then PUT).
+// VelleRex edge (gRPC session/permissions/media, SignalR hub /hubs/chat, POST /api/uploads then PUT) and the
+// customer portal (Dev http://localhost:18942: JSON posted to /api/..., e.g. /api/Support/OpenTicket). Files
+// uploaded through any route or RPC are served back at GET /api/files/{id}.
 // Everything listens on loopback; every port serves every generated service (gRPC and gRPC-Web) and the
 // HTTP routes. Start it with `dotnet run --project stubs/Server` (settings in appsettings.json, override on
 // the command line, e.g. --StandIn:EdgePort=18948), or in-process from tests with StartAsync().
@@ -26,7 +28,7 @@ public sealed class StandInServer : IAsyncDisposable
 {
     private readonly WebApplication _app;
 
-    private StandInServer(WebApplication app, Backend backend, string bindAddress, int mainGrpcPort, int mainHttpPort, int officeGrpcPort, int edgePort, int officeHttpPort)
+    private StandInServer(WebApplication app, Backend backend, string bindAddress, int mainGrpcPort, int mainHttpPort, int officeGrpcPort, int edgePort, int officeHttpPort, int portalPort)
     {
         _app = app;
         Backend = backend;
@@ -35,6 +37,7 @@ public sealed class StandInServer : IAsyncDisposable
         OfficeGrpcUrl = $"http://{bindAddress}:{officeGrpcPort}";
         EdgeUrl = $"http://{bindAddress}:{edgePort}";
         OfficeHttpUrl = $"http://{bindAddress}:{officeHttpPort}";
+        PortalUrl = $"http://{bindAddress}:{portalPort}";
     }
 
     /// <summary>What the client's ConfigurationProvider.ServerUrl points at.</summary>
@@ -46,6 +49,8 @@ public sealed class StandInServer : IAsyncDisposable
     public string EdgeUrl { get; }
     /// <summary>What OfficeConfigurationProvider.OfficeNativeHttpBaseUrl points at (Drive upload chunks).</summary>
     public string OfficeHttpUrl { get; }
+    /// <summary>What AppUrlResolver.CustomerPortalUrl points at (fixed in Dev: http://localhost:18942).</summary>
+    public string PortalUrl { get; }
     public Backend Backend { get; }
 
     public static async Task Main(string[] args)
@@ -58,8 +63,8 @@ public sealed class StandInServer : IAsyncDisposable
         var s = config.GetSection("StandIn");
         await using var server = await StartAsync(
             s.GetValue("MainGrpcPort", 18940), s.GetValue("MainHttpPort", 18941), s.GetValue("OfficeGrpcPort", 18946),
-            s.GetValue("EdgePort", 18948), s["BindAddress"] ?? "127.0.0.1", config, s.GetValue("OfficeHttpPort", 18949));
-        Console.WriteLine($"Stand-in server: main {server.MainGrpcUrl} (HTTP {server.MainHttpUrl}), office {server.OfficeGrpcUrl} (HTTP {server.OfficeHttpUrl}), edge {server.EdgeUrl}. Ctrl+C stops it.");
+            s.GetValue("EdgePort", 18948), s["BindAddress"] ?? "127.0.0.1", config, s.GetValue("OfficeHttpPort", 18949), s.GetValue("PortalPort", 18942));
+        Console.WriteLine($"Stand-in server: main {server.MainGrpcUrl} (HTTP {server.MainHttpUrl}), office {server.OfficeGrpcUrl} (HTTP {server.OfficeHttpUrl}), edge {server.EdgeUrl}, portal {server.PortalUrl}. Ctrl+C stops it.");
         await server._app.WaitForShutdownAsync();
     }
 
@@ -68,10 +73,10 @@ public sealed class StandInServer : IAsyncDisposable
     /// </summary>
     public static async Task<StandInServer> StartAsync(
         int mainGrpcPort = 0, int mainHttpPort = 0, int officeGrpcPort = 0, int edgePort = 0,
-        string bindAddress = "127.0.0.1", IConfiguration? configuration = null, int officeHttpPort = 0)
+        string bindAddress = "127.0.0.1", IConfiguration? configuration = null, int officeHttpPort = 0, int portalPort = 0)
     {
         var address = IPAddress.Parse(bindAddress);
-        int[] ports = [FreePort(address, mainGrpcPort), FreePort(address, mainHttpPort), FreePort(address, officeGrpcPort), FreePort(address, edgePort), FreePort(address, officeHttpPort)];
+        int[] ports = [FreePort(address, mainGrpcPort), FreePort(address, mainHttpPort), FreePort(address, officeGrpcPort), FreePort(address, edgePort), FreePort(address, officeHttpPort), FreePort(address, portalPort)];
         var backend = new Backend($"http://{bindAddress}:{ports[3]}");
 
         var builder = WebApplication.CreateSlimBuilder();
@@ -109,7 +114,7 @@ public sealed class StandInServer : IAsyncDisposable
         app.MapHub<ChatHub>("/hubs/chat");
         MapUploads(app, backend);
         await app.StartAsync();
-        return new StandInServer(app, backend, bindAddress, ports[0], ports[1], ports[2], ports[3], ports[4]);
+        return new StandInServer(app, backend, bindAddress, ports[0], ports[1], ports[2], ports[3], ports[4], ports[5]);
     }
 
     private static void MapUploads(WebApplication app, Backend backend)
@@ -120,6 +125,16 @@ public sealed class StandInServer : IAsyncDisposable
             var id = Guid.NewGuid();
             backend.Files[id] = (request.ContentType, await ReadAllAsync(request));
             return Results.Json(new { tempFileId = id, fileFormat });
+        });
+        // Files uploaded through any route or RPC, by id (the url a read of an uploaded file answers).
+        app.MapGet("/api/files/{id:guid}", (Guid id) =>
+            backend.Files.TryGetValue(id, out var file) ? Results.Bytes(file.Bytes, file.ContentType ?? "application/octet-stream") : Results.NotFound());
+        // Customer portal: the JSON posted to any other /api path is kept and echoed back.
+        app.MapPost("/api/{**path}", async (string path, HttpRequest request) =>
+        {
+            var body = await request.ReadFromJsonAsync<System.Text.Json.JsonElement>();
+            backend.PortalPosts.Enqueue((path, body));
+            return Results.Json(body);
         });
         // Edge: register an upload (JSON: channelId, byteLength, fileName, contentType), then PUT its bytes.
         app.MapPost("/api/uploads", async (HttpRequest request) =>

@@ -124,11 +124,19 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var price = await backend.SendAsync("credits.iap.price");
         var plan = BackendFixture.Expect(await backend.SendAsync("metered.plans.create", new { name = "Hourly" }));
         var plans = BackendFixture.Expect(await backend.SendAsync("metered.plans.list"));
+        BackendFixture.Expect(await backend.SendAsync("templates.save", new { name = "Main", taxName = "VAT", companyName = "Ana SRL" }));
+        var context = await backend.SendAsync("metered.context.load");
+        // The customer portal has a fixed Dev address (AppUrlResolver.CustomerPortalUrl): a stand-in serves it there.
+        await using var portal = await StandInServer.StandInServer.StartAsync(portalPort: 18942);
+        var ticket = await backend.SendAsync("support.ticket.submit", new { subject = "Invoice", description = "Cannot print" });
 
         credits.Payload!.Value.GetProperty("cards").EnumerateArray()
             .SelectMany(c => c.GetProperty("creditDetails").EnumerateArray()).Should().OnlyContain(d => d.GetProperty("available").GetDecimal() == 0);
         price.Ok.Should().BeFalse();
         plans.Payload!.Value.GetProperty("items").EnumerateArray().Select(p => p.GetProperty("id").GetString())
             .Should().Contain(plan.Payload!.Value.GetProperty("item").GetProperty("id").GetString());
+        context.Ok.Should().BeTrue(context.Error);
+        ticket.Ok.Should().BeTrue(ticket.Error);
+        portal.Backend.PortalPosts.Should().ContainSingle(p => p.Path == "Support/OpenTicket" && p.Body.GetProperty("subject").GetString() == "Invoice");
     }
 }

@@ -60,6 +60,13 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
 
         opened.GetProperty("file").GetProperty("id").GetString().Should().Be(fileId);
         (await SendOkAsync("office.drive.xsdoc.status", new { fileId })).GetProperty("status").GetString().Should().Be("readOnly");
+
+        // Opened for writing, the granted lease starts a session whose edits the outbox saves.
+        (await SendOkAsync("office.drive.xsdoc.open", new { fileId, mode = "write" })).GetProperty("leaseHeld").GetBoolean().Should().BeTrue();
+        var applied = await SendOkAsync("office.drive.xsdoc.applySource", new { fileId, source = "% !xsdoc v1\n\\begin{xssection}\n\\xsempty\n\\end{xssection}\n" });
+        applied.GetProperty("valid").GetBoolean().Should().BeTrue();
+        (await SendOkAsync("office.drive.xsdoc.flush", new { fileId })).GetProperty("status").GetString().Should().Be("saved");
+        (await SendOkAsync("office.drive.xsdoc.release", new { fileId })).GetProperty("unsavedChanges").GetBoolean().Should().BeFalse();
     }
 
     [Fact]
@@ -86,6 +93,11 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         var got = await SendOkAsync("office.bookings.schedules.get", new { scheduleId });
 
         got.GetProperty("schedule").GetProperty("name").GetString().Should().Be("Demo");
+
+        // The loopback return page completes the calendar sign-in; the connection it made is listed.
+        var connection = (await SendOkAsync("office.bookings.connections.oauth.complete", new { provider = "google", code = "c", state = "s" })).GetProperty("connection");
+        (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().Select(c => c.GetProperty("connectionId").GetString())
+            .Should().Equal(connection.GetProperty("connectionId").GetString());
     }
 
     [Fact]

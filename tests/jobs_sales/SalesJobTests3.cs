@@ -1,0 +1,60 @@
+using System.Text.Json;
+using PelvaVo.StaticLib;
+using ValnoNor.ClientsV2.UiBridge;
+using ValnoNor.Tests.Support;
+
+namespace ValnoNor.Tests.JobsSales;
+
+/// <summary>Sales jobs 24–27 (tags, business costs, data export, files) through the bridge, against the stand-in.</summary>
+public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<BackendFixture>
+{
+    private async Task<JsonElement> Ok(string command, object? payload = null)
+    {
+        await backend.SignInAsync();
+        return BackendFixture.Expect(await backend.SendAsync(command, payload)).Payload!.Value;
+    }
+
+    [Fact]
+    public async Task Job24_a_saved_product_tag_is_found_by_tag_search()
+    {
+        await Ok(MsgCommandsNames.ProductsEditorSave, new { name = "Cola", totalPrice = 2m, tags = new[] { "drinks" } });
+
+        var tag = (await Ok(MsgCommandsNames.ProductsTagsSearch, new { search = "dri" })).GetProperty("tags").EnumerateArray().Single();
+        tag.GetProperty("name").GetString().Should().Be("drinks");
+        tag.GetProperty("itemCount").GetInt32().Should().Be(1);
+    }
+
+    [Fact]
+    public async Task Job25_an_added_cost_is_listed_and_a_batch_scan_needs_credits()
+    {
+        await Ok(MsgCommandsNames.BusinessCostsAdd, new { costAmount = 12.5m, taxPercentage = 19m, taxScheme = "TaxIncludedInProduct", effectiveDate = "2026-03-04" });
+
+        var cost = (await Ok(MsgCommandsNames.BusinessCostsList, new { minDate = "2026-03-01", maxDate = "2026-03-31" })).GetProperty("costs").EnumerateArray().Single();
+        cost.GetProperty("amount").GetDecimal().Should().Be(12.5m);
+        var scan = await backend.SendAsync(MsgCommandsNames.BusinessCostsBatchScanStart, new { files = new[] { new { name = "a.jpg", mime = "image/jpeg", base64 = "AQID" } } });
+        scan.ErrorCode.Should().Be(ClientsV2BridgeErrorCodes.NeedsCredits);
+    }
+
+    [Fact]
+    public async Task Job26_spreadsheet_is_saved_and_a_started_zip_job_reports_its_state()
+    {
+        var path = Path.Combine(Directory.CreateTempSubdirectory("jobsB3-").FullName, "export.xlsx");
+
+        (await Ok(MsgCommandsNames.DataExportSpreadsheetGenerate, new { from = "2026-01-01", to = "2026-12-31", saveMode = "nativePath", savePath = path })).GetProperty("saved").GetBoolean().Should().BeTrue();
+        File.Exists(path).Should().BeTrue();
+        var jobId = (await Ok(MsgCommandsNames.DataExportZipStart, new { from = "2026-01-01", to = "2026-12-31" })).GetProperty("jobId").GetString();
+        (await Ok(MsgCommandsNames.DataExportZipStatus, new { jobId })).GetProperty("jobId").GetString().Should().Be(jobId);
+    }
+
+    [Fact]
+    public async Task Job27_an_uploaded_stray_file_comes_back_by_its_id()
+    {
+        var id = (await Ok(MsgCommandsNames.FilesStrayUpload, new { fileName = "notes", format = "txt", base64 = Convert.ToBase64String("hello"u8.ToArray()) })).GetProperty("strayFileId").GetString();
+
+        (await Ok(MsgCommandsNames.FilesStrayMeta, new { strayFileId = id })).GetProperty("fileName").GetString().Should().Be("notes");
+        var artifactId = (await Ok(MsgCommandsNames.FilesStrayBytes, new { strayFileId = id })).GetProperty("artifactId").GetString();
+        var chunk = await Ok(MsgCommandsNames.HostArtifactsReadChunk, new { artifactId });
+        Convert.FromBase64String(chunk.GetProperty("dataBase64").GetString()!).Should().Equal("hello"u8.ToArray());
+        Guid.TryParse((await Ok(MsgCommandsNames.FilesImageUpload, new { base64 = "AQID" })).GetProperty("imageId").GetString(), out _).Should().BeTrue();
+    }
+}
