@@ -1,13 +1,12 @@
 using System.Collections.Immutable;
 using System.Globalization;
-using System.Reflection;
 using PelvaVo.Models;
 using PelvaVo.Models.CvTemplates;
 using PelvaVo.Services;
 using PelvaVo.StaticLib;
 using PelvaVo.Types;
-using QuestPDF.Fluent;
 using UglyToad.PdfPig;
+using ValnoNor.ClientsV2.ClientLib;
 using ValnoNor.Proto;
 using ValnoNorPdfGenerator.Models;
 using ValnoNorPdfGenerator.Services;
@@ -17,7 +16,7 @@ namespace ValnoNor.Tests.PdfGenerator;
 /// <summary>One render per document job of part 001, read back from the PDF's text.</summary>
 public class PdfGeneratorJobTests
 {
-    private static readonly ICtLogger Logger = DispatchProxy.Create<ICtLogger, NoLogger>();
+    private static readonly ICtLogger Logger = ClientsV2NoOpCtLogger.Instance;
 
     public PdfGeneratorJobTests() => CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 
@@ -237,13 +236,5 @@ public class PdfGeneratorJobTests
         public string Description { get; set; } = "";
         public ImmutableArray<string> BulletPoints { get; set; } = [];
         public ImmutableArray<string> Skills { get; set; } = [];
-    }
-
-    public class NoLogger : DispatchProxy
-    {
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
-            targetMethod!.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void)
-                ? Activator.CreateInstance(targetMethod.ReturnType)
-                : null;
     }
 }

@@ -1,6 +1,6 @@
-using System.Reflection;
 using System.Text.Json;
 using PelvaVo.Types;
+using ValnoNor.ClientsV2.ClientLib;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.Media.Capture;
 using ValnoNor.ClientsV2.Media.FFmpeg;
@@ -10,7 +10,7 @@ namespace ValnoNor.Tests.MediaCapture;
 
 public sealed class MediaCaptureJobTests
 {
-    private static readonly ICtLogger Logger = DispatchProxy.Create<ICtLogger, SilentLogger>();
+    private static readonly ICtLogger Logger = ClientsV2NoOpCtLogger.Instance;
 
     private static async Task<JsonElement> Invoke(DesktopMediaCaptureBridge bridge, string command, object? payload = null)
     {
@@ -84,13 +84,5 @@ public sealed class MediaCaptureJobTests
         entries.Should().OnlyContain(entry => !entry.GetProperty("available").GetBoolean()
             && entry.GetProperty("status").GetString() == "OpenFailed");
         entries.Should().Contain(entry => entry.GetProperty("label").GetString() == "VP8 (software)");
-    }
-
-    public class SilentLogger : DispatchProxy
-    {
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
-            targetMethod!.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void)
-                ? Activator.CreateInstance(targetMethod.ReturnType)
-                : null;
     }
 }

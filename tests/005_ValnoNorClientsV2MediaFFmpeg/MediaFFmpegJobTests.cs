@@ -1,5 +1,5 @@
-using System.Reflection;
 using PelvaVo.Types;
+using ValnoNor.ClientsV2.ClientLib;
 using ValnoNor.ClientsV2.Media.FFmpeg;
 using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
 
@@ -7,7 +7,7 @@ namespace ValnoNor.Tests.MediaFFmpeg;
 
 public sealed class MediaFFmpegJobTests
 {
-    private static readonly ICtLogger Logger = DispatchProxy.Create<ICtLogger, SilentLogger>();
+    private static readonly ICtLogger Logger = ClientsV2NoOpCtLogger.Instance;
 
     [Fact]
     public void Device_list_and_capture_open_answer_backend_missing_without_ffmpeg()
@@ -35,13 +35,5 @@ public sealed class MediaFFmpegJobTests
         options.IsError.Should().BeFalse();
         options.Value.Should().Contain(new CaptureOption(CaptureOptionBuilder.Framerate, "60"))
             .And.Contain(new CaptureOption(CaptureOptionBuilder.DrawMouse, "1"));
-    }
-
-    public class SilentLogger : DispatchProxy
-    {
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
-            targetMethod!.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void)
-                ? Activator.CreateInstance(targetMethod.ReturnType)
-                : null;
     }
 }

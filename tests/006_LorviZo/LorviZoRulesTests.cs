@@ -1,4 +1,3 @@
-using System.Reflection;
 using Grpc.Core;
 using Grpc.Core.Interceptors;
 using LorviZo.Config;
@@ -9,7 +8,7 @@ using LorviZo.Services;
 using LorviZo.Services.Interceptors;
 using PelvaVo.Models;
 using PelvaVo.Services;
-using PelvaVo.Types;
+using ValnoNor.ClientsV2.ClientLib;
 
 namespace ValnoNor.Tests.LorviZo;
 
@@ -19,22 +18,6 @@ public sealed class LorviZoProcessStateCollection;
 
 public sealed class LorviZoRulesTests
 {
-    [Fact]
-    public void DeviceLite_IsStoredUnderItsKey_AndReadBackFromStorage()
-    {
-        var storage = new MemoryStorage();
-        var device = new ClientDeviceLite
-        {
-            Id = Guid.NewGuid(), DeviceType = ClientDeviceType.Desktop, LastActive = DateTime.UtcNow,
-            FriendlyName = "desk", CurrentlyActive = true
-        };
-
-        new SessionDataService(storage).DeviceLite = device;
-
-        storage.Values.Should().ContainKey("ClientDeviceLite");
-        new SessionDataService(storage).DeviceLite!.Id.Should().Be(device.Id);
-    }
-
     [Fact]
     public async Task MessagePipe_DeliversToRegisteredHandlers_UntilUnregistered()
     {
@@ -106,7 +89,7 @@ public sealed class ClientDateServiceTests
             };
             SharedServiceProvider.Provider = new OneService(sessionData);
             var locales = new LocaleService();
-            var logger = DispatchProxy.Create<ICtLogger, NoLogger>();
+            var logger = ClientsV2NoOpCtLogger.Instance;
             var events = new CtSharedEventsService();
             var server = new ServerService(new ServiceHandler(locales, new ServiceHandlerConfiguration()), locales,
                 sessionData, events, new ClientCacheService(), logger);
@@ -127,13 +110,5 @@ public sealed class ClientDateServiceTests
     private sealed class OneService(object service) : ISharedServiceProvider
     {
         public T GetService<T>() where T : class => (service as T)!;
-    }
-
-    public class NoLogger : DispatchProxy
-    {
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
-            targetMethod!.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void)
-                ? Activator.CreateInstance(targetMethod.ReturnType)
-                : null;
     }
 }

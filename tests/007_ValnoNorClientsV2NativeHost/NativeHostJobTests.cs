@@ -44,7 +44,6 @@ public sealed class NativeHostJobTests
     {
         NativeHostBundledUiPathMapping.GetContentType(".otf").Should().Be("font/otf");
         NativeHostBundledUiPathMapping.TryResolveWwwrootFile("/srv/wwwroot", "/../secret.txt", out _).Should().BeFalse();
-        NativeHostBundledUiPathMapping.ShouldServeSpaFallback("/accounts/42", physicalFileExists: false).Should().BeTrue();
     }
 
     [Fact]

@@ -115,8 +115,10 @@ public sealed class NativeHostProgramTests
         prepared.Payload!.Value.GetProperty("webSocketUrl").GetString().Should().EndWith(NativeHostMediaSocket.Path);
 
         var first = await OpenAsync(port, token);
-        while (!bridge.NativePublishGate!.TryEnter())
+        var entered = false;
+        for (var attempt = 0; attempt < 500 && !(entered = bridge.NativePublishGate!.TryEnter()); attempt++)
             await Task.Delay(20);
+        entered.Should().BeTrue("the first session ends and frees the publish gate");
         bridge.NativePublishGate!.Exit();
         var again = await OpenAsync(port, token);
 

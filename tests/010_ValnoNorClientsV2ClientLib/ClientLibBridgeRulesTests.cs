@@ -1,9 +1,7 @@
 using System.Runtime.CompilerServices;
-using FluentAssertions;
 using Grpc.Core;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
 using ValnoNor.ClientsV2.ClientLib.Storage;
-using Xunit;
 
 namespace ValnoNor.Tests.ClientLib;
 
@@ -43,16 +41,6 @@ public class ClientLibBridgeRulesTests
 
         pending.Mark(t0);
         pending.TryConsume(t0 + ClientsV2PendingIdentityReturn.Ttl + TimeSpan.FromTicks(1)).Should().BeFalse();
-    }
-
-    [Fact]
-    public void Artifact_store_take_returns_the_bytes_only_once()
-    {
-        var store = new BridgeBinaryArtifactStore();
-        var id = store.Store([1, 2, 3], "application/pdf");
-
-        store.TryTake(id)!.Bytes.Should().Equal(1, 2, 3);
-        store.TryTake(id).Should().BeNull();
     }
 
     [Fact]

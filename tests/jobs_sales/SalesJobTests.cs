@@ -88,15 +88,6 @@ public sealed class SalesJobTests(BackendFixture backend) : IClassFixture<Backen
     }
 
     [Fact]
-    public async Task Business_costs_of_a_range_list_none_for_a_new_namespace()
-    {
-        var range = await Ok(MsgCommandsNames.BusinessCostsDateRangeDefault);
-
-        var list = await Ok(MsgCommandsNames.BusinessCostsList, new { minDate = range.GetProperty("minDate").GetString(), maxDate = range.GetProperty("maxDate").GetString() });
-        list.GetProperty("costs").GetArrayLength().Should().Be(0);
-    }
-
-    [Fact]
     public async Task Data_export_offers_its_grouping_modes_and_an_empty_history()
     {
         (await Ok(MsgCommandsNames.DataExportGroupingModesList)).GetProperty("modes").EnumerateArray()

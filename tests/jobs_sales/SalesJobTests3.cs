@@ -25,11 +25,13 @@ public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job25_an_added_cost_is_listed_and_a_batch_scan_needs_credits()
+    public async Task Job25_a_cost_added_today_is_listed_in_the_default_range_and_a_batch_scan_needs_credits()
     {
-        await Ok(MsgCommandsNames.BusinessCostsAdd, new { costAmount = 12.5m, taxPercentage = 19m, taxScheme = "TaxIncludedInProduct", effectiveDate = "2026-03-04" });
+        var range = await Ok(MsgCommandsNames.BusinessCostsDateRangeDefault);
+        string minDate = range.GetProperty("minDate").GetString()!, maxDate = range.GetProperty("maxDate").GetString()!;
+        await Ok(MsgCommandsNames.BusinessCostsAdd, new { costAmount = 12.5m, taxPercentage = 19m, taxScheme = "TaxIncludedInProduct", effectiveDate = maxDate });
 
-        var cost = (await Ok(MsgCommandsNames.BusinessCostsList, new { minDate = "2026-03-01", maxDate = "2026-03-31" })).GetProperty("costs").EnumerateArray().Single();
+        var cost = (await Ok(MsgCommandsNames.BusinessCostsList, new { minDate, maxDate })).GetProperty("costs").EnumerateArray().Single();
         cost.GetProperty("amount").GetDecimal().Should().Be(12.5m);
         var scan = await backend.SendAsync(MsgCommandsNames.BusinessCostsBatchScanStart, new { files = new[] { new { name = "a.jpg", mime = "image/jpeg", base64 = "AQID" } } });
         scan.ErrorCode.Should().Be(ClientsV2BridgeErrorCodes.NeedsCredits);

@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
 
 namespace ValnoNor.ClientsV2.Media.Capture.Windows;
 
@@ -33,8 +34,6 @@ internal static class NativeCaptureMethods
         public uint Flags;
         public MonitorName Name;
     }
-
-    public readonly record struct DisplayMode(int PositionX, int PositionY, int Width, int Height);
 
     [StructLayout(LayoutKind.Explicit, Size = DevModeBytes)]
     private struct DevMode

@@ -1,7 +1,5 @@
-using LorviZo.Models;
 using LorviZo.Net;
 using LorviZo.Services;
-using PelvaVo.Extensions;
 using PelvaVo.Models;
 using PelvaVo.Services;
 using PelvaVo.Types;
