@@ -3,7 +3,7 @@
 // and returned from get/list calls (singular fields by id, repeated fields and stream shards as all
 // entities whose same-named fields match the request); request fields are echoed into replies by name
 // and type (scalars also from the entity a {kind}_id names, which a values-only write updates); a get of
-// one entity that none matches answers NOTFOUND; the response meta is OK. Sign-in: register keeps email/username + password, login checks them
+// one entity that none matches (or of one value the named entity lacks) answers NOTFOUND; the response meta is OK. Sign-in: register keeps email/username + password, login checks them
 // and "mails" a one-time code (printed and kept in Outbox), the code answers a bearer with a random token.
 // Billing, subscription and store calls answer unpaid. Nothing else is decided per RPC.
 using System.Collections;
@@ -468,6 +468,10 @@ public sealed class Backend(string edgeUrl)
         {
             Copy(entity, reply);
             Copy(request, reply);
+            // A read of the one value of the named entity (namespace_id: its timezone_id) that the entity does not hold answers NOTFOUND.
+            if (reply.Descriptor.Fields.InDeclarationOrder().Where(f => !IsMeta(f)).ToList() is [{ IsRepeated: false } value] && IsString(value)
+                && Find(entity.Descriptor, N(value)) is { IsRepeated: false } held && !IsSet(held.Accessor.GetValue(entity)))
+                SetStatus(reply, "NOTFOUND", "Not found.");
         }
         foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(IsStorable))
         {

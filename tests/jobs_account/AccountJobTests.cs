@@ -1,9 +1,11 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
+using Grpc.Net.Client;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Logging;
 using ValnoNor.ClientsV2.NativeHost;
+using ValnoNor.Proto;
 using ValnoNor.Tests.Support;
 
 namespace ValnoNor.Tests.JobsAccount;
@@ -75,6 +77,9 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 
         Str(run.Payload, "routeId").Should().Be("subscription");
         (await backend.SendAsync("init.timezone.list")).Payload!.Value.GetProperty("timezones").GetArrayLength().Should().BeGreaterThan(0);
+        var namespaceId = Str(BackendFixture.Expect(await backend.SendAsync("app.context.get")).Payload, "namespaceId");
+        using var channel = GrpcChannel.ForAddress(backend.Server.MainGrpcUrl);
+        (await new NamespaceExchange.NamespaceExchangeClient(channel).GetNamespaceTimezoneRpcAsync(new GetNamespaceTimezoneMessage { NamespaceId = namespaceId })).TimezoneId.Should().Be("Europe/Oslo");
     }
 
     [Fact]
