@@ -18,7 +18,7 @@ using Grpc.Core;
 
 namespace StandInServer;
 
-public sealed class Backend(string edgeUrl)
+public sealed partial class Backend(string edgeUrl)
 {
     private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open"];
     private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
