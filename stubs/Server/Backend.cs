@@ -50,7 +50,7 @@ public sealed partial class Backend(string edgeUrl)
             return token is not null && _tokens.TryGetValue(token, out var account) ? account.UserId : null;
     }
 
-    private sealed record Stored(IMessage Message, Account? Owner);
+    private sealed record Stored(IMessage Message, Account? Owner, string? Org = null);
 
     private sealed class Account
     {
@@ -103,7 +103,7 @@ public sealed partial class Backend(string edgeUrl)
         // A Complete that ends a Begin (BeginBookingsOAuth: CompleteBookingsOAuth) keeps what it completes.
         verb = DeleteVerbs.Contains(first) ? Verb.Delete : WriteVerbs.Contains(first) || (first == "Complete" && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Begin" + noun, StringComparison.Ordinal))) ? Verb.Write : Verb.Read;
         var billing = BillingWords.Any(w => method.FullName.Contains(w, StringComparison.Ordinal));
-        var caller = Caller(call);
+        var caller = _caller = Caller(call);
         var reply = (IMessage)Activator.CreateInstance(replyType.ClrType)!;
 
         Copy(request, reply);
@@ -125,7 +125,7 @@ public sealed partial class Backend(string edgeUrl)
         }
 
         if (!billing)
-            KeepJson(method.ServiceName, verb, request, reply);
+            KeepJson($"{caller?.OrgId ?? caller?.UserId.ToString()}:{method.ServiceName}", verb, request, reply);
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
@@ -369,7 +369,7 @@ public sealed partial class Backend(string edgeUrl)
         request.Descriptor.Fields.InDeclarationOrder()
             .Where(f => !f.IsRepeated && N(f).EndsWith("_id") && IsIdentifying(f.Accessor.GetValue(request)))
             .SelectMany(f => _entities.Where(k => string.Concat(k.Key.Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString())) == N(f)[..^3])
-                .SelectMany(k => k.Value).Where(e => Equals(IdOf(e.Message), f.Accessor.GetValue(request))).Select(e => e.Message))
+                .SelectMany(k => k.Value).Where(e => Visible(e) && Equals(IdOf(e.Message), f.Accessor.GetValue(request))).Select(e => e.Message))
             .ToList();
 
     private IMessage Store(string fieldName, MessageDescriptor type, IMessage? sent, IMessage request, Account? caller)
@@ -379,7 +379,7 @@ public sealed partial class Backend(string edgeUrl)
             _entities[kind] = list = new();
         var idField = IdField(type);
         var id = sent is not null && idField is not null && IsIdentifying(idField.Accessor.GetValue(sent)) ? idField.Accessor.GetValue(sent) : null;
-        var existing = id is not null ? list.FindIndex(e => Equals(IdOf(e.Message), id)) : IdFor(fieldName, request, list);
+        var existing = id is not null ? list.FindIndex(e => Visible(e) && Equals(IdOf(e.Message), id)) : IdFor(fieldName, request, list);
         IMessage entity;
         if (sent is not null)
             entity = Clone(sent);
@@ -407,7 +407,7 @@ public sealed partial class Backend(string edgeUrl)
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f) && f.Accessor.GetValue(entity) is null))
             if (type.Fields.InDeclarationOrder().FirstOrDefault(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_id") && (N(f) == N(g)[..^3] || N(f).EndsWith("_" + N(g)[..^3]))) is { } named
                 && Get<string>(entity, N(named)) is { } linked
-                && _entities.GetValueOrDefault(Kind(f.MessageType))?.FirstOrDefault(e => Equals(IdOf(e.Message), linked)) is { } record)
+                && _entities.GetValueOrDefault(Kind(f.MessageType))?.FirstOrDefault(e => Visible(e) && Equals(IdOf(e.Message), linked)) is { } record)
                 f.Accessor.SetValue(entity, Clone(record.Message));
         // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
@@ -421,12 +421,12 @@ public sealed partial class Backend(string edgeUrl)
                 f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.UtcNow));
         }
         FillIssued(entity, caller);
-        var stored = new Stored(entity, existing >= 0 ? list[existing].Owner : caller);
+        var stored = existing >= 0 ? list[existing] with { Message = entity } : new Stored(entity, caller, caller?.OrgId);
         if (existing >= 0)
             list[existing] = stored;
         else if (idField is null)
         {
-            list.Clear();
+            list.RemoveAll(Visible);
             list.Add(stored);
         }
         else
@@ -435,11 +435,11 @@ public sealed partial class Backend(string edgeUrl)
     }
 
     /// <summary>Index of the stored entity the request names: by {field}_id, id, or any *_id that matches.</summary>
-    private static int IdFor(string fieldName, IMessage request, List<Stored> list)
+    private int IdFor(string fieldName, IMessage request, List<Stored> list)
     {
         foreach (var (_, value) in Ids(fieldName, request))
         {
-            var at = list.FindIndex(e => Equals(IdOf(e.Message), value));
+            var at = list.FindIndex(e => Visible(e) && Equals(IdOf(e.Message), value));
             if (at >= 0)
                 return at;
         }
@@ -458,7 +458,7 @@ public sealed partial class Backend(string edgeUrl)
         foreach (var (kind, list) in _entities)
         {
             if (noun.Length == 0 || kind.EndsWith(noun, StringComparison.Ordinal) || noun.StartsWith(kind, StringComparison.Ordinal))
-                list.RemoveAll(e => ids.Any(id => Equals(IdOf(e.Message), id)));
+                list.RemoveAll(e => Visible(e) && ids.Any(id => Equals(IdOf(e.Message), id)));
         }
     }
 
@@ -553,7 +553,7 @@ public sealed partial class Backend(string edgeUrl)
         var filters = request.Descriptor.Fields.InDeclarationOrder()
             .Where(f => !f.IsRepeated && f.FieldType is not (FieldType.Message or FieldType.Group or FieldType.Bytes) && IsSet(f.Accessor.GetValue(request)))
             .ToList();
-        return (_entities.GetValueOrDefault(kind) ?? []).Where(e => filters.All(f =>
+        return (_entities.GetValueOrDefault(kind) ?? []).Where(e => Visible(e) && filters.All(f =>
             Find(e.Message.Descriptor, N(f)) is not { } g || g.IsRepeated || g.FieldType != f.FieldType
             || Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
     }

@@ -15,6 +15,50 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 {
     private static string Str(JsonElement? payload, string name) => payload!.Value.GetProperty(name).ToString();
 
+    /// <summary>Follows onboarding as the UI does; answers the routes it went through.</summary>
+    private async Task<List<string>> OnboardAsync()
+    {
+        var routes = new List<string> { Str(BackendFixture.Expect(await backend.SendAsync("init.run")).Payload, "routeId") };
+        while (routes[^1] is "profile" or "metaOrg" or "namespace" or "timezone" && routes.Count < 8)
+            routes.Add(Str(BackendFixture.Expect(await backend.SendAsync(routes[^1] switch
+            {
+                "profile" => "init.profile.create",
+                "metaOrg" => "init.metaOrg.create",
+                "namespace" => "init.namespace.create",
+                _ => "init.timezone.set",
+            }, new { firstName = "Bo", lastName = "Other", name = "Other", timezoneId = "Europe/Oslo" })).Payload, "routeId"));
+        return routes;
+    }
+
+    /// <summary>Signs a new account in on the same bridge, runs body, then signs the fixture's account back in.</summary>
+    private async Task<T> AsOtherAccountAsync<T>(Func<Task<T>> body, string? email = null)
+    {
+        email ??= $"o{Guid.NewGuid():N}"[..12] + "@example.test";
+        try
+        {
+            BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+            BackendFixture.Expect(await backend.SendAsync("auth.legacy.register", new { username = email.Split('@')[0], email, password = backend.Password }));
+            var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = email, password = backend.Password }));
+            BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.Backend.Outbox.Last(m => m.To == email).Code }));
+            return await body();
+        }
+        finally
+        {
+            await SignBackInAsync();
+        }
+    }
+
+    /// <summary>Signs the fixture's account back in, with the fixture's password (job 8 may have changed it).</summary>
+    private async Task SignBackInAsync()
+    {
+        await backend.SendAsync("auth.logout");
+        var reset = BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.begin", new { credential = backend.Email }));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.complete", new { otpId = Str(reset.Payload, "otpId"), code = backend.LastCode(), newPassword = backend.Password }));
+        var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = backend.Email, password = backend.Password }));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.LastCode() }));
+        BackendFixture.Expect(await backend.SendAsync("auth.session.check"));
+    }
+
     [Fact]
     public async Task Job08_register_login_2fa_then_reset_password_and_log_in_with_the_new_one()
     {
@@ -69,17 +113,22 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
-    public async Task Job11_onboarding_ends_at_the_subscription_step_while_unpaid()
+    public async Task Job11_onboarding_ends_at_the_subscription_step_while_unpaid_and_a_second_account_onboards_its_own_org()
     {
         await backend.SignInAsync();
+        var hub = BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload;
+        var namespaceId = Str(BackendFixture.Expect(await backend.SendAsync("app.context.get")).Payload, "namespaceId");
 
         var run = BackendFixture.Expect(await backend.SendAsync("init.run"));
+        var (routes, other, otherNamespace) = await AsOtherAccountAsync(async () => (await OnboardAsync(),
+            BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload, Str(BackendFixture.Expect(await backend.SendAsync("app.context.get")).Payload, "namespaceId")));
 
         Str(run.Payload, "routeId").Should().Be("subscription");
         (await backend.SendAsync("init.timezone.list")).Payload!.Value.GetProperty("timezones").GetArrayLength().Should().BeGreaterThan(0);
-        var namespaceId = Str(BackendFixture.Expect(await backend.SendAsync("app.context.get")).Payload, "namespaceId");
-        using var channel = GrpcChannel.ForAddress(backend.Server.MainGrpcUrl);
-        (await new NamespaceExchange.NamespaceExchangeClient(channel).GetNamespaceTimezoneRpcAsync(new GetNamespaceTimezoneMessage { NamespaceId = namespaceId })).TimezoneId.Should().Be("Europe/Oslo");
+        Str(hub, "namespaceTimeZoneId").Should().Be("Europe/Oslo");
+        routes.Should().StartWith(["profile", "metaOrg", "namespace"]);
+        Guid.Parse(Str(other, "orgId")).Should().NotBe(Guid.Parse(Str(hub, "orgId")));
+        otherNamespace.Should().NotBe(namespaceId);
     }
 
     [Fact]
