@@ -1,6 +1,13 @@
 // Stand-in rules for accounts and organisations: each stored entity belongs to the account that stored it
 // and to that account's organisation (the one it was in then, else the one it is in now); a call sees the
-// entities of its own account and organisation, and those stored without a caller.
+// entities of its own account and organisation, those stored without a caller, and invites to its email.
+// Accepting an invite moves the account into the inviting organisation; user records and lists answer the
+// accounts of the caller's organisation; a write that sends one item of a list an entity holds (a role's
+// members, its permissions) adds, replaces or removes that item.
+using System.Collections;
+using Google.Protobuf;
+using Google.Protobuf.Reflection;
+
 namespace StandInServer;
 
 public sealed partial class Backend
@@ -9,5 +16,150 @@ public sealed partial class Backend
     private Account? _caller;
 
     private bool Visible(Stored e) =>
-        e.Owner is null || e.Owner == _caller || ((e.Org ?? e.Owner.OrgId) is { } org && org == _caller?.OrgId);
+        e.Owner is null || e.Owner == _caller || ((e.Org ?? e.Owner.OrgId) is { } org && org == _caller?.OrgId)
+        || (_caller is not null && Kind(e.Message.Descriptor).EndsWith("Invite", StringComparison.Ordinal) && Get<string>(e.Message, "email") is { } to && Same(to, _caller.Email));
+
+    /// <summary>What a write named by what it makes stores (InviteOrgMember: a MetaOrgInvite): the kind ending in the verb that holds the noun's first word.</summary>
+    private static MessageDescriptor? Made(string verb, string noun) =>
+        EntityTypes.Value.FirstOrDefault(k => !k.Key.StartsWith('/') && k.Key.EndsWith(verb, StringComparison.Ordinal) && k.Key.Contains(FirstWord(noun), StringComparison.Ordinal)).Value;
+
+    /// <summary>A create's receipt (CreatedOrgApiKey) is kept as the fullest message of its kind, so all that was sent is kept.</summary>
+    private static MessageDescriptor Kept(MessageDescriptor type) => !type.Name.StartsWith("Created", StringComparison.Ordinal) ? type
+        : EntityTypes.Value.Values.Where(d => Kind(d) == Kind(type)).MaxBy(d => d.Fields.InDeclarationOrder().Count) ?? type;
+
+    /// <summary>
+    /// Copy, then: values sent in a nested part without an id of its own (update_data) are the entity's; a text sent
+    /// under a shorter name sets the one entity field that ends with it (phone: contact_phone, tax_rate: default_tax_rate).
+    /// </summary>
+    private static void CopyValues(IMessage request, IMessage entity)
+    {
+        Copy(request, entity);
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && Find(entity.Descriptor, N(f)) is null))
+            if (f.Accessor.GetValue(request) is IMessage part)
+                Copy(part, entity);
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsString(f) && !N(f).EndsWith("id") && Find(entity.Descriptor, N(f)) is null))
+            if (entity.Descriptor.Fields.InDeclarationOrder().Where(g => !g.IsRepeated && IsString(g) && N(g).EndsWith("_" + N(f))).ToList() is [var only] && Get<string>(request, N(f)) is { } value)
+                Set(entity, N(only), value);
+    }
+
+    private IEnumerable<Stored> All => _entities.Values.SelectMany(l => l).Where(Visible);
+
+    /// <summary>The caller's organisation entity.</summary>
+    private IMessage? OrgOf(Account? caller) =>
+        caller?.OrgId is { } org ? All.FirstOrDefault(e => Kind(e.Message.Descriptor).EndsWith("Org", StringComparison.Ordinal) && Equals(IdOf(e.Message), org))?.Message : null;
+
+    /// <summary>An account as a user record of the given type, with the name of its latest profile.</summary>
+    private IMessage User(Account account, MessageDescriptor type)
+    {
+        var user = AccountRecord(account, type);
+        if (_entities.Values.SelectMany(l => l).LastOrDefault(e => e.Owner == account && Has(e.Message, "first_name")) is { } profile)
+            Set(user, "full_name", $"{Get<string>(profile.Message, "first_name")} {Get<string>(profile.Message, "last_name")}".Trim());
+        return user;
+    }
+
+    /// <summary>Whether the entity holds the value under the name, as its own field or in an item of one of its lists.</summary>
+    private static bool Holds(IMessage entity, FieldDescriptor sent, object value) =>
+        (Find(entity.Descriptor, N(sent)) is { IsRepeated: false } own && Equals(own.Accessor.GetValue(entity), value))
+        || entity.Descriptor.Fields.InDeclarationOrder().Any(f => f.IsRepeated && f.FieldType == FieldType.Message && !f.IsMap
+            && ((IList)f.Accessor.GetValue(entity)).Cast<IMessage>().Any(i => Find(i.Descriptor, N(sent)) is { } g && Equals(g.Accessor.GetValue(i), value)));
+
+    /// <summary>The account-and-organisation rules that follow the generic answer (see the file's top).</summary>
+    private void Members(Verb verb, string first, string noun, IMessage request, IMessage reply, Account? caller)
+    {
+        var fields = reply.Descriptor.Fields.InDeclarationOrder();
+        var flat = !request.Descriptor.Fields.InDeclarationOrder().Any(IsStorable) && !fields.Any(IsStorable);
+        // Invite{Someone} keeps an invite (not a write verb: AcceptInvite and RefuseInvite would read as invites).
+        if (first == "Invite")
+            Save(first, noun, request, reply, caller);
+        // Accepting or refusing an invite ends it; accepting moves the caller into the organisation it names.
+        if (first is "Accept" or "Refuse" && caller is not null && Named(request).FirstOrDefault(e => Get<string>(e, "org_id") is not null) is { } invite)
+        {
+            foreach (var list in _entities.Values)
+                list.RemoveAll(e => e.Message == invite);
+            if (first == "Accept")
+                caller.OrgId = Get<string>(invite, "org_id");
+            Fill(request, reply, caller);
+        }
+        // A write with its delete flag set deletes (UpdateMeteredSessionPlan with delete).
+        if (verb == Verb.Write && request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => N(f) == "delete" && !f.IsRepeated) is { } delete && delete.Accessor.GetValue(request) is true)
+            Remove(noun, request);
+        // A write on the organisation that names no entity (SetOrgBillIdPrefix) updates the caller's; a reply's effective_{x} reads its {..._x}.
+        if (verb == Verb.Write && flat && noun.StartsWith("Org", StringComparison.Ordinal) && !Ids("", request).Any() && OrgOf(caller) is { } org)
+        {
+            CopyValues(request, org);
+            foreach (var f in fields.Where(f => IsString(f) && N(f).StartsWith("effective_") && Get<string>(reply, N(f)) is null))
+                if (org.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(g => IsString(g) && N(g).EndsWith("_" + N(f)[10..])) is { } held)
+                    Set(reply, N(f), held.Accessor.GetValue(org));
+        }
+        // Set{Flag}{Noun} (SetPreferredMethod): the named entity's flag is set, and cleared on the others of its kind.
+        if (verb == Verb.Write && flat && Named(request).FirstOrDefault() is { } flagged && Find(flagged.Descriptor, FirstWord(noun).ToLowerInvariant()) is { FieldType: FieldType.Bool } flag)
+            foreach (var e in All.Where(e => e.Message.Descriptor == flagged.Descriptor))
+                flag.Accessor.SetValue(e.Message, e.Message == flagged);
+        // One item of a list the named entity holds (a role's members: user_id; permissions: permission_name, permission_access).
+        if (verb != Verb.Read && flat)
+            foreach (var entity in Named(request))
+                KeepItem(entity, request, verb == Verb.Delete || request.Descriptor.Fields.InDeclarationOrder().Any(f => N(f).StartsWith("remove") && f.Accessor.GetValue(request) is true));
+        // User records: the named account of the caller's organisation; user lists: the accounts of the organisation.
+        foreach (var f in fields.Where(f => IsStorable(f) && Find(f.MessageType, "username") is not null && Find(f.MessageType, "email") is not null))
+        {
+            if (f.IsRepeated && ((IList)f.Accessor.GetValue(reply)).Count == 0 && caller?.OrgId is { } orgId)
+                foreach (var account in _accounts.Where(a => a.OrgId == orgId))
+                    ((IList)f.Accessor.GetValue(reply)).Add(User(account, f.MessageType));
+            else if (!f.IsRepeated && Get<string>(request, "user_id") is { } userId && _accounts.FirstOrDefault(a => a.UserId.ToString() == userId && (a == caller || (a.OrgId is not null && a.OrgId == caller?.OrgId))) is { } member)
+            {
+                f.Accessor.SetValue(reply, User(member, f.MessageType));
+                SetStatus(reply, "OK", "");
+            }
+        }
+        foreach (var f in fields.Where(f => f.IsRepeated && IsString(f) && ((IList)f.Accessor.GetValue(reply)).Count == 0))
+        {
+            var items = (IList)f.Accessor.GetValue(reply);
+            // admins: the organisation's owner; {kind}s (namespace_roles): the ids of those that hold the request's values.
+            if (N(f) == "admins" && OrgOf(caller) is { } own && Get<string>(own, "owner_user_id") is { } owner)
+                items.Add(owner);
+            var sent = request.Descriptor.Fields.InDeclarationOrder().Where(s => !s.IsRepeated && s.FieldType == FieldType.String && IsSet(s.Accessor.GetValue(request))).ToList();
+            if (verb == Verb.Read && sent.Count > 0)
+                foreach (var e in All.Where(e => "_" + string.Concat(Kind(e.Message.Descriptor).Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString())) + "s" == "_" + N(f)
+                    && sent.All(s => Holds(e.Message, s, s.Accessor.GetValue(request))) && IdOf(e.Message) is string))
+                    items.Add(IdOf(e.Message));
+        }
+        foreach (var f in fields.Where(f => IsStorable(f) && !f.IsRepeated && Has((IMessage)Activator.CreateInstance(f.MessageType.ClrType)!, "api_key")))
+            if (f.Accessor.GetValue(reply) is IMessage created && Get<string>(created, "api_key") is null)
+            {
+                // A new API key's secret is issued once, with its prefix.
+                var key = "vk_" + NewToken().ToLowerInvariant();
+                Set(created, "api_key", key);
+                Set(created, "prefix", key[..8]);
+            }
+    }
+
+    /// <summary>Adds the item the request sends to the entity's list whose item it fits (keyed by the item's first field), or removes it.</summary>
+    private void KeepItem(IMessage entity, IMessage request, bool remove)
+    {
+        var sent = request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && f.FieldType is not (FieldType.Message or FieldType.Group or FieldType.Bytes) && IsSet(f.Accessor.GetValue(request)) && !Equals(f.Accessor.GetValue(request), IdOf(entity))).ToList();
+        foreach (var list in entity.Descriptor.Fields.InDeclarationOrder().Where(f => f.IsRepeated && f.FieldType == FieldType.Message && !f.IsMap))
+        {
+            var item = (IMessage)Activator.CreateInstance(list.MessageType.ClrType)!;
+            var itemFields = list.MessageType.Fields.InDeclarationOrder();
+            foreach (var to in itemFields)
+            {
+                // The same name, else (not for ids) a name that ends or starts with it (permission_access: access, permission_name: permission).
+                var from = sent.FirstOrDefault(s => N(s) == N(to)) ?? (N(to).EndsWith("id") ? null : sent.FirstOrDefault(s => N(s).EndsWith("_" + N(to))) ?? sent.FirstOrDefault(s => N(s).StartsWith(N(to) + "_")));
+                if (from is not null && from.FieldType == to.FieldType)
+                    to.Accessor.SetValue(item, from.Accessor.GetValue(request));
+            }
+            var key = itemFields[0];
+            if (!IsSet(key.Accessor.GetValue(item)))
+                continue;
+            if (Has(item, "display_name") && _accounts.FirstOrDefault(a => a.UserId.ToString() == Get<string>(item, "user_id")) is { } account)
+                Set(item, "display_name", Get<string>(User(account, UserType.Value), "full_name") ?? account.Username);
+            var items = (IList)list.Accessor.GetValue(entity);
+            foreach (var old in items.Cast<IMessage>().Where(i => Equals(key.Accessor.GetValue(i), key.Accessor.GetValue(item))).ToList())
+                items.Remove(old);
+            if (!remove)
+                items.Add(item);
+        }
+    }
+
+    private static readonly Lazy<MessageDescriptor> UserType = new(() => EntityTypes.Value.Values.First(d => Find(d, "username") is not null && Find(d, "full_name") is not null));
 }

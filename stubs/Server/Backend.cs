@@ -21,7 +21,7 @@ namespace StandInServer;
 public sealed partial class Backend(string edgeUrl)
 {
     private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open"];
-    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
+    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind", "Detach"];
     private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
     private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
     private static readonly string[] UnpaidValues = ["UNPAID", "NONE", "FREE", "INACTIVE", "PENDING", "DEFERRED", "NOT_PAID", "UNSPECIFIED", "UNKNOWN", "ERROR", "FAILED"];
@@ -122,6 +122,7 @@ public sealed partial class Backend(string edgeUrl)
                 Fill(request, reply, caller);
                 FillFile(request, reply);
             }
+            Members(verb, first, noun, request, reply, caller);
         }
 
         if (!billing)
@@ -316,8 +317,8 @@ public sealed partial class Backend(string edgeUrl)
         {
             var sent = request.Descriptor.Fields.InDeclarationOrder()
                 .FirstOrDefault(f => !f.IsRepeated && f.FieldType == FieldType.Message && f.MessageType == field.MessageType);
-            var stored = Store(N(field), field.MessageType, sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
-            field.Accessor.SetValue(reply, Clone(stored));
+            var stored = Store(N(field), Kept(field.MessageType), sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
+            field.Accessor.SetValue(reply, Convert(stored, field.MessageType));
             savedTypes.Add(field.MessageType.FullName);
             firstId ??= IdOf(stored) as string;
         }
@@ -327,7 +328,7 @@ public sealed partial class Backend(string edgeUrl)
                 firstId ??= IdOf(Store(N(field), field.MessageType, sent, request, caller)) as string;
         }
         // A write that sends an entity's values flat (AddBusinessCost) and names none of its kind makes one.
-        if (savedTypes.Count == 0 && firstId is null && EntityTypes.Value.GetValueOrDefault(noun) is { } type && IdFor("", request, _entities.GetValueOrDefault(noun) ?? []) < 0)
+        if (savedTypes.Count == 0 && firstId is null && (EntityTypes.Value.GetValueOrDefault(noun) ?? Made(verb, noun)) is { } type && IdFor("", request, _entities.GetValueOrDefault(noun) ?? []) < 0)
             firstId = IdOf(Store(LastWord(noun), type, null, request, caller)) as string;
         // A create or upload that keeps no entity (a job, a session, an image) still names what it made, by a new id.
         var made = firstId ?? (savedTypes.Count == 0 && (request.Descriptor.Name.StartsWith("Create", StringComparison.Ordinal) || verb == "Upload") ? NewId(reply.Descriptor) : null);
@@ -342,7 +343,7 @@ public sealed partial class Backend(string edgeUrl)
         // A write that sends only values: they update the entity its {kind}_id names.
         if (savedTypes.Count == 0 && firstId is null)
             foreach (var entity in Named(request))
-                Copy(request, entity);
+                CopyValues(request, entity);
     }
 
     /// <summary>Entity message types (those with an id) of every generated call, by kind.</summary>
@@ -368,7 +369,7 @@ public sealed partial class Backend(string edgeUrl)
     private IEnumerable<IMessage> Named(IMessage request) =>
         request.Descriptor.Fields.InDeclarationOrder()
             .Where(f => !f.IsRepeated && N(f).EndsWith("_id") && IsIdentifying(f.Accessor.GetValue(request)))
-            .SelectMany(f => _entities.Where(k => string.Concat(k.Key.Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString())) == N(f)[..^3])
+            .SelectMany(f => _entities.Where(k => ("_" + string.Concat(k.Key.Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString()))).EndsWith("_" + N(f)[..^3]))
                 .SelectMany(k => k.Value).Where(e => Visible(e) && Equals(IdOf(e.Message), f.Accessor.GetValue(request))).Select(e => e.Message))
             .ToList();
 
@@ -386,7 +387,7 @@ public sealed partial class Backend(string edgeUrl)
         else
         {
             entity = existing >= 0 ? Clone(list[existing].Message) : (IMessage)Activator.CreateInstance(type.ClrType)!;
-            Copy(request, entity);
+            CopyValues(request, entity);
             // new_file_name renames a DriveFile; file_name, else a path's last segment, names a new one.
             var path = request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && N(f).EndsWith("path"));
             var last = path?.Accessor.GetValue(request) switch { IList l when l.Count > 0 => (string)l[l.Count - 1]!, string p => p.Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(), _ => null };
@@ -415,7 +416,7 @@ public sealed partial class Backend(string edgeUrl)
         // Nested parts (settings without an id of their own) are present, if empty.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Activator.CreateInstance(f.MessageType.ClrType));
-        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated"))))
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated") || N(f) is "date" or "date_added")))
         {
             if (f.Accessor.GetValue(entity) is null || N(f).Contains("updated"))
                 f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.UtcNow));
@@ -662,6 +663,8 @@ public sealed partial class Backend(string edgeUrl)
             return Clone(source);
         var target = (IMessage)Activator.CreateInstance(type.ClrType)!;
         Copy(source, target);
+        if (IdField(type) is { } idField && !IsSet(idField.Accessor.GetValue(target)))
+            Set(target, N(idField), IdOf(source));
         // A view's empty field takes the entity's field it shortens or extends (price: total_price, short_description: description).
         foreach (var to in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && !N(f).EndsWith("id") && Get<string>(target, N(f)) is null))
             if (source.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f).EndsWith("_" + N(to)) || N(to).EndsWith("_" + N(f)))) is { } from)
@@ -677,10 +680,10 @@ public sealed partial class Backend(string edgeUrl)
     private static string Kind(MessageDescriptor type)
     {
         var name = type.Name;
-        foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite" })
+        foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite", "Summary", "Detail" })
             if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
                 name = name[..^suffix.Length];
-        return name;
+        return name.StartsWith("Created", StringComparison.Ordinal) && name.Length > 7 ? name[7..] : name;
     }
 
     private static bool IsMeta(FieldDescriptor f) =>
@@ -699,8 +702,8 @@ public sealed partial class Backend(string edgeUrl)
     private static bool IsTimestamp(FieldDescriptor f) =>
         f.FieldType == FieldType.Message && f.MessageType.FullName == Timestamp.Descriptor.FullName;
 
-    /// <summary>An entity's id: id, else {its kind's last word}_id (schedule_id of a BookingsSchedule).</summary>
-    private static FieldDescriptor? IdField(MessageDescriptor type) => Find(type, "id") ?? Find(type, LastWord(Kind(type)) + "_id");
+    /// <summary>An entity's id: id, else {its kind's last word(s)}_id (schedule_id of a BookingsSchedule, api_key_id of an OrgApiKey).</summary>
+    private static FieldDescriptor? IdField(MessageDescriptor type) => Find(type, "id") ?? Find(type, LastWord(Kind(type)) + "_id") ?? Find(type, LastWord(Kind(type)[..^LastWord(Kind(type)).Length]) + "_" + LastWord(Kind(type)) + "_id");
 
     private static object? IdOf(IMessage m) => IdField(m.Descriptor) is { IsRepeated: false } f && f.Accessor.GetValue(m) is { } v && IsSet(v) ? v : null;
 
