@@ -4,7 +4,13 @@
 // Accepting an invite moves the account into the inviting organisation; user records and lists answer the
 // accounts of the caller's organisation; a write that sends one item of a list an entity holds (a role's
 // members, its permissions) adds, replaces or removes that item.
+// External sign-in, calendar OAuth and identity checks are plain: a call that sends a return address and
+// answers an unset URL gets the stand-in's own /oauth/authorize page, a state (a session and a completion
+// secret where the reply has them); the page (the account's login and password, unless the call was signed
+// in) sends the browser back to the return address with a one-time code and the state; a completion that
+// sends a state and code is accepted only with what was issued, and acts as the account that authorised.
 using System.Collections;
+using System.Net;
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
 
@@ -68,6 +74,8 @@ public sealed partial class Backend
     {
         var fields = reply.Descriptor.Fields.InDeclarationOrder();
         var flat = !request.Descriptor.Fields.InDeclarationOrder().Any(IsStorable) && !fields.Any(IsStorable);
+        if (verb == Verb.Read)
+            BeginGrant(request, reply, caller);
         // Invite{Someone} keeps an invite (not a write verb: AcceptInvite and RefuseInvite would read as invites).
         if (first == "Invite")
             Save(first, noun, request, reply, caller);
@@ -162,4 +170,73 @@ public sealed partial class Backend
     }
 
     private static readonly Lazy<MessageDescriptor> UserType = new(() => EntityTypes.Value.Values.First(d => Find(d, "username") is not null && Find(d, "full_name") is not null));
+
+    private sealed record Grant(string ReturnUrl, string? Secret, string? Session, Account? Account, string? Code = null);
+
+    /// <summary>Issued authorisations by state.</summary>
+    private readonly Dictionary<string, Grant> _grants = new();
+
+    private void BeginGrant(IMessage request, IMessage reply, Account? caller)
+    {
+        if (BillingWords.Any(w => request.Descriptor.Name.Contains(w) || reply.Descriptor.Name.Contains(w))
+            || request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && (N(f).Contains("return") || N(f).Contains("redirect"))) is not { } back
+            || Get<string>(request, N(back)) is not { } returnUrl
+            || reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => !f.IsRepeated && IsString(f) && N(f).EndsWith("url") && Get<string>(reply, N(f)) is null) is not { } url)
+            return;
+        var state = NewToken()[..32];
+        var secret = Has(reply, "completion_secret") ? NewToken() : null;
+        var session = Has(reply, "session_id") ? Guid.NewGuid().ToString() : null;
+        Set(reply, "state", state);
+        Set(reply, "completion_secret", secret);
+        Set(reply, "session_id", session);
+        Set(reply, N(url), $"{edgeUrl}/oauth/authorize?state={state}");
+        _grants[state] = new Grant(returnUrl, secret, session, caller);
+    }
+
+    /// <summary>A completion (a state and a code): refused unless it sends what was issued; then the call acts as the account that authorised.</summary>
+    private bool RedeemGrant(IMessage request, IMessage reply, ref Account? caller)
+    {
+        if (Get<string>(request, "state") is not { } state || (Get<string>(request, "auth_code") ?? Get<string>(request, "code")) is not { } code)
+            return true;
+        if (!_grants.TryGetValue(state, out var grant) || grant.Code != code || (grant.Secret is not null && Get<string>(request, "completion_secret") != grant.Secret)
+            || (grant.Session is not null && Get<string>(request, "session_id") is { } session && session != grant.Session))
+            return Fail(reply, "Invalid or expired authorization.");
+        _grants.Remove(state);
+        caller = _caller = grant.Account;
+        return true;
+    }
+
+    /// <summary>The authorize page: the return address with a new one-time code and the state, once the account is known; else null.</summary>
+    public string? Authorize(string state, string? login, string? password)
+    {
+        lock (_gate)
+        {
+            if (!_grants.TryGetValue(state, out var grant) || grant.Code is not null)
+                return null;
+            var account = grant.Account ?? _accounts.FirstOrDefault(a => login is not null && (Same(a.Email, login) || Same(a.Username, login)) && a.Password == password);
+            if (account is null)
+                return null;
+            var code = NewToken()[..24];
+            _grants[state] = grant with { Account = account, Code = code };
+            return $"{grant.ReturnUrl}{(grant.ReturnUrl.Contains('?') ? '&' : '?')}code={code}&state={state}";
+        }
+    }
+
+    /// <summary>GET /oauth/authorize?state=: a form (login and password when the begin was not signed in); POST: back to the return address.</summary>
+    internal static void MapAuthorize(WebApplication app, Backend backend)
+    {
+        app.MapGet("/oauth/authorize", (string state) =>
+        {
+            bool signedIn;
+            lock (backend._gate)
+                signedIn = backend._grants.GetValueOrDefault(state)?.Account is not null;
+            var fields = signedIn ? "" : "<p><input name=\"login\" placeholder=\"Email\"> <input name=\"password\" type=\"password\" placeholder=\"Password\"></p>";
+            return Results.Content($"<!DOCTYPE html><html><body><h1>Stand-in authorization</h1><form method=\"post\"><input type=\"hidden\" name=\"state\" value=\"{WebUtility.HtmlEncode(state)}\">{fields}<button>Allow</button></form></body></html>", "text/html");
+        });
+        app.MapPost("/oauth/authorize", async (HttpRequest request) =>
+        {
+            var form = await request.ReadFormAsync();
+            return backend.Authorize(form["state"].ToString(), form["login"], form["password"]) is { } back ? Results.Redirect(back) : Results.BadRequest("Unknown state or wrong login.");
+        });
+    }
 }

@@ -113,6 +113,7 @@ public sealed class StandInServer : IAsyncDisposable
         app.MapGrpcService<GeneratedServices>();
         app.MapHub<ChatHub>("/hubs/chat");
         MapUploads(app, backend);
+        Backend.MapAuthorize(app, backend);
         await app.StartAsync();
         return new StandInServer(app, backend, bindAddress, ports[0], ports[1], ports[2], ports[3], ports[4], ports[5]);
     }

@@ -30,6 +30,46 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         return routes;
     }
 
+    /// <summary>The program's loopback listener (return pages) on a free port.</summary>
+    private ClientsV2NativeOAuthLoopback Loopback(out int port)
+    {
+        using var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var loopback = new ClientsV2NativeOAuthLoopback(backend.Bridge, () => null, new ClientsV2NativeCtLogger(backend.LogPath));
+        loopback.Start(port);
+        return loopback;
+    }
+
+    /// <summary>A return address the stand-in sent the browser to, on the test's loopback port.</summary>
+    private static string At(int port, string back) => ClientsV2NativeLoopback.BaseUrlFor(port) + new Uri(back).PathAndQuery;
+
+    /// <summary>Submits the stand-in's authorize form; answers where it sends the browser back to.</summary>
+    private static async Task<string> AuthorizeAsync(string url, Dictionary<string, string> form)
+    {
+        using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+        form["state"] = new Uri(url).Query.Split("state=")[1];
+        var answer = await http.PostAsync(url, new FormUrlEncodedContent(form));
+        return answer.Headers.Location?.ToString() ?? throw new InvalidOperationException($"authorize answered {answer.StatusCode}");
+    }
+
+    /// <summary>This machine has no browser: an xdg-open on PATH that accepts the URL the client opens.</summary>
+    private sealed class Browser : IDisposable
+    {
+        private readonly string _dir = Directory.CreateTempSubdirectory("browser-").FullName;
+        private readonly string? _path = Environment.GetEnvironmentVariable("PATH");
+
+        public Browser()
+        {
+            File.WriteAllText(Path.Combine(_dir, "xdg-open"), "#!/bin/sh\nexit 0\n");
+            File.SetUnixFileMode(Path.Combine(_dir, "xdg-open"), UnixFileMode.UserRead | UnixFileMode.UserExecute);
+            Environment.SetEnvironmentVariable("PATH", _dir + ":" + _path);
+        }
+
+        public void Dispose() => Environment.SetEnvironmentVariable("PATH", _path);
+    }
+
     /// <summary>Signs a new account in on the same bridge, runs body, then signs the fixture's account back in.</summary>
     private async Task<T> AsOtherAccountAsync<T>(Func<Task<T>> body, string? email = null)
     {
@@ -77,29 +117,55 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
-    public async Task Job09_external_sign_in_begins_and_its_return_page_answers_that_none_is_pending()
+    public async Task Job09_external_sign_in_goes_through_the_stand_ins_page_and_the_loopback_return_page()
+    {
+        await SignBackInAsync();
+        using var loopback = Loopback(out var port);
+        using var browser = new Browser();
+        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+        string wrongState, wrongCode, page;
+        JsonElement? check;
+        try
+        {
+            var begin = BackendFixture.Expect(await backend.SendAsync("auth.melvotec.begin", new { }));
+            var back = await AuthorizeAsync(Str(begin.Payload!.Value.GetProperty("options"), "url"), new() { ["login"] = backend.Email, ["password"] = backend.Password });
+            using var http = new HttpClient();
+            wrongState = await http.GetStringAsync(At(port, back.Replace("&state=", "&state=x")));
+            wrongCode = await http.GetStringAsync(At(port, back.Replace("code=", "code=x")));
+            page = await http.GetStringAsync(At(port, back));
+            check = (await backend.SendAsync("auth.session.check")).Payload;
+        }
+        finally
+        {
+            await SignBackInAsync();
+        }
+
+        wrongState.Should().Contain("Invalid OAuth state.");
+        wrongCode.Should().Contain("Invalid or expired authorization.");
+        page.Should().NotContain("Invalid");
+        check!.Value.GetProperty("isLoggedIn").GetBoolean().Should().BeTrue();
+    }
+
+    [Fact]
+    public async Task Job09_calendar_oauth_and_identity_check_open_the_stand_ins_page_and_complete_with_what_it_issued()
     {
         await backend.SignInAsync();
-        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
-        using var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        using var loopback = new ClientsV2NativeOAuthLoopback(backend.Bridge, () => null, new ClientsV2NativeCtLogger(backend.LogPath));
-        loopback.Start(port);
+        using var loopback = Loopback(out var port);
+        using var browser = new Browser();
 
-        var begin = await backend.SendAsync("auth.melvotec.begin", new { });
+        var begin = BackendFixture.Expect(await backend.SendAsync("office.bookings.connections.oauth.begin", new { provider = "google" }));
+        var back = await AuthorizeAsync(Str(begin.Payload, "authorizeUrl"), []);
         using var http = new HttpClient();
-        var page = await http.GetStringAsync($"{ClientsV2NativeLoopback.BaseUrlFor(port)}/melvotec-auth-return?sat=x&state=y");
-        // Back in for the other tests, with the fixture's password (job 8 may have changed it).
-        var reset = BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.begin", new { credential = backend.Email }));
-        BackendFixture.Expect(await backend.SendAsync("auth.legacy.reset.complete", new { otpId = Str(reset.Payload, "otpId"), code = backend.LastCode(), newPassword = backend.Password }));
-        var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = backend.Email, password = backend.Password }));
-        BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.LastCode() }));
-        BackendFixture.Expect(await backend.SendAsync("auth.session.check"));
+        var before = BackendFixture.Expect(await backend.SendAsync("office.bookings.connections.list")).Payload!.Value.GetProperty("connections").GetArrayLength();
+        await http.GetStringAsync(At(port, back));
+        // The code is good once: the client's second completion with it is refused.
+        var again = await backend.SendAsync("office.bookings.connections.oauth.complete", new { code = new Uri(back).Query.Split("code=")[1].Split('&')[0], state = Str(begin.Payload, "state"), provider = "google" });
+        var after = BackendFixture.Expect(await backend.SendAsync("office.bookings.connections.list")).Payload!.Value.GetProperty("connections").GetArrayLength();
+        var identity = BackendFixture.Expect(await backend.SendAsync("einvoicing.identity.start", new { }));
 
-        begin.Ok.Should().BeTrue(begin.Error);
-        page.Should().Contain("OAuth session not started.");
+        after.Should().Be(before + 1);
+        again.Ok.Should().BeFalse();
+        Str(identity.Payload, "verificationUrl").Should().StartWith(backend.Backend.EdgeUrl + "/oauth/authorize?state=");
     }
 
     [Fact]
