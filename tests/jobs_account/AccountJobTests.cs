@@ -15,6 +15,8 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 {
     private static string Str(JsonElement? payload, string name) => payload!.Value.GetProperty(name).ToString();
 
+    private static string Str(JsonElement element, string name) => element.GetProperty(name).ToString();
+
     /// <summary>Follows onboarding as the UI does; answers the routes it went through.</summary>
     private async Task<List<string>> OnboardAsync()
     {
@@ -212,6 +214,59 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
+    public async Task Job12_role_permissions_api_keys_and_profile_phone_are_kept()
+    {
+        await backend.SignInAsync();
+        var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Clerk" })).Payload, "id");
+
+        BackendFixture.Expect(await backend.SendAsync("org.roles.permission.set", new { roleId = role, permissionType = 1000, access = "write" }));
+        var detail = BackendFixture.Expect(await backend.SendAsync("org.roles.detail", new { roleId = role })).Payload!.Value.GetProperty("permissions");
+        var keyId = Str(BackendFixture.Expect(await backend.SendAsync("org.apiKeys.create", new { name = "Till", orgPermissions = new[] { 1000 } })).Payload, "apiKeyId");
+        var listed = BackendFixture.Expect(await backend.SendAsync("org.apiKeys.list")).Payload!.Value.GetProperty("keys");
+        BackendFixture.Expect(await backend.SendAsync("org.apiKeys.permissions.update", new { keyId, orgPermissions = new[] { 1000, 1200 } }));
+        var key = BackendFixture.Expect(await backend.SendAsync("org.apiKeys.detail", new { keyId })).Payload!.Value.GetProperty("orgPermissions");
+        BackendFixture.Expect(await backend.SendAsync("org.apiKeys.revoke", new { keyId }));
+        var revoked = BackendFixture.Expect(await backend.SendAsync("org.apiKeys.list")).Payload!.Value.GetProperty("keys");
+        BackendFixture.Expect(await backend.SendAsync("org.profile.save", new { phone = "+4712345678" }));
+        var profile = BackendFixture.Expect(await backend.SendAsync("org.profile.load")).Payload;
+
+        detail.EnumerateArray().Single(p => p.GetProperty("type").GetInt32() == 1000).GetProperty("access").GetString().Should().Be("write");
+        listed.EnumerateArray().Select(k => k.GetProperty("id").GetString()).Should().Contain(keyId);
+        key.EnumerateArray().Select(p => p.GetInt32()).Should().Equal(1000, 1200);
+        revoked.EnumerateArray().Select(k => k.GetProperty("id").GetString()).Should().NotContain(keyId);
+        Str(profile, "phone").Should().Be("+4712345678");
+    }
+
+    [Fact]
+    public async Task Job12_an_invited_account_accepts_shows_among_the_members_and_takes_a_role()
+    {
+        await backend.SignInAsync();
+        var email = $"i{Guid.NewGuid():N}"[..12] + "@example.test";
+        var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Waiter" })).Payload, "id");
+        BackendFixture.Expect(await backend.SendAsync("settings.members.invite", new { email, message = "Welcome" }));
+        var orgId = Str(BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload, "orgId");
+
+        var (route, joined) = await AsOtherAccountAsync(async () =>
+        {
+            BackendFixture.Expect(await backend.SendAsync("init.run"));
+            BackendFixture.Expect(await backend.SendAsync("init.profile.create", new { firstName = "Ida", lastName = "Invited" }));
+            var invite = BackendFixture.Expect(await backend.SendAsync("init.metaOrg.refresh")).Payload!.Value.GetProperty("invites").EnumerateArray().Single();
+            var accepted = BackendFixture.Expect(await backend.SendAsync("init.metaOrg.accept", new { inviteId = Str(invite, "id") }));
+            return (Str(accepted.Payload, "routeId"), Str(BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload, "orgId"));
+        }, email);
+        var member = BackendFixture.Expect(await backend.SendAsync("settings.members.load")).Payload!.Value.GetProperty("members").EnumerateArray().Single(m => Str(m, "email") == email);
+        BackendFixture.Expect(await backend.SendAsync("org.memberRoles.assign", new { userId = Str(member, "userId"), roleId = role }));
+        var assigned = BackendFixture.Expect(await backend.SendAsync("org.memberRoles.load", new { userId = Str(member, "userId") })).Payload!.Value.GetProperty("assigned");
+        BackendFixture.Expect(await backend.SendAsync("org.memberRoles.unassign", new { userId = Str(member, "userId"), roleId = role }));
+        var left = BackendFixture.Expect(await backend.SendAsync("org.memberRoles.load", new { userId = Str(member, "userId") })).Payload!.Value.GetProperty("assigned");
+
+        route.Should().Be("subscription");
+        joined.Should().Be(orgId);
+        assigned.EnumerateArray().Select(r => Str(r, "id")).Should().Equal(role);
+        left.GetArrayLength().Should().Be(0);
+    }
+
+    [Fact]
     public async Task Job13_hub_context_names_the_signed_in_org()
     {
         await backend.SignInAsync();
@@ -221,6 +276,30 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 
         Str(hub.Payload, "orgId").Should().Be(manage.Payload!.Value.GetProperty("org").GetProperty("id").GetString());
         Str(BackendFixture.Expect(await backend.SendAsync("settings.stripe.status")).Payload, "status").Should().Be("NeedCreateAccount");
+    }
+
+    [Fact]
+    public async Task Job13_default_tax_bill_prefix_and_payment_methods_are_kept_across_a_new_session()
+    {
+        await backend.SignInAsync();
+        using var loopback = Loopback(out var port);
+        using var http = new HttpClient();
+        BackendFixture.Expect(await backend.SendAsync("settings.defaultTax.set", new { taxRate = 15 }));
+        var prefix = BackendFixture.Expect(await backend.SendAsync("settings.billIdPrefix.set", new { billIdPrefix = "ZX" }));
+        foreach (var card in new[] { "Visa", "Amex" })
+            (await http.GetStringAsync($"{ClientsV2NativeLoopback.BaseUrlFor(port)}/payment-method-return?session_id=cs_{card}&friendlyName={card}")).Should().NotContain("Could not");
+        var methods = BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.load")).Payload!.Value.GetProperty("paymentMethods").EnumerateArray().Select(m => Str(m, "methodId")).ToList();
+        var (preferred, removed) = (methods[^1], methods[^2]);
+        BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.setPreferred", new { methodId = preferred }));
+        BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.remove", new { methodId = removed }));
+        await SignBackInAsync();
+        var hub = BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload;
+        var kept = BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.load")).Payload!.Value.GetProperty("paymentMethods").EnumerateArray().ToList();
+
+        Str(prefix.Payload, "billIdPrefix").Should().Be("ZX");
+        Str(hub, "namespaceDefaultTaxRate").Should().Be("15");
+        Str(hub, "billIdPrefix").Should().Be("ZX");
+        kept.Select(m => (Str(m, "methodId"), m.GetProperty("isPreferred").GetBoolean())).Should().Contain((preferred, true)).And.NotContain(m => m.Item1 == removed);
     }
 
     [Fact]
@@ -236,7 +315,7 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
-    public async Task Job15_credits_are_empty_store_purchases_unavailable_and_a_metered_plan_is_kept()
+    public async Task Job15_credits_are_empty_store_purchases_unavailable_and_a_metered_plan_is_kept_edited_and_deleted()
     {
         await backend.SignInAsync();
 
@@ -244,6 +323,11 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var price = await backend.SendAsync("credits.iap.price");
         var plan = BackendFixture.Expect(await backend.SendAsync("metered.plans.create", new { name = "Hourly" }));
         var plans = BackendFixture.Expect(await backend.SendAsync("metered.plans.list"));
+        var planId = Str(plan.Payload!.Value.GetProperty("item"), "id");
+        BackendFixture.Expect(await backend.SendAsync("metered.plans.update", new { planId, displayName = "Daily", initialPrice = 5 }));
+        var updated = BackendFixture.Expect(await backend.SendAsync("metered.plans.list"));
+        BackendFixture.Expect(await backend.SendAsync("metered.plans.delete", new { planId }));
+        var deleted = BackendFixture.Expect(await backend.SendAsync("metered.plans.list"));
         BackendFixture.Expect(await backend.SendAsync("templates.save", new { name = "Main", taxName = "VAT", companyName = "Ana SRL" }));
         var context = await backend.SendAsync("metered.context.load");
         // The customer portal has a fixed Dev address (AppUrlResolver.CustomerPortalUrl): a stand-in serves it there.
@@ -255,6 +339,8 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         price.Ok.Should().BeFalse();
         plans.Payload!.Value.GetProperty("items").EnumerateArray().Select(p => p.GetProperty("id").GetString())
             .Should().Contain(plan.Payload!.Value.GetProperty("item").GetProperty("id").GetString());
+        Str(updated.Payload!.Value.GetProperty("items").EnumerateArray().Single(p => Str(p, "id") == planId), "displayName").Should().Be("Daily");
+        deleted.Payload!.Value.GetProperty("items").EnumerateArray().Select(p => Str(p, "id")).Should().NotContain(planId);
         context.Ok.Should().BeTrue(context.Error);
         ticket.Ok.Should().BeTrue(ticket.Error);
         portal.Backend.PortalPosts.Should().ContainSingle(p => p.Path == "Support/OpenTicket" && p.Body.GetProperty("subject").GetString() == "Invoice");
