@@ -56,22 +56,6 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         return answer.Headers.Location?.ToString() ?? throw new InvalidOperationException($"authorize answered {answer.StatusCode}");
     }
 
-    /// <summary>This machine has no browser: an xdg-open on PATH that accepts the URL the client opens.</summary>
-    private sealed class Browser : IDisposable
-    {
-        private readonly string _dir = Directory.CreateTempSubdirectory("browser-").FullName;
-        private readonly string? _path = Environment.GetEnvironmentVariable("PATH");
-
-        public Browser()
-        {
-            File.WriteAllText(Path.Combine(_dir, "xdg-open"), "#!/bin/sh\nexit 0\n");
-            File.SetUnixFileMode(Path.Combine(_dir, "xdg-open"), UnixFileMode.UserRead | UnixFileMode.UserExecute);
-            Environment.SetEnvironmentVariable("PATH", _dir + ":" + _path);
-        }
-
-        public void Dispose() => Environment.SetEnvironmentVariable("PATH", _path);
-    }
-
     /// <summary>Signs a new account in on the same bridge, runs body, then signs the fixture's account back in.</summary>
     private async Task<T> AsOtherAccountAsync<T>(Func<Task<T>> body, string? email = null)
     {

@@ -94,8 +94,11 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
 
         got.GetProperty("schedule").GetProperty("name").GetString().Should().Be("Demo");
 
-        // The loopback return page completes the calendar sign-in; the connection it made is listed.
-        var connection = (await SendOkAsync("office.bookings.connections.oauth.complete", new { provider = "google", code = "c", state = "s" })).GetProperty("connection");
+        // The loopback return page completes the calendar sign-in with the code the stand-in's page gave for the begun state; the connection it made is listed.
+        using var browser = new Browser();
+        var state = (await SendOkAsync("office.bookings.connections.oauth.begin", new { provider = "google" })).GetProperty("state").GetString()!;
+        var code = backend.Backend.Authorize(state, null, null)!.Split("code=")[1].Split('&')[0];
+        var connection = (await SendOkAsync("office.bookings.connections.oauth.complete", new { provider = "google", code, state })).GetProperty("connection");
         (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().Select(c => c.GetProperty("connectionId").GetString())
             .Should().Equal(connection.GetProperty("connectionId").GetString());
     }
