@@ -631,7 +631,7 @@ public sealed partial class Backend(string edgeUrl)
     {
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
         {
-            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null);
+            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") ?? Find(source.Descriptor, "friendly_name") : null);
             // Text copies between a plain string and a wrapped one (easy_id: StringValue on a bill, string on its list view).
             if (from is null || (from.FieldType != to.FieldType && !(IsString(from) && IsString(to))) || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
                 || (to.FieldType == FieldType.Message && from.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
