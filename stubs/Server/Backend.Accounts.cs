@@ -29,6 +29,15 @@ public sealed partial class Backend
     private static MessageDescriptor? Made(string verb, string noun) =>
         EntityTypes.Value.FirstOrDefault(k => !k.Key.StartsWith('/') && k.Key.EndsWith(verb, StringComparison.Ordinal) && k.Key.Contains(FirstWord(noun), StringComparison.Ordinal)).Value;
 
+    /// <summary>Views of one kind: OrgApiKeySummary, OrgApiKeyDetail and a create's receipt CreatedOrgApiKey are all an OrgApiKey.</summary>
+    private static string ViewKind(string name)
+    {
+        foreach (var suffix in new[] { "Summary", "Detail" })
+            if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
+                name = name[..^suffix.Length];
+        return name.StartsWith("Created", StringComparison.Ordinal) && name.Length > 7 ? name[7..] : name;
+    }
+
     /// <summary>A create's receipt (CreatedOrgApiKey) is kept as the fullest message of its kind, so all that was sent is kept.</summary>
     private static MessageDescriptor Kept(MessageDescriptor type) => !type.Name.StartsWith("Created", StringComparison.Ordinal) ? type
         : EntityTypes.Value.Values.Where(d => Kind(d) == Kind(type)).MaxBy(d => d.Fields.InDeclarationOrder().Count) ?? type;
@@ -40,6 +49,11 @@ public sealed partial class Backend
     private static void CopyValues(IMessage request, IMessage entity)
     {
         Copy(request, entity);
+        // A friendly name is a display name; a record's date_added is when it was first kept.
+        if (Get<string>(entity, "display_name") is null && Get<string>(request, "friendly_name") is { } friendly)
+            Set(entity, "display_name", friendly);
+        if (Field(entity, "date_added") is { } added && IsTimestamp(added) && added.Accessor.GetValue(entity) is null)
+            added.Accessor.SetValue(entity, Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(DateTime.UtcNow));
         foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && Find(entity.Descriptor, N(f)) is null))
             if (f.Accessor.GetValue(request) is IMessage part)
                 Copy(part, entity);
@@ -77,8 +91,11 @@ public sealed partial class Backend
         if (verb == Verb.Read)
             BeginGrant(request, reply, caller);
         // Invite{Someone} keeps an invite (not a write verb: AcceptInvite and RefuseInvite would read as invites).
-        if (first == "Invite")
-            Save(first, noun, request, reply, caller);
+        if (first == "Invite" && Made(first, noun) is { } made)
+            Store(LastWord(noun), made, null, request, caller);
+        // Detach{Method} takes the named one off.
+        if (first == "Detach")
+            Remove(noun, request);
         // Accepting or refusing an invite ends it; accepting moves the caller into the organisation it names.
         if (first is "Accept" or "Refuse" && caller is not null && Named(request).FirstOrDefault(e => Get<string>(e, "org_id") is not null) is { } invite)
         {

@@ -21,7 +21,7 @@ namespace StandInServer;
 public sealed partial class Backend(string edgeUrl)
 {
     private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open"];
-    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind", "Detach"];
+    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
     private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
     private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
     private static readonly string[] UnpaidValues = ["UNPAID", "NONE", "FREE", "INACTIVE", "PENDING", "DEFERRED", "NOT_PAID", "UNSPECIFIED", "UNKNOWN", "ERROR", "FAILED"];
@@ -111,7 +111,7 @@ public sealed partial class Backend(string edgeUrl)
             meta.Accessor.SetValue(reply, Activator.CreateInstance(meta.MessageType.ClrType));
         Set(reply, "success", true);
 
-        if (RedeemGrant(request, reply, ref caller) && SignIn(first, request, reply, caller))
+        if (SignIn(first, request, reply, caller))
         {
             if (verb == Verb.Write && !billing)
                 Save(first, noun, request, reply, caller);
@@ -126,7 +126,7 @@ public sealed partial class Backend(string edgeUrl)
         }
 
         if (!billing)
-            KeepJson($"{caller?.OrgId ?? caller?.UserId.ToString()}:{method.ServiceName}", verb, request, reply);
+            KeepJson(method.ServiceName, verb, request, reply);
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
@@ -141,6 +141,8 @@ public sealed partial class Backend(string edgeUrl)
 
     private bool SignIn(string verb, IMessage request, IMessage reply, Account? caller)
     {
+        if (!RedeemGrant(request, reply, ref caller))
+            return false;
         var password = Get<string>(request, "password");
         var credential = Get<string>(request, "login") ?? Get<string>(request, "login_credential") ?? Get<string>(request, "email") ?? Get<string>(request, "username");
         Account? account = null;
@@ -278,6 +280,7 @@ public sealed partial class Backend(string edgeUrl)
 
     private void KeepJson(string service, Verb verb, IMessage request, IMessage reply)
     {
+        service = $"{_caller?.OrgId ?? _caller?.UserId.ToString()}:{service}";
         var ids = Ids("", request).Select(i => i.Value.ToString()).ToList();
         if (verb == Verb.Delete)
             foreach (var (_, list) in _json.Where(k => k.Key.StartsWith(service + "/")))
@@ -317,8 +320,8 @@ public sealed partial class Backend(string edgeUrl)
         {
             var sent = request.Descriptor.Fields.InDeclarationOrder()
                 .FirstOrDefault(f => !f.IsRepeated && f.FieldType == FieldType.Message && f.MessageType == field.MessageType);
-            var stored = Store(N(field), Kept(field.MessageType), sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
-            field.Accessor.SetValue(reply, Convert(stored, field.MessageType));
+            var stored = Store(N(field), field.MessageType, sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
+            field.Accessor.SetValue(reply, Clone(stored));
             savedTypes.Add(field.MessageType.FullName);
             firstId ??= IdOf(stored) as string;
         }
@@ -328,7 +331,7 @@ public sealed partial class Backend(string edgeUrl)
                 firstId ??= IdOf(Store(N(field), field.MessageType, sent, request, caller)) as string;
         }
         // A write that sends an entity's values flat (AddBusinessCost) and names none of its kind makes one.
-        if (savedTypes.Count == 0 && firstId is null && (EntityTypes.Value.GetValueOrDefault(noun) ?? Made(verb, noun)) is { } type && IdFor("", request, _entities.GetValueOrDefault(noun) ?? []) < 0)
+        if (savedTypes.Count == 0 && firstId is null && EntityTypes.Value.GetValueOrDefault(noun) is { } type && IdFor("", request, _entities.GetValueOrDefault(noun) ?? []) < 0)
             firstId = IdOf(Store(LastWord(noun), type, null, request, caller)) as string;
         // A create or upload that keeps no entity (a job, a session, an image) still names what it made, by a new id.
         var made = firstId ?? (savedTypes.Count == 0 && (request.Descriptor.Name.StartsWith("Create", StringComparison.Ordinal) || verb == "Upload") ? NewId(reply.Descriptor) : null);
@@ -378,6 +381,8 @@ public sealed partial class Backend(string edgeUrl)
         var kind = Kind(type);
         if (!_entities.TryGetValue(kind, out var list))
             _entities[kind] = list = new();
+        var asked = type;
+        type = Kept(type);
         var idField = IdField(type);
         var id = sent is not null && idField is not null && IsIdentifying(idField.Accessor.GetValue(sent)) ? idField.Accessor.GetValue(sent) : null;
         var existing = id is not null ? list.FindIndex(e => Visible(e) && Equals(IdOf(e.Message), id)) : IdFor(fieldName, request, list);
@@ -416,7 +421,7 @@ public sealed partial class Backend(string edgeUrl)
         // Nested parts (settings without an id of their own) are present, if empty.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Activator.CreateInstance(f.MessageType.ClrType));
-        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated") || N(f) is "date" or "date_added")))
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated") || N(f) == "date")))
         {
             if (f.Accessor.GetValue(entity) is null || N(f).Contains("updated"))
                 f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.UtcNow));
@@ -432,7 +437,7 @@ public sealed partial class Backend(string edgeUrl)
         }
         else
             list.Add(stored);
-        return entity;
+        return asked == type ? entity : Convert(entity, asked);
     }
 
     /// <summary>Index of the stored entity the request names: by {field}_id, id, or any *_id that matches.</summary>
@@ -631,7 +636,7 @@ public sealed partial class Backend(string edgeUrl)
     {
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
         {
-            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") ?? Find(source.Descriptor, "friendly_name") : null);
+            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null);
             // Text copies between a plain string and a wrapped one (easy_id: StringValue on a bill, string on its list view).
             if (from is null || (from.FieldType != to.FieldType && !(IsString(from) && IsString(to))) || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
                 || (to.FieldType == FieldType.Message && from.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
@@ -663,8 +668,6 @@ public sealed partial class Backend(string edgeUrl)
             return Clone(source);
         var target = (IMessage)Activator.CreateInstance(type.ClrType)!;
         Copy(source, target);
-        if (IdField(type) is { } idField && !IsSet(idField.Accessor.GetValue(target)))
-            Set(target, N(idField), IdOf(source));
         // A view's empty field takes the entity's field it shortens or extends (price: total_price, short_description: description).
         foreach (var to in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && !N(f).EndsWith("id") && Get<string>(target, N(f)) is null))
             if (source.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f).EndsWith("_" + N(to)) || N(to).EndsWith("_" + N(f)))) is { } from)
@@ -672,6 +675,9 @@ public sealed partial class Backend(string edgeUrl)
         // A view without the names shows them joined as its display name (a person's first and last name).
         if (Has(target, "display_name") && Get<string>(target, "display_name") is null && !Has(target, "first_name"))
             Set(target, "display_name", string.Join(" ", new[] { Get<string>(source, "first_name"), Get<string>(source, "last_name") }.Where(n => n is not null)));
+        // A view's id is the entity's, whatever each names it (id of a summary, api_key_id of a detail).
+        if (IdField(type) is { } idField && !IsSet(idField.Accessor.GetValue(target)))
+            Set(target, N(idField), IdOf(source));
         return target;
     }
 
@@ -680,10 +686,10 @@ public sealed partial class Backend(string edgeUrl)
     private static string Kind(MessageDescriptor type)
     {
         var name = type.Name;
-        foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite", "Summary", "Detail" })
+        foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite" })
             if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
                 name = name[..^suffix.Length];
-        return name.StartsWith("Created", StringComparison.Ordinal) && name.Length > 7 ? name[7..] : name;
+        return ViewKind(name);
     }
 
     private static bool IsMeta(FieldDescriptor f) =>
