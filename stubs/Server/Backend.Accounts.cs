@@ -25,6 +25,9 @@ public sealed partial class Backend
         e.Owner is null || e.Owner == _caller || ((e.Org ?? e.Owner.OrgId) is { } org && org == _caller?.OrgId)
         || (_caller is not null && Kind(e.Message.Descriptor).EndsWith("Invite", StringComparison.Ordinal) && Get<string>(e.Message, "email") is { } to && Same(to, _caller.Email));
 
+    /// <summary>The key JSON records are kept under: the caller's organisation (else account) and the service.</summary>
+    private static string JsonKey(string service, Account? caller) => $"{caller?.OrgId ?? caller?.UserId.ToString()}:{service}";
+
     /// <summary>What a write named by what it makes stores (InviteOrgMember: a MetaOrgInvite): the kind ending in the verb that holds the noun's first word.</summary>
     private static MessageDescriptor? Made(string verb, string noun) =>
         EntityTypes.Value.FirstOrDefault(k => !k.Key.StartsWith('/') && k.Key.EndsWith(verb, StringComparison.Ordinal) && k.Key.Contains(FirstWord(noun), StringComparison.Ordinal)).Value;

@@ -126,7 +126,7 @@ public sealed partial class Backend(string edgeUrl)
         }
 
         if (!billing)
-            KeepJson(method.ServiceName, verb, request, reply);
+            KeepJson(JsonKey(method.ServiceName, caller), verb, request, reply);
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
@@ -280,7 +280,6 @@ public sealed partial class Backend(string edgeUrl)
 
     private void KeepJson(string service, Verb verb, IMessage request, IMessage reply)
     {
-        service = $"{_caller?.OrgId ?? _caller?.UserId.ToString()}:{service}";
         var ids = Ids("", request).Select(i => i.Value.ToString()).ToList();
         if (verb == Verb.Delete)
             foreach (var (_, list) in _json.Where(k => k.Key.StartsWith(service + "/")))
