@@ -46,23 +46,27 @@ public sealed partial class Backend
         : EntityTypes.Value.Values.Where(d => Kind(d) == Kind(type)).MaxBy(d => d.Fields.InDeclarationOrder().Count) ?? type;
 
     /// <summary>
-    /// Copy, then: values sent in a nested part without an id of its own (update_data) are the entity's; a text sent
-    /// under a shorter name sets the one entity field that ends with it (phone: contact_phone, tax_rate: default_tax_rate).
+    /// Copy, then a text sent under a shorter name sets the one entity field that ends with it (phone: contact_phone,
+    /// tax_rate: default_tax_rate); on an update by values (a noun given), only a field the call's noun names. For a record
+    /// kept from a reply (no noun): values sent in a nested part without an id of its own (update_data) are the record's,
+    /// a friendly name is its display name, and its date_added is when it was first kept.
     /// </summary>
-    private static void CopyValues(IMessage request, IMessage entity)
+    private static void CopyValues(IMessage request, IMessage entity, string? noun = null)
     {
         Copy(request, entity);
-        // A friendly name is a display name; a record's date_added is when it was first kept.
+        var named = noun is null ? "" : string.Concat(noun.Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString()));
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsString(f) && !N(f).EndsWith("id") && Find(entity.Descriptor, N(f)) is null))
+            if (entity.Descriptor.Fields.InDeclarationOrder().Where(g => !g.IsRepeated && IsString(g) && N(g).EndsWith("_" + N(f))).ToList() is [var only] && Get<string>(request, N(f)) is { } value && (noun is null || named.Contains(N(only))))
+                Set(entity, N(only), value);
+        if (noun is not null)
+            return;
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && Find(entity.Descriptor, N(f)) is null))
+            if (f.Accessor.GetValue(request) is IMessage part)
+                Copy(part, entity);
         if (Get<string>(entity, "display_name") is null && Get<string>(request, "friendly_name") is { } friendly)
             Set(entity, "display_name", friendly);
         if (Field(entity, "date_added") is { } added && IsTimestamp(added) && added.Accessor.GetValue(entity) is null)
             added.Accessor.SetValue(entity, Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(DateTime.UtcNow));
-        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && Find(entity.Descriptor, N(f)) is null))
-            if (f.Accessor.GetValue(request) is IMessage part)
-                Copy(part, entity);
-        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsString(f) && !N(f).EndsWith("id") && Find(entity.Descriptor, N(f)) is null))
-            if (entity.Descriptor.Fields.InDeclarationOrder().Where(g => !g.IsRepeated && IsString(g) && N(g).EndsWith("_" + N(f))).ToList() is [var only] && Get<string>(request, N(f)) is { } value)
-                Set(entity, N(only), value);
     }
 
     private IEnumerable<Stored> All => _entities.Values.SelectMany(l => l).Where(Visible);
@@ -114,7 +118,7 @@ public sealed partial class Backend
         // A write on the organisation that names no entity (SetOrgBillIdPrefix) updates the caller's; a reply's effective_{x} reads its {..._x}.
         if (verb == Verb.Write && flat && noun.StartsWith("Org", StringComparison.Ordinal) && !Ids("", request).Any() && OrgOf(caller) is { } org)
         {
-            CopyValues(request, org);
+            CopyValues(request, org, noun);
             foreach (var f in fields.Where(f => IsString(f) && N(f).StartsWith("effective_") && Get<string>(reply, N(f)) is null))
                 if (org.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(g => IsString(g) && N(g).EndsWith("_" + N(f)[10..])) is { } held)
                     Set(reply, N(f), held.Accessor.GetValue(org));

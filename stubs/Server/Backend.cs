@@ -345,7 +345,7 @@ public sealed partial class Backend(string edgeUrl)
         // A write that sends only values: they update the entity its {kind}_id names.
         if (savedTypes.Count == 0 && firstId is null)
             foreach (var entity in Named(request))
-                CopyValues(request, entity);
+                CopyValues(request, entity, noun);
     }
 
     /// <summary>Entity message types (those with an id) of every generated call, by kind.</summary>
