@@ -111,7 +111,7 @@ public sealed partial class Backend(string edgeUrl)
             meta.Accessor.SetValue(reply, Activator.CreateInstance(meta.MessageType.ClrType));
         Set(reply, "success", true);
 
-        if (SignIn(first, request, reply, caller))
+        if (!EdgeRule(method, request, reply, caller) && SignIn(first, request, reply, caller))
         {
             if (verb == Verb.Write && !billing)
                 Save(first, noun, request, reply, caller);

@@ -1,6 +1,6 @@
 // Stand-in for the VelleRex edge chat hub (SignalR, /hubs/chat): rooms are SignalR groups, sent and
 // deleted messages and voice states go to the room (or all) as ReceiveChatEvent, presence is the set of
-// connected users. Messages are not kept.
+// connected users. Sent messages are kept (Backend.Edge: listed by ListMessages), deletes mark them deleted.
 using Microsoft.AspNetCore.SignalR;
 using VelleRex.Client;
 
@@ -9,9 +9,11 @@ namespace StandInServer;
 public sealed class ChatHub(Backend backend) : Hub
 {
     // Browsers send the token as ?access_token=, the .NET client as an Authorization bearer.
-    private Guid? UserId => Context.GetHttpContext()?.Request is { } request
-        ? backend.UserOf(request.Query.TryGetValue("access_token", out var token) ? token.ToString() : request.Headers.Authorization.ToString().Split(' ').Last())
+    private string? Token => Context.GetHttpContext()?.Request is { } request
+        ? request.Query.TryGetValue("access_token", out var token) ? token.ToString() : request.Headers.Authorization.ToString().Split(' ').Last()
         : null;
+
+    private Guid? UserId => backend.UserOf(Token);
 
     public override async Task OnConnectedAsync()
     {
@@ -49,11 +51,14 @@ public sealed class ChatHub(Backend backend) : Hub
 
     public Task SendReplyAsync(Guid channelId, string body, Guid? fileId, Guid replyToMessageId) => SendAsync(channelId, body, fileId, replyToMessageId);
 
-    public Task DeleteMessageAsync(Guid messageId) =>
-        Clients.All.SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
+    public Task DeleteMessageAsync(Guid messageId)
+    {
+        var message = backend.DeleteMessage(Token, messageId) ?? throw new HubException("Message not found.");
+        return Clients.Group(message.ChannelId).SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
         {
-            EventType = ChatEventTypes.MessageDeleted, MessageId = messageId, OccurredUtc = DateTimeOffset.UtcNow,
+            EventType = ChatEventTypes.MessageDeleted, RoomId = Guid.Parse(message.ChannelId), MessageId = messageId, OccurredUtc = DateTimeOffset.UtcNow,
         });
+    }
 
     public Task SetVoiceStateAsync(Guid? voiceChannelId, bool muted, bool deafened, bool videoOn, bool screenSharing) =>
         SetPresenceAsync(voiceChannelId, muted, deafened, videoOn, screenSharing, online: true);
@@ -63,12 +68,15 @@ public sealed class ChatHub(Backend backend) : Hub
 
     private Task SendAsync(Guid channelId, string body, Guid? fileId, Guid? replyToMessageId)
     {
-        var upload = fileId is { } id && backend.EdgeUploads.TryGetValue(id, out var u) ? u : null;
+        var message = backend.KeepMessage(Token, channelId, body, fileId, replyToMessageId);
+        var file = message.Attachment;
         return Clients.Group(channelId.ToString()).SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
         {
-            EventType = ChatEventTypes.MessageCreated, RoomId = channelId, MessageId = Guid.NewGuid(), AuthorUserId = UserId,
-            Body = body, OccurredUtc = DateTimeOffset.UtcNow, ReplyToMessageId = replyToMessageId,
-            FileId = fileId, FileName = upload?.FileName, MediaType = upload?.ContentType, ByteLength = upload?.ByteLength,
+            EventType = ChatEventTypes.MessageCreated, RoomId = channelId, MessageId = Guid.Parse(message.Id), AuthorUserId = Guid.Parse(message.AuthorUserId),
+            Body = body, OccurredUtc = message.CreatedAtUtc.ToDateTimeOffset(), ReplyToMessageId = replyToMessageId,
+            ReplySnippet = message.ReplySnippet, ReplyAuthorUserId = Guid.TryParse(message.ReplyAuthorUserId, out var replyAuthor) ? replyAuthor : null,
+            ReplyDeleted = message.ReplyDeleted, FileId = fileId, FileName = file?.FileName, MediaType = file?.MediaType, ByteLength = file?.ByteLength,
+            InlineViewable = file?.InlineViewable == true,
         });
     }
 
