@@ -155,6 +155,11 @@ public sealed partial class Backend
             case ListMyBlocksRequest:
                 ((ListMyBlocksResponse)reply).Users.AddRange(Kept("BlockedUser").Where(e => e.Owner == caller).Select(e => ((BlockedUserDto)e.Message).Clone()));
                 return true;
+            case CreateContentFilterListRequest r:
+                var made = new ContentFilterListDto { Id = Guid.NewGuid().ToString(), Name = r.Name, IsEnabled = !r.HasIsEnabled || r.IsEnabled, CreatedAtUtc = now, UpdatedAtUtc = now };
+                Kept("ContentFilterList").Add(new Stored(made, caller));
+                AnswerWith(reply, made);
+                return true;
             case UpdateContentFilterListRequest r:
                 var list = FilterList(r.ListId);
                 if (r.HasName)
