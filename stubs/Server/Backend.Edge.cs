@@ -46,6 +46,11 @@ public sealed partial class Backend
                     FileId = id.ToString(), FileName = upload.FileName ?? "", MediaType = upload.ContentType ?? "application/octet-stream",
                     ByteLength = upload.ByteLength, InlineViewable = upload.ContentType?.StartsWith("image/") == true,
                 };
+            // A body holding a term of an enabled content-filter list (of the channel's organisation) is marked blocked by it.
+            var owner = Kept("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == message.ChannelId)?.Owner ?? author;
+            if (Ours("ContentFilterList", owner).Select(e => (ContentFilterListDto)e.Message)
+                .FirstOrDefault(l => l.IsEnabled && _filterTerms.GetValueOrDefault(l.Id)?.Any(t => body.Contains(t.Term, StringComparison.OrdinalIgnoreCase)) == true) is { } filter)
+                (message.FilterBlocked, message.FilterListId, message.FilterListName) = (true, filter.Id, filter.Name);
             Kept("Message").Add(new Stored(message, author));
             return message;
         }

@@ -76,7 +76,7 @@ public sealed class ChatHub(Backend backend) : Hub
             Body = body, OccurredUtc = message.CreatedAtUtc.ToDateTimeOffset(), ReplyToMessageId = replyToMessageId,
             ReplySnippet = message.ReplySnippet, ReplyAuthorUserId = Guid.TryParse(message.ReplyAuthorUserId, out var replyAuthor) ? replyAuthor : null,
             ReplyDeleted = message.ReplyDeleted, FileId = fileId, FileName = file?.FileName, MediaType = file?.MediaType, ByteLength = file?.ByteLength,
-            InlineViewable = file?.InlineViewable == true,
+            InlineViewable = file?.InlineViewable == true, FilterBlocked = message.FilterBlocked,
         });
     }
 

@@ -117,9 +117,9 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
     }
 
     [Fact]
-    public async Task Content_filter_updates_and_terms_are_kept()
+    public async Task Content_filter_updates_and_terms_are_kept_and_applied_to_messages()
     {
-        await ChannelAsync();
+        var channelId = await ChannelAsync();
         var listId = (await EdgeAsync("createContentFilterList", new { name = "words" })).GetProperty("id").GetString();
 
         await EdgeAsync("updateContentFilterList", new { listId, name = "banned words", isEnabled = false });
@@ -131,6 +131,9 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
         Strings((await EdgeAsync("listContentFilterTerms", new { listId })).GetProperty("terms"), "term").Should().Equal("bar");
         var list = (await EdgeAsync("listContentFilterLists")).GetProperty("lists").EnumerateArray().Single(l => l.GetProperty("id").GetString() == listId);
         (list.GetProperty("name").GetString(), list.GetProperty("isEnabled").GetBoolean(), list.GetProperty("termCount").GetInt32()).Should().Be(("banned words", false, 1));
+        await EdgeAsync("updateContentFilterList", new { listId, isEnabled = true });
+        await EdgeAsync("sendMessage", new { channelId, body = "a Bar here" });
+        (await MessagesAsync(channelId))[0].GetProperty("filterListName").GetString().Should().Be("banned words");
     }
 
     [Fact]
