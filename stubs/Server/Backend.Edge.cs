@@ -1,6 +1,6 @@
 // Stand-in for the VelleRex edge's chat rules, over the generic store: messages sent through the chat hub are
 // kept (MessageDto) and listed by ListMessages; deleted messages stay as tombstones; reactions are per user on
-// their message; role and user grants are kept per scope (role or user, channel); reports, bans and each user's
+// their message; read states are per user and channel; role and user grants are kept per scope (role or user, channel); reports, bans and each user's
 // blocks are kept and listed; content-filter lists are updated and hold their terms; media settings are kept
 // per organisation; a deleted channel goes to the trash, from which it is restored or purged.
 using Google.Protobuf;
@@ -101,6 +101,16 @@ public sealed partial class Backend
                 if (row.Codes.Count > 0)
                     reacted.Reactions.Add(row);
                 ((ReactionResponse)reply).Codes.AddRange(row.Codes);
+                return true;
+            // Read states are each user's own, one per channel; unread counts the live messages after the last read one.
+            case MarkChannelReadRequest r:
+                Kept("ChannelReadState").RemoveAll(e => e.Owner == caller && ((ChannelReadState)e.Message).ChannelId == r.ChannelId);
+                var state = new ChannelReadState { ChannelId = r.ChannelId, LastReadMessageId = r.MessageId, LastReadAt = now };
+                Kept("ChannelReadState").Add(new Stored(state, caller));
+                ((MarkChannelReadResponse)reply).State = Unread(state);
+                return true;
+            case ListMyChannelReadStatesRequest:
+                ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(Kept("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
                 return true;
             case SetRoleGrantsRequest or SetUserOverridesRequest:
                 _grants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();
@@ -270,6 +280,14 @@ public sealed partial class Backend
 
     private string DisplayName(string userId) =>
         _accounts.FirstOrDefault(a => a.UserId.ToString() == userId) is { } a ? (a.Username.Length > 0 ? a.Username : a.Email) : "";
+
+    private ChannelReadState Unread(ChannelReadState state)
+    {
+        var counted = state.Clone();
+        var messages = Kept("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == state.ChannelId).ToList();
+        counted.UnreadCount = messages.Skip(messages.FindIndex(m => m.Id == state.LastReadMessageId) + 1).Count(m => m.DeletedAtUtc is null);
+        return counted;
+    }
 
     private static string GrantScope(IMessage request, Account? caller) =>
         string.Join("|", new[] { "role_id", "user_id", "channel_id" }.Select(n => Get<string>(request, n) ?? "").Prepend(caller?.OrgId ?? ""));

@@ -77,6 +77,24 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
     }
 
     [Fact]
+    public async Task Read_state_is_kept_per_channel_and_counts_what_came_after()
+    {
+        var channelId = await ChannelAsync();
+        var otherId = (await EdgeAsync("createChannel", new { name = "random", kind = "text" })).GetProperty("channel").GetProperty("id").GetString();
+        await EdgeAsync("sendMessage", new { channelId, body = "one" });
+        await EdgeAsync("sendMessage", new { channelId, body = "two" });
+        var firstId = (await MessagesAsync(channelId))[0].GetProperty("id").GetString();
+
+        await EdgeAsync("markChannelRead", new { channelId, messageId = firstId });
+        await EdgeAsync("markChannelRead", new { channelId = otherId, messageId = firstId });
+
+        var states = (await EdgeAsync("listMyChannelReadStates")).GetProperty("states").EnumerateArray().ToArray();
+        var state = states.Single(s => s.GetProperty("channelId").GetString() == channelId);
+        (state.GetProperty("lastReadMessageId").GetString(), state.GetProperty("unreadCount").GetInt32()).Should().Be((firstId, 1));
+        states.Select(s => s.GetProperty("channelId").GetString()).Should().Contain(otherId);
+    }
+
+    [Fact]
     public async Task Grants_are_kept_per_role_and_per_user()
     {
         await ChannelAsync();
