@@ -47,11 +47,11 @@ public sealed partial class Backend
                     ByteLength = upload.ByteLength, InlineViewable = upload.ContentType?.StartsWith("image/") == true,
                 };
             // A body holding a term of an enabled content-filter list (of the channel's organisation) is marked blocked by it.
-            var owner = Kept("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == message.ChannelId)?.Owner ?? author;
+            var owner = Records("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == message.ChannelId)?.Owner ?? author;
             if (Ours("ContentFilterList", owner).Select(e => (ContentFilterListDto)e.Message)
                 .FirstOrDefault(l => l.IsEnabled && _filterTerms.GetValueOrDefault(l.Id)?.Any(t => body.Contains(t.Term, StringComparison.OrdinalIgnoreCase)) == true) is { } filter)
                 (message.FilterBlocked, message.FilterListId, message.FilterListName) = (true, filter.Id, filter.Name);
-            Kept("Message").Add(new Stored(message, author));
+            Records("Message").Add(new Stored(message, author));
             return message;
         }
     }
@@ -67,7 +67,7 @@ public sealed partial class Backend
             message.DeletedByUserId = UserOf(token)?.ToString() ?? "";
             message.DeletedBody = message.Body;
             message.Body = "";
-            foreach (var reply in Kept("Message").Select(e => (MessageDto)e.Message).Where(m => m.ReplyToMessageId == message.Id))
+            foreach (var reply in Records("Message").Select(e => (MessageDto)e.Message).Where(m => m.ReplyToMessageId == message.Id))
                 reply.ReplyDeleted = true;
             return message;
         }
@@ -83,7 +83,7 @@ public sealed partial class Backend
         switch (request)
         {
             case ListMessagesRequest r:
-                var messages = Kept("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == r.ChannelId).ToList();
+                var messages = Records("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == r.ChannelId).ToList();
                 if (messages.FindIndex(m => m.Id == r.BeforeMessageId) is var before and >= 0)
                     messages = messages[..before];
                 ((ListMessagesResponse)reply).Messages.AddRange((r.Take > 0 ? messages.TakeLast(r.Take) : messages).Select(m => m.Clone()));
@@ -104,13 +104,13 @@ public sealed partial class Backend
                 return true;
             // Read states are each user's own, one per channel; unread counts the live messages after the last read one.
             case MarkChannelReadRequest r:
-                Kept("ChannelReadState").RemoveAll(e => e.Owner == caller && ((ChannelReadState)e.Message).ChannelId == r.ChannelId);
+                Records("ChannelReadState").RemoveAll(e => e.Owner == caller && ((ChannelReadState)e.Message).ChannelId == r.ChannelId);
                 var state = new ChannelReadState { ChannelId = r.ChannelId, LastReadMessageId = r.MessageId, LastReadAt = now };
-                Kept("ChannelReadState").Add(new Stored(state, caller));
+                Records("ChannelReadState").Add(new Stored(state, caller));
                 ((MarkChannelReadResponse)reply).State = Unread(state);
                 return true;
             case ListMyChannelReadStatesRequest:
-                ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(Kept("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
+                ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(Records("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
                 return true;
             case SetRoleGrantsRequest or SetUserOverridesRequest:
                 _grants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();
@@ -128,7 +128,7 @@ public sealed partial class Backend
                     Reason = r.Reason, Details = r.Details, MessageExcerpt = reported.DeletedAtUtc is null ? reported.Body : reported.DeletedBody,
                     MessageDeleted = reported.DeletedAtUtc is not null, Status = ReportStatus.Open, CreatedAtUtc = now,
                 };
-                Kept("Report").Add(new Stored(report, caller));
+                Records("Report").Add(new Stored(report, caller));
                 ((ReportMessageResponse)reply).ReportId = report.Id;
                 return true;
             case ListReportsRequest r:
@@ -144,8 +144,8 @@ public sealed partial class Backend
                 Resolve(r.ReportId, r.Resolution == ReportResolution.Ignored ? ReportStatus.Ignored : ReportStatus.Actioned, caller, now);
                 return true;
             case BanUserRequest r:
-                Kept("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
-                Kept("Ban").Add(new Stored(new BanDto
+                Records("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
+                Records("Ban").Add(new Stored(new BanDto
                 {
                     UserId = r.UserId, DisplayName = DisplayName(r.UserId), BannedByUserId = me, BannedByDisplayName = DisplayName(me),
                     BannedAtUtc = now, Reason = r.Reason,
@@ -154,26 +154,26 @@ public sealed partial class Backend
                     Resolve(r.ReportId, ReportStatus.Actioned, caller, now);
                 return true;
             case UnbanUserRequest r:
-                Kept("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
+                Records("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
                 return true;
             case ListBansRequest:
                 ((ListBansResponse)reply).Bans.AddRange(Ours("Ban", caller).Select(e => ((BanDto)e.Message).Clone()));
                 return true;
             // Blocks are each user's own.
             case BlockUserRequest r:
-                Kept("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
-                Kept("BlockedUser").Add(new Stored(new BlockedUserDto { UserId = r.UserId, DisplayName = DisplayName(r.UserId), BlockedAtUtc = now }, caller));
+                Records("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
+                Records("BlockedUser").Add(new Stored(new BlockedUserDto { UserId = r.UserId, DisplayName = DisplayName(r.UserId), BlockedAtUtc = now }, caller));
                 return true;
             case UnblockUserRequest r:
-                Kept("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
+                Records("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
                 return true;
             case ListMyBlocksRequest:
-                ((ListMyBlocksResponse)reply).Users.AddRange(Kept("BlockedUser").Where(e => e.Owner == caller).Select(e => ((BlockedUserDto)e.Message).Clone()));
+                ((ListMyBlocksResponse)reply).Users.AddRange(Records("BlockedUser").Where(e => e.Owner == caller).Select(e => ((BlockedUserDto)e.Message).Clone()));
                 return true;
             case CreateContentFilterListRequest r:
                 var made = new ContentFilterListDto { Id = Guid.NewGuid().ToString(), Name = r.Name, IsEnabled = !r.HasIsEnabled || r.IsEnabled, CreatedAtUtc = now, UpdatedAtUtc = now };
-                Kept("ContentFilterList").Add(new Stored(made, caller));
-                AnswerWith(reply, made);
+                Records("ContentFilterList").Add(new Stored(made, caller));
+                ReplyAs(reply, made);
                 return true;
             case UpdateContentFilterListRequest r:
                 var list = FilterList(r.ListId);
@@ -182,11 +182,11 @@ public sealed partial class Backend
                 if (r.HasIsEnabled)
                     list.IsEnabled = r.IsEnabled;
                 list.UpdatedAtUtc = now;
-                AnswerWith(reply, Counted(list));
+                ReplyAs(reply, Counted(list));
                 return true;
             case DeleteContentFilterListRequest r:
                 var gone = FilterList(r.ListId);
-                Kept("ContentFilterList").RemoveAll(e => e.Message == gone);
+                Records("ContentFilterList").RemoveAll(e => e.Message == gone);
                 _filterTerms.Remove(r.ListId);
                 return true;
             case ListContentFilterListsRequest:
@@ -218,7 +218,7 @@ public sealed partial class Backend
             case SetMediaSettingsRequest r:
                 var settings = Ours("MediaSettings", caller).Select(e => (MediaSettings)e.Message).LastOrDefault();
                 if (settings is null)
-                    Kept("MediaSettings").Add(new Stored(settings = new MediaSettings(), caller));
+                    Records("MediaSettings").Add(new Stored(settings = new MediaSettings(), caller));
                 foreach (var f in SetMediaSettingsRequest.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType != FieldType.Message && (!f.HasPresence || f.Accessor.HasValue(r))))
                     Find(MediaSettings.Descriptor, N(f))!.Accessor.SetValue(settings, f.Accessor.GetValue(r));
                 if (r.AllowedExtensions is { } extensions)
@@ -226,20 +226,20 @@ public sealed partial class Backend
                     settings.AllowedExtensions.Clear();
                     settings.AllowedExtensions.AddRange(extensions.Values);
                 }
-                AnswerWith(reply, settings);
+                ReplyAs(reply, settings);
                 return true;
             case GetMediaSettingsRequest:
-                AnswerWith(reply, Ours("MediaSettings", caller).Select(e => e.Message).LastOrDefault() ?? new MediaSettings());
+                ReplyAs(reply, Ours("MediaSettings", caller).Select(e => e.Message).LastOrDefault() ?? new MediaSettings());
                 return true;
             // A deleted channel is trashed: listed by ListDeletedChannels until restored (as it was) or purged.
             case DeleteChannelRequest r:
-                var live = Kept("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == r.Id);
+                var live = Records("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == r.Id);
                 if (live is not null)
                 {
                     var channel = (ChannelDto)live.Message;
-                    Kept("Channel").Remove(live);
+                    Records("Channel").Remove(live);
                     _channelTrash[r.Id] = live;
-                    Kept("DeletedChannel").Add(new Stored(new DeletedChannelDto
+                    Records("DeletedChannel").Add(new Stored(new DeletedChannelDto
                     {
                         Id = channel.Id, Name = channel.Name, Kind = channel.Kind, DeletedAtUtc = now, DeletedByUserId = me,
                         PurgeAtUtc = Timestamp.FromDateTime(DateTime.UtcNow.AddDays(30)),
@@ -247,13 +247,16 @@ public sealed partial class Backend
                 }
                 ((DeleteChannelResponse)reply).Deleted = live is not null;
                 return true;
+            case ListDeletedChannelsRequest:
+                ((ListDeletedChannelsResponse)reply).Channels.AddRange(Ours("DeletedChannel", caller).Select(e => ((DeletedChannelDto)e.Message).Clone()));
+                return true;
             case RestoreChannelRequest r:
                 if (!_channelTrash.Remove(r.ChannelId, out var trashed))
-                    throw new RpcException(new Status(StatusCode.NotFound, Kept("Channel").Any(e => ((ChannelDto)e.Message).Id == r.ChannelId) ? "channel_not_deleted" : "channel_not_found"));
-                Kept("DeletedChannel").RemoveAll(e => ((DeletedChannelDto)e.Message).Id == r.ChannelId);
+                    throw new RpcException(new Status(StatusCode.NotFound, Records("Channel").Any(e => ((ChannelDto)e.Message).Id == r.ChannelId) ? "channel_not_deleted" : "channel_not_found"));
+                Records("DeletedChannel").RemoveAll(e => ((DeletedChannelDto)e.Message).Id == r.ChannelId);
                 var restored = (ChannelDto)trashed.Message;
                 ((RestoreChannelResponse)reply).NameConflict = Ours("Channel", caller).Any(e => Same(((ChannelDto)e.Message).Name, restored.Name));
-                Kept("Channel").Add(trashed);
+                Records("Channel").Add(trashed);
                 ((RestoreChannelResponse)reply).Channel = restored.Clone();
                 return true;
             case PurgeDeletedChannelsRequest r:
@@ -261,9 +264,9 @@ public sealed partial class Backend
                 foreach (var id in purged)
                 {
                     _channelTrash.Remove(id);
-                    Kept("Message").RemoveAll(e => ((MessageDto)e.Message).ChannelId == id);
+                    Records("Message").RemoveAll(e => ((MessageDto)e.Message).ChannelId == id);
                 }
-                Kept("DeletedChannel").RemoveAll(e => purged.Contains(((DeletedChannelDto)e.Message).Id));
+                Records("DeletedChannel").RemoveAll(e => purged.Contains(((DeletedChannelDto)e.Message).Id));
                 ((PurgeDeletedChannelsResponse)reply).Purged = purged.Count;
                 return true;
             default:
@@ -271,12 +274,12 @@ public sealed partial class Backend
         }
     }
 
-    private List<Stored> Kept(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
+    private List<Stored> Records(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
 
     /// <summary>Kept records of a kind made within the caller's organisation.</summary>
-    private IEnumerable<Stored> Ours(string kind, Account? caller) => Kept(kind).Where(e => e.Owner?.OrgId == caller?.OrgId).ToList();
+    private IEnumerable<Stored> Ours(string kind, Account? caller) => Records(kind).Where(e => e.Owner?.OrgId == caller?.OrgId).ToList();
 
-    private MessageDto? Message(string id) => Kept("Message").Select(e => (MessageDto)e.Message).FirstOrDefault(m => m.Id == id);
+    private MessageDto? Message(string id) => Records("Message").Select(e => (MessageDto)e.Message).FirstOrDefault(m => m.Id == id);
 
     private string DisplayName(string userId) =>
         _accounts.FirstOrDefault(a => a.UserId.ToString() == userId) is { } a ? (a.Username.Length > 0 ? a.Username : a.Email) : "";
@@ -284,7 +287,7 @@ public sealed partial class Backend
     private ChannelReadState Unread(ChannelReadState state)
     {
         var counted = state.Clone();
-        var messages = Kept("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == state.ChannelId).ToList();
+        var messages = Records("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == state.ChannelId).ToList();
         counted.UnreadCount = messages.Skip(messages.FindIndex(m => m.Id == state.LastReadMessageId) + 1).Count(m => m.DeletedAtUtc is null);
         return counted;
     }
@@ -294,7 +297,7 @@ public sealed partial class Backend
 
     private void Resolve(string reportId, ReportStatus status, Account? caller, Timestamp now)
     {
-        var report = Kept("Report").Select(e => (ReportDto)e.Message).FirstOrDefault(x => x.Id == reportId)
+        var report = Records("Report").Select(e => (ReportDto)e.Message).FirstOrDefault(x => x.Id == reportId)
             ?? throw new RpcException(new Status(StatusCode.NotFound, "report_not_found"));
         if (report.Status != ReportStatus.Open)
             throw new RpcException(new Status(StatusCode.FailedPrecondition, "report_already_resolved"));
@@ -304,7 +307,7 @@ public sealed partial class Backend
     }
 
     private ContentFilterListDto FilterList(string id) =>
-        Kept("ContentFilterList").Select(e => (ContentFilterListDto)e.Message).FirstOrDefault(l => l.Id == id)
+        Records("ContentFilterList").Select(e => (ContentFilterListDto)e.Message).FirstOrDefault(l => l.Id == id)
         ?? throw new RpcException(new Status(StatusCode.NotFound, "content_filter_list_not_found"));
 
     private List<ContentFilterTermDto> Terms(string listId)
@@ -321,7 +324,7 @@ public sealed partial class Backend
     }
 
     /// <summary>Makes the reply exactly the given record (the reply's own type).</summary>
-    private static void AnswerWith(IMessage reply, IMessage record)
+    private static void ReplyAs(IMessage reply, IMessage record)
     {
         foreach (var f in reply.Descriptor.Fields.InDeclarationOrder())
             f.Accessor.Clear(reply);
