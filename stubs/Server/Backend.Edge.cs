@@ -2,7 +2,7 @@
 // kept (MessageDto) and listed by ListMessages; deleted messages stay as tombstones; reactions are per user on
 // their message; read states are per user and channel; role and user grants are kept per scope (role or user, channel); reports, bans and each user's
 // blocks are kept and listed; content-filter lists are updated and hold their terms; media settings are kept
-// per organisation; a deleted channel goes to the trash, from which it is restored or purged.
+// per organisation; a deleted role is gone; a deleted channel goes to the trash, from which it is restored or purged.
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
 using Google.Protobuf.WellKnownTypes;
@@ -111,6 +111,9 @@ public sealed partial class Backend
                 return true;
             case ListMyChannelReadStatesRequest:
                 ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(Records("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
+                return true;
+            case DeleteRoleRequest r:
+                ((DeleteRoleResponse)reply).Deleted = Records("Role").RemoveAll(e => ((RoleDto)e.Message).Id == r.Id) > 0;
                 return true;
             case SetRoleGrantsRequest or SetUserOverridesRequest:
                 _grants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();

@@ -95,7 +95,7 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
     }
 
     [Fact]
-    public async Task Grants_are_kept_per_role_and_per_user()
+    public async Task Grants_are_kept_per_role_and_per_user_and_a_role_is_deleted()
     {
         await ChannelAsync();
         var roleId = (await EdgeAsync("createRole", new { name = "mods" })).GetProperty("role").GetProperty("id").GetString();
@@ -107,6 +107,8 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
         set.GetProperty("accepted").GetBoolean().Should().BeTrue();
         Strings((await EdgeAsync("listGrants", new { roleId })).GetProperty("grants"), "permission").Should().Equal("ChannelRead");
         Strings((await EdgeAsync("listGrants", new { userId })).GetProperty("grants"), "effect").Should().Equal("Deny");
+        (await EdgeAsync("deleteRole", new { roleId })).GetProperty("deleted").GetBoolean().Should().BeTrue();
+        Strings((await EdgeAsync("listRoles")).GetProperty("roles"), "id").Should().NotContain(roleId);
     }
 
     [Fact]
