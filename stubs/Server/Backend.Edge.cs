@@ -1,8 +1,9 @@
 // Stand-in for the VelleRex edge's chat rules, over the generic store: messages sent through the chat hub are
-// kept (MessageDto) and listed by ListMessages; deleted messages stay as tombstones; reactions are per user on
-// their message; read states are per user and channel; role and user grants are kept per scope (role or user, channel); reports, bans and each user's
-// blocks are kept and listed; content-filter lists are updated and hold their terms; media settings are kept
-// per organisation; a deleted role is gone; a deleted channel goes to the trash, from which it is restored or purged.
+// kept (MessageDto) and listed by ListMessages, deleted ones as tombstones; reactions are per user on their
+// message; read states are per user and channel; role and user grants are kept per scope (role or user, channel);
+// reports, bans and each user's blocks are kept and listed; content-filter lists are updated and hold their terms
+// (a message holding one is marked blocked); media settings are kept per organisation; a deleted role is gone;
+// a deleted channel goes to the trash, from which it is restored as it was, or purged.
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
 using Google.Protobuf.WellKnownTypes;
@@ -27,6 +28,7 @@ public sealed partial class Backend
         lock (_gate)
         {
             var author = token is not null && _tokens.TryGetValue(token, out var a) ? a : throw new HubException("Not signed in.");
+            var channel = Records("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == channelId.ToString()) ?? throw new HubException("channel_not_found");
             var message = new MessageDto
             {
                 Id = Guid.NewGuid().ToString(), ChannelId = channelId.ToString(), AuthorUserId = author.UserId.ToString(),
@@ -47,8 +49,7 @@ public sealed partial class Backend
                     ByteLength = upload.ByteLength, InlineViewable = upload.ContentType?.StartsWith("image/") == true,
                 };
             // A body holding a term of an enabled content-filter list (of the channel's organisation) is marked blocked by it.
-            var owner = Records("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == message.ChannelId)?.Owner ?? author;
-            if (Ours("ContentFilterList", owner).Select(e => (ContentFilterListDto)e.Message)
+            if (Ours("ContentFilterList", channel.Owner).Select(e => (ContentFilterListDto)e.Message)
                 .FirstOrDefault(l => l.IsEnabled && _filterTerms.GetValueOrDefault(l.Id)?.Any(t => body.Contains(t.Term, StringComparison.OrdinalIgnoreCase)) == true) is { } filter)
                 (message.FilterBlocked, message.FilterListId, message.FilterListName) = (true, filter.Id, filter.Name);
             Records("Message").Add(new Stored(message, author));

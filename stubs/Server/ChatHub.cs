@@ -1,4 +1,4 @@
-// Stand-in for the VelleRex edge chat hub (SignalR, /hubs/chat): rooms are SignalR groups, sent and
+// Stand-in for the VelleRex edge chat hub (SignalR, /hubs/chat): rooms are SignalR groups, sent (to a live channel) and
 // deleted messages and voice states go to the room (or all) as ReceiveChatEvent, presence is the set of
 // connected users. Sent messages are kept (Backend.Edge: listed by ListMessages), deletes mark them deleted.
 using Microsoft.AspNetCore.SignalR;

@@ -175,6 +175,7 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
         (await EdgeAsync("deleteChannel", new { channelId })).GetProperty("deleted").GetBoolean().Should().BeTrue();
         Strings((await EdgeAsync("listChannels")).GetProperty("channels"), "id").Should().NotContain(channelId);
         Strings((await EdgeAsync("listDeletedChannels")).GetProperty("channels"), "id").Should().Contain(channelId);
+        (await backend.SendAsync("office.vellerex.edge.sendMessage", new { serverId = _serverId, channelId, body = "anyone?" })).ErrorCode.Should().Be("channel_not_found");
         var restored = (await EdgeAsync("restoreChannel", new { channelId })).GetProperty("channel");
 
         (restored.GetProperty("id").GetString(), restored.GetProperty("name").GetString(), restored.GetProperty("kind").GetString()).Should().Be((channelId, "general", "Text"));
