@@ -20,7 +20,7 @@ public sealed partial class Backend
     /// <summary>Content-filter terms by their list's id (a term record does not name its list).</summary>
     private readonly Dictionary<string, List<ContentFilterTermDto>> _filterTerms = new();
     /// <summary>Grants by organisation and scope: role id, user id, channel id.</summary>
-    private readonly Dictionary<string, List<PermissionGrantDto>> _grants = new();
+    private readonly Dictionary<string, List<PermissionGrantDto>> _permissionGrants = new();
 
     /// <summary>A message sent through the chat hub by the holder of an edge token, kept for ListMessages.</summary>
     public MessageDto KeepMessage(string? token, Guid channelId, string body, Guid? fileId, Guid? replyToMessageId)
@@ -117,11 +117,11 @@ public sealed partial class Backend
                 ((DeleteRoleResponse)reply).Deleted = Records("Role").RemoveAll(e => ((RoleDto)e.Message).Id == r.Id) > 0;
                 return true;
             case SetRoleGrantsRequest or SetUserOverridesRequest:
-                _grants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();
+                _permissionGrants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();
                 ((SetGrantsResponse)reply).Ok = true;
                 return true;
             case ListGrantsRequest:
-                ((ListGrantsResponse)reply).Grants.AddRange(_grants.GetValueOrDefault(GrantScope(request, caller)) ?? []);
+                ((ListGrantsResponse)reply).Grants.AddRange(_permissionGrants.GetValueOrDefault(GrantScope(request, caller)) ?? []);
                 return true;
             case ReportMessageRequest r:
                 var reported = Message(r.MessageId) ?? throw new RpcException(new Status(StatusCode.NotFound, "Message not found."));
