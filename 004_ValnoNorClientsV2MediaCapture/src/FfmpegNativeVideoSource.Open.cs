@@ -21,6 +21,9 @@ public sealed partial class FfmpegNativeVideoSource
         var prepareMs = ElapsedMs(totalStarted);
         if (prepared.IsError)
             return Task.FromResult(Fail(prepared.Error, prepared.DebugCode));
+        // Without the FFmpeg libraries no encoder opens: answered as the capture source answers it.
+        if (!FfmpegNativeLibrary.CaptureAvailable)
+            return Task.FromResult(Fail(MapEncoder(FfmpegNativeLibrary.AbsenceReason, 16210), 16210));
         var kind = prepared.Value.Kind;
         var target = new VideoSize(Even(request.Width), Even(request.Height));
         // A screen with a known monitor rectangle starts at its resolved size; otherwise the first

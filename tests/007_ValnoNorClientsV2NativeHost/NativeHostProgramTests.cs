@@ -110,6 +110,9 @@ public sealed class NativeHostProgramTests
         using var loopback = new ClientsV2NativeOAuthLoopback(bridge, () => null, Log);
         loopback.Start(port);
 
+        // With a display and no FFmpeg, the open reaches the encoder, which answers the libraries' absence.
+        var display = Environment.GetEnvironmentVariable("DISPLAY");
+        Environment.SetEnvironmentVariable("DISPLAY", ":0");
         var prepared = await bridge.HandleAsync(new BridgeInvokeRequest(MsgCommandsNames.MediaNativePrepare, "m", null), "photino.message");
         var token = prepared.Payload!.Value.GetProperty("token").GetString();
         prepared.Payload!.Value.GetProperty("webSocketUrl").GetString().Should().EndWith(NativeHostMediaSocket.Path);
@@ -121,8 +124,9 @@ public sealed class NativeHostProgramTests
         entered.Should().BeTrue("the first session ends and frees the publish gate");
         bridge.NativePublishGate!.Exit();
         var again = await OpenAsync(port, token);
+        Environment.SetEnvironmentVariable("DISPLAY", display);
 
-        first.Should().Contain("\"type\":\"opened\"").And.Contain("\"ok\":false");
+        first.Should().Contain("\"type\":\"opened\"").And.Contain("\"ok\":false").And.Contain("\"code\":\"BackendMissing\"");
         again.Should().Be("token rejected");
     }
 

@@ -91,7 +91,7 @@ public sealed class ClientsV2DataExplorerService
 
         // DateTime.TryParse uses the current culture, so the same string can parse differently per
         // machine; only the date part is kept.
-        return DateTime.TryParse(value.GetString(), out var parsed) ? parsed.Date : fallback;
+        return DateTime.TryParse(value.GetString(), out var parsed) ? DateTime.SpecifyKind(parsed.Date, DateTimeKind.Utc) : fallback;
     }
 
     private static BridgeInvokeResponse Ok(string correlationId, object payload)

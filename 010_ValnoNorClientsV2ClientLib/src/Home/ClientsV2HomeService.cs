@@ -81,7 +81,7 @@ public sealed class ClientsV2HomeService
         {
             // Only the date part is kept, so a time in the payload never shifts the cutoff within
             // a day; a missing or unparsable maxDate falls back to the default.
-            maxDate = parsed.Date;
+            maxDate = DateTime.SpecifyKind(parsed.Date, DateTimeKind.Utc);
         }
 
         Task<Result<List<EarningSeriesLineItem>, string>> seriesTask = _bootstrap.Server.GetExplorerEarningSeriesAsync(maxDate);
