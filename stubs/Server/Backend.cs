@@ -111,7 +111,7 @@ public sealed partial class Backend(string edgeUrl)
             meta.Accessor.SetValue(reply, Activator.CreateInstance(meta.MessageType.ClrType));
         Set(reply, "success", true);
 
-        if (SignIn(first, request, reply, caller))
+        if (SignIn(first, request, reply, caller) && !OfficeBefore(first, noun, request, reply, caller))
         {
             if (verb == Verb.Write && !billing)
                 Save(first, noun, request, reply, caller);
@@ -126,6 +126,7 @@ public sealed partial class Backend(string edgeUrl)
 
         if (!billing)
             KeepJson(method.ServiceName, verb, request, reply);
+        OfficeAfter(first, noun, name, request, reply, caller);
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
@@ -526,7 +527,7 @@ public sealed partial class Backend(string edgeUrl)
     {
         foreach (var (_, value) in Ids("", request))
         {
-            if (!Guid.TryParse(value as string, out var id) || !Files.TryGetValue(id, out var file))
+            if (value is not string named || FileKey(named) is var id && !Files.TryGetValue(id, out var file))
                 continue;
             foreach (var f in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && !IsSet(f.Accessor.GetValue(reply))))
             {

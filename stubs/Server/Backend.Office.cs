@@ -1,0 +1,380 @@
+// Stand-in rules of the office back-end that names alone do not give the generic store: Drive upload jobs end in
+// a file record (id: the job's, bytes: what the files host received), a file's bytes are its content (an xsdoc
+// document's source, edited by its text deltas), delete moves what has an is_in_trash flag to the trash (restore
+// brings it back, purge ends it), a revoke stamps revoked_at, shares live on what they share (by token),
+// Add/Bind/Unbind change a part of the named entity (a card's comments, its customer), a join makes a membership
+// of the caller, created invites get a code, a warm-up reports this stand-in's edge Ready.
+using System.Collections;
+using System.Security.Cryptography;
+using System.Text;
+using Google.Protobuf;
+using Google.Protobuf.Reflection;
+using Timestamp = Google.Protobuf.WellKnownTypes.Timestamp;
+
+namespace StandInServer;
+
+public sealed partial class Backend
+{
+    /// <summary>Upload jobs by job id: the create request and who made it.</summary>
+    private readonly Dictionary<string, (IMessage Job, Account? Owner)> _jobs = new();
+    /// <summary>Versions of documents edited by text deltas, by file id.</summary>
+    private readonly Dictionary<string, long> _versions = new();
+
+    /// <summary>Where a file's bytes are kept in Files: its Guid, else (a Drive id, 24 hex) the Guid of its MD5.</summary>
+    public static Guid FileKey(string id) => Guid.TryParse(id, out var g) ? g : new Guid(MD5.HashData(Encoding.UTF8.GetBytes(id)));
+
+    /// <summary>Calls answered here instead of by the generic store; true when answered.</summary>
+    private bool OfficeBefore(string verb, string noun, IMessage request, IMessage reply, Account? caller)
+    {
+        // Records keyed by a first {x}_id field that IdField does not know (a file request's form_id).
+        if (reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => IsStorable(f) && IdField(f.MessageType) is null && KeyField(f.MessageType) is not null
+            && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Create" + Kind(f.MessageType) + "Rpc", StringComparison.Ordinal))) is { } keyed)
+            return Keyed(verb, keyed, request, reply, caller);
+        // The entity the call names: the first of its ids that names one.
+        var entity = Ids("", request).Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => Equals(IdOf(e.Message), i.Value) && !IsContext(e.Message, request))).FirstOrDefault(e => e is not null);
+        switch (verb)
+        {
+            case "Delete" or "Restore" when entity is not null && Has(entity.Message, "is_in_trash"):
+                Find(entity.Message.Descriptor, "is_in_trash")!.Accessor.SetValue(entity.Message, verb == "Delete");
+                return true;
+            case "Revoke" when Get<string>(request, "token") is { } token:
+                foreach (var share in Shares(token))
+                    Set(share, "revoked_at", Timestamp.FromDateTime(DateTime.UtcNow));
+                return true;
+            case "Revoke" when entity is not null:
+                if (entity.Message.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => IsTimestamp(f) && N(f).StartsWith("revoked_at")) is { } stamp)
+                    stamp.Accessor.SetValue(entity.Message, Timestamp.FromDateTime(DateTime.UtcNow));
+                else
+                    _entities.Values.First(l => l.Contains(entity)).Remove(entity);
+                // A status with a revoked value shows the revocation.
+                if (Field(entity.Message, "status") is { FieldType: FieldType.Enum } status && status.EnumType.Values.FirstOrDefault(v => v.Name.EndsWith("REVOKED")) is { } revoked)
+                    status.Accessor.SetValue(entity.Message, Enum.ToObject(status.EnumType.ClrType, revoked.Number));
+                AnswerWith(reply, entity.Message);
+                return true;
+            case "Add" or "Bind" or "Unbind" when entity is not null && (Part(verb, noun, entity.Message) is not null || Bound(verb, request, entity.Message).Any()):
+                // A noun that names a repeated part of the entity (AddTasksComment: the card's comments) adds one made of the request.
+                if (Part(verb, noun, entity.Message) is { } part)
+                {
+                    var item = (IMessage)Activator.CreateInstance(part.MessageType.ClrType)!;
+                    Copy(request, item);
+                    IdField(part.MessageType)?.Accessor.SetValue(item, Guid.NewGuid().ToString());
+                    Set(item, "created_at", Timestamp.FromDateTime(DateTime.UtcNow));
+                    FillIssued(item, caller);
+                    ((IList)part.Accessor.GetValue(entity.Message)).Add(item);
+                }
+                // Bind {x}_id: the entity's {x} part is the stored {x}, converted (Unbind clears it).
+                foreach (var (bound, id) in Bound(verb, request, entity.Message))
+                    bound.Accessor.SetValue(entity.Message, verb == "Unbind" ? null : Bound(id, bound.MessageType));
+                AnswerWith(reply, entity.Message);
+                return true;
+            case "Join" when Has(reply, "membership"):
+                return Join(request, reply, caller);
+        }
+        return false;
+    }
+
+    /// <summary>Adjusts what the generic store answered.</summary>
+    private void OfficeAfter(string verb, string noun, string method, IMessage request, IMessage reply, Account? caller)
+    {
+        // A created document is named by its stem and kind (CreateXsdocFile: Notes.xsdoc).
+        if (verb == "Create" && Get<string>(request, "stem") is { } stem && Get<IMessage>(reply, "file") is { } file)
+            Update(file, f => Set(f, "name", stem + "." + FirstWord(noun).ToLowerInvariant()));
+        // A new entity's empty code (an invite's) is issued.
+        if (verb == "Create")
+            foreach (var made in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>())
+                if (Has(made, "code") && Get<string>(made, "code") is null)
+                    Update(made, m => Set(m, "code", System.Convert.ToHexString(RandomNumberGenerator.GetBytes(5))));
+        if (Get<string>(request, "job_id") is { } jobId && _jobs.ContainsKey(jobId))
+            Upload(jobId, reply);
+        else if (method.StartsWith("CreateDriveUploadJob") && Get<string>(reply, "job_id") is { } job)
+            _jobs[job] = (Clone(request), caller);
+        Shares(verb, request, reply);
+        Document(verb, request, reply);
+        Moves(verb, request, reply);
+        // Lists leave out what is in the trash (a list of the trash shows only that); one of a directory left unset lists the root.
+        foreach (var list in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.IsRepeated && IsStorable(f) && f.MessageType.File == ValnoNor.Proto.OfficeDriveModelsReflection.Descriptor))
+        {
+            var items = (IList)list.Accessor.GetValue(reply);
+            var parent = request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => N(f).EndsWith("directory_id") && Find(list.MessageType, N(f)) is not null && Get<string>(request, N(f)) is null);
+            foreach (var item in items.Cast<IMessage>().Where(i => (Find(i.Descriptor, "is_in_trash")?.Accessor.GetValue(i) is true) != method.Contains("Trash") || (parent is not null && Get<string>(i, N(parent)) is not null)).ToList())
+                items.Remove(item);
+        }
+        if (Search(method, request, reply))
+            return;
+        // A warm-up stream of the stand-in's own edge: it is up, so the first report is terminal and Ready.
+        if (Field(reply, "phase") is { FieldType: FieldType.Enum } phase && Has(reply, "is_terminal"))
+        {
+            phase.Accessor.SetValue(reply, Enum.ToObject(phase.EnumType.ClrType, phase.EnumType.Values.First(v => v.Name.EndsWith("READY")).Number));
+            Set(reply, "is_terminal", true);
+            Set(reply, "phase_id", "ready");
+            if (Field(reply, "server_status") is { FieldType: FieldType.Enum } status)
+                status.Accessor.SetValue(reply, Enum.ToObject(status.EnumType.ClrType, status.EnumType.Values.First(v => v.Name.EndsWith("RUNNING")).Number));
+        }
+    }
+
+    // ---- Drive ----
+
+    /// <summary>Once the files host holds all bytes of a job, its file record (id: the job's) exists.</summary>
+    private void Upload(string jobId, IMessage reply)
+    {
+        var (job, owner) = _jobs[jobId];
+        var total = (long)Find(job.Descriptor, "total_bytes")!.Accessor.GetValue(job);
+        var received = Files.TryGetValue(FileKey(jobId), out var bytes) ? bytes.Bytes.LongLength : 0;
+        Set(reply, "state", received >= total ? "completed" : "uploading");
+        Set(reply, "status", received >= total ? "completed" : "uploading");
+        foreach (var f in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.Int64 && (N(f).Contains("bytes"))))
+            f.Accessor.SetValue(reply, N(f).StartsWith("total") ? total : received);
+        if (received < total)
+            return;
+        Set(reply, "file_id", jobId);
+        if (DriveFiles.Any(e => Equals(IdOf(e.Message), jobId)))
+            return;
+        var file = new ValnoNor.Proto.DriveFileMessage { Id = jobId, Name = Get<string>(job, "file_name") ?? "", ContentType = Get<string>(job, "content_type") ?? bytes.ContentType ?? "", SizeBytes = received, StoredSizeBytes = received, Indexed = true, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
+        file.DirectoryId = Get<string>(job, "directory_id") ?? Directory((IList<string>)Find(job.Descriptor, "directory_path")!.Accessor.GetValue(job), owner);
+        if (Get<string>(job, "tasks_card_id") is { } card && _entities.GetValueOrDefault("TasksCard")?.FirstOrDefault(e => Equals(IdOf(e.Message), card)) is { } attached)
+            ((IList<string>)Find(attached.Message.Descriptor, "attachment_file_ids")!.Accessor.GetValue(attached.Message)).Add(jobId);
+        else
+            Kept("DriveFile").Add(new Stored(file, owner));
+    }
+
+    private List<Stored> DriveFiles => Kept("DriveFile");
+
+    private List<Stored> Kept(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
+
+    /// <summary>The id of the directory a path names from the root, made where missing; the root is empty.</summary>
+    private string Directory(IList<string> path, Account? owner)
+    {
+        var parent = "";
+        foreach (var name in path.Where(n => n.Length > 0))
+        {
+            var dir = Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Name == name && (d.ParentDirectoryId ?? "") == parent);
+            if (dir is null)
+            {
+                dir = new ValnoNor.Proto.DriveDirectoryMessage { Id = NewId(ValnoNor.Proto.DriveDirectoryMessage.Descriptor), Name = name, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
+                if (parent.Length > 0)
+                    dir.ParentDirectoryId = parent;
+                Kept("DriveDirectory").Add(new Stored(dir, owner));
+            }
+            parent = dir.Id;
+        }
+        return parent;
+    }
+
+    /// <summary>MoveDriveFile (to a path, maybe renamed) and MoveDriveItems (files and directories into one directory).</summary>
+    private void Moves(string verb, IMessage request, IMessage reply)
+    {
+        if (verb != "Move")
+            return;
+        var destination = Get<string>(request, "destination_directory_id")
+            ?? (Find(request.Descriptor, "destination_directory_path") is { } path ? Directory((IList<string>)path.Accessor.GetValue(request), null) : "");
+        var files = Get<string>(request, "file_id") is { } one ? [one] : Find(request.Descriptor, "file_ids") is { } many ? ((IList<string>)many.Accessor.GetValue(request)).ToList() : [];
+        var dirs = Find(request.Descriptor, "directory_ids") is { } d ? ((IList<string>)d.Accessor.GetValue(request)).ToList() : [];
+        var results = Find(reply.Descriptor, "results");
+        foreach (var (id, directory) in files.Select(f => (f, false)).Concat(dirs.Select(x => (x, true))))
+        {
+            var item = Kept(directory ? "DriveDirectory" : "DriveFile").FirstOrDefault(e => Equals(IdOf(e.Message), id))?.Message;
+            if (item is not null)
+            {
+                Set(item, directory ? "parent_directory_id" : "directory_id", destination);
+                if (destination.Length == 0)
+                    Find(item.Descriptor, directory ? "parent_directory_id" : "directory_id")!.Accessor.Clear(item);
+                Set(item, "name", Get<string>(request, "new_file_name") ?? Get<string>(item, "name"));
+            }
+            if (results is null)
+                continue;
+            var result = new ValnoNor.Proto.DriveMoveItemResultMessage { ItemId = id, FinalName = item is null ? "" : Get<string>(item, "name") ?? "", Kind = directory ? ValnoNor.Proto.DriveItemKindMessage.Directory : ValnoNor.Proto.DriveItemKindMessage.File, Status = item is null ? ValnoNor.Proto.DriveMoveItemStatusMessage.Failed : ValnoNor.Proto.DriveMoveItemStatusMessage.Moved };
+            ((IList)results.Accessor.GetValue(reply)).Add(result);
+        }
+        if (results is not null)
+        {
+            var failed = ((IList<ValnoNor.Proto.DriveMoveItemResultMessage>)results.Accessor.GetValue(reply)).Count(r => r.Status != ValnoNor.Proto.DriveMoveItemStatusMessage.Moved);
+            Find(reply.Descriptor, "moved_count")?.Accessor.SetValue(reply, files.Count + dirs.Count - failed);
+            Find(reply.Descriptor, "failed_count")?.Accessor.SetValue(reply, failed);
+        }
+    }
+
+    /// <summary>SearchDriveFiles: the live files whose name holds the query, by their directory.</summary>
+    private bool Search(string method, IMessage request, IMessage reply)
+    {
+        if (!method.StartsWith("SearchDriveFiles") || reply is not ValnoNor.Proto.DriveSearchFilesResponse found)
+            return false;
+        var query = Get<string>(request, "query") ?? "";
+        foreach (var group in DriveFiles.Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => !f.IsInTrash && f.Name.Contains(query, StringComparison.OrdinalIgnoreCase)).GroupBy(f => f.DirectoryId ?? ""))
+        {
+            var dir = Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Id == group.Key);
+            var folder = new ValnoNor.Proto.DriveSearchFolderMessage { FolderId = group.Key, DisplayName = dir?.Name ?? "", RelativePath = dir?.Name ?? "", IsRoot = dir is null };
+            folder.Files.AddRange(group.Select(f => f.Clone()));
+            found.Folders.Add(folder);
+        }
+        return true;
+    }
+
+    /// <summary>The shares kept on files and directories under a token.</summary>
+    private IEnumerable<IMessage> Shares(string token) =>
+        Kept("DriveFile").Concat(Kept("DriveDirectory")).SelectMany(e => ((IList)Find(e.Message.Descriptor, "shares")!.Accessor.GetValue(e.Message)).Cast<IMessage>()).Where(s => Get<string>(s, "token") == token);
+
+    /// <summary>A share is kept on what it shares (target_id); a list of shares is the target's; a token resolves to its target.</summary>
+    private void Shares(string verb, IMessage request, IMessage reply)
+    {
+        var target = Get<string>(request, "target_id") is { } targetId ? Kept("DriveFile").Concat(Kept("DriveDirectory")).FirstOrDefault(e => Equals(IdOf(e.Message), targetId))?.Message : null;
+        if (verb == "Create" && target is not null && Get<IMessage>(reply, "share") is { } made)
+            ((IList)Find(target.Descriptor, "shares")!.Accessor.GetValue(target)).Add(Clone(made));
+        else if (verb == "List" && target is not null && Find(reply.Descriptor, "shares") is { IsRepeated: true } listed)
+        {
+            var items = (IList)listed.Accessor.GetValue(reply);
+            items.Clear();
+            foreach (var share in (IList)Find(target.Descriptor, "shares")!.Accessor.GetValue(target))
+                items.Add(Clone((IMessage)share));
+        }
+        else if (verb == "Resolve" && Get<string>(request, "token") is { } token)
+        {
+            var owner = Kept("DriveFile").Concat(Kept("DriveDirectory")).FirstOrDefault(e => ((IList)Find(e.Message.Descriptor, "shares")!.Accessor.GetValue(e.Message)).Cast<IMessage>().Any(s => Get<string>(s, "token") == token))?.Message;
+            if (reply is not ValnoNor.Proto.DriveResolvedShareResponse resolved)
+                return;
+            resolved.File = owner as ValnoNor.Proto.DriveFileMessage;
+            resolved.Directory = owner as ValnoNor.Proto.DriveDirectoryMessage;
+            resolved.Share = Shares(token).FirstOrDefault() as ValnoNor.Proto.DriveShareMessage;
+            if (owner is null || resolved.Share.RevokedAt is not null)
+            {
+                SetStatus(reply, "NOTFOUND", "Not found.");
+                return;
+            }
+            resolved.TargetKind = owner is ValnoNor.Proto.DriveDirectoryMessage ? ValnoNor.Proto.DriveShareTargetKindMessage.Directory : ValnoNor.Proto.DriveShareTargetKindMessage.File;
+            if (resolved.Directory is { } dir)
+            {
+                resolved.ChildFiles.AddRange(DriveFiles.Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => f.DirectoryId == dir.Id && !f.IsInTrash).Select(f => f.Clone()));
+                resolved.ChildDirectories.AddRange(Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).Where(d => d.ParentDirectoryId == dir.Id).Select(d => d.Clone()));
+            }
+            else
+                resolved.DownloadUrl = resolved.PreviewUrl = $"{edgeUrl}/api/files/{FileKey(resolved.File!.Id)}";
+        }
+    }
+
+    // ---- documents edited by text deltas (xsdoc) ----
+
+    /// <summary>A document's source is its file's bytes: ops apply to it, a read answers it with its version and hash.</summary>
+    private void Document(string verb, IMessage request, IMessage reply)
+    {
+        if (Get<string>(request, "file_id") is not { } fileId || !Has(reply, "source_sha256"))
+            return;
+        var source = Files.TryGetValue(FileKey(fileId), out var kept) ? Encoding.UTF8.GetString(kept.Bytes) : "";
+        var version = _versions.GetValueOrDefault(fileId);
+        if (verb == "Apply" && Find(request.Descriptor, "ops") is { IsRepeated: true } ops)
+        {
+            foreach (IMessage op in (IList)ops.Accessor.GetValue(request))
+            {
+                var (from, to) = ((int)Find(op.Descriptor, "from")!.Accessor.GetValue(op), (int)Find(op.Descriptor, "to")!.Accessor.GetValue(op));
+                if (from < 0 || to < from || to > source.Length)
+                {
+                    SetStatus(reply, "FAIL", "The edit range is outside the document.");
+                    return;
+                }
+                source = source[..from] + (Get<string>(op, "insert") ?? "") + source[to..];
+            }
+            Files[FileKey(fileId)] = ("text/plain", Encoding.UTF8.GetBytes(source));
+            _versions[fileId] = ++version;
+            if (DriveFiles.FirstOrDefault(e => Equals(IdOf(e.Message), fileId))?.Message is ValnoNor.Proto.DriveFileMessage file)
+                file.SizeBytes = file.StoredSizeBytes = Encoding.UTF8.GetByteCount(source);
+        }
+        Set(reply, "source", source);
+        Set(reply, "source_sha256", System.Convert.ToHexStringLower(SHA256.HashData(Encoding.UTF8.GetBytes(source))));
+        if (Field(reply, "version") is { FieldType: FieldType.Int64 } v)
+            v.Accessor.SetValue(reply, version);
+    }
+
+    // ---- parts, keyed records, memberships ----
+
+    private static FieldDescriptor? Part(string verb, string noun, IMessage entity) => verb != "Add" ? null :
+        entity.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.IsRepeated && IsStorable(f) && noun.EndsWith(Kind(f.MessageType)[LastWordAt(Kind(f.MessageType))..], StringComparison.Ordinal));
+
+    /// <summary>The entity's parts that a Bind/Unbind names by the request's {x}_id (customer_id: the card's customer), with the id sent.</summary>
+    private static List<(FieldDescriptor Part, string Id)> Bound(string verb, IMessage request, IMessage entity) => verb is not ("Bind" or "Unbind") ? [] :
+        request.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && N(f).EndsWith("_id") && Field(entity, N(f)[..^3]) is { FieldType: FieldType.Message })
+            .Select(f => (Field(entity, N(f)[..^3])!, Get<string>(request, N(f)) ?? "")).ToList();
+
+    private static FieldDescriptor? KeyField(MessageDescriptor type) => type.Fields.InDeclarationOrder()[0] is { IsRepeated: false } f && IsString(f) && N(f).EndsWith("_id") ? f : null;
+
+    private bool Keyed(string verb, FieldDescriptor field, IMessage request, IMessage reply, Account? caller)
+    {
+        var key = KeyField(field.MessageType)!;
+        var list = Kept(Kind(field.MessageType));
+        var named = list.FirstOrDefault(e => Get<string>(request, N(key)) is { } id && Get<string>(e.Message, N(key)) == id && (e.Owner?.OrgId == caller?.OrgId));
+        if (verb == "Create")
+        {
+            var made = (IMessage)Activator.CreateInstance(field.MessageType.ClrType)!;
+            Copy(request, made);
+            key.Accessor.SetValue(made, NewId(field.MessageType));
+            Set(made, "created_at", Timestamp.FromDateTime(DateTime.UtcNow));
+            Set(made, "updated_at", Timestamp.FromDateTime(DateTime.UtcNow));
+            FillIssued(made, caller);
+            list.Add(named = new Stored(made, caller));
+        }
+        else if (verb == "Revoke" && named is not null && Field(named.Message, "status") is { FieldType: FieldType.Enum } status && status.EnumType.Values.FirstOrDefault(v => v.Name.EndsWith("REVOKED")) is { } revoked)
+            status.Accessor.SetValue(named.Message, Enum.ToObject(status.EnumType.ClrType, revoked.Number));
+        if (field.IsRepeated)
+            foreach (var e in list.Where(e => e.Owner?.OrgId == caller?.OrgId))
+                ((IList)field.Accessor.GetValue(reply)).Add(Clone(e.Message));
+        else if (named is not null)
+            field.Accessor.SetValue(reply, Clone(named.Message));
+        else
+            SetStatus(reply, "NOTFOUND", "Not found.");
+        return true;
+    }
+
+    /// <summary>The stored record an id names, as the part type (a customer as a card's customer snapshot, its id as customer_id).</summary>
+    private IMessage Bound(string id, MessageDescriptor type)
+    {
+        var record = _entities.Values.SelectMany(l => l).FirstOrDefault(e => Equals(IdOf(e.Message), id))?.Message;
+        var part = record is null ? (IMessage)Activator.CreateInstance(type.ClrType)! : Convert(record, type);
+        if (IdField(type) is { } idField)
+            idField.Accessor.SetValue(part, id);
+        return part;
+    }
+
+    /// <summary>Joining (by an invite's code, or a browsable server by id) makes the caller a member of the server.</summary>
+    private bool Join(IMessage request, IMessage reply, Account? caller)
+    {
+        var code = Get<string>(request, "code");
+        var invite = code is null ? null : Kept("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
+        var serverId = invite?.ServerId ?? Get<string>(request, "server_id");
+        var server = Kept("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == serverId);
+        if (server is null || (invite is null && !(server.IsBrowsable && server.AllowPublicJoin)) || (invite is not null && !Usable(invite)))
+        {
+            SetStatus(reply, "NOTFOUND", "Not found.");
+            return true;
+        }
+        var membership = new ValnoNor.Proto.VelleRexMembershipMessage { Id = Guid.NewGuid().ToString(), OrgId = server.OrgId, ServerId = server.Id, Role = ValnoNor.Proto.VelleRexMembershipRoleMessage.VellerexMembershipRoleMember, Source = invite is null ? ValnoNor.Proto.VelleRexMembershipSourceMessage.VellerexMembershipSourcePublicJoin : ValnoNor.Proto.VelleRexMembershipSourceMessage.VellerexMembershipSourceInvite, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), Server = server.Clone() };
+        FillIssued(membership, caller);
+        Kept("VelleRexMembership").Add(new Stored(membership, caller));
+        if (invite is not null)
+            invite.UseCount++;
+        Set(reply, "membership", membership.Clone());
+        return true;
+    }
+
+    private static bool Usable(ValnoNor.Proto.VelleRexInviteMessage invite) =>
+        invite.RevokedAtUtc is null && (invite.ExpiresAtUtc is null || invite.ExpiresAtUtc.ToDateTime() > DateTime.UtcNow) && (invite.MaxUses == 0 || invite.UseCount < invite.MaxUses);
+
+    // ---- helpers ----
+
+    /// <summary>The request's namespace (or org) only scopes the call; it is not the entity the call names.</summary>
+    private static bool IsContext(IMessage entity, IMessage request) =>
+        request.Descriptor.Fields.InDeclarationOrder().Any(f => N(f) is "namespace_id" or "org_id" && Equals(f.Accessor.GetValue(request), IdOf(entity)));
+
+    /// <summary>Sets the reply's field of the entity's type to a copy of it.</summary>
+    private static void AnswerWith(IMessage reply, IMessage entity)
+    {
+        if (reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => !f.IsRepeated && f.FieldType == FieldType.Message && f.MessageType == entity.Descriptor) is { } field)
+            field.Accessor.SetValue(reply, Clone(entity));
+    }
+
+    /// <summary>Changes a replied entity and the stored one of the same id alike.</summary>
+    private void Update(IMessage replied, Action<IMessage> change)
+    {
+        change(replied);
+        if (_entities.GetValueOrDefault(Kind(replied.Descriptor))?.FirstOrDefault(e => Equals(IdOf(e.Message), IdOf(replied))) is { } stored)
+            change(stored.Message);
+    }
+
+    private static int LastWordAt(string name) => Math.Max(0, name.LastIndexOf(name.LastOrDefault(char.IsUpper)));
+}
