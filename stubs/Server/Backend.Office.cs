@@ -31,7 +31,7 @@ public sealed partial class Backend
             && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Create" + Kind(f.MessageType) + "Rpc", StringComparison.Ordinal))) is { } keyed)
             return Keyed(verb, keyed, request, reply, caller);
         // The entity the call names: the first of its ids that names one.
-        var entity = Ids("", request).Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => Equals(IdOf(e.Message), i.Value) && !IsContext(e.Message, request))).FirstOrDefault(e => e is not null);
+        var entity = Ids("", request).Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => Equals(IdOf(e.Message) ?? (KeyField(e.Message.Descriptor) is { } k ? k.Accessor.GetValue(e.Message) : null), i.Value) && !IsContext(e.Message, request))).FirstOrDefault(e => e is not null);
         switch (verb)
         {
             case "Delete" or "Restore" when entity is not null && Has(entity.Message, "is_in_trash"):
@@ -44,9 +44,9 @@ public sealed partial class Backend
             case "Revoke" when entity is not null:
                 if (entity.Message.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => IsTimestamp(f) && N(f).StartsWith("revoked_at")) is { } stamp)
                     stamp.Accessor.SetValue(entity.Message, Timestamp.FromDateTime(DateTime.UtcNow));
-                else
+                else if (IdField(entity.Message.Descriptor) is not null)
                     _entities.Values.First(l => l.Contains(entity)).Remove(entity);
-                // A status with a revoked value shows the revocation.
+                // A status with a revoked value shows the revocation (kept on a keyed record, a file request's).
                 if (Field(entity.Message, "status") is { FieldType: FieldType.Enum } status && status.EnumType.Values.FirstOrDefault(v => v.Name.EndsWith("REVOKED")) is { } revoked)
                     status.Accessor.SetValue(entity.Message, Enum.ToObject(status.EnumType.ClrType, revoked.Number));
                 AnswerWith(reply, entity.Message);
@@ -304,6 +304,14 @@ public sealed partial class Backend
             var made = (IMessage)Activator.CreateInstance(field.MessageType.ClrType)!;
             Copy(request, made);
             key.Accessor.SetValue(made, NewId(field.MessageType));
+            // Parts sent as their create type (fields: DriveFileRequestFieldCreate) are kept as the entity's, each with its own id.
+            foreach (var part in field.MessageType.Fields.InDeclarationOrder().Where(f => f.IsRepeated && IsStorable(f) && Find(request.Descriptor, N(f)) is { IsRepeated: true, FieldType: FieldType.Message }))
+                foreach (IMessage sent in (IList)Find(request.Descriptor, N(part))!.Accessor.GetValue(request))
+                {
+                    var item = Convert(sent, part.MessageType);
+                    KeyField(part.MessageType)?.Accessor.SetValue(item, Guid.NewGuid().ToString());
+                    ((IList)part.Accessor.GetValue(made)).Add(item);
+                }
             Set(made, "created_at", Timestamp.FromDateTime(DateTime.UtcNow));
             Set(made, "updated_at", Timestamp.FromDateTime(DateTime.UtcNow));
             FillIssued(made, caller);
