@@ -51,7 +51,7 @@ public sealed partial class Backend
                     status.Accessor.SetValue(entity.Message, Enum.ToObject(status.EnumType.ClrType, revoked.Number));
                 AnswerWith(reply, entity.Message);
                 return true;
-            case "Add" or "Bind" or "Unbind" when entity is not null && (Part(verb, noun, entity.Message) is not null || Bound(verb, request, entity.Message).Any()):
+            case "Add" or "Bind" or "Unbind" when entity is not null && (Part(verb, noun, entity.Message) is not null || Bound(verb, noun, request, entity.Message).Any()):
                 // A noun that names a repeated part of the entity (AddTasksComment: the card's comments) adds one made of the request.
                 if (Part(verb, noun, entity.Message) is { } part)
                 {
@@ -63,12 +63,18 @@ public sealed partial class Backend
                     ((IList)part.Accessor.GetValue(entity.Message)).Add(item);
                 }
                 // Bind {x}_id: the entity's {x} part is the stored {x}, converted (Unbind clears it).
-                foreach (var (bound, id) in Bound(verb, request, entity.Message))
+                foreach (var (bound, id) in Bound(verb, noun, request, entity.Message))
                     bound.Accessor.SetValue(entity.Message, verb == "Unbind" ? null : Bound(id, bound.MessageType));
                 AnswerWith(reply, entity.Message);
                 return true;
             case "Join" when Has(reply, "membership"):
                 return Join(request, reply, caller);
+            case "Preview" when Get<string>(request, "code") is { } code:
+                var invite = Kept("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
+                var server = Kept("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == invite?.ServerId);
+                Set(reply, "can_join", invite is not null && server is not null && Usable(invite));
+                Set(reply, "server_display_name", server?.Name);
+                return true;
         }
         return false;
     }
@@ -82,8 +88,8 @@ public sealed partial class Backend
         // A new entity's empty code (an invite's) is issued.
         if (verb == "Create")
             foreach (var made in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>())
-                if (Has(made, "code") && Get<string>(made, "code") is null)
-                    Update(made, m => Set(m, "code", System.Convert.ToHexString(RandomNumberGenerator.GetBytes(5))));
+                if (Has(made, "code") && Get<string>(made, "code") is null && System.Convert.ToHexString(RandomNumberGenerator.GetBytes(5)) is var code)
+                    Update(made, m => Set(m, "code", code));
         if (Get<string>(request, "job_id") is { } jobId && _jobs.ContainsKey(jobId))
             Upload(jobId, reply);
         else if (method.StartsWith("CreateDriveUploadJob") && Get<string>(reply, "job_id") is { } job)
@@ -288,8 +294,8 @@ public sealed partial class Backend
         entity.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.IsRepeated && IsStorable(f) && noun.EndsWith(Kind(f.MessageType)[LastWordAt(Kind(f.MessageType))..], StringComparison.Ordinal));
 
     /// <summary>The entity's parts that a Bind/Unbind names by the request's {x}_id (customer_id: the card's customer), with the id sent.</summary>
-    private static List<(FieldDescriptor Part, string Id)> Bound(string verb, IMessage request, IMessage entity) => verb is not ("Bind" or "Unbind") ? [] :
-        request.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && N(f).EndsWith("_id") && Field(entity, N(f)[..^3]) is { FieldType: FieldType.Message })
+    private static List<(FieldDescriptor Part, string Id)> Bound(string verb, string noun, IMessage request, IMessage entity) =>
+        verb == "Unbind" ? Field(entity, LastWord(noun)) is { FieldType: FieldType.Message } part ? [(part, "")] : [] : verb != "Bind" ? [] : request.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && N(f).EndsWith("_id") && Field(entity, N(f)[..^3]) is { FieldType: FieldType.Message })
             .Select(f => (Field(entity, N(f)[..^3])!, Get<string>(request, N(f)) ?? "")).ToList();
 
     private static FieldDescriptor? KeyField(MessageDescriptor type) => type.Fields.InDeclarationOrder()[0] is { IsRepeated: false } f && IsString(f) && N(f).EndsWith("_id") ? f : null;
@@ -334,7 +340,7 @@ public sealed partial class Backend
     {
         var record = _entities.Values.SelectMany(l => l).FirstOrDefault(e => Equals(IdOf(e.Message), id))?.Message;
         var part = record is null ? (IMessage)Activator.CreateInstance(type.ClrType)! : Convert(record, type);
-        if (IdField(type) is { } idField)
+        if ((IdField(type) ?? KeyField(type)) is { } idField)
             idField.Accessor.SetValue(part, id);
         return part;
     }

@@ -677,7 +677,8 @@ public sealed partial class Backend(string edgeUrl)
 
     private static string Kind(MessageDescriptor type)
     {
-        var name = type.Name;
+        // The C# name: the call names (PurgeVelleRexServer) use it, the descriptors carry other names.
+        var name = type.ClrType.Name;
         foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite" })
             if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
                 name = name[..^suffix.Length];
