@@ -678,7 +678,7 @@ public sealed partial class Backend(string edgeUrl)
     private static string Kind(MessageDescriptor type)
     {
         // The C# name: the call names (PurgeVelleRexServer) use it, the descriptors carry other names.
-        var name = type.ClrType.Name;
+        var name = type.ClrType?.Name ?? type.Name;
         foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite" })
             if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
                 name = name[..^suffix.Length];
