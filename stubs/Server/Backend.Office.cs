@@ -67,6 +67,18 @@ public sealed partial class Backend
                     bound.Accessor.SetValue(entity.Message, verb == "Unbind" ? null : Bound(id, bound.MessageType));
                 AnswerWith(reply, entity.Message);
                 return true;
+            // Bytes uploaded to an entity with file ids (a card's attachments) are kept as a file of a Drive id, listed there.
+            case "Upload" when entity is not null && FileIds(entity.Message) is { } ids && request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.Bytes) is { } data:
+                var file = new ValnoNor.Proto.DriveFileMessage { Id = NewId(ValnoNor.Proto.DriveFileMessage.Descriptor), Name = Get<string>(request, "file_name") ?? "", ContentType = Get<string>(request, "content_type") ?? "" };
+                file.SizeBytes = file.StoredSizeBytes = ((ByteString)data.Accessor.GetValue(request)).Length;
+                Files[FileKey(file.Id)] = (file.ContentType, ((ByteString)data.Accessor.GetValue(request)).ToByteArray());
+                Kept(noun).Add(new Stored(file, caller));
+                ids.Add(file.Id);
+                AnswerWith(reply, entity.Message);
+                return true;
+            case "Delete" when entity is not null && FileIds(entity.Message) is { } ids && Get<string>(request, "file_id") is { } id && ids.Remove(id):
+                AnswerWith(reply, entity.Message);
+                return true;
             case "Join" when Has(reply, "membership"):
                 return Join(request, reply, caller);
             case "Preview" when Get<string>(request, "code") is { } code:
@@ -78,6 +90,9 @@ public sealed partial class Backend
         }
         return false;
     }
+
+    private static IList<string>? FileIds(IMessage entity) =>
+        entity.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.IsRepeated && f.FieldType == FieldType.String && N(f).EndsWith("file_ids"))?.Accessor.GetValue(entity) as IList<string>;
 
     /// <summary>Adjusts what the generic store answered.</summary>
     private void OfficeAfter(string verb, string noun, string method, IMessage request, IMessage reply, Account? caller)
@@ -94,6 +109,12 @@ public sealed partial class Backend
             Upload(jobId, reply);
         else if (method.StartsWith("CreateDriveUploadJob") && Get<string>(reply, "job_id") is { } job)
             _jobs[job] = (Clone(request), caller);
+        // A read of an uploaded file names it and its type (a card's attachment).
+        if (Get<string>(request, "file_id") is { } fileId && _entities.Values.SelectMany(l => l).FirstOrDefault(e => e.Message is ValnoNor.Proto.DriveFileMessage f && f.Id == fileId)?.Message is ValnoNor.Proto.DriveFileMessage named)
+        {
+            Set(reply, "file_name", named.Name);
+            Set(reply, "content_type", named.ContentType);
+        }
         Shares(verb, request, reply);
         Document(verb, request, reply);
         Moves(verb, request, reply);
@@ -137,10 +158,11 @@ public sealed partial class Backend
             return;
         var file = new ValnoNor.Proto.DriveFileMessage { Id = jobId, Name = Get<string>(job, "file_name") ?? "", ContentType = Get<string>(job, "content_type") ?? bytes.ContentType ?? "", SizeBytes = received, StoredSizeBytes = received, Indexed = true, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
         file.DirectoryId = Get<string>(job, "directory_id") ?? Directory((IList<string>)Find(job.Descriptor, "directory_path")!.Accessor.GetValue(job), owner);
-        if (Get<string>(job, "tasks_card_id") is { } card && _entities.GetValueOrDefault("TasksCard")?.FirstOrDefault(e => Equals(IdOf(e.Message), card)) is { } attached)
-            ((IList<string>)Find(attached.Message.Descriptor, "attachment_file_ids")!.Accessor.GetValue(attached.Message)).Add(jobId);
-        else
-            Kept("DriveFile").Add(new Stored(file, owner));
+        // A job for a card makes one of its attachments instead.
+        var card = Get<string>(job, "tasks_card_id") is { } cardId ? Kept("TasksCard").FirstOrDefault(e => Equals(IdOf(e.Message), cardId)) : null;
+        if (card is not null)
+            FileIds(card.Message)!.Add(jobId);
+        Kept(card is null ? "DriveFile" : "TasksAttachment").Add(new Stored(file, owner));
     }
 
     private List<Stored> DriveFiles => Kept("DriveFile");
