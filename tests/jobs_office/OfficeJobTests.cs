@@ -50,6 +50,26 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
+    public async Task Job30_Drive_upload_ends_in_a_file_that_serves_its_bytes_and_goes_to_the_trash_and_back()
+    {
+        await backend.SignInAsync();
+        OfficeConfigurationProvider.SetOfficeNativeHttpBaseUrl(backend.Server.OfficeHttpUrl);
+        var directoryId = (await SendOkAsync("office.drive.createDirectory", new { name = "Inbox" })).GetProperty("directory").GetProperty("id").GetString();
+
+        await SendOkAsync("office.drive.uploadFile.begin", new { uploadId = "u2", fileName = "note.txt", totalBytes = 4, directoryId });
+        var fileId = (await SendOkAsync("office.drive.uploadFile.chunk", new { uploadId = "u2", offset = 0, chunkBase64 = Convert.ToBase64String("note"u8) })).GetProperty("file").GetProperty("id").GetString();
+
+        (await SendOkAsync("office.drive.listFiles", new { directoryId })).GetProperty("files").EnumerateArray().Select(f => f.GetProperty("name").GetString()).Should().Equal("note.txt");
+        var url = (await SendOkAsync("office.drive.downloadUrl", new { fileId })).GetProperty("url").GetString();
+        using (var http = new HttpClient())
+            (await http.GetStringAsync(url)).Should().Be("note");
+        await SendOkAsync("office.drive.deleteFile", new { fileId });
+        (await SendOkAsync("office.drive.listTrashedFiles")).GetProperty("files").EnumerateArray().Select(f => f.GetProperty("id").GetString()).Should().Contain(fileId);
+        await SendOkAsync("office.drive.restoreFile", new { fileId });
+        (await SendOkAsync("office.drive.getFile", new { fileId })).GetProperty("file").GetProperty("isInTrash").GetBoolean().Should().BeFalse();
+    }
+
+    [Fact]
     public async Task Job31_Xsdoc_document_created_opens_from_the_drive()
     {
         await backend.SignInAsync();
@@ -67,6 +87,13 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         applied.GetProperty("valid").GetBoolean().Should().BeTrue();
         (await SendOkAsync("office.drive.xsdoc.flush", new { fileId })).GetProperty("status").GetString().Should().Be("saved");
         (await SendOkAsync("office.drive.xsdoc.release", new { fileId })).GetProperty("unsavedChanges").GetBoolean().Should().BeFalse();
+
+        // The saved edits persist: a reopen and the text export carry them.
+        (await SendOkAsync("office.drive.xsdoc.open", new { fileId })).GetProperty("source").GetString().Should().Contain("\\xsempty");
+        await SendOkAsync("office.drive.xsdoc.open", new { fileId, mode = "write" });
+        await SendOkAsync("office.drive.xsdoc.applySource", new { fileId, source = "% !xsdoc v1\n\\begin{xssection}\nHello\n\\end{xssection}\n" });
+        await SendOkAsync("office.drive.xsdoc.flush", new { fileId });
+        (await SendOkAsync("office.drive.xsdoc.exportText", new { fileId })).GetProperty("text").GetString().Should().Contain("Hello");
     }
 
     [Fact]
@@ -80,6 +107,24 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
 
         cards.GetProperty("cards").EnumerateArray().Select(c => c.GetProperty("cardId").GetString())
             .Should().Equal(card.GetProperty("card").GetProperty("cardId").GetString());
+    }
+
+    [Fact]
+    public async Task Job32_Tasks_card_keeps_its_comments_and_bound_customer()
+    {
+        await backend.SignInAsync();
+        var boardId = (await SendOkAsync("office.tasks.createBoard", new { name = "Support" })).GetProperty("board").GetProperty("boardId").GetString();
+        var cardId = (await SendOkAsync("office.tasks.createCard", new { boardId, columnId = "todo", title = "Call back", body = "Asked for a quote" })).GetProperty("card").GetProperty("cardId").GetString();
+        var customerId = (await SendOkAsync("customers.save", new { firstName = "Ana", lastName = "Lind" })).GetProperty("customer").GetProperty("id").GetString();
+
+        await SendOkAsync("office.tasks.addComment", new { cardId, body = "Called, no answer" });
+        await SendOkAsync("office.tasks.bindCustomer", new { cardId, customerId });
+        var card = (await SendOkAsync("office.tasks.getCard", new { cardId })).GetProperty("card");
+
+        card.GetProperty("body").GetString().Should().Be("Asked for a quote");
+        card.GetProperty("comments").EnumerateArray().Select(c => c.GetProperty("body").GetString()).Should().Equal("Called, no answer");
+        card.GetProperty("customer").GetProperty("customerId").GetString().Should().Be(customerId);
+        card.GetProperty("customer").GetProperty("displayName").GetString().Should().Be("Ana Lind");
     }
 
     [Fact]
@@ -98,6 +143,8 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         var connection = (await SendOkAsync("office.bookings.connections.oauth.complete", new { provider = "google", code = "c", state = "s" })).GetProperty("connection");
         (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().Select(c => c.GetProperty("connectionId").GetString())
             .Should().Equal(connection.GetProperty("connectionId").GetString());
+        await SendOkAsync("office.bookings.connections.revoke", new { connectionId = connection.GetProperty("connectionId").GetString() });
+        (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().Should().BeEmpty();
     }
 
     [Fact]
@@ -108,6 +155,19 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         var list = await SendOkAsync("office.vellerex.listServers");
 
         list.GetProperty("servers").EnumerateArray().Select(s => s.GetProperty("id").GetString()).Should().Contain(serverId);
+    }
+
+    [Fact]
+    public async Task Job34_VelleRex_invite_code_joins_and_a_deleted_server_is_gone()
+    {
+        var serverId = await CreateServerAsync();
+
+        var code = (await SendOkAsync("office.vellerex.createInvite", new { serverId, maxUses = 2 })).GetProperty("invite").GetProperty("code").GetString();
+        (await SendOkAsync("office.vellerex.previewInvite", new { code })).GetProperty("serverDisplayName").GetString().Should().Be("Team");
+        (await SendOkAsync("office.vellerex.joinByInvite", new { code })).GetProperty("membership").GetProperty("serverId").GetString().Should().Be(serverId);
+        await SendOkAsync("office.vellerex.deleteServer", new { serverId, confirmName = "Team" });
+
+        (await backend.SendAsync("office.vellerex.getServer", new { serverId })).Ok.Should().BeFalse();
     }
 
     [Fact]
