@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
+using Grpc.Core;
 using Timestamp = Google.Protobuf.WellKnownTypes.Timestamp;
 
 namespace StandInServer;
@@ -24,8 +25,10 @@ public sealed partial class Backend
     public static Guid FileKey(string id) => Guid.TryParse(id, out var g) ? g : new Guid(MD5.HashData(Encoding.UTF8.GetBytes(id)));
 
     /// <summary>Calls answered here instead of by the generic store; true when answered.</summary>
-    private bool OfficeBefore(string verb, string noun, IMessage request, IMessage reply, Account? caller)
+    private bool OfficeBefore(IMethod call, string verb, string noun, IMessage request, IMessage reply, Account? caller)
     {
+        if (!IsOffice(call))
+            return false;
         // Records keyed by a first {x}_id field that IdField does not know (a file request's form_id).
         if (reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => IsStorable(f) && IdField(f.MessageType) is null && KeyField(f.MessageType) is not null
             && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Create" + Kind(f.MessageType) + "Rpc", StringComparison.Ordinal))) is { } keyed)
@@ -95,8 +98,11 @@ public sealed partial class Backend
         entity.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.IsRepeated && f.FieldType == FieldType.String && N(f).EndsWith("file_ids"))?.Accessor.GetValue(entity) as IList<string>;
 
     /// <summary>Adjusts what the generic store answered.</summary>
-    private void OfficeAfter(string verb, string noun, string method, IMessage request, IMessage reply, Account? caller)
+    private void OfficeAfter(IMethod call, string verb, string noun, IMessage request, IMessage reply, Account? caller)
     {
+        if (!IsOffice(call))
+            return;
+        var method = call.Name;
         // A created document is named by its stem and kind (CreateXsdocFile: Notes.xsdoc).
         if (verb == "Create" && Get<string>(request, "stem") is { } stem && Get<IMessage>(reply, "file") is { } file)
             Update(file, f => Set(f, "name", stem + "." + FirstWord(noun).ToLowerInvariant()));
@@ -392,6 +398,9 @@ public sealed partial class Backend
         invite.RevokedAtUtc is null && (invite.ExpiresAtUtc is null || invite.ExpiresAtUtc.ToDateTime() > DateTime.UtcNow) && (invite.MaxUses == 0 || invite.UseCount < invite.MaxUses);
 
     // ---- helpers ----
+
+    /// <summary>The office back-end's services (Drive, Tasks, Bookings, VelleRex servers); other back-ends keep the generic rules.</summary>
+    private static bool IsOffice(IMethod call) => call.ServiceName.StartsWith(nameof(ValnoNor) + ".Office", StringComparison.Ordinal);
 
     /// <summary>The request's namespace (or org) only scopes the call; it is not the entity the call names.</summary>
     private static bool IsContext(IMessage entity, IMessage request) =>

@@ -111,7 +111,7 @@ public sealed partial class Backend(string edgeUrl)
             meta.Accessor.SetValue(reply, Activator.CreateInstance(meta.MessageType.ClrType));
         Set(reply, "success", true);
 
-        if (SignIn(first, request, reply, caller) && !OfficeBefore(first, noun, request, reply, caller))
+        if (SignIn(first, request, reply, caller) && !OfficeBefore(method, first, noun, request, reply, caller))
         {
             if (verb == Verb.Write && !billing)
                 Save(first, noun, request, reply, caller);
@@ -126,7 +126,7 @@ public sealed partial class Backend(string edgeUrl)
 
         if (!billing)
             KeepJson(method.ServiceName, verb, request, reply);
-        OfficeAfter(first, noun, name, request, reply, caller);
+        OfficeAfter(method, first, noun, request, reply, caller);
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
