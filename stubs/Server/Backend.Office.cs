@@ -123,7 +123,7 @@ public sealed partial class Backend
         }
         Shares(verb, request, reply);
         Document(verb, request, reply);
-        Moves(verb, request, reply);
+        Moves(verb, request, reply, caller);
         // Lists leave out what is in the trash (a list of the trash shows only that); one of a directory left unset lists the root.
         foreach (var list in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.IsRepeated && IsStorable(f) && f.MessageType.File == ValnoNor.Proto.OfficeDriveModelsReflection.Descriptor))
         {
@@ -132,7 +132,7 @@ public sealed partial class Backend
             foreach (var item in items.Cast<IMessage>().Where(i => (Find(i.Descriptor, "is_in_trash")?.Accessor.GetValue(i) is true) != method.Contains("Trash") || (parent is not null && Get<string>(i, N(parent)) is not null)).ToList())
                 items.Remove(item);
         }
-        if (Search(method, request, reply))
+        if (Search(method, request, reply, caller))
             return;
         // A warm-up stream of the stand-in's own edge: it is up, so the first report is terminal and Ready.
         if (Field(reply, "phase") is { FieldType: FieldType.Enum } phase && Has(reply, "is_terminal"))
@@ -181,7 +181,7 @@ public sealed partial class Backend
         var parent = "";
         foreach (var name in path.Where(n => n.Length > 0))
         {
-            var dir = Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Name == name && (d.ParentDirectoryId ?? "") == parent);
+            var dir = Kept("DriveDirectory").Where(e => Mine(e, owner)).Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Name == name && (d.ParentDirectoryId ?? "") == parent);
             if (dir is null)
             {
                 dir = new ValnoNor.Proto.DriveDirectoryMessage { Id = NewId(ValnoNor.Proto.DriveDirectoryMessage.Descriptor), Name = name, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
@@ -195,12 +195,12 @@ public sealed partial class Backend
     }
 
     /// <summary>MoveDriveFile (to a path, maybe renamed) and MoveDriveItems (files and directories into one directory).</summary>
-    private void Moves(string verb, IMessage request, IMessage reply)
+    private void Moves(string verb, IMessage request, IMessage reply, Account? caller)
     {
         if (verb != "Move")
             return;
         var destination = Get<string>(request, "destination_directory_id")
-            ?? (Find(request.Descriptor, "destination_directory_path") is { } path ? Directory((IList<string>)path.Accessor.GetValue(request), null) : "");
+            ?? (Find(request.Descriptor, "destination_directory_path") is { } path ? Directory((IList<string>)path.Accessor.GetValue(request), caller) : "");
         var files = Get<string>(request, "file_id") is { } one ? [one] : Find(request.Descriptor, "file_ids") is { } many ? ((IList<string>)many.Accessor.GetValue(request)).ToList() : [];
         var dirs = Find(request.Descriptor, "directory_ids") is { } d ? ((IList<string>)d.Accessor.GetValue(request)).ToList() : [];
         var results = Find(reply.Descriptor, "results");
@@ -228,12 +228,12 @@ public sealed partial class Backend
     }
 
     /// <summary>SearchDriveFiles: the live files whose name holds the query, by their directory.</summary>
-    private bool Search(string method, IMessage request, IMessage reply)
+    private bool Search(string method, IMessage request, IMessage reply, Account? caller)
     {
         if (!method.StartsWith("SearchDriveFiles") || reply is not ValnoNor.Proto.DriveSearchFilesResponse found)
             return false;
         var query = Get<string>(request, "query") ?? "";
-        foreach (var group in DriveFiles.Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => !f.IsInTrash && f.Name.Contains(query, StringComparison.OrdinalIgnoreCase)).GroupBy(f => f.DirectoryId ?? ""))
+        foreach (var group in DriveFiles.Where(e => Mine(e, caller)).Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => !f.IsInTrash && f.Name.Contains(query, StringComparison.OrdinalIgnoreCase)).GroupBy(f => f.DirectoryId ?? ""))
         {
             var dir = Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Id == group.Key);
             var folder = new ValnoNor.Proto.DriveSearchFolderMessage { FolderId = group.Key, DisplayName = dir?.Name ?? "", RelativePath = dir?.Name ?? "", IsRoot = dir is null };
@@ -332,7 +332,7 @@ public sealed partial class Backend
     {
         var key = KeyField(field.MessageType)!;
         var list = Kept(Kind(field.MessageType));
-        var named = list.FirstOrDefault(e => Get<string>(request, N(key)) is { } id && Get<string>(e.Message, N(key)) == id && (e.Owner?.OrgId == caller?.OrgId));
+        var named = list.FirstOrDefault(e => Get<string>(request, N(key)) is { } id && Get<string>(e.Message, N(key)) == id && Mine(e, caller));
         if (verb == "Create")
         {
             var made = (IMessage)Activator.CreateInstance(field.MessageType.ClrType)!;
@@ -354,7 +354,7 @@ public sealed partial class Backend
         else if (verb == "Revoke" && named is not null && Field(named.Message, "status") is { FieldType: FieldType.Enum } status && status.EnumType.Values.FirstOrDefault(v => v.Name.EndsWith("REVOKED")) is { } revoked)
             status.Accessor.SetValue(named.Message, Enum.ToObject(status.EnumType.ClrType, revoked.Number));
         if (field.IsRepeated)
-            foreach (var e in list.Where(e => e.Owner?.OrgId == caller?.OrgId))
+            foreach (var e in list.Where(e => Mine(e, caller)))
                 ((IList)field.Accessor.GetValue(reply)).Add(Clone(e.Message));
         else if (named is not null)
             field.Accessor.SetValue(reply, Clone(named.Message));
@@ -405,6 +405,9 @@ public sealed partial class Backend
     /// <summary>The request's namespace (or org) only scopes the call; it is not the entity the call names.</summary>
     private static bool IsContext(IMessage entity, IMessage request) =>
         request.Descriptor.Fields.InDeclarationOrder().Any(f => N(f) is "namespace_id" or "org_id" && Equals(f.Accessor.GetValue(request), IdOf(entity)));
+
+    /// <summary>Whether a record is the caller's organisation's.</summary>
+    private static bool Mine(Stored e, Account? caller) => e.Owner?.OrgId == caller?.OrgId;
 
     /// <summary>Sets the reply's field of the entity's type to a copy of it.</summary>
     private static void AnswerWith(IMessage reply, IMessage entity)
