@@ -132,6 +132,14 @@ public sealed partial class Backend
             foreach (var item in items.Cast<IMessage>().Where(i => (Find(i.Descriptor, "is_in_trash")?.Accessor.GetValue(i) is true) != method.Contains("Trash") || (parent is not null && Get<string>(i, N(parent)) is not null)).ToList())
                 items.Remove(item);
         }
+        // A list of "my" records (ListMyVelleRexMemberships) holds the caller's.
+        if (method.StartsWith("ListMy", StringComparison.Ordinal) && caller is not null)
+            foreach (var list in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.IsRepeated && IsStorable(f) && Find(f.MessageType, "user_id") is not null))
+            {
+                var items = (IList)list.Accessor.GetValue(reply);
+                foreach (var item in items.Cast<IMessage>().Where(i => Get<string>(i, "user_id") != caller.UserId.ToString()).ToList())
+                    items.Remove(item);
+            }
         if (Search(method, request, reply, caller))
             return;
         // A warm-up stream of the stand-in's own edge: it is up, so the first report is terminal and Ready.
