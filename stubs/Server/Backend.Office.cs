@@ -21,7 +21,7 @@ public sealed partial class Backend
     /// <summary>Versions of documents edited by text deltas, by file id.</summary>
     private readonly Dictionary<string, long> _versions = new();
 
-    /// <summary>Where a file's bytes are kept in Files: its Guid, else (a Drive id, 24 hex) the Guid of its MD5.</summary>
+    /// <summary>Where a file's bytes are kept in Files: its Guid, else (a Drive id, 24 hex) the Guid of its MD5, as the chunk route keeps them.</summary>
     public static Guid FileKey(string id) => Guid.TryParse(id, out var g) ? g : new Guid(MD5.HashData(Encoding.UTF8.GetBytes(id)));
 
     /// <summary>Calls answered here instead of by the generic store; true when answered.</summary>
@@ -171,7 +171,8 @@ public sealed partial class Backend
         if (DriveFiles.Any(e => Equals(IdOf(e.Message), jobId)))
             return;
         var file = new ValnoNor.Proto.DriveFileMessage { Id = jobId, Name = Get<string>(job, "file_name") ?? "", ContentType = Get<string>(job, "content_type") ?? bytes.ContentType ?? "", SizeBytes = received, StoredSizeBytes = received, Indexed = true, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
-        file.DirectoryId = Get<string>(job, "directory_id") ?? Directory((IList<string>)Find(job.Descriptor, "directory_path")!.Accessor.GetValue(job), owner);
+        if ((Get<string>(job, "directory_id") ?? Directory((IList<string>)Find(job.Descriptor, "directory_path")!.Accessor.GetValue(job), owner)) is { Length: > 0 } directory)
+            file.DirectoryId = directory;
         // A job for a card makes one of its attachments instead.
         var card = Get<string>(job, "tasks_card_id") is { } cardId ? Kept("TasksCard").FirstOrDefault(e => Equals(IdOf(e.Message), cardId)) : null;
         if (card is not null)
