@@ -78,6 +78,8 @@ public sealed partial class Backend(string edgeUrl)
         {
             Console.WriteLine($"stand-in: {method.FullName} (stream)");
             var reply = Reply(method, request, replyType, call, out var verb);
+            if (verb == Verb.Read && Chunks(reply) is { } chunks)
+                return chunks;
             var field = replyType.Fields.InDeclarationOrder().FirstOrDefault(f => IsEntityField(f) && !f.IsRepeated);
             if (verb != Verb.Read || field is null)
                 return [reply];
@@ -121,6 +123,7 @@ public sealed partial class Backend(string edgeUrl)
             {
                 Fill(request, reply, caller);
                 FillFile(request, reply);
+                Render(method, request, reply, caller);
             }
         }
 
