@@ -9,6 +9,8 @@
 // file recorded in the export history; a started job has made its file, so its status reads completed.
 using System.Collections;
 using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Google.Protobuf;
@@ -160,9 +162,37 @@ public sealed partial class Backend
         foreach (var entity in subjects)
             Flatten(entity, "", lines);
         Flatten(message, "", lines);
+        lines.AddRange(KeptTexts(message).Select(text => new DocLine("", text)));
         foreach (var (entity, i) in Exported(message).Select((e, i) => (e, i + 1)))
             Flatten(entity, $"{Kind(entity.Descriptor)} {i}.", lines);
         return lines;
+    }
+
+    /// <summary>
+    /// Text files kept under an id the message names (keyed as the files host keys them: the GUID, else the MD5 of the id):
+    /// an office document (xsdoc source) as its plain text, read by part 014, else as it is.
+    /// </summary>
+    private IEnumerable<string> KeptTexts(IMessage message)
+    {
+        foreach (var id in message.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsString(f) && (N(f) == "id" || N(f).EndsWith("_id")) && !ScopeIds.Contains(N(f)))
+            .Select(f => Get<string>(message, N(f))).OfType<string>().Distinct())
+        {
+            if (!Files.TryGetValue(Guid.TryParse(id, out var g) ? g : new Guid(MD5.HashData(Encoding.UTF8.GetBytes(id))), out var file))
+                continue;
+            string text;
+            try
+            {
+                text = new UTF8Encoding(false, true).GetString(file.Bytes);
+            }
+            catch (DecoderFallbackException)
+            {
+                continue;
+            }
+            if (text.Contains('\0'))
+                continue;
+            var canonical = ValnoNor.Office.Xsdoc.Validation.XsdocValidator.Canonicalize(text);
+            yield return canonical.IsSuccess && ValnoNor.Office.Xsdoc.Export.XsdocPlainTextExtractor.Extract(canonical.Value!.Parse.Model) is { IsSuccess: true } plain ? plain.Value! : text;
+        }
     }
 
     private static void Flatten(IMessage m, string prefix, List<DocLine> lines)

@@ -80,16 +80,19 @@ public sealed class DocumentJobTests(BackendFixture backend) : IClassFixture<Bac
     }
 
     [Fact]
-    public async Task An_office_document_exports_as_a_pdf_and_a_docx()
+    public async Task An_office_document_exports_as_a_pdf_and_a_docx_of_its_text()
     {
         await backend.SignInAsync();
         var fileId = (await Ok("office.drive.xsdoc.create", new { stem = "Notes" })).GetProperty("file").GetProperty("id").GetString()!;
+        // The document's source, as the files host keeps a drive file's content.
+        var source = new StringContent("% !xsdoc v1\n\\begin{xssection}\nHello \\textbf{world}\n\\end{xssection}\n");
+        (await new HttpClient().PutAsync($"{backend.Server.OfficeHttpUrl}/api/drive/upload-jobs/{fileId}/chunks/0", source)).EnsureSuccessStatusCode();
 
         await Ok(MsgCommandsNames.OfficeDriveXsdocExportPdf, new { fileId, savePath = Path.Combine(_dir, "notes.pdf") });
         await Ok(MsgCommandsNames.OfficeDriveXsdocExportDocx, new { fileId, savePath = Path.Combine(_dir, "notes.docx") });
 
-        PdfText(File.ReadAllBytes(Path.Combine(_dir, "notes.pdf"))).Should().Contain(fileId);
-        ZipText(File.ReadAllBytes(Path.Combine(_dir, "notes.docx"))).Should().Contain(fileId);
+        PdfText(File.ReadAllBytes(Path.Combine(_dir, "notes.pdf"))).Should().Contain("Hello world").And.NotContain("textbf");
+        ZipText(File.ReadAllBytes(Path.Combine(_dir, "notes.docx"))).Should().Contain("Hello world");
     }
 
     [Fact]
