@@ -1,12 +1,13 @@
-// Stand-in's answers that carry a document the back-end renders (written by Renderer.cs). A Generate, Export or
-// Start call whose reply has an empty bytes field answers the document of the data its request names: the stored
-// entities its ids name (by id or file id), the request's own fields (JSON text read as fields) and, for a request
-// with a date range, the namespace's bills (and costs) dated in it; in the kind the call or its format names
-// (Docx: DOCX, Spreadsheet: XLSX, an image format: PNG, else PDF). Streamed, it comes as a shard giving its size,
-// then shards of its bytes. A url read answers the kept file that the entity its id names names, else (an id or
-// file id that names a stored entity) that entity as a PDF kept under the id; both served at GET /api/files/{id}.
-// A zip export (Generate/Start of a Zip) keeps the sheet of the range, plus a PDF a bill when asked, as one zip
-// file recorded in the export history; a started job has made its file, so its status reads completed.
+// Stand-in's answers that carry a document the back-end renders (written by Renderer.cs). A Generate or Export
+// call with a bytes field in its reply answers the document of the data its request names: the stored entities its
+// ids name (by id or file id), the text files kept under those ids (an office document: its text), the request's
+// own fields (JSON text read as fields) and, for a request with a date range, the namespace's bills (and costs)
+// dated in it; in the kind the call or its format names (Docx: DOCX, Spreadsheet: XLSX, an image format: PNG, else
+// PDF). Streamed, it comes as a shard giving its size, then shards of its bytes. A url read answers the kept file
+// that the entity its id names names, else (an id or file id naming a stored entity) that entity as a PDF kept
+// under the id; both served at GET /api/files/{id}. A zip export (Generate/Start of a Zip) keeps the range's sheet,
+// plus a PDF a bill when asked, as one zip file recorded in the export history; a started job has made its file,
+// so its status reads completed.
 using System.Collections;
 using System.Globalization;
 using System.Security.Cryptography;
@@ -35,7 +36,8 @@ public sealed partial class Backend
             Done(reply, made.File, made.Count);
         else if (new[] { "Generate", "Export", "Start" }.Contains(FirstWord(name)) && name.Contains("Zip"))
             ZipExport(request, reply, caller);
-        else if (new[] { "Generate", "Export" }.Contains(FirstWord(name)) && fields.FirstOrDefault(f => !f.IsRepeated && IsBytes(f) && !IsSet(f.Accessor.GetValue(reply))) is { } bytes)
+        // A kept file the request names (an office document's source) is what the document shows, not the document.
+        else if (new[] { "Generate", "Export" }.Contains(FirstWord(name)) && fields.FirstOrDefault(f => !f.IsRepeated && IsBytes(f)) is { } bytes)
         {
             var image = request.Descriptor.Fields.InDeclarationOrder().Any(f => f.FieldType == FieldType.Enum && !f.IsRepeated
                 && f.EnumType.FindValueByNumber(System.Convert.ToInt32(f.Accessor.GetValue(request)))?.Name.ToUpperInvariant() is { } v && (v.Contains("IMG") || v.Contains("IMAGE") || v.Contains("PNG")));
@@ -155,14 +157,13 @@ public sealed partial class Backend
         subjects.Select(e => Get<string>(e, "name") ?? Get<string>(e, "file_name") ?? Get<string>(e, "friendly_name") ?? Kind(e.Descriptor)).FirstOrDefault()
         ?? string.Concat(method.Replace("Rpc", "").Replace("Stream", "")[FirstWord(method).Length..].Select((c, i) => i > 0 && char.IsUpper(c) ? " " + c : c.ToString()));
 
-    /// <summary>The labelled lines of a document: the entities it shows, the message's own fields, the records of its range.</summary>
+    /// <summary>The lines of a document: the text files it names, the entities it shows, the message's own fields, the records of its range.</summary>
     private List<DocLine> Lines(IMessage message, IEnumerable<IMessage> subjects)
     {
-        var lines = new List<DocLine>();
+        var lines = KeptTexts(message).Select(text => new DocLine("", text)).ToList();
         foreach (var entity in subjects)
             Flatten(entity, "", lines);
         Flatten(message, "", lines);
-        lines.AddRange(KeptTexts(message).Select(text => new DocLine("", text)));
         foreach (var (entity, i) in Exported(message).Select((e, i) => (e, i + 1)))
             Flatten(entity, $"{Kind(entity.Descriptor)} {i}.", lines);
         return lines;
