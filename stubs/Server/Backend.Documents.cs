@@ -36,7 +36,7 @@ public sealed partial class Backend
             Done(reply, made.File, made.Count);
         else if (new[] { "Generate", "Export", "Start" }.Contains(FirstWord(name)) && name.Contains("Zip"))
             ZipExport(request, reply, caller);
-        // A kept file the request names (an office document's source) is what the document shows, not the document.
+        // Made even where a read filled in the named file's bytes (an office document's source): they are what it shows.
         else if (new[] { "Generate", "Export" }.Contains(FirstWord(name)) && fields.FirstOrDefault(f => !f.IsRepeated && IsBytes(f)) is { } bytes)
         {
             var image = request.Descriptor.Fields.InDeclarationOrder().Any(f => f.FieldType == FieldType.Enum && !f.IsRepeated
