@@ -20,7 +20,7 @@ namespace StandInServer;
 
 public sealed partial class Backend(string edgeUrl)
 {
-    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open"];
+    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open", "Clone"];
     private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
     private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
     private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
@@ -79,6 +79,8 @@ public sealed partial class Backend(string edgeUrl)
             Console.WriteLine($"stand-in: {method.FullName} (stream)");
             var reply = Reply(method, request, replyType, call, out var verb);
             var field = replyType.Fields.InDeclarationOrder().FirstOrDefault(f => IsEntityField(f) && !f.IsRepeated);
+            if (verb == Verb.Read && field is null && FlatShards(request, reply) is { } flat)
+                return flat;
             if (verb != Verb.Read || field is null)
                 return [reply];
             return Matching(Kind(field.MessageType), request).Select(e =>
@@ -125,7 +127,10 @@ public sealed partial class Backend(string edgeUrl)
         }
 
         if (!billing)
+        {
             KeepJson(method.ServiceName, verb, request, reply);
+            AnswerSales(first, noun, request, reply, caller);
+        }
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
@@ -311,14 +316,24 @@ public sealed partial class Backend(string edgeUrl)
     private void Save(string verb, string noun, IMessage request, IMessage reply, Account? caller)
     {
         var savedTypes = new HashSet<string>();
+        var savedKinds = new Dictionary<string, IMessage>();
         string? firstId = null;
-        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated))
+        var fields = reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated).ToList();
+        // The fullest type of a kind is stored; a shorter view of it (a product's lite form) is converted from it.
+        foreach (var field in fields.OrderBy(f => fields.Any(g => Kind(g.MessageType) == Kind(f.MessageType) && g.MessageType.Fields.InDeclarationOrder().Count > f.MessageType.Fields.InDeclarationOrder().Count)))
         {
+            if (savedKinds.TryGetValue(Kind(field.MessageType), out var full))
+            {
+                field.Accessor.SetValue(reply, Convert(full, field.MessageType));
+                savedTypes.Add(field.MessageType.FullName);
+                continue;
+            }
             var sent = request.Descriptor.Fields.InDeclarationOrder()
                 .FirstOrDefault(f => !f.IsRepeated && f.FieldType == FieldType.Message && f.MessageType == field.MessageType);
-            var stored = Store(N(field), field.MessageType, sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller);
+            var stored = Store(N(field), field.MessageType, sent is null ? null : (IMessage?)sent.Accessor.GetValue(request), request, caller, copy: verb == "Clone");
             field.Accessor.SetValue(reply, Clone(stored));
             savedTypes.Add(field.MessageType.FullName);
+            savedKinds[Kind(field.MessageType)] = stored;
             firstId ??= IdOf(stored) as string;
         }
         foreach (var field in request.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated && !savedTypes.Contains(f.MessageType.FullName)))
@@ -372,7 +387,7 @@ public sealed partial class Backend(string edgeUrl)
                 .SelectMany(k => k.Value).Where(e => Equals(IdOf(e.Message), f.Accessor.GetValue(request))).Select(e => e.Message))
             .ToList();
 
-    private IMessage Store(string fieldName, MessageDescriptor type, IMessage? sent, IMessage request, Account? caller)
+    private IMessage Store(string fieldName, MessageDescriptor type, IMessage? sent, IMessage request, Account? caller, bool copy = false)
     {
         var kind = Kind(type);
         if (!_entities.TryGetValue(kind, out var list))
@@ -390,6 +405,12 @@ public sealed partial class Backend(string edgeUrl)
             // new_file_name renames a DriveFile; file_name, else a path's last segment, names a new one.
             var path = request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && N(f).EndsWith("path"));
             var last = path?.Accessor.GetValue(request) switch { IList l when l.Count > 0 => (string)l[l.Count - 1]!, string p => p.Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault(), _ => null };
+            // A clone is a new entity with the named one's values.
+            if (copy && existing >= 0)
+            {
+                idField?.Accessor.SetValue(entity, NewId(type));
+                existing = -1;
+            }
             if (Get<string>(request, "new_" + LastWord(kind) + "_name") is { } renamed)
                 Set(entity, "name", renamed);
             else if (Get<string>(entity, "name") is null)
@@ -409,13 +430,17 @@ public sealed partial class Backend(string edgeUrl)
                 && Get<string>(entity, N(named)) is { } linked
                 && _entities.GetValueOrDefault(Kind(f.MessageType))?.FirstOrDefault(e => Equals(IdOf(e.Message), linked)) is { } record)
                 f.Accessor.SetValue(entity, Clone(record.Message));
+        // An unset id the attached record holds is the entity's too (a customer's log: its namespace_id).
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f) && f.Accessor.GetValue(entity) is not null))
+            foreach (var g in type.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_id") && Get<string>(entity, N(g)) is null))
+                Set(entity, N(g), Get<string>((IMessage)f.Accessor.GetValue(entity), N(g)));
         // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.MinValue.ToUniversalTime()));
         // Nested parts (settings without an id of their own) are present, if empty.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Activator.CreateInstance(f.MessageType.ClrType));
-        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated"))))
+        foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && (N(f).Contains("created") || N(f).Contains("updated") || N(f) == "date")))
         {
             if (f.Accessor.GetValue(entity) is null || N(f).Contains("updated"))
                 f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.UtcNow));
@@ -555,7 +580,7 @@ public sealed partial class Backend(string edgeUrl)
             .ToList();
         return (_entities.GetValueOrDefault(kind) ?? []).Where(e => filters.All(f =>
             Find(e.Message.Descriptor, N(f)) is not { } g || g.IsRepeated || g.FieldType != f.FieldType
-            || Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
+            || Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))) && InSearch(request, e.Message));
     }
 
     // ---- issued values: tokens, ids of the caller, new session ids, addresses of this machine ----
@@ -590,7 +615,7 @@ public sealed partial class Backend(string edgeUrl)
                 field.Accessor.SetValue(reply, caller.UserId.ToString());
             else if ((N(field) == "org_id" || N(field).EndsWith("_org_id")) && caller?.OrgId is not null)
                 field.Accessor.SetValue(reply, caller.OrgId);
-            else if (N(field) is "session_id" or "job_id" || N(field).EndsWith("_session_id"))
+            else if (N(field) is "session_id" or "job_id" or "checkout_id" || N(field).EndsWith("_session_id"))
                 field.Accessor.SetValue(reply, Guid.NewGuid().ToString());
             else if (N(field) == "hostname" || N(field).EndsWith("grpc_url"))
                 field.Accessor.SetValue(reply, edgeUrl);
@@ -630,7 +655,8 @@ public sealed partial class Backend(string edgeUrl)
     {
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
         {
-            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null);
+            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null)
+                ?? (N(to).Contains('_') ? Find(source.Descriptor, "new_" + N(to)[(N(to).LastIndexOf('_') + 1)..]) : null);
             // Text copies between a plain string and a wrapped one (easy_id: StringValue on a bill, string on its list view).
             if (from is null || (from.FieldType != to.FieldType && !(IsString(from) && IsString(to))) || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
                 || (to.FieldType == FieldType.Message && from.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
@@ -662,6 +688,7 @@ public sealed partial class Backend(string edgeUrl)
             return Clone(source);
         var target = (IMessage)Activator.CreateInstance(type.ClrType)!;
         Copy(source, target);
+        BillView(source, target);
         // A view's empty field takes the entity's field it shortens or extends (price: total_price, short_description: description).
         foreach (var to in type.Fields.InDeclarationOrder().Where(f => f.FieldType == FieldType.String && !f.IsRepeated && !N(f).EndsWith("id") && Get<string>(target, N(f)) is null))
             if (source.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && !f.IsRepeated && (N(f).EndsWith("_" + N(to)) || N(to).EndsWith("_" + N(f)))) is { } from)

@@ -1,0 +1,315 @@
+// Stand-in rules of the sales back-end that the generic store cannot derive from the messages alone: dev seeding
+// of a namespace's products and bills (numbered names, totals computed from the lines), figures computed from the
+// stored bills (dashboard stats and series, export summary), the default among a namespace's JSON records, deletes
+// by a value's text, and stream shards that carry one entity's values flat.
+using System.Collections;
+using System.Globalization;
+using Google.Protobuf;
+using Google.Protobuf.Reflection;
+using PelvaVo.Models;
+using PelvaVo.StaticLib;
+using ValnoNor.Proto;
+using Timestamp = Google.Protobuf.WellKnownTypes.Timestamp;
+
+namespace StandInServer;
+
+public sealed partial class Backend
+{
+    /// <summary>Products a seed makes when the request names no count.</summary>
+    private const int SeedProducts = 10;
+
+    private void AnswerSales(string verb, string noun, IMessage request, IMessage reply, Account? caller)
+    {
+        if (verb == "Seed")
+            Seed(noun, request, reply, caller);
+        else if (verb == "Delete" && !Ids("", request).Any())
+            RemoveByText(noun, request, caller);
+        JsonFlag(verb, noun, request, reply);
+        Figures(request, reply);
+    }
+
+    // ---- seeding: the requested number of entities in the request's namespace, from values of the stand-in's own ----
+
+    private void Seed(string noun, IMessage request, IMessage reply, Account? caller)
+    {
+        var ns = Get<string>(request, "namespace_id");
+        if (ns is null || caller is null)
+            return;
+        var count = Find(request.Descriptor, "count")?.Accessor.GetValue(request) is int n && n > 0 ? n : (int?)null;
+        var ids = noun.Contains("Bills") ? SeedBills(ns, count ?? 1, caller) : noun.Contains("Products") ? SeedShopProducts(ns, count ?? SeedProducts, caller) : [];
+        foreach (var f in reply.Descriptor.Fields.InDeclarationOrder())
+        {
+            if (f.IsRepeated && f.FieldType == FieldType.String && N(f).EndsWith("_ids"))
+                foreach (var id in ids)
+                    ((IList)f.Accessor.GetValue(reply)).Add(id);
+            else if (!f.IsRepeated && f.FieldType == FieldType.Int32 && N(f).EndsWith("count"))
+                f.Accessor.SetValue(reply, ids.Count);
+        }
+    }
+
+    private List<Stored> Kept(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
+
+    private List<string> SeedShopProducts(string ns, int count, Account caller)
+    {
+        var space = Kept("Namespace").Select(e => e.Message).OfType<NamespaceClass>().FirstOrDefault(x => x.Id == ns);
+        var list = Kept(Kind(ShopProductClass.Descriptor));
+        var first = list.Count(e => Get<string>(e.Message, "namespace_id") == ns) + 1;
+        var ids = new List<string>();
+        for (var i = first; i < first + count; i++)
+        {
+            var product = new ShopProductClass
+            {
+                Id = Guid.NewGuid().ToString(), NamespaceId = ns, DisplayName = $"Product {i}", TotalPrice = Amount(1.25m * (i % 9 + 1)),
+                TaxPercentage = string.IsNullOrEmpty(space?.DefaultTaxRate) ? Amount(5m * (i % 3)) : space.DefaultTaxRate, TaxScheme = space?.DefaultTaxScheme ?? 0,
+                DiscountPercentage = "0", DateAdded = Timestamp.FromDateTime(DateTime.UtcNow), DateUpdated = Timestamp.FromDateTime(DateTime.UtcNow),
+            };
+            list.Add(new Stored(product, caller));
+            ids.Add(product.Id);
+        }
+        return ids;
+    }
+
+    /// <summary>
+    /// Bills numbered on from the namespace's last, each with one to three lines of its products (seeded when it has
+    /// none), one of its customers (three seeded when it has none), its default template (one made when it has none),
+    /// dated over the last 30 days, paid and unpaid in turn; totals are computed from the lines as the client does.
+    /// </summary>
+    private List<string> SeedBills(string ns, int count, Account caller)
+    {
+        var products = Kept(Kind(ShopProductClass.Descriptor)).Select(e => e.Message).OfType<ShopProductClass>().Where(p => p.NamespaceId == ns && p.Lifetime == 0).ToList();
+        if (products.Count == 0)
+        {
+            SeedShopProducts(ns, SeedProducts, caller);
+            products = Kept(Kind(ShopProductClass.Descriptor)).Select(e => e.Message).OfType<ShopProductClass>().Where(p => p.NamespaceId == ns).ToList();
+        }
+        var customers = Kept(Kind(BusinessCustomerClass.Descriptor)).Select(e => e.Message).OfType<BusinessCustomerClass>().Where(c => c.NamespaceId == ns).ToList();
+        for (var k = customers.Count + 1; customers.Count < 3; k++)
+        {
+            var customer = new BusinessCustomerClass { Id = Guid.NewGuid().ToString(), NamespaceId = ns, OrgId = caller.OrgId ?? "", FirstName = "Customer", LastName = k.ToString(), TotalSpend = "0" };
+            Kept(Kind(BusinessCustomerClass.Descriptor)).Add(new Stored(customer, caller));
+            customers.Add(customer);
+        }
+        var template = DefaultTemplate(ns, caller);
+        var bills = Kept(Kind(CustomerBillClass.Descriptor));
+        var first = bills.Count(e => Get<string>(e.Message, "namespace_id") == ns) + 1;
+        var ids = new List<string>();
+        for (var i = first; i < first + count; i++)
+        {
+            var customer = customers[i % customers.Count];
+            var date = DateTime.UtcNow.AddDays(-(i % 30));
+            var bill = new CustomerBillClass
+            {
+                Id = Guid.NewGuid().ToString(), NamespaceId = ns, CustomerId = customer.Id, AttachedCustomer = customer.Clone(),
+                CustomerInfo = string.Join(" ", new[] { customer.FirstName, customer.LastName }.Where(x => !string.IsNullOrEmpty(x))),
+                CreatedDate = Timestamp.FromDateTime(date), EffectiveDate = Timestamp.FromDateTime(date), EasyId = i.ToString(),
+                Status = (int)(i % 2 == 0 ? CustomerBillStatus.Paid : CustomerBillStatus.Unpaid), DiscountTotal = "0",
+                DefaultTemplateId = template.Id, CurrencyDenomination = template.Currency, SoldProductsInformation = new BillsSoldProductInformationClass(),
+            };
+            for (var j = 0; j <= i % 3; j++)
+            {
+                var p = products[(i + j) % products.Count];
+                bill.SoldProductsInformation.Products.Add(new BillsSoldProductInformationRecord
+                {
+                    SalesCount = 1 + (i + j) % 4,
+                    Product = new BillLineShopProductClass { ProductId = p.Id, Name = p.DisplayName, TotalPrice = p.TotalPrice, TaxPercentage = p.TaxPercentage, TaxScheme = p.TaxScheme, DiscountPercentage = "0", Sku = p.SKU },
+                });
+            }
+            var lines = bill.SoldProductsInformation.Products.Select(l => BillLineTaxCalculator.Compute(Dec(l.Product.TotalPrice), Dec(l.Product.TaxPercentage), (TaxScheme)l.Product.TaxScheme, l.SalesCount)).ToList();
+            bill.TotalNoVat = Amount(lines.Sum(l => l.NoTaxUnitPrice));
+            bill.VatAmount = Amount(lines.Sum(l => l.TaxUnitPrice));
+            bills.Add(new Stored(bill, caller));
+            ids.Add(bill.Id);
+        }
+        return ids;
+    }
+
+    /// <summary>The namespace's default bill template (a JSON record), else its last, else a new one made default.</summary>
+    private (string Id, string Currency) DefaultTemplate(string ns, Account caller)
+    {
+        var kept = _json.Where(k => k.Key.EndsWith("/template")).SelectMany(k => k.Value).Where(r => JsonText(r, "NamespaceId") == ns).ToList();
+        if ((kept.LastOrDefault(r => JsonText(r, "IsDefault") == "true") ?? kept.LastOrDefault()) is { } found)
+            return (JsonText(found, "Id")!, JsonText(found, "CurrencyFormat") ?? "");
+        // The client keeps templates as JSON of its own model; a new one takes that model's plain defaults.
+        var template = new BillTemplate
+        {
+            Id = Guid.NewGuid(), OrgId = Guid.TryParse(caller.OrgId, out var org) ? org : Guid.Empty, NamespaceId = Guid.Parse(ns), Name = "Template 1",
+            CurrencyFormat = "€", CurrencySymbolAlignment = CurrencySymbolAlignment.Post, DateFormat = "DD/MM/YYYY", HeaderSize = 1f, FooterSize = 1f, IsDefault = true,
+        };
+        var service = GeneratedServices.Methods.First(m => m.Name == "GetTemplatesRpc").ServiceName;
+        if (!_json.TryGetValue(service + "/template", out var list))
+            _json[service + "/template"] = list = new();
+        list.Add(System.Text.Json.Nodes.JsonNode.Parse(System.Text.Json.JsonSerializer.Serialize(template))!.AsObject());
+        return (template.Id.ToString(), template.CurrencyFormat);
+    }
+
+    private static string? JsonText(System.Text.Json.Nodes.JsonObject record, string name) =>
+        record.FirstOrDefault(p => Same(p.Key, name)).Value is { } v ? v.ToString() : null;
+
+    // ---- a flag among a namespace's JSON records (SetDefaultTemplate: IsDefault), and the read of the flagged one ----
+
+    private void JsonFlag(string verb, string noun, IMessage request, IMessage reply)
+    {
+        if (noun.Length == 0)
+            return;
+        var flag = "Is" + FirstWord(noun);
+        foreach (var (key, list) in _json.Where(k => noun.EndsWith(k.Key[(k.Key.LastIndexOf('/') + 1)..], StringComparison.OrdinalIgnoreCase) && k.Value.Any(r => JsonText(r, flag) is not null)))
+        {
+            var kind = key[(key.LastIndexOf('/') + 1)..];
+            var ns = Get<string>(request, "namespace_id");
+            var mine = list.Where(r => ns is null || JsonText(r, "NamespaceId") == ns).ToList();
+            if (verb == "Set" && Get<string>(request, kind + "_id") is { } id && mine.Any(r => Same(JsonText(r, "Id") ?? "", id)))
+                foreach (var r in mine)
+                    r[r.FirstOrDefault(p => Same(p.Key, flag)).Key ?? flag] = Same(JsonText(r, "Id") ?? "", id);
+            else if (verb == "Get" && mine.LastOrDefault(r => JsonText(r, flag) == "true") is { } flagged)
+                Set(reply, kind + "_json", flagged.ToJsonString());
+        }
+    }
+
+    // ---- deletes that name an entity by a value's text (DeleteProductBarcode: barcode_string) ----
+
+    private void RemoveByText(string noun, IMessage request, Account? caller)
+    {
+        if (noun.Length == 0 || !_entities.TryGetValue(noun, out var list))
+            return;
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && !f.IsRepeated && IsSet(f.Accessor.GetValue(request))))
+        {
+            var text = (string)f.Accessor.GetValue(request);
+            var name = N(f).EndsWith("_string") ? N(f)[..^7] : N(f);
+            list.RemoveAll(e => e.Owner == caller && Get<string>(e.Message, name) == text);
+        }
+    }
+
+    // ---- streams whose shard carries one entity's values flat ({kind}_id and its fields): one shard per entity ----
+
+    private IReadOnlyList<IMessage>? FlatShards(IMessage request, IMessage reply)
+    {
+        var idField = reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => IsString(f) && !f.IsRepeated && N(f).EndsWith("_id") && !IsSet(f.Accessor.GetValue(reply)));
+        if (idField is null)
+            return null;
+        var word = N(idField)[..^3].Replace("_", "");
+        var kind = _entities.Keys.FirstOrDefault(k => k.EndsWith(word, StringComparison.OrdinalIgnoreCase)
+            && EntityTypes.Value.GetValueOrDefault(k) is { } type && reply.Descriptor.Fields.InDeclarationOrder().Any(f => f != idField && !IsMeta(f) && Find(type, N(f)) is not null));
+        if (kind is null)
+            return null;
+        return Matching(kind, request).Select(e =>
+        {
+            var shard = Clone(reply);
+            Copy(e.Message, shard);
+            idField.Accessor.SetValue(shard, IdOf(e.Message)!.ToString());
+            return shard;
+        }).ToList();
+    }
+
+    // ---- figures computed from the stored bills of the request's namespace (no message says how: per reply type) ----
+
+    private void Figures(IMessage request, IMessage reply)
+    {
+        if (reply is not (GetQuickStatsResponse or GetEarningSeriesResponse or GetCustomerSeriesResponse or GetItemSeriesResponse or GetExportSummaryResponse))
+            return;
+        var ns = Get<string>(request, "namespace_id");
+        var bills = Kept(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().Where(b => b.NamespaceId == ns).ToList();
+        var now = DateTime.UtcNow;
+        var max = Get<Timestamp>(request, "max_date")?.ToDateTime().Date ?? now.Date;
+        var days = Enumerable.Range(0, (int)Math.Abs((now.Date - max).TotalDays) + 1).Select(d => (max < now.Date ? max : now.Date).AddDays(d)).ToList();
+        IEnumerable<CustomerBillClass> On(DateTime day) => bills.Where(b => DateOf(b).Date == day);
+        switch (reply)
+        {
+            case GetQuickStatsResponse q:
+                var month = bills.Where(b => DateOf(b).Year == now.Year && DateOf(b).Month == now.Month).ToList();
+                q.Stats = new QuickStatsClass
+                {
+                    CalendarMonthCustomers = month.Select(b => b.CustomerId).Distinct().Count(), CalendarSoldItems = month.Sum(Items),
+                    CalendarMonthGrossIncome = Amount(month.Sum(b => Dec(b.TotalNoVat) + Dec(b.VatAmount))), CalendarMonthNetIncome = Amount(month.Sum(b => Dec(b.TotalNoVat))),
+                    CalendarMonthTaxAmount = Amount(month.Sum(b => Dec(b.VatAmount))),
+                };
+                q.Stats.DayBills.AddRange(bills.Where(b => DateOf(b) >= now.AddDays(-1)).Select(b => b.Clone()));
+                q.Stats.WeekBills.AddRange(bills.Where(b => DateOf(b) >= now.AddDays(-7)).Select(b => b.Clone()));
+                q.Stats.CalendarMonthBills.AddRange(month.Select(b => b.Clone()));
+                break;
+            case GetEarningSeriesResponse e:
+                e.LineItems.Clear();
+                e.LineItems.AddRange(days.Select(d => new EarningSeriesLineItemClass
+                {
+                    Date = Timestamp.FromDateTime(d), TaxAmount = Amount(On(d).Sum(b => Dec(b.VatAmount))), NoTaxAmount = Amount(On(d).Sum(b => Dec(b.TotalNoVat))),
+                    UnpaidAmount = Amount(On(d).Where(b => b.Status == (int)CustomerBillStatus.Unpaid).Sum(b => Dec(b.TotalNoVat) + Dec(b.VatAmount))),
+                }));
+                break;
+            case GetCustomerSeriesResponse c:
+                c.LineItems.Clear();
+                c.LineItems.AddRange(days.Select(d => new CustomerSeriesLineItemClass { Date = Timestamp.FromDateTime(d), Customers = On(d).Select(b => b.CustomerId).Distinct().Count() }));
+                break;
+            case GetItemSeriesResponse i:
+                i.LineItems.Clear();
+                i.LineItems.AddRange(days.Select(d => new ItemSeriesLineItemClass { Date = Timestamp.FromDateTime(d), ItemsSold = On(d).Sum(Items) }));
+                break;
+            case GetExportSummaryResponse s:
+                Summary((GetExportSummaryMessage)request, s, bills);
+                break;
+        }
+    }
+
+    /// <summary>The export summary of the bills dated in the request's range (and of its statuses, when it names any).</summary>
+    private void Summary(GetExportSummaryMessage request, GetExportSummaryResponse s, List<CustomerBillClass> bills)
+    {
+        DateTime from = request.MinDate?.ToDateTime() ?? DateTime.MinValue, to = request.MaxDate?.ToDateTime() ?? DateTime.MaxValue;
+        var range = bills.Where(b => DateOf(b) >= from && DateOf(b) <= to && (request.Statuses.Count == 0 || request.Statuses.Contains(b.Status))).ToList();
+        string Tax(Func<CustomerBillClass, bool> which) => Amount(range.Where(which).Sum(b => Dec(b.VatAmount)));
+        string NoTax(Func<CustomerBillClass, bool> which) => Amount(range.Where(which).Sum(b => Dec(b.TotalNoVat)));
+        var negative = range.SelectMany(b => b.SoldProductsInformation?.Products ?? []).Where(l => l.Product.IsNegativeBalance)
+            .Select(l => BillLineTaxCalculator.Compute(Dec(l.Product.TotalPrice), Dec(l.Product.TaxPercentage), (TaxScheme)l.Product.TaxScheme, l.SalesCount)).ToList();
+        s.BillCount = range.Count;
+        s.ItemCount = range.Sum(Items);
+        s.TotalTax = Tax(_ => true);
+        s.TotalNoTax = NoTax(_ => true);
+        s.PaidTotalTax = Tax(b => b.Status == (int)CustomerBillStatus.Paid);
+        s.PaidTotalNoTax = NoTax(b => b.Status == (int)CustomerBillStatus.Paid);
+        s.UnpaidTotalTax = Tax(b => b.Status == (int)CustomerBillStatus.Unpaid);
+        s.UnpaidTotalNoTax = NoTax(b => b.Status == (int)CustomerBillStatus.Unpaid);
+        s.NotFinalizedTotalTax = Tax(b => b.Status == (int)CustomerBillStatus.Draft);
+        s.NotFinalizedTotalNoTax = NoTax(b => b.Status == (int)CustomerBillStatus.Draft);
+        s.NegativeBalanceTotalTax = Amount(negative.Sum(l => l.TaxUnitPrice));
+        s.NegativeBalanceTotalNoTax = Amount(negative.Sum(l => l.NoTaxUnitPrice));
+        s.SoldItemRecords.Clear();
+        s.SoldItemRecords.AddRange(range.SelectMany(b => (b.SoldProductsInformation?.Products ?? []).Select(l => (l, b.Status)))
+            .GroupBy(x => (x.l.Product.Name, x.l.Product.TotalPrice, x.l.Product.TaxPercentage, x.l.Product.TaxScheme, x.l.Product.IsNegativeBalance, x.Status))
+            .Select(g => new ItemSaleCountRecord
+            {
+                ItemName = g.Key.Name, Sales = g.Sum(x => x.l.SalesCount), UnitPrice = g.Key.TotalPrice, TaxRate = g.Key.TaxPercentage,
+                TaxIncludedInPrice = g.Key.TaxScheme == (int)TaxScheme.TaxIncludedInProduct, IsNegativeBalance = g.Key.IsNegativeBalance, StatusBucket = g.Key.Status,
+            }));
+        s.BusinessCosts.Clear();
+        s.BusinessCosts.AddRange(Kept(Kind(BusinessCostClass.Descriptor)).Select(e => e.Message).OfType<BusinessCostClass>()
+            .Where(c => c.NamespaceId == request.NamespaceId && c.EffectiveDate is { } d && d.ToDateTime() >= from && d.ToDateTime() <= to).Select(c => c.Clone()));
+    }
+
+    /// <summary>
+    /// The bills stream asks once per status (Draft, 0, included) within a date range and search terms; a plain
+    /// match cannot tell status 0 from none, nor compare timestamps, so bills are matched here.
+    /// </summary>
+    private static bool InSearch(IMessage request, IMessage entity) =>
+        request is not GetBillsMessage m || entity is not CustomerBillClass b
+        || (b.Status == m.Status && (m.MinDate is null || DateOf(b) >= m.MinDate.ToDateTime()) && (m.MaxDate is null || DateOf(b) <= m.MaxDate.ToDateTime())
+            && (string.IsNullOrWhiteSpace(m.SearchTerms) || new[] { b.CustomerInfo, b.EasyId }.Any(t => t?.Contains(m.SearchTerms.Trim(), StringComparison.OrdinalIgnoreCase) == true)));
+
+    /// <summary>A bill's list view shows its total (net plus tax) and its customer's names and contacts.</summary>
+    private static void BillView(IMessage source, IMessage target)
+    {
+        if (source is not CustomerBillClass bill || target is not CustomerBillLiteClass view)
+            return;
+        view.Total = Amount(Dec(bill.TotalNoVat) + Dec(bill.VatAmount));
+        if (bill.AttachedCustomer is not { } c)
+            return;
+        view.FullName = string.Join(" ", new[] { c.FirstName, c.LastName }.Where(x => !string.IsNullOrEmpty(x)));
+        view.Company = c.CompanyName;
+        view.Phone = c.PhoneNumber;
+        view.Email = c.Email;
+    }
+
+    private static DateTime DateOf(CustomerBillClass bill) => (bill.EffectiveDate ?? bill.CreatedDate)?.ToDateTime() ?? DateTime.MinValue;
+
+    private static int Items(CustomerBillClass bill) => bill.SoldProductsInformation?.Products.Sum(l => l.SalesCount) ?? 0;
+
+    private static decimal Dec(string? text) => decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var d) ? d : 0m;
+
+    private static string Amount(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
+}
