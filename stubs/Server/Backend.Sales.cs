@@ -24,8 +24,29 @@ public sealed partial class Backend
             Seed(noun, request, reply, caller);
         else if (verb == "Delete" && !Ids("", request).Any())
             RemoveByText(noun, request, caller);
+        else if (!WriteVerbs.Contains(verb) && !DeleteVerbs.Contains(verb))
+            Linked(request, reply);
         JsonFlag(verb, noun, request, reply);
         Figures(request, reply);
+    }
+
+    /// <summary>
+    /// A read whose values a record of another kind holds, all of them (FindProductByBarcode: a
+    /// ProductBarcode's namespace_id and barcode), answers the entity that record names by {kind}_id.
+    /// </summary>
+    private void Linked(IMessage request, IMessage reply)
+    {
+        var sent = request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && f.FieldType == FieldType.String && IsSet(f.Accessor.GetValue(request))).ToList();
+        if (sent.Count < 2)
+            return;
+        foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f)))
+        {
+            var kind = Kind(field.MessageType);
+            var link = _entities.Where(k => k.Key != kind && EntityTypes.Value.GetValueOrDefault(k.Key) is { } type && Find(type, LastWord(kind) + "_id") is not null).SelectMany(k => k.Value).LastOrDefault(e => Get<string>(e.Message, LastWord(kind) + "_id") is not null
+                && sent.All(f => Find(e.Message.Descriptor, N(f)) is { IsRepeated: false, FieldType: FieldType.String } g && Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
+            if (link is not null && Kept(kind).FirstOrDefault(e => Equals(IdOf(e.Message), Get<string>(link.Message, LastWord(kind) + "_id"))) is { } named)
+                field.Accessor.SetValue(reply, Convert(named.Message, field.MessageType));
+        }
     }
 
     // ---- seeding: the requested number of entities in the request's namespace, from values of the stand-in's own ----
@@ -133,7 +154,7 @@ public sealed partial class Backend
         var template = new BillTemplate
         {
             Id = Guid.NewGuid(), OrgId = Guid.TryParse(caller.OrgId, out var org) ? org : Guid.Empty, NamespaceId = Guid.Parse(ns), Name = "Template 1",
-            CurrencyFormat = "€", CurrencySymbolAlignment = CurrencySymbolAlignment.Post, DateFormat = "DD/MM/YYYY", HeaderSize = 1f, FooterSize = 1f, IsDefault = true,
+            CurrencyFormat = "€", CurrencySymbolAlignment = CurrencySymbolAlignment.Post, TaxName = "VAT", DateFormat = "DD/MM/YYYY", HeaderSize = 1f, FooterSize = 1f, IsDefault = true,
         };
         var service = GeneratedServices.Methods.First(m => m.Name == "GetTemplatesRpc").ServiceName;
         if (!_json.TryGetValue(service + "/template", out var list))

@@ -83,10 +83,11 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job24_a_barcode_deleted_by_its_text_is_gone_from_the_product()
+    public async Task Job24_a_bound_barcode_finds_its_product_and_deleted_by_its_text_is_gone()
     {
         var productId = (await Ok(MsgCommandsNames.ProductsEditorSave, new { name = "Milk", totalPrice = 1.5m })).GetProperty("id").GetString();
         await Ok(MsgCommandsNames.ProductsBarcodesBind, new { productId, barcode = "5901234123457" });
+        (await Ok(MsgCommandsNames.BillsEditorProductsByBarcode, new { barcode = "5901234123457" })).GetProperty("product").GetProperty("id").GetString().Should().Be(productId);
 
         await Ok(MsgCommandsNames.ProductsBarcodesDelete, new { barcode = "5901234123457" });
         (await Ok(MsgCommandsNames.ProductsBarcodesLoad, new { productId })).GetProperty("barcodes").GetArrayLength().Should().Be(0);
