@@ -54,7 +54,8 @@ public sealed partial class Backend
     private void Seed(string noun, IMessage request, IMessage reply, Account? caller)
     {
         var ns = Get<string>(request, "namespace_id");
-        if (ns is null || caller is null)
+        // Only into a namespace of the caller's own.
+        if (ns is null || caller is null || !Kept("Namespace").Any(e => e.Owner == caller && Equals(IdOf(e.Message), ns)))
             return;
         var count = Find(request.Descriptor, "count")?.Accessor.GetValue(request) is int n && n > 0 ? n : (int?)null;
         var ids = noun.Contains("Bills") ? SeedBills(ns, count ?? 1, caller) : noun.Contains("Products") ? SeedShopProducts(ns, count ?? SeedProducts, caller) : [];
