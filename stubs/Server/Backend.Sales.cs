@@ -24,10 +24,26 @@ public sealed partial class Backend
             Seed(noun, request, reply, caller);
         else if (verb == "Delete" && !Ids("", request).Any())
             RemoveByText(noun, request, caller);
+        else if (verb == "Clone")
+            Cloned(request, reply);
         else if (!WriteVerbs.Contains(verb) && !DeleteVerbs.Contains(verb))
             Linked(request, reply);
         JsonFlag(verb, noun, request, reply);
         Figures(request, reply);
+    }
+
+    /// <summary>A clone's view shows the named entity's values as its original_* ones (a discounted product: its original price).</summary>
+    private void Cloned(IMessage request, IMessage reply)
+    {
+        foreach (var view in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f) && f.Accessor.GetValue(reply) is IMessage))
+        {
+            var ids = Ids("", request).Select(i => i.Value).ToList();
+            if (Kept(Kind(view.MessageType)).FirstOrDefault(e => ids.Contains(IdOf(e.Message))) is not { } source)
+                continue;
+            var before = Convert(source.Message, view.MessageType);
+            foreach (var original in view.MessageType.Fields.InDeclarationOrder().Where(f => IsString(f) && !f.IsRepeated && N(f).StartsWith("original_")))
+                Set((IMessage)view.Accessor.GetValue(reply), N(original), Get<string>(before, N(original)[9..]));
+        }
     }
 
     /// <summary>
@@ -94,7 +110,7 @@ public sealed partial class Backend
     /// <summary>
     /// Bills numbered on from the namespace's last, each with one to three lines of its products (seeded when it has
     /// none), one of its customers (three seeded when it has none), its default template (one made when it has none),
-    /// dated over the last 30 days, paid and unpaid in turn; totals are computed from the lines as the client does.
+    /// dated over the last 30 days (the last today), paid and unpaid in turn; totals are computed from the lines as the client does.
     /// </summary>
     private List<string> SeedBills(string ns, int count, Account caller)
     {
@@ -118,7 +134,7 @@ public sealed partial class Backend
         for (var i = first; i < first + count; i++)
         {
             var customer = customers[i % customers.Count];
-            var date = DateTime.UtcNow.AddDays(-(i % 30));
+            var date = DateTime.UtcNow.AddDays(-((first + count - 1 - i) % 30));
             var bill = new CustomerBillClass
             {
                 Id = Guid.NewGuid().ToString(), NamespaceId = ns, CustomerId = customer.Id, AttachedCustomer = customer.Clone(),

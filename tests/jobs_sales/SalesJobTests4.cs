@@ -34,6 +34,7 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
         var clone = (await Ok(MsgCommandsNames.BillsEditorProductDiscountApply, new { productId = id, price = 4m })).GetProperty("product");
         clone.GetProperty("id").GetString().Should().NotBe(id);
         clone.GetProperty("price").GetDecimal().Should().Be(4m);
+        clone.GetProperty("originalPrice").GetDecimal().Should().Be(7m);
         clone.GetProperty("name").GetString().Should().Be("Hot soup");
     }
 
