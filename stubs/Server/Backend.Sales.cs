@@ -233,6 +233,9 @@ public sealed partial class Backend
         {
             var shard = Clone(reply);
             Copy(e.Message, shard);
+            // An unset value takes the entity's field it shortens (phone: phone_number).
+            foreach (var f in shard.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && !f.IsRepeated && !IsSet(f.Accessor.GetValue(shard))))
+                Set(shard, N(f), e.Message.Descriptor.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).StartsWith(N(f) + "_")).Select(g => g.Accessor.GetValue(e.Message) as string).FirstOrDefault(v => !string.IsNullOrEmpty(v)));
             idField.Accessor.SetValue(shard, IdOf(e.Message)!.ToString());
             return shard;
         }).ToList();
@@ -321,13 +324,23 @@ public sealed partial class Backend
     }
 
     /// <summary>
-    /// The bills stream asks once per status (Draft, 0, included) within a date range and search terms; a plain
-    /// match cannot tell status 0 from none, nor compare timestamps, so bills are matched here.
+    /// Bills match a request's date range (min_date..max_date, which a plain match cannot compare) and its search:
+    /// the bills stream asks once per status (Draft, 0, included) with search terms; a product search names a line.
     /// </summary>
-    private static bool InSearch(IMessage request, IMessage entity) =>
-        request is not GetBillsMessage m || entity is not CustomerBillClass b
-        || (b.Status == m.Status && (m.MinDate is null || DateOf(b) >= m.MinDate.ToDateTime()) && (m.MaxDate is null || DateOf(b) <= m.MaxDate.ToDateTime())
-            && (string.IsNullOrWhiteSpace(m.SearchTerms) || new[] { b.CustomerInfo, b.EasyId }.Any(t => t?.Contains(m.SearchTerms.Trim(), StringComparison.OrdinalIgnoreCase) == true)));
+    private static bool InSearch(IMessage request, IMessage entity)
+    {
+        if (entity is not CustomerBillClass b || (Get<Timestamp>(request, "min_date") is { } min && DateOf(b) < min.ToDateTime())
+            || (Get<Timestamp>(request, "max_date") is { } max && DateOf(b) > max.ToDateTime()))
+            return entity is not CustomerBillClass;
+        return request switch
+        {
+            GetBillsMessage m => b.Status == m.Status && (string.IsNullOrWhiteSpace(m.SearchTerms)
+                || new[] { b.CustomerInfo, b.EasyId }.Any(t => t?.Contains(m.SearchTerms.Trim(), StringComparison.OrdinalIgnoreCase) == true)),
+            GetBillsByProductNameMessage m => (m.Status is null || b.Status == m.Status)
+                && b.SoldProductsInformation?.Products.Any(l => l.Product.Name.Contains(m.SearchName.Trim(), StringComparison.OrdinalIgnoreCase)) == true,
+            _ => true,
+        };
+    }
 
     /// <summary>A bill's list view shows its total (net plus tax) and its customer's names and contacts.</summary>
     private static void BillView(IMessage source, IMessage target)

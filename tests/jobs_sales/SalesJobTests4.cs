@@ -57,6 +57,10 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
         var found = (await Ok(MsgCommandsNames.BillsExplorerSearch, new { minDateUtc = DaysAgo(40), maxDateUtc = DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-dd") }))
             .GetProperty("bills").EnumerateArray().Select(b => b.GetProperty("id").GetString()).ToList();
         found.Should().Contain(ids).And.OnlyHaveUniqueItems();
+        async Task<int> ByProductAsync(string searchTerms) => (await Ok(MsgCommandsNames.BillsExplorerSearch, new { searchByProduct = true, searchTerms, minDateUtc = DaysAgo(40) }))
+            .GetProperty("bills").GetArrayLength();
+        (await ByProductAsync("Product")).Should().BeGreaterThanOrEqualTo(ids.Count);
+        (await ByProductAsync("No such thing")).Should().Be(0);
     }
 
     [Fact]
@@ -73,14 +77,14 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     [Fact]
     public async Task Job23_a_customer_log_is_listed_with_its_date_and_the_csv_export_lists_the_customer()
     {
-        var customerId = (await Ok(MsgCommandsNames.CustomersSave, new { firstName = "Mia", lastName = "Berg", email = "mia@example.test" })).GetProperty("customer").GetProperty("id").GetString();
+        var customerId = (await Ok(MsgCommandsNames.CustomersSave, new { firstName = "Mia", lastName = "Berg", email = "mia@example.test", phoneNumber = "+4712345678" })).GetProperty("customer").GetProperty("id").GetString();
         await Ok(MsgCommandsNames.CustomersLogsAdd, new { customerId, message = "Called back" });
 
         var log = (await Ok(MsgCommandsNames.CustomersLogsList, new { customerId })).GetProperty("logs").EnumerateArray().Single();
         log.GetProperty("message").GetString().Should().Be("Called back");
         DateTime.Parse(log.GetProperty("dateUtcIso").GetString()!, CultureInfo.InvariantCulture).Year.Should().Be(DateTime.UtcNow.Year);
         var csv = Encoding.UTF8.GetString(Convert.FromBase64String((await Ok(MsgCommandsNames.CustomersExportCsv)).GetProperty("base64").GetString()!));
-        csv.Should().Contain($"{customerId},Mia,Berg,mia@example.test");
+        csv.Should().Contain($"{customerId},Mia,Berg,mia@example.test,+4712345678");
     }
 
     [Fact]
