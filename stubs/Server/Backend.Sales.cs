@@ -18,10 +18,11 @@ public sealed partial class Backend
     /// <summary>Products a seed makes when the request names no count.</summary>
     private const int SeedProducts = 10;
 
-    private void AnswerSales(string verb, string noun, IMessage request, IMessage reply, Account? caller)
+    /// <summary>After the generic answer; <paramref name="json"/> is the key KeepJson keeps this call's records under (it ends with <paramref name="service"/>).</summary>
+    private void AnswerSales(string verb, string noun, IMessage request, IMessage reply, Account? caller, string json, string service)
     {
         if (verb == "Seed")
-            Seed(noun, request, reply, caller);
+            Seed(noun, request, reply, caller, json[..^service.Length]);
         else if (verb == "Delete" && !Ids("", request).Any())
             RemoveByText(noun, request, caller);
         else if (verb == "Clone")
@@ -38,7 +39,7 @@ public sealed partial class Backend
         foreach (var view in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f) && f.Accessor.GetValue(reply) is IMessage))
         {
             var ids = Ids("", request).Select(i => i.Value).ToList();
-            if (Kept(Kind(view.MessageType)).FirstOrDefault(e => ids.Contains(IdOf(e.Message))) is not { } source)
+            if (KindList(Kind(view.MessageType)).FirstOrDefault(e => ids.Contains(IdOf(e.Message))) is not { } source)
                 continue;
             var before = Convert(source.Message, view.MessageType);
             foreach (var original in view.MessageType.Fields.InDeclarationOrder().Where(f => IsString(f) && !f.IsRepeated && N(f).StartsWith("original_")))
@@ -60,21 +61,21 @@ public sealed partial class Backend
             var kind = Kind(field.MessageType);
             var link = _entities.Where(k => k.Key != kind && EntityTypes.Value.GetValueOrDefault(k.Key) is { } type && Find(type, LastWord(kind) + "_id") is not null).SelectMany(k => k.Value).LastOrDefault(e => Get<string>(e.Message, LastWord(kind) + "_id") is not null
                 && sent.All(f => Find(e.Message.Descriptor, N(f)) is { IsRepeated: false, FieldType: FieldType.String } g && Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
-            if (link is not null && Kept(kind).FirstOrDefault(e => Equals(IdOf(e.Message), Get<string>(link.Message, LastWord(kind) + "_id"))) is { } named)
+            if (link is not null && KindList(kind).FirstOrDefault(e => Equals(IdOf(e.Message), Get<string>(link.Message, LastWord(kind) + "_id"))) is { } named)
                 field.Accessor.SetValue(reply, Convert(named.Message, field.MessageType));
         }
     }
 
     // ---- seeding: the requested number of entities in the request's namespace, from values of the stand-in's own ----
 
-    private void Seed(string noun, IMessage request, IMessage reply, Account? caller)
+    private void Seed(string noun, IMessage request, IMessage reply, Account? caller, string jsonPrefix)
     {
         var ns = Get<string>(request, "namespace_id");
         // Only into a namespace of the caller's own.
-        if (ns is null || caller is null || !Kept("Namespace").Any(e => e.Owner == caller && Equals(IdOf(e.Message), ns)))
+        if (ns is null || caller is null || !KindList("Namespace").Any(e => e.Owner == caller && Equals(IdOf(e.Message), ns)))
             return;
         var count = Find(request.Descriptor, "count")?.Accessor.GetValue(request) is int n && n > 0 ? n : (int?)null;
-        var ids = noun.Contains("Bills") ? SeedBills(ns, count ?? 1, caller) : noun.Contains("Products") ? SeedShopProducts(ns, count ?? SeedProducts, caller) : [];
+        var ids = noun.Contains("Bills") ? SeedBills(ns, count ?? 1, caller, jsonPrefix) : noun.Contains("Products") ? SeedShopProducts(ns, count ?? SeedProducts, caller) : [];
         foreach (var f in reply.Descriptor.Fields.InDeclarationOrder())
         {
             if (f.IsRepeated && f.FieldType == FieldType.String && N(f).EndsWith("_ids"))
@@ -85,12 +86,12 @@ public sealed partial class Backend
         }
     }
 
-    private List<Stored> Kept(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
+    private List<Stored> KindList(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
 
     private List<string> SeedShopProducts(string ns, int count, Account caller)
     {
-        var space = Kept("Namespace").Select(e => e.Message).OfType<NamespaceClass>().FirstOrDefault(x => x.Id == ns);
-        var list = Kept(Kind(ShopProductClass.Descriptor));
+        var space = KindList("Namespace").Select(e => e.Message).OfType<NamespaceClass>().FirstOrDefault(x => x.Id == ns);
+        var list = KindList(Kind(ShopProductClass.Descriptor));
         var first = list.Count(e => Get<string>(e.Message, "namespace_id") == ns) + 1;
         var ids = new List<string>();
         for (var i = first; i < first + count; i++)
@@ -112,23 +113,23 @@ public sealed partial class Backend
     /// none), one of its customers (three seeded when it has none), its default template (one made when it has none),
     /// dated over the last 30 days (the last today), paid and unpaid in turn; totals are computed from the lines as the client does.
     /// </summary>
-    private List<string> SeedBills(string ns, int count, Account caller)
+    private List<string> SeedBills(string ns, int count, Account caller, string jsonPrefix)
     {
-        var products = Kept(Kind(ShopProductClass.Descriptor)).Select(e => e.Message).OfType<ShopProductClass>().Where(p => p.NamespaceId == ns && p.Lifetime == 0).ToList();
+        var products = KindList(Kind(ShopProductClass.Descriptor)).Select(e => e.Message).OfType<ShopProductClass>().Where(p => p.NamespaceId == ns && p.Lifetime == 0).ToList();
         if (products.Count == 0)
         {
             SeedShopProducts(ns, SeedProducts, caller);
-            products = Kept(Kind(ShopProductClass.Descriptor)).Select(e => e.Message).OfType<ShopProductClass>().Where(p => p.NamespaceId == ns).ToList();
+            products = KindList(Kind(ShopProductClass.Descriptor)).Select(e => e.Message).OfType<ShopProductClass>().Where(p => p.NamespaceId == ns).ToList();
         }
-        var customers = Kept(Kind(BusinessCustomerClass.Descriptor)).Select(e => e.Message).OfType<BusinessCustomerClass>().Where(c => c.NamespaceId == ns).ToList();
+        var customers = KindList(Kind(BusinessCustomerClass.Descriptor)).Select(e => e.Message).OfType<BusinessCustomerClass>().Where(c => c.NamespaceId == ns).ToList();
         for (var k = customers.Count + 1; customers.Count < 3; k++)
         {
             var customer = new BusinessCustomerClass { Id = Guid.NewGuid().ToString(), NamespaceId = ns, OrgId = caller.OrgId ?? "", FirstName = "Customer", LastName = k.ToString(), TotalSpend = "0" };
-            Kept(Kind(BusinessCustomerClass.Descriptor)).Add(new Stored(customer, caller));
+            KindList(Kind(BusinessCustomerClass.Descriptor)).Add(new Stored(customer, caller));
             customers.Add(customer);
         }
-        var template = DefaultTemplate(ns, caller);
-        var bills = Kept(Kind(CustomerBillClass.Descriptor));
+        var template = DefaultTemplate(ns, caller, jsonPrefix);
+        var bills = KindList(Kind(CustomerBillClass.Descriptor));
         var first = bills.Count(e => Get<string>(e.Message, "namespace_id") == ns) + 1;
         var ids = new List<string>();
         for (var i = first; i < first + count; i++)
@@ -162,7 +163,7 @@ public sealed partial class Backend
     }
 
     /// <summary>The namespace's default bill template (a JSON record), else its last, else a new one made default.</summary>
-    private (string Id, string Currency) DefaultTemplate(string ns, Account caller)
+    private (string Id, string Currency) DefaultTemplate(string ns, Account caller, string jsonPrefix)
     {
         var kept = _json.Where(k => k.Key.EndsWith("/template")).SelectMany(k => k.Value).Where(r => JsonText(r, "NamespaceId") == ns).ToList();
         if ((kept.LastOrDefault(r => JsonText(r, "IsDefault") == "true") ?? kept.LastOrDefault()) is { } found)
@@ -173,7 +174,7 @@ public sealed partial class Backend
             Id = Guid.NewGuid(), OrgId = Guid.TryParse(caller.OrgId, out var org) ? org : Guid.Empty, NamespaceId = Guid.Parse(ns), Name = "Template 1",
             CurrencyFormat = "€", CurrencySymbolAlignment = CurrencySymbolAlignment.Post, TaxName = "VAT", DateFormat = "DD/MM/YYYY", HeaderSize = 1f, FooterSize = 1f, IsDefault = true,
         };
-        var service = GeneratedServices.Methods.First(m => m.Name == "GetTemplatesRpc").ServiceName;
+        var service = jsonPrefix + GeneratedServices.Methods.First(m => m.Name == "GetTemplatesRpc").ServiceName;
         if (!_json.TryGetValue(service + "/template", out var list))
             _json[service + "/template"] = list = new();
         list.Add(System.Text.Json.Nodes.JsonNode.Parse(System.Text.Json.JsonSerializer.Serialize(template))!.AsObject());
@@ -248,7 +249,7 @@ public sealed partial class Backend
         if (reply is not (GetQuickStatsResponse or GetEarningSeriesResponse or GetCustomerSeriesResponse or GetItemSeriesResponse or GetExportSummaryResponse))
             return;
         var ns = Get<string>(request, "namespace_id");
-        var bills = Kept(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().Where(b => b.NamespaceId == ns).ToList();
+        var bills = KindList(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().Where(b => b.NamespaceId == ns).ToList();
         var now = DateTime.UtcNow;
         var max = Get<Timestamp>(request, "max_date")?.ToDateTime().Date ?? now.Date;
         var days = Enumerable.Range(0, (int)Math.Abs((now.Date - max).TotalDays) + 1).Select(d => (max < now.Date ? max : now.Date).AddDays(d)).ToList();
@@ -319,7 +320,7 @@ public sealed partial class Backend
                 TaxIncludedInPrice = g.Key.TaxScheme == (int)TaxScheme.TaxIncludedInProduct, IsNegativeBalance = g.Key.IsNegativeBalance, StatusBucket = g.Key.Status,
             }));
         s.BusinessCosts.Clear();
-        s.BusinessCosts.AddRange(Kept(Kind(BusinessCostClass.Descriptor)).Select(e => e.Message).OfType<BusinessCostClass>()
+        s.BusinessCosts.AddRange(KindList(Kind(BusinessCostClass.Descriptor)).Select(e => e.Message).OfType<BusinessCostClass>()
             .Where(c => c.NamespaceId == request.NamespaceId && c.EffectiveDate is { } d && d.ToDateTime() >= from && d.ToDateTime() <= to).Select(c => c.Clone()));
     }
 

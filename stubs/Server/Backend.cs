@@ -129,7 +129,7 @@ public sealed partial class Backend(string edgeUrl)
         if (!billing)
         {
             KeepJson(method.ServiceName, verb, request, reply);
-            AnswerSales(first, noun, request, reply, caller);
+            AnswerSales(first, noun, request, reply, caller, method.ServiceName, method.ServiceName);
         }
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
