@@ -31,6 +31,36 @@ public sealed partial class Backend
             Linked(request, reply);
         JsonFlag(verb, noun, request, reply);
         Figures(request, reply);
+        Lifecycle(request, reply);
+    }
+
+    // ---- a bill's lifecycle: its events name no bill, so they are kept with the bill they were added to ----
+
+    private readonly Dictionary<string, List<BillLifecycleEventClass>> _lifecycle = new();
+
+    /// <summary>Payments added to a bill are listed with it (deletable, until deleted), with what is paid and still due.</summary>
+    private void Lifecycle(IMessage request, IMessage reply)
+    {
+        if (reply is not BillLifecycleEventsResponse ledger || Get<string>(request, "bill_id") is not { } billId)
+            return;
+        if (!_lifecycle.TryGetValue(billId, out var events))
+            _lifecycle[billId] = events = new();
+        if (request is AddBillManualPaymentMessage add)
+            events.Add(new BillLifecycleEventClass
+            {
+                Id = Guid.NewGuid().ToString(), Kind = (int)BillLifecycleEventKind.Payment, SourceKind = (int)BillLifecycleEventSourceKind.ManuallyEntered,
+                Amount = add.Amount, OccurredAt = add.OccurredAt ?? Timestamp.FromDateTime(DateTime.UtcNow), IsDeletable = true,
+                MetadataJson = add.Note is { } note ? new BillLifecycleEventMetadata { LocaleKey = "", Note = note }.ToJsonDocument().RootElement.GetRawText() : "",
+            });
+        else if (request is DeleteBillLifecycleEventMessage delete)
+            events.RemoveAll(e => e.Id == delete.EventId);
+        var paid = events.Where(e => e.Kind == (int)BillLifecycleEventKind.Payment).Sum(e => Dec(e.Amount));
+        var bill = KindList(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().FirstOrDefault(b => b.Id == billId);
+        ledger.Events.Clear();
+        ledger.Events.AddRange(events.Select(e => e.Clone()));
+        ledger.TotalPaid = ledger.LedgerPaidSum = Amount(paid);
+        ledger.RemainingDue = Amount((bill is null ? 0m : Dec(bill.TotalNoVat) + Dec(bill.VatAmount)) - paid);
+        ledger.SettlementKind = (int)(events.Count > 0 ? CustomerBillSettlementKind.LifecycleEvents : CustomerBillSettlementKind.LegacySimple);
     }
 
     /// <summary>A clone's view shows the named entity's values as its original_* ones (a discounted product: its original price).</summary>

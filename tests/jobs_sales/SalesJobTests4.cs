@@ -64,6 +64,20 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
+    public async Task Job19_a_payment_added_to_a_seeded_bill_is_listed_with_what_is_due_and_deleted()
+    {
+        var billId = (await SeedBillsAsync(1))[0];
+        var total = await TotalAsync(billId);
+
+        var paid = await Ok(MsgCommandsNames.BillsLifecycleAddPayment, new { billId, amount = 1.25m, occurredAt = DateTime.UtcNow.ToString("o"), note = "cash" });
+        var payment = paid.GetProperty("lifecycleEvents").EnumerateArray().Single();
+        payment.GetProperty("note").GetString().Should().Be("cash");
+        paid.GetProperty("remainingDueLabel").GetString().Should().StartWith((total - 1.25m).ToString("0.00", CultureInfo.InvariantCulture));
+        var deleted = await Ok(MsgCommandsNames.BillsLifecycleDelete, new { billId, eventId = payment.GetProperty("id").GetString() });
+        deleted.GetProperty("lifecycleEvents").GetArrayLength().Should().Be(0);
+    }
+
+    [Fact]
     public async Task Job21_the_template_set_as_default_is_listed_as_default()
     {
         await Ok(MsgCommandsNames.TemplatesSave, new { name = "First", taxName = "VAT" });
