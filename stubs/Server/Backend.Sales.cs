@@ -116,6 +116,14 @@ public sealed partial class Backend
         }
     }
 
+    /// <summary>A request's new_{word} value sets the entity's one field named {x}_{word} it has no new_ twin for (new_price: total_price).</summary>
+    private static void NewValues(IMessage request, IMessage entity)
+    {
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && !f.IsRepeated && N(f).StartsWith("new_") && IsSet(f.Accessor.GetValue(request))))
+            if (Find(entity.Descriptor, N(f)[4..]) is null && entity.Descriptor.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_" + N(f)[4..])).ToList() is [var only])
+                Set(entity, N(only), (string)f.Accessor.GetValue(request));
+    }
+
     private List<Stored> KindList(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
 
     private List<string> SeedShopProducts(string ns, int count, Account caller)

@@ -411,6 +411,7 @@ public sealed partial class Backend(string edgeUrl)
                 idField?.Accessor.SetValue(entity, NewId(type));
                 existing = -1;
             }
+            NewValues(request, entity);
             if (Get<string>(request, "new_" + LastWord(kind) + "_name") is { } renamed)
                 Set(entity, "name", renamed);
             else if (Get<string>(entity, "name") is null)
@@ -655,8 +656,7 @@ public sealed partial class Backend(string edgeUrl)
     {
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
         {
-            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null)
-                ?? (N(to).Contains('_') ? Find(source.Descriptor, "new_" + N(to)[(N(to).LastIndexOf('_') + 1)..]) : null);
+            var from = Find(source.Descriptor, N(to)) ?? Find(source.Descriptor, "new_" + N(to)) ?? (N(to) == "display_name" ? Find(source.Descriptor, "name") ?? Find(source.Descriptor, "new_name") : null);
             // Text copies between a plain string and a wrapped one (easy_id: StringValue on a bill, string on its list view).
             if (from is null || (from.FieldType != to.FieldType && !(IsString(from) && IsString(to))) || from.IsRepeated != to.IsRepeated || from.IsMap != to.IsMap
                 || (to.FieldType == FieldType.Message && from.FieldType == FieldType.Message && from.MessageType.FullName != to.MessageType.FullName)
