@@ -78,6 +78,8 @@ public sealed partial class Backend(string edgeUrl)
         {
             Console.WriteLine($"stand-in: {method.FullName} (stream)");
             var reply = Reply(method, request, replyType, call, out var verb);
+            if (verb == Verb.Read && Chunks(reply) is { } chunks)
+                return chunks;
             var field = replyType.Fields.InDeclarationOrder().FirstOrDefault(f => IsEntityField(f) && !f.IsRepeated);
             if (verb == Verb.Read && field is null && FlatShards(request, reply) is { } flat)
                 return flat;
@@ -113,7 +115,7 @@ public sealed partial class Backend(string edgeUrl)
             meta.Accessor.SetValue(reply, Activator.CreateInstance(meta.MessageType.ClrType));
         Set(reply, "success", true);
 
-        if (SignIn(first, request, reply, caller))
+        if (SignIn(first, request, reply, caller) && !OfficeBefore(method, first, noun, request, reply, caller))
         {
             if (verb == Verb.Write && !billing)
                 Save(first, noun, request, reply, caller);
@@ -123,6 +125,7 @@ public sealed partial class Backend(string edgeUrl)
             {
                 Fill(request, reply, caller);
                 FillFile(request, reply);
+                Render(method, request, reply, caller);
             }
         }
 
@@ -131,6 +134,7 @@ public sealed partial class Backend(string edgeUrl)
             KeepJson(method.ServiceName, verb, request, reply);
             AnswerSales(first, noun, request, reply, caller, method.ServiceName, method.ServiceName);
         }
+        OfficeAfter(method, first, noun, request, reply, caller);
         FillIssued(reply, caller);
         // Outside billing, a number or bytes the reply wraps (a status, a count, a document) reads 0 / empty until set, as a plain one would.
         if (billing)
@@ -552,7 +556,7 @@ public sealed partial class Backend(string edgeUrl)
     {
         foreach (var (_, value) in Ids("", request))
         {
-            if (!Guid.TryParse(value as string, out var id) || !Files.TryGetValue(id, out var file))
+            if (value is not string named || FileKey(named) is var id && !Files.TryGetValue(id, out var file))
                 continue;
             foreach (var f in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && !IsSet(f.Accessor.GetValue(reply))))
             {
@@ -703,7 +707,8 @@ public sealed partial class Backend(string edgeUrl)
 
     private static string Kind(MessageDescriptor type)
     {
-        var name = type.Name;
+        // The C# name: the call names (PurgeVelleRexServer) use it, the descriptors carry other names.
+        var name = type.ClrType?.Name ?? type.Name;
         foreach (var suffix in new[] { "Class", "Message", "Model", "Dto", "Lite" })
             if (name.EndsWith(suffix, StringComparison.Ordinal) && name.Length > suffix.Length)
                 name = name[..^suffix.Length];
