@@ -131,8 +131,8 @@ public sealed partial class Backend(string edgeUrl)
 
         if (!billing)
         {
-            KeepJson(method.ServiceName, verb, request, reply);
-            AnswerSales(first, noun, request, reply, caller, method.ServiceName, method.ServiceName);
+            var json = method.ServiceName; KeepJson(json, verb, request, reply);
+            AnswerSales(first, noun, request, reply, caller, json, method.ServiceName);
         }
         OfficeAfter(method, first, noun, request, reply, caller);
         FillIssued(reply, caller);
