@@ -1,7 +1,8 @@
 // Stand-in rules of the sales back-end that the generic store cannot derive from the messages alone: dev seeding
 // of a namespace's products and bills (numbered names, totals computed from the lines), figures computed from the
-// stored bills (dashboard stats and series, export summary), the default among a namespace's JSON records, deletes
-// by a value's text, and stream shards that carry one entity's values flat.
+// stored bills (dashboard stats and series, export summary, explorer searches), a bill's payments, a clone's original
+// values, the default among a namespace's JSON records, reads and deletes by a value a record holds, and stream
+// shards that carry one entity's values flat.
 using System.Collections;
 using System.Globalization;
 using Google.Protobuf;
@@ -43,6 +44,11 @@ public sealed partial class Backend
     {
         if (reply is not BillLifecycleEventsResponse ledger || Get<string>(request, "bill_id") is not { } billId)
             return;
+        if (KindList(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().FirstOrDefault(b => b.Id == billId) is not { } bill)
+        {
+            SetStatus(reply, "NOTFOUND", "Not found.");
+            return;
+        }
         if (!_lifecycle.TryGetValue(billId, out var events))
             _lifecycle[billId] = events = new();
         if (request is AddBillManualPaymentMessage add)
@@ -55,11 +61,10 @@ public sealed partial class Backend
         else if (request is DeleteBillLifecycleEventMessage delete)
             events.RemoveAll(e => e.Id == delete.EventId);
         var paid = events.Where(e => e.Kind == (int)BillLifecycleEventKind.Payment).Sum(e => Dec(e.Amount));
-        var bill = KindList(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().FirstOrDefault(b => b.Id == billId);
         ledger.Events.Clear();
         ledger.Events.AddRange(events.Select(e => e.Clone()));
         ledger.TotalPaid = ledger.LedgerPaidSum = Amount(paid);
-        ledger.RemainingDue = Amount((bill is null ? 0m : Dec(bill.TotalNoVat) + Dec(bill.VatAmount)) - paid);
+        ledger.RemainingDue = Amount(Dec(bill.TotalNoVat) + Dec(bill.VatAmount) - paid);
         ledger.SettlementKind = (int)(events.Count > 0 ? CustomerBillSettlementKind.LifecycleEvents : CustomerBillSettlementKind.LegacySimple);
     }
 
@@ -101,8 +106,8 @@ public sealed partial class Backend
     private void Seed(string noun, IMessage request, IMessage reply, Account? caller, string jsonPrefix)
     {
         var ns = Get<string>(request, "namespace_id");
-        // Only into a namespace of the caller's own.
-        if (ns is null || caller is null || !KindList("Namespace").Any(e => e.Owner == caller && Equals(IdOf(e.Message), ns)))
+        // Only into a namespace of the caller's own or their organisation's.
+        if (ns is null || caller is null || !KindList("Namespace").Any(e => (e.Owner == caller || (e.Owner?.OrgId is { } org && org == caller.OrgId)) && Equals(IdOf(e.Message), ns)))
             return;
         var count = Find(request.Descriptor, "count")?.Accessor.GetValue(request) is int n && n > 0 ? n : (int?)null;
         var ids = noun.Contains("Bills") ? SeedBills(ns, count ?? 1, caller, jsonPrefix) : noun.Contains("Products") ? SeedShopProducts(ns, count ?? SeedProducts, caller) : [];
