@@ -109,7 +109,7 @@ public sealed partial class Backend
     private IEnumerable<(string Id, IMessage Entity, bool ByFileId)> Subjects(IMessage request) =>
         request.Descriptor.Fields.InDeclarationOrder()
             .Where(f => !f.IsRepeated && IsString(f) && (N(f) == "id" || N(f).EndsWith("_id")) && !ScopeIds.Contains(N(f)) && Get<string>(request, N(f)) is { } v && IsIdentifying(v))
-            .SelectMany(f => _entities.Values.SelectMany(l => l).Select(e => e.Message)
+            .SelectMany(f => _entities.Values.SelectMany(l => l).Where(Visible).Select(e => e.Message)
                 .Where(e => Equals(IdOf(e), Get<string>(request, N(f))) || e.Descriptor.Fields.InDeclarationOrder()
                     .Any(g => !g.IsRepeated && IsString(g) && N(g).EndsWith("file_id") && Get<string>(e, N(g)) == Get<string>(request, N(f))))
                 .Select(e => (Get<string>(request, N(f))!, e, N(f) == "id" || N(f).EndsWith("file_id"))));

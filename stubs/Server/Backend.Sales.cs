@@ -101,6 +101,15 @@ public sealed partial class Backend
         }
     }
 
+    /// <summary>A customer's file (RegisterCustomerFile) wraps the stray file the request names, in the customer's one drive (kept by the back-end alone: no message describes it).</summary>
+    private static void CustomerFile(IMessage entity, IMessage request)
+    {
+        if (entity is not CustomerDriveFileClass file || file.DriveId.Length > 0 || file.CustomerId.Length == 0)
+            return;
+        file.StrayFileId = Get<string>(request, "file_id") ?? "";
+        file.DriveId = new Guid(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes("drive:" + file.CustomerId))).ToString();
+    }
+
     // ---- seeding: the requested number of entities in the request's namespace, from values of the stand-in's own ----
 
     private void Seed(string noun, IMessage request, IMessage reply, Account? caller, string jsonPrefix)

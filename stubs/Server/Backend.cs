@@ -444,6 +444,12 @@ public sealed partial class Backend(string edgeUrl)
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f) && f.Accessor.GetValue(entity) is not null))
             foreach (var g in type.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_id") && Get<string>(entity, N(g)) is null))
                 Set(entity, N(g), Get<string>((IMessage)f.Accessor.GetValue(entity), N(g)));
+        // An unset id that a record the new entity names by {x}_id holds is the entity's too (a customer's file: its namespace_id).
+        if (existing < 0)
+            foreach (var linked in Named(entity))
+                foreach (var g in type.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_id") && Get<string>(entity, N(g)) is null))
+                    Set(entity, N(g), Get<string>(linked, N(g)));
+        CustomerFile(entity, request);
         // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.MinValue.ToUniversalTime()));

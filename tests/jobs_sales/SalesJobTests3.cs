@@ -49,6 +49,16 @@ public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
+    public async Task Job23_a_file_uploaded_to_a_customer_is_listed_with_it()
+    {
+        var customerId = (await Ok(MsgCommandsNames.CustomersSave, new { firstName = "Ida", lastName = "Berg" })).GetProperty("customer").GetProperty("id").GetString();
+
+        await Ok(MsgCommandsNames.CustomersFilesUpload, new { customerId, fileName = "contract", format = "pdf", base64 = Convert.ToBase64String("%PDF"u8.ToArray()) });
+
+        (await Ok(MsgCommandsNames.CustomersFilesList, new { customerId })).GetProperty("totalCount").GetInt32().Should().Be(1);
+    }
+
+    [Fact]
     public async Task Job27_an_uploaded_stray_file_comes_back_by_its_id()
     {
         var id = (await Ok(MsgCommandsNames.FilesStrayUpload, new { fileName = "notes", format = "txt", base64 = Convert.ToBase64String("hello"u8.ToArray()) })).GetProperty("strayFileId").GetString();
