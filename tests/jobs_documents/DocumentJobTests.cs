@@ -84,9 +84,10 @@ public sealed class DocumentJobTests(BackendFixture backend) : IClassFixture<Bac
     {
         await backend.SignInAsync();
         var fileId = (await Ok("office.drive.xsdoc.create", new { stem = "Notes" })).GetProperty("file").GetProperty("id").GetString()!;
-        // The document's source, as the files host keeps a drive file's content.
-        var source = new StringContent("% !xsdoc v1\n\\begin{xssection}\nHello \\textbf{world}\n\\end{xssection}\n");
-        (await new HttpClient().PutAsync($"{backend.Server.OfficeHttpUrl}/api/drive/upload-jobs/{fileId}/chunks/0", source)).EnsureSuccessStatusCode();
+        // The document edited as the editor saves it.
+        await Ok(MsgCommandsNames.OfficeDriveXsdocOpen, new { fileId, mode = "write" });
+        await Ok(MsgCommandsNames.OfficeDriveXsdocApplySource, new { fileId, source = "% !xsdoc v1\n\\begin{xssection}\nHello \\textbf{world}\n\\end{xssection}\n" });
+        await Ok(MsgCommandsNames.OfficeDriveXsdocRelease, new { fileId });
 
         await Ok(MsgCommandsNames.OfficeDriveXsdocExportPdf, new { fileId, savePath = Path.Combine(_dir, "notes.pdf") });
         await Ok(MsgCommandsNames.OfficeDriveXsdocExportDocx, new { fileId, savePath = Path.Combine(_dir, "notes.docx") });
