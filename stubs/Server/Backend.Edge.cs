@@ -1,7 +1,7 @@
 // Stand-in for the VelleRex edge's chat rules, over the generic store: messages sent through the chat hub are
-// kept (MessageDto) and listed by ListMessages, deleted ones as tombstones; reactions are per user on their
-// message; read states are per user and channel; role and user grants are kept per scope (role or user, channel);
-// reports, bans and each user's blocks are kept and listed; content-filter lists are updated and hold their terms
+// kept (MessageDto, in their channel's organisation: a call sees only its own organisation's) and listed by
+// ListMessages, deleted ones as tombstones; reactions are per user on their message; read states are per user and
+// channel; role and user grants are kept per scope (role or user, channel); reports, bans and each user's blocks are kept and listed; content-filter lists are updated and hold their terms
 // (a message holding one is marked blocked); media settings are kept per organisation; a deleted role is gone;
 // a deleted channel goes to the trash, from which it is restored as it was, or purged.
 using Google.Protobuf;
@@ -27,8 +27,8 @@ public sealed partial class Backend
     {
         lock (_gate)
         {
-            var author = token is not null && _tokens.TryGetValue(token, out var a) ? a : throw new HubException("Not signed in.");
-            var channel = Records("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == channelId.ToString()) ?? throw new HubException("channel_not_found");
+            var author = _caller = token is not null && _tokens.TryGetValue(token, out var a) ? a : throw new HubException("Not signed in.");
+            var channel = Seen("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == channelId.ToString()) ?? throw new HubException("channel_not_found");
             var message = new MessageDto
             {
                 Id = Guid.NewGuid().ToString(), ChannelId = channelId.ToString(), AuthorUserId = author.UserId.ToString(),
@@ -52,7 +52,7 @@ public sealed partial class Backend
             if (Ours("ContentFilterList", channel.Owner).Select(e => (ContentFilterListDto)e.Message)
                 .FirstOrDefault(l => l.IsEnabled && _filterTerms.GetValueOrDefault(l.Id)?.Any(t => body.Contains(t.Term, StringComparison.OrdinalIgnoreCase)) == true) is { } filter)
                 (message.FilterBlocked, message.FilterListId, message.FilterListName) = (true, filter.Id, filter.Name);
-            Records("Message").Add(new Stored(message, author));
+            Records("Message").Add(new Stored(message, author, channel.Org ?? channel.Owner?.OrgId));
             return message;
         }
     }
@@ -62,6 +62,7 @@ public sealed partial class Backend
     {
         lock (_gate)
         {
+            _caller = token is not null && _tokens.TryGetValue(token, out var account) ? account : null;
             if (Message(messageId.ToString()) is not { DeletedAtUtc: null } message)
                 return null;
             message.DeletedAtUtc = Timestamp.FromDateTime(DateTime.UtcNow);
@@ -84,7 +85,7 @@ public sealed partial class Backend
         switch (request)
         {
             case ListMessagesRequest r:
-                var messages = Records("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == r.ChannelId).ToList();
+                var messages = Seen("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == r.ChannelId).ToList();
                 if (messages.FindIndex(m => m.Id == r.BeforeMessageId) is var before and >= 0)
                     messages = messages[..before];
                 ((ListMessagesResponse)reply).Messages.AddRange((r.Take > 0 ? messages.TakeLast(r.Take) : messages).Select(m => m.Clone()));
@@ -114,7 +115,7 @@ public sealed partial class Backend
                 ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(Records("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
                 return true;
             case DeleteRoleRequest r:
-                ((DeleteRoleResponse)reply).Deleted = Records("Role").RemoveAll(e => ((RoleDto)e.Message).Id == r.Id) > 0;
+                ((DeleteRoleResponse)reply).Deleted = Records("Role").RemoveAll(e => Visible(e) && ((RoleDto)e.Message).Id == r.Id) > 0;
                 return true;
             case SetRoleGrantsRequest or SetUserOverridesRequest:
                 _permissionGrants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();
@@ -237,7 +238,7 @@ public sealed partial class Backend
                 return true;
             // A deleted channel is trashed: listed by ListDeletedChannels until restored (as it was) or purged.
             case DeleteChannelRequest r:
-                var live = Records("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == r.Id);
+                var live = Seen("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == r.Id);
                 if (live is not null)
                 {
                     var channel = (ChannelDto)live.Message;
@@ -255,8 +256,8 @@ public sealed partial class Backend
                 ((ListDeletedChannelsResponse)reply).Channels.AddRange(Ours("DeletedChannel", caller).Select(e => ((DeletedChannelDto)e.Message).Clone()));
                 return true;
             case RestoreChannelRequest r:
-                if (!_channelTrash.Remove(r.ChannelId, out var trashed))
-                    throw new RpcException(new Status(StatusCode.NotFound, Records("Channel").Any(e => ((ChannelDto)e.Message).Id == r.ChannelId) ? "channel_not_deleted" : "channel_not_found"));
+                if (!_channelTrash.TryGetValue(r.ChannelId, out var trashed) || !Visible(trashed) || !_channelTrash.Remove(r.ChannelId))
+                    throw new RpcException(new Status(StatusCode.NotFound, Seen("Channel").Any(e => ((ChannelDto)e.Message).Id == r.ChannelId) ? "channel_not_deleted" : "channel_not_found"));
                 Records("DeletedChannel").RemoveAll(e => ((DeletedChannelDto)e.Message).Id == r.ChannelId);
                 var restored = (ChannelDto)trashed.Message;
                 ((RestoreChannelResponse)reply).NameConflict = Ours("Channel", caller).Any(e => Same(((ChannelDto)e.Message).Name, restored.Name));
@@ -283,7 +284,20 @@ public sealed partial class Backend
     /// <summary>Kept records of a kind made within the caller's organisation.</summary>
     private IEnumerable<Stored> Ours(string kind, Account? caller) => Records(kind).Where(e => e.Owner?.OrgId == caller?.OrgId).ToList();
 
-    private MessageDto? Message(string id) => Records("Message").Select(e => (MessageDto)e.Message).FirstOrDefault(m => m.Id == id);
+    /// <summary>Kept records of a kind that the call's account sees (its own and its organisation's).</summary>
+    private IEnumerable<Stored> Seen(string kind) => Records(kind).Where(Visible).ToList();
+
+    /// <summary>False for a room that is a channel the token's account does not see (another organisation's).</summary>
+    public bool RoomOpen(string? token, Guid roomId)
+    {
+        lock (_gate)
+        {
+            _caller = token is not null && _tokens.TryGetValue(token, out var account) ? account : null;
+            return !Records("Channel").Any(e => ((ChannelDto)e.Message).Id == roomId.ToString() && !Visible(e));
+        }
+    }
+
+    private MessageDto? Message(string id) => Seen("Message").Select(e => (MessageDto)e.Message).FirstOrDefault(m => m.Id == id);
 
     private string DisplayName(string userId) =>
         _accounts.FirstOrDefault(a => a.UserId.ToString() == userId) is { } a ? (a.Username.Length > 0 ? a.Username : a.Email) : "";
@@ -291,7 +305,7 @@ public sealed partial class Backend
     private ChannelReadState Unread(ChannelReadState state)
     {
         var counted = state.Clone();
-        var messages = Records("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == state.ChannelId).ToList();
+        var messages = Seen("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == state.ChannelId).ToList();
         counted.UnreadCount = messages.Skip(messages.FindIndex(m => m.Id == state.LastReadMessageId) + 1).Count(m => m.DeletedAtUtc is null);
         return counted;
     }
@@ -301,7 +315,7 @@ public sealed partial class Backend
 
     private void Resolve(string reportId, ReportStatus status, Account? caller, Timestamp now)
     {
-        var report = Records("Report").Select(e => (ReportDto)e.Message).FirstOrDefault(x => x.Id == reportId)
+        var report = Seen("Report").Select(e => (ReportDto)e.Message).FirstOrDefault(x => x.Id == reportId)
             ?? throw new RpcException(new Status(StatusCode.NotFound, "report_not_found"));
         if (report.Status != ReportStatus.Open)
             throw new RpcException(new Status(StatusCode.FailedPrecondition, "report_already_resolved"));
@@ -311,7 +325,7 @@ public sealed partial class Backend
     }
 
     private ContentFilterListDto FilterList(string id) =>
-        Records("ContentFilterList").Select(e => (ContentFilterListDto)e.Message).FirstOrDefault(l => l.Id == id)
+        Seen("ContentFilterList").Select(e => (ContentFilterListDto)e.Message).FirstOrDefault(l => l.Id == id)
         ?? throw new RpcException(new Status(StatusCode.NotFound, "content_filter_list_not_found"));
 
     private List<ContentFilterTermDto> Terms(string listId)

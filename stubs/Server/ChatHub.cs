@@ -34,6 +34,8 @@ public sealed class ChatHub(Backend backend) : Hub
 
     public async Task JoinRoomAsync(Guid roomId)
     {
+        if (!backend.RoomOpen(Token, roomId))
+            throw new HubException("channel_not_found");
         await Groups.AddToGroupAsync(Context.ConnectionId, roomId.ToString());
         await Clients.Caller.SendAsync(VelleRexEdgeSessionClient.ReceiveChatEventMethod, new ChatEventDto
         {

@@ -182,4 +182,39 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
         Strings((await EdgeAsync("listChannels")).GetProperty("channels"), "id").Should().Contain(channelId);
         Strings((await EdgeAsync("listDeletedChannels")).GetProperty("channels"), "id").Should().NotContain(channelId);
     }
+
+    [Fact]
+    public async Task Another_organisation_sees_none_of_a_channels_messages()
+    {
+        var channelId = await ChannelAsync();
+        await EdgeAsync("sendMessage", new { channelId, body = "ours only" });
+        var email = $"o{Guid.NewGuid():N}"[..12] + "@example.test";
+        JsonElement[] seen;
+        string? sent, joined;
+        try
+        {
+            BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+            BackendFixture.Expect(await backend.SendAsync("auth.legacy.register", new { username = email.Split('@')[0], email, password = backend.Password }));
+            var login = await OkAsync("auth.legacy.login", new { login = email, password = backend.Password });
+            await OkAsync("auth.legacy.login2Fa", new { otpId = login.GetProperty("otpId").GetString(), code = backend.Backend.Outbox.Last(m => m.To == email).Code });
+            await OkAsync("init.profile.create", new { firstName = "Bo", lastName = "Other" });
+            await OkAsync("init.metaOrg.create");
+            var created = await OkAsync("office.vellerex.createServer", new { geographicRegion = "EUROPE", idempotencyKey = Guid.NewGuid().ToString(), name = "Theirs" });
+            _serverId = created.GetProperty("server").GetProperty("id").GetString()!;
+            await OkAsync("office.vellerex.connectEdge", new { serverId = _serverId });
+            seen = await MessagesAsync(channelId);
+            sent = (await backend.SendAsync("office.vellerex.edge.sendMessage", new { serverId = _serverId, channelId, body = "intruder" })).ErrorCode;
+            joined = (await backend.SendAsync("office.vellerex.edge.joinRoom", new { serverId = _serverId, roomId = channelId })).Error;
+        }
+        finally
+        {
+            await backend.SendAsync("auth.logout");
+            var login = await OkAsync("auth.legacy.login", new { login = backend.Email, password = backend.Password });
+            await OkAsync("auth.legacy.login2Fa", new { otpId = login.GetProperty("otpId").GetString(), code = backend.LastCode() });
+        }
+
+        seen.Should().BeEmpty();
+        sent.Should().Be("channel_not_found");
+        joined.Should().Contain("channel_not_found");
+    }
 }
