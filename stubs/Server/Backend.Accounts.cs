@@ -143,6 +143,18 @@ public sealed partial class Backend
                 SetStatus(reply, "OK", "");
             }
         }
+        // Lists of a user with its records (GetProfiles: user, profile): one per account of the organisation, with its latest record of each kind.
+        foreach (var f in fields.Where(f => f.IsRepeated && f.FieldType == FieldType.Message && !f.IsMap && IdField(f.MessageType) is null && ((IList)f.Accessor.GetValue(reply)).Count == 0))
+            if (caller?.OrgId is { } orgId && f.MessageType.Fields.InDeclarationOrder().FirstOrDefault(g => !g.IsRepeated && IsStorable(g) && Find(g.MessageType, "username") is not null && Find(g.MessageType, "email") is not null) is { } userField)
+                foreach (var account in _accounts.Where(a => a.OrgId == orgId))
+                {
+                    var item = (IMessage)Activator.CreateInstance(f.MessageType.ClrType)!;
+                    userField.Accessor.SetValue(item, User(account, userField.MessageType));
+                    foreach (var g in f.MessageType.Fields.InDeclarationOrder().Where(g => g != userField && !g.IsRepeated && IsStorable(g)))
+                        if (_entities.GetValueOrDefault(Kind(g.MessageType))?.LastOrDefault(e => e.Owner == account) is { } own)
+                            g.Accessor.SetValue(item, Convert(own.Message, g.MessageType));
+                    ((IList)f.Accessor.GetValue(reply)).Add(item);
+                }
         foreach (var f in fields.Where(f => f.IsRepeated && IsString(f) && ((IList)f.Accessor.GetValue(reply)).Count == 0))
         {
             var items = (IList)f.Accessor.GetValue(reply);

@@ -30,6 +30,14 @@ public sealed partial class Backend
             Cloned(request, reply);
         else if (!WriteVerbs.Contains(verb) && !DeleteVerbs.Contains(verb))
             Linked(request, reply);
+        // A user's bills (GetBillsFromUser): no bill field names who made it, the account that stored it does.
+        if (request is GetBillsFromUserMessage byUser && reply is GetBillsFromUserResponse made)
+        {
+            var mine = KindList(Kind(CustomerBillClass.Descriptor)).Where(e => e.Owner?.UserId.ToString() == byUser.UserId).Select(e => IdOf(e.Message)).ToHashSet();
+            var kept = made.BillLites.Where(b => mine.Contains(b.Id)).ToList();
+            made.BillLites.Clear();
+            made.BillLites.AddRange(kept);
+        }
         JsonFlag(verb, noun, request, reply);
         Figures(request, reply);
         Lifecycle(request, reply);
@@ -94,10 +102,18 @@ public sealed partial class Backend
         foreach (var field in reply.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsEntityField(f)))
         {
             var kind = Kind(field.MessageType);
+            bool HoldsSent(MessageDescriptor type) => sent.All(f => Find(type, N(f)) is { IsRepeated: false, FieldType: FieldType.String });
             var link = _entities.Where(k => k.Key != kind && EntityTypes.Value.GetValueOrDefault(k.Key) is { } type && Find(type, LastWord(kind) + "_id") is not null).SelectMany(k => k.Value).LastOrDefault(e => Get<string>(e.Message, LastWord(kind) + "_id") is not null
-                && sent.All(f => Find(e.Message.Descriptor, N(f)) is { IsRepeated: false, FieldType: FieldType.String } g && Equals(g.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
+                && HoldsSent(e.Message.Descriptor) && sent.All(f => Equals(Find(e.Message.Descriptor, N(f))!.Accessor.GetValue(e.Message), f.Accessor.GetValue(request))));
             if (link is not null && KindList(kind).FirstOrDefault(e => Equals(IdOf(e.Message), Get<string>(link.Message, LastWord(kind) + "_id"))) is { } named)
                 field.Accessor.SetValue(reply, Convert(named.Message, field.MessageType));
+            // A value only a link holds (a barcode, not an id) that no link holds now (deleted) finds nothing.
+            else if (sent.Any(f => !N(f).EndsWith("_id") && Find(field.MessageType, N(f)) is null)
+                && EntityTypes.Value.Any(k => k.Key != kind && Find(k.Value, LastWord(kind) + "_id") is not null && HoldsSent(k.Value)))
+            {
+                field.Accessor.SetValue(reply, null);
+                SetStatus(reply, "NOTFOUND", "Not found.");
+            }
         }
     }
 
@@ -382,6 +398,9 @@ public sealed partial class Backend
     /// </summary>
     private static bool InSearch(IMessage request, IMessage entity)
     {
+        if (request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null)
+            .Select(f => f.Accessor.GetValue(request)).OfType<IMessage>().Any(filter => !InFilter(filter, entity)))
+            return false;
         if (entity is not CustomerBillClass b || (Get<Timestamp>(request, "min_date") is { } min && DateOf(b) < min.ToDateTime())
             || (Get<Timestamp>(request, "max_date") is { } max && DateOf(b) > max.ToDateTime()))
             return entity is not CustomerBillClass;
@@ -394,6 +413,17 @@ public sealed partial class Backend
             _ => true,
         };
     }
+
+    /// <summary>A filter a request nests (ProductsGet: filter): the values the entity holds match (a list: one of them), its search is in one of the entity's texts, its exclude_ids are left out.</summary>
+    private static bool InFilter(IMessage filter, IMessage entity) => filter.Descriptor.Fields.InDeclarationOrder().All(f => !IsSet(f.Accessor.GetValue(filter)) || f switch
+    {
+        { IsRepeated: true } when N(f) == "exclude_ids" => !((IList)f.Accessor.GetValue(filter)).Contains(IdOf(entity) ?? ""),
+        { IsRepeated: false } when N(f) == "search" => entity.Descriptor.Fields.InDeclarationOrder().Any(g => IsString(g) && !g.IsRepeated
+            && (g.Accessor.GetValue(entity) as string)?.Contains(((string)f.Accessor.GetValue(filter)).Trim(), StringComparison.OrdinalIgnoreCase) == true),
+        _ when Find(entity.Descriptor, N(f)) is not { } g || g.FieldType != f.FieldType || g.IsRepeated != f.IsRepeated => true,
+        { IsRepeated: true } => ((IList)f.Accessor.GetValue(filter)).Cast<object>().Any(((IList)Find(entity.Descriptor, N(f))!.Accessor.GetValue(entity)).Contains),
+        _ => Equals(Find(entity.Descriptor, N(f))!.Accessor.GetValue(entity), f.Accessor.GetValue(filter)),
+    });
 
     /// <summary>A bill's list view shows its total (net plus tax) and its customer's names and contacts.</summary>
     private static void BillView(IMessage source, IMessage target)

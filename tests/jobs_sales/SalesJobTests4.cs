@@ -31,6 +31,7 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
 
         var found = (await Ok(MsgCommandsNames.BillsEditorProductsSearch, new { search = "Hot soup" })).GetProperty("products").EnumerateArray().Single(p => p.GetProperty("id").GetString() == id);
         found.GetProperty("price").GetDecimal().Should().Be(7m);
+        (await Ok(MsgCommandsNames.BillsEditorProductsSearch, new { search = "No such thing" })).GetProperty("products").GetArrayLength().Should().Be(0);
         var clone = (await Ok(MsgCommandsNames.BillsEditorProductDiscountApply, new { productId = id, price = 4m })).GetProperty("product");
         clone.GetProperty("id").GetString().Should().NotBe(id);
         clone.GetProperty("price").GetDecimal().Should().Be(4m);
@@ -61,6 +62,9 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
             .GetProperty("bills").GetArrayLength();
         (await ByProductAsync("Product")).Should().BeGreaterThanOrEqualTo(ids.Count);
         (await ByProductAsync("No such thing")).Should().Be(0);
+
+        var userId = (await Ok(MsgCommandsNames.BillsExplorerByUserLoad, new { })).GetProperty("users")[0].GetProperty("id").GetString();
+        (await Ok(MsgCommandsNames.BillsExplorerByUserLoad, new { userId, minDateUtc = DaysAgo(40) })).GetProperty("bills").EnumerateArray().Select(b => b.GetProperty("id").GetString()).Should().Contain(ids);
     }
 
     [Fact]
@@ -110,6 +114,7 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
 
         await Ok(MsgCommandsNames.ProductsBarcodesDelete, new { barcode = "5901234123457" });
         (await Ok(MsgCommandsNames.ProductsBarcodesLoad, new { productId })).GetProperty("barcodes").GetArrayLength().Should().Be(0);
+        (await backend.SendAsync(MsgCommandsNames.BillsEditorProductsByBarcode, new { barcode = "5901234123457" })).Ok.Should().BeFalse();
     }
 
     [Fact]
