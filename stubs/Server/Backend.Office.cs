@@ -3,7 +3,8 @@
 // document's source, edited by its text deltas), delete moves what has an is_in_trash flag to the trash (restore
 // brings it back, purge ends it), a revoke stamps revoked_at, shares live on what they share (by token),
 // Add/Bind/Unbind change a part of the named entity (a card's comments, its customer), a join makes a membership
-// of the caller, created invites get a code, a warm-up reports this stand-in's edge Ready.
+// of the caller, created invites get a code, a warm-up reports this stand-in's edge Ready. Another organisation's
+// records are not found (a member reads what it joined); browsable servers are listed to every organisation.
 using System.Collections;
 using System.Security.Cryptography;
 using System.Text;
@@ -29,12 +30,21 @@ public sealed partial class Backend
     {
         if (!IsOffice(call))
             return false;
+        // Another organisation's record is not found, but for a join or a member's read of what it joined (GetVelleRexServer).
+        if (Foreign(request) is { } foreign && verb != "Join")
+        {
+            if (!Member(foreign.Message, caller) || WriteVerbs.Contains(verb) || DeleteVerbs.Contains(verb))
+                SetStatus(reply, "NOTFOUND", "Not found.");
+            else
+                AnswerWith(reply, foreign.Message);
+            return true;
+        }
         // Records keyed by a first {x}_id field that IdField does not know (a file request's form_id).
         if (reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => IsStorable(f) && IdField(f.MessageType) is null && KeyField(f.MessageType) is not null
             && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Create" + Kind(f.MessageType) + "Rpc", StringComparison.Ordinal))) is { } keyed)
             return Keyed(verb, keyed, request, reply, caller);
         // The entity the call names: the first of its ids that names one.
-        var entity = Ids("", request).Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => Equals(IdOf(e.Message) ?? (KeyField(e.Message.Descriptor) is { } k ? k.Accessor.GetValue(e.Message) : null), i.Value) && !IsContext(e.Message, request))).FirstOrDefault(e => e is not null);
+        var entity = Ids("", request).Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => Visible(e) && Equals(Key(e.Message), i.Value) && !IsContext(e.Message, request))).FirstOrDefault(e => e is not null);
         switch (verb)
         {
             case "Delete" or "Restore" when entity is not null && Has(entity.Message, "is_in_trash"):
@@ -100,7 +110,7 @@ public sealed partial class Backend
     /// <summary>Adjusts what the generic store answered.</summary>
     private void OfficeAfter(IMethod call, string verb, string noun, IMessage request, IMessage reply, Account? caller)
     {
-        if (!IsOffice(call))
+        if (!IsOffice(call) || (Foreign(request) is { } foreign && verb != "Join" && !Member(foreign.Message, caller)))
             return;
         var method = call.Name;
         // A created document is named by its stem and kind (CreateXsdocFile: Notes.xsdoc).
@@ -139,6 +149,15 @@ public sealed partial class Backend
                 var items = (IList)list.Accessor.GetValue(reply);
                 foreach (var item in items.Cast<IMessage>().Where(i => Get<string>(i, "user_id") != caller.UserId.ToString()).ToList())
                     items.Remove(item);
+            }
+        // A browsable or public list (ListBrowsableVelleRexServers, SearchPublicVelleRexServers) holds every organisation's browsable records named like the query.
+        if (method.StartsWith("ListBrowsable", StringComparison.Ordinal) || method.StartsWith("SearchPublic", StringComparison.Ordinal))
+            foreach (var list in reply.Descriptor.Fields.InDeclarationOrder().Where(f => f.IsRepeated && IsStorable(f)))
+            {
+                var items = (IList)list.Accessor.GetValue(reply);
+                items.Clear();
+                foreach (var e in _entities.Values.SelectMany(l => l).Where(e => Find(e.Message.Descriptor, "is_browsable")?.Accessor.GetValue(e.Message) is true && (Get<string>(e.Message, "name") ?? "").Contains(Get<string>(request, "query") ?? "", StringComparison.OrdinalIgnoreCase)))
+                    items.Add(Convert(e.Message, list.MessageType));
             }
         if (Search(method, request, reply, caller))
             return;
@@ -334,6 +353,16 @@ public sealed partial class Backend
     private static List<(FieldDescriptor Part, string Id)> Bound(string verb, string noun, IMessage request, IMessage entity) =>
         verb == "Unbind" ? Field(entity, LastWord(noun)) is { FieldType: FieldType.Message } part ? [(part, "")] : [] : verb != "Bind" ? [] : request.Descriptor.Fields.InDeclarationOrder().Where(f => IsString(f) && N(f).EndsWith("_id") && Field(entity, N(f)[..^3]) is { FieldType: FieldType.Message })
             .Select(f => (Field(entity, N(f)[..^3])!, Get<string>(request, N(f)) ?? "")).ToList();
+
+    private static object? Key(IMessage m) => IdOf(m) ?? (KeyField(m.Descriptor) is { } k ? k.Accessor.GetValue(m) : null);
+
+    /// <summary>The record of another organisation that the request names by an id (its namespace and org aside), if any.</summary>
+    private Stored? Foreign(IMessage request) => Ids("", request).Where(i => !request.Descriptor.Fields.InDeclarationOrder().Any(f => N(f) is "namespace_id" or "org_id" && Equals(f.Accessor.GetValue(request), i.Value)))
+        .Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => !Visible(e) && Equals(Key(e.Message), i.Value))).FirstOrDefault(e => e is not null);
+
+    /// <summary>Whether the caller holds a record of its own that names the record by id (a membership of a server).</summary>
+    private bool Member(IMessage record, Account? caller) => caller is not null && _entities.Values.SelectMany(l => l).Any(e => e.Owner == caller && Get<string>(e.Message, "user_id") == caller.UserId.ToString()
+        && e.Message.Descriptor.Fields.InDeclarationOrder().Any(f => IsString(f) && !f.IsRepeated && N(f).EndsWith("_id") && Equals(f.Accessor.GetValue(e.Message), Key(record))));
 
     private static FieldDescriptor? KeyField(MessageDescriptor type) => type.Fields.InDeclarationOrder()[0] is { IsRepeated: false } f && IsString(f) && N(f).EndsWith("_id") ? f : null;
 

@@ -23,6 +23,60 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         return created.GetProperty("server").GetProperty("id").GetString()!;
     }
 
+    /// <summary>Signs a new, onboarded account in on the same bridge, runs body, then signs the fixture's account back in.</summary>
+    private async Task AsOtherAccountAsync(Func<Task> body)
+    {
+        var email = $"o{Guid.NewGuid():N}"[..12] + "@example.test";
+        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.register", new { username = email.Split('@')[0], email, password = backend.Password }));
+        var otpId = (await SendOkAsync("auth.legacy.login", new { login = email, password = backend.Password })).GetProperty("otpId").GetString();
+        BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId, code = backend.Backend.Outbox.Last(m => m.To == email).Code }));
+        foreach (var (command, payload) in new (string, object)[] { ("init.profile.create", new { firstName = "Bo", lastName = "Other" }), ("init.metaOrg.create", new { }), ("init.namespace.create", new { name = "Other" }) })
+            await SendOkAsync(command, payload);
+        try
+        {
+            await body();
+        }
+        finally
+        {
+            BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+            otpId = (await SendOkAsync("auth.legacy.login", new { login = backend.Email, password = backend.Password })).GetProperty("otpId").GetString();
+            BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId, code = backend.LastCode() }));
+            await SendOkAsync("init.run");
+        }
+    }
+
+    [Fact]
+    public async Task Job30_32_34_another_organisation_neither_sees_nor_changes_the_drive_cards_and_servers_but_joins_a_browsable_one()
+    {
+        await backend.SignInAsync();
+        OfficeConfigurationProvider.SetOfficeNativeHttpBaseUrl(backend.Server.OfficeHttpUrl);
+        await SendOkAsync("office.drive.uploadFile.begin", new { uploadId = "u9", fileName = "mine.txt", totalBytes = 2 });
+        var fileId = (await SendOkAsync("office.drive.uploadFile.chunk", new { uploadId = "u9", offset = 0, chunkBase64 = Convert.ToBase64String("hi"u8) })).GetProperty("file").GetProperty("id").GetString();
+        var boardId = (await SendOkAsync("office.tasks.createBoard", new { name = "Private" })).GetProperty("board").GetProperty("boardId").GetString();
+        var cardId = (await SendOkAsync("office.tasks.createCard", new { boardId, columnId = "todo", title = "Ours" })).GetProperty("card").GetProperty("cardId").GetString();
+        var serverId = await CreateServerAsync();
+        await SendOkAsync("office.vellerex.updateServer", new { serverId, isBrowsable = true, allowPublicJoin = true });
+
+        await AsOtherAccountAsync(async () =>
+        {
+            (await SendOkAsync("office.drive.listFiles")).GetProperty("files").EnumerateArray().Should().BeEmpty();
+            (await SendOkAsync("office.tasks.listBoards")).GetProperty("boards").EnumerateArray().Should().BeEmpty();
+            (await SendOkAsync("office.vellerex.listServers")).GetProperty("servers").EnumerateArray().Should().BeEmpty();
+            (await backend.SendAsync("office.drive.deleteFile", new { fileId })).Ok.Should().BeFalse();
+            (await backend.SendAsync("office.tasks.addComment", new { cardId, body = "not yours" })).Ok.Should().BeFalse();
+            (await backend.SendAsync("office.vellerex.deleteServer", new { serverId, confirmName = "Team" })).Ok.Should().BeFalse();
+
+            (await SendOkAsync("office.vellerex.listBrowsableServers")).GetProperty("servers").EnumerateArray().Select(s => s.GetProperty("id").GetString()).Should().Contain(serverId);
+            await SendOkAsync("office.vellerex.joinBrowsableServer", new { serverId });
+            (await SendOkAsync("office.vellerex.getServer", new { serverId })).GetProperty("server").GetProperty("name").GetString().Should().Be("Team");
+        });
+
+        (await SendOkAsync("office.drive.getFile", new { fileId })).GetProperty("file").GetProperty("isInTrash").GetBoolean().Should().BeFalse();
+        (await SendOkAsync("office.tasks.getCard", new { cardId })).GetProperty("card").GetProperty("comments").EnumerateArray().Should().BeEmpty();
+        (await SendOkAsync("office.vellerex.getServer", new { serverId })).GetProperty("server").GetProperty("id").GetString().Should().Be(serverId);
+    }
+
     [Fact]
     public async Task Job30_Drive_folder_created_comes_back_from_the_listing()
     {
