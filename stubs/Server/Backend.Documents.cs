@@ -10,7 +10,6 @@
 // so its status reads completed.
 using System.Collections;
 using System.Globalization;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -178,7 +177,7 @@ public sealed partial class Backend
         foreach (var id in message.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsString(f) && (N(f) == "id" || N(f).EndsWith("_id")) && !ScopeIds.Contains(N(f)))
             .Select(f => Get<string>(message, N(f))).OfType<string>().Distinct())
         {
-            if (!Files.TryGetValue(Guid.TryParse(id, out var g) ? g : new Guid(MD5.HashData(Encoding.UTF8.GetBytes(id))), out var file))
+            if (!Files.TryGetValue(FileKey(id), out var file))
                 continue;
             string text;
             try

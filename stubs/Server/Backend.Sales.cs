@@ -123,7 +123,7 @@ public sealed partial class Backend
         if (entity is not CustomerDriveFileClass file || file.DriveId.Length > 0 || file.CustomerId.Length == 0)
             return;
         file.StrayFileId = Get<string>(request, "file_id") ?? "";
-        file.DriveId = new Guid(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes("drive:" + file.CustomerId))).ToString();
+        file.DriveId = FileKey("drive:" + file.CustomerId).ToString();
     }
 
     // ---- seeding: the requested number of entities in the request's namespace, from values of the stand-in's own ----

@@ -12,9 +12,7 @@ using System.Buffers;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using System.Text;
 using Grpc.AspNetCore.Server.Model;
 using Microsoft.AspNetCore.Connections;
 using Microsoft.AspNetCore.Server.Kestrel.Core.Features;
@@ -157,7 +155,7 @@ public sealed class StandInServer : IAsyncDisposable
         app.MapPut("/api/drive/upload-jobs/{jobId}/chunks/{index:int}", async (string jobId, int index, HttpRequest request) =>
         {
             var sent = await ReadAllAsync(request);
-            backend.Files.AddOrUpdate(new Guid(MD5.HashData(Encoding.UTF8.GetBytes(jobId))), (request.ContentType, sent),
+            backend.Files.AddOrUpdate(Backend.FileKey(jobId), (request.ContentType, sent),
                 (_, kept) => (kept.ContentType, index == 0 ? sent : [.. kept.Bytes, .. sent]));
             return Results.Json(new { fileId = jobId, index });
         });
