@@ -47,6 +47,24 @@ public sealed class PelvaVoRulesTests
     }
 
     [Fact]
+    public void ExportSummary_NetProfitTakesTheCostsOffThePaidTotals()
+    {
+        var summary = new DataExportSummary
+        {
+            BillCount = 1, ItemCount = 1, TotalTax = 200m, TotalNoTax = 1000m, PaidTotalTax = 200m, PaidTotalNoTax = 1000m,
+            ItemSaleCountRecords = [], Bills = [],
+            BusinessCosts = [new BusinessCost
+            {
+                NamespaceId = Guid.NewGuid(), BatchScanWorkItemId = null, DateCreated = DateTime.UtcNow, EffectiveDate = DateTime.UtcNow,
+                CostAmount = 121m, CostTaxPercentage = 21m, TaxScheme = TaxScheme.TaxIncludedInProduct, FileId = null,
+            }],
+        };
+
+        summary.NetProfitExclTax.Should().Be(900m);
+        summary.NetProfitInclTax.Should().Be(1079m);
+    }
+
+    [Fact]
     public void CalculateSettledAmounts_ProratesLedgerPaymentsAcrossNetAndTax()
     {
         var bill = Bill(CustomerBillStatus.Unpaid, Line(100m, 20m, TaxScheme.TaxExcludedFromProduct, 1));

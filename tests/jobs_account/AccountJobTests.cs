@@ -109,12 +109,13 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         using var loopback = Loopback(out var port);
         using var browser = new Browser();
         BackendFixture.Expect(await backend.SendAsync("auth.logout"));
-        string wrongState, wrongCode, page;
+        string wrongState, wrongCode, page, back, state;
         JsonElement? check;
         try
         {
             var begin = BackendFixture.Expect(await backend.SendAsync("auth.melvotec.begin", new { }));
-            var back = await AuthorizeAsync(Str(begin.Payload!.Value.GetProperty("options"), "url"), new() { ["login"] = backend.Email, ["password"] = backend.Password });
+            state = Str(begin.Payload, "state");
+            back = await AuthorizeAsync(Str(begin.Payload!.Value.GetProperty("options"), "url"), new() { ["login"] = backend.Email, ["password"] = backend.Password });
             using var http = new HttpClient();
             wrongState = await http.GetStringAsync(At(port, back.Replace("&state=", "&state=x")));
             wrongCode = await http.GetStringAsync(At(port, back.Replace("code=", "code=x")));
@@ -126,6 +127,7 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
             await SignBackInAsync();
         }
 
+        back.Should().Contain("state=" + Uri.EscapeDataString(state));
         wrongState.Should().Contain("Invalid OAuth state.");
         wrongCode.Should().Contain("Invalid or expired authorization.");
         page.Should().NotContain("Invalid");
@@ -211,6 +213,7 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var key = BackendFixture.Expect(await backend.SendAsync("org.apiKeys.detail", new { keyId })).Payload!.Value.GetProperty("orgPermissions");
         BackendFixture.Expect(await backend.SendAsync("org.apiKeys.revoke", new { keyId }));
         var revoked = BackendFixture.Expect(await backend.SendAsync("org.apiKeys.list")).Payload!.Value.GetProperty("keys");
+        BackendFixture.Expect(await backend.SendAsync("org.profile.save", new { firstName = "Ada" }));
         BackendFixture.Expect(await backend.SendAsync("org.profile.save", new { phone = "+4712345678" }));
         var profile = BackendFixture.Expect(await backend.SendAsync("org.profile.load")).Payload;
 

@@ -100,7 +100,7 @@ public sealed class ClientsV2MelvotecAuthService
                 action,
                 launchUrl,
                 launched,
-                redirectUrl,
+                state,
                 sessionId);
 
             return new BridgeInvokeResponse(

@@ -213,7 +213,7 @@ public sealed class ClientsV2OrgAdminService
         var result = await _bootstrap.Server.UpdateProfile(
             current.FirstName ?? string.Empty,
             current.LastName ?? string.Empty,
-            current.ContactPhone).ConfigureAwait(false);
+            current.ContactPhone ?? string.Empty).ConfigureAwait(false);
 
         if (result.IsError)
         {

@@ -115,8 +115,8 @@ public class DataExportSummary
 	}
 
 	/// <summary>
-	/// Combines paid totals with the two cost sums as written below; this is not the same formula
-	/// as NetProfitInclTax.
+	/// Net profit without tax: the paid net total less the net part of each cost, e.g. paid net
+	/// 1000 and one 121 cost with tax included at 21 percent give 1000 minus 100, which is 900.
 	/// </summary>
 	private decimal _getNetProfitExclTax()
 	{
@@ -132,7 +132,7 @@ public class DataExportSummary
 			TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(x.CostAmount, x.CostTaxPercentage),
 			_ => throw new ArgumentOutOfRangeException(),
 		}).Sum();
-		return 	PaidTotalTax - spentTax + (PaidTotalNoTax + revenueExclTax);
+		return 	PaidTotalNoTax - revenueExclTax;
 	}
 	#endregion
 }
