@@ -2,7 +2,8 @@
 // kept (MessageDto, in their channel's organisation: a call sees only its own organisation's) and listed by
 // ListMessages, deleted ones as tombstones; reactions are per user on their message; read states are per user and
 // channel; role and user grants are kept per scope (role or user, channel); reports, bans and each user's blocks are kept and listed; content-filter lists are updated and hold their terms
-// (a message holding one is marked blocked); media settings are kept per organisation; a deleted role is gone;
+// (a message holding one is marked blocked); media settings are kept per organisation and shape the media
+// configuration, whose other values are the edge's own settings (appsettings.json); a deleted role is gone;
 // a deleted channel goes to the trash, from which it is restored as it was, or purged.
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
@@ -236,6 +237,20 @@ public sealed partial class Backend
             case GetMediaSettingsRequest:
                 ReplyAs(reply, Ours("MediaSettings", caller).Select(e => e.Message).LastOrDefault() ?? new MediaSettings());
                 return true;
+            // The edge's own media parameters, with the organisation's media settings as set, and who is in the voice channel.
+            case GetMediaConfigRequest r:
+                var config = EdgeMedia.Value.Clone();
+                if (Ours("MediaSettings", caller).Select(e => (MediaSettings)e.Message).LastOrDefault() is { } set)
+                {
+                    config.MaxBitrateKbps = set.MaxVideoBitrateKbps > 0 ? set.MaxVideoBitrateKbps : config.MaxBitrateKbps;
+                    config.AudioMaxBitrateBps = set.AudioBitrateBps > 0 ? set.AudioBitrateBps : config.AudioMaxBitrateBps;
+                    config.MaxVoiceParticipants = set.HasMaxVoiceParticipants ? set.MaxVoiceParticipants : config.MaxVoiceParticipants;
+                    config.MaxVideoPublishers = set.HasMaxVideoPublishers ? set.MaxVideoPublishers : config.MaxVideoPublishers;
+                }
+                config.VoiceParticipantCount = Presence.Values.Count(p => p.VoiceChannelId?.ToString() == r.ChannelId);
+                config.VideoPublisherCount = Presence.Values.Count(p => p.VoiceChannelId?.ToString() == r.ChannelId && p.VideoOn);
+                ReplyAs(reply, config);
+                return true;
             // A deleted channel is trashed: listed by ListDeletedChannels until restored (as it was) or purged.
             case DeleteChannelRequest r:
                 var live = Seen("Channel").FirstOrDefault(e => ((ChannelDto)e.Message).Id == r.Id);
@@ -278,6 +293,14 @@ public sealed partial class Backend
                 return false;
         }
     }
+
+    /// <summary>The edge's media parameters: the stand-in's own settings (StandIn:EdgeMedia in appsettings.json).</summary>
+    private static readonly Lazy<MediaConfig> EdgeMedia = new(() =>
+    {
+        var config = new MediaConfig();
+        new ConfigurationBuilder().SetBasePath(AppContext.BaseDirectory).AddJsonFile("appsettings.json", optional: true).Build().GetSection("StandIn:EdgeMedia").Bind(config);
+        return config;
+    });
 
     private List<Stored> Records(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
 

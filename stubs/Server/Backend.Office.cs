@@ -5,6 +5,8 @@
 // Add/Bind/Unbind change a part of the named entity (a card's comments, its customer), a join makes a membership
 // of the caller, created invites get a code, a warm-up reports this stand-in's edge Ready. Another organisation's
 // records are not found (a member reads what it joined); browsable servers are listed to every organisation.
+// A Drive path makes each missing folder under its parent (a created directory, a created file's folder, a promoted
+// attachment's); a completed connection is active since then; a server's activity is its edge's last message.
 using System.Collections;
 using System.Security.Cryptography;
 using System.Text;
@@ -94,6 +96,32 @@ public sealed partial class Backend
                 return true;
             case "Join" when Has(reply, "membership"):
                 return Join(request, reply, caller);
+            // Activity: each server the caller belongs to, its status and the last message its organisation's edge keeps.
+            case "List" when reply is ValnoNor.Proto.VelleRexServerActivityListResponse activity:
+                foreach (var joined in Kept("VelleRexServer").Where(e => Mine(e, caller) || Member(e.Message, caller)).Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message))
+                {
+                    var item = new ValnoNor.Proto.VelleRexServerActivityMessage { ServerId = joined.Id, Status = joined.Status };
+                    if (Kept("Message").LastOrDefault(e => (e.Org ?? e.Owner?.OrgId) == joined.OrgId)?.Message is VelleRex.Proto.Edge.V1.MessageDto last)
+                        (item.LastMessageId, item.LastMessageAtUtc) = (last.Id, last.CreatedAtUtc);
+                    activity.Items.Add(item);
+                }
+                return true;
+            // A directory created by its path is made segment by segment, each under its parent.
+            case "Create" when noun == "DriveDirectory" && Find(request.Descriptor, "directory_path") is { IsRepeated: true } path && Directory((IList<string>)path.Accessor.GetValue(request), caller) is { Length: > 0 } made:
+                AnswerWith(reply, Kept("DriveDirectory").First(e => Equals(IdOf(e.Message), made)).Message);
+                return true;
+            // Promoting an attachment copies its bytes to a Drive file of the new name in the named directory.
+            case "Promote" when entity?.Message is ValnoNor.Proto.DriveFileMessage attachment:
+                var promoted = new ValnoNor.Proto.DriveFileMessage { Id = NewId(ValnoNor.Proto.DriveFileMessage.Descriptor), Name = Get<string>(request, "new_file_name") ?? attachment.Name, ContentType = attachment.ContentType, SizeBytes = attachment.SizeBytes, StoredSizeBytes = attachment.StoredSizeBytes, Indexed = true, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
+                if ((Get<string>(request, "destination_directory_id") ?? Directory((IList<string>)Find(request.Descriptor, "destination_directory_path")!.Accessor.GetValue(request), caller)) is { Length: > 0 } into)
+                    promoted.DirectoryId = into;
+                if (Files.TryGetValue(FileKey(attachment.Id), out var kept))
+                    Files[FileKey(promoted.Id)] = kept;
+                DriveFiles.Add(new Stored(promoted, caller));
+                Set(reply, "file_id", promoted.Id);
+                Set(reply, "file_name", promoted.Name);
+                Set(reply, "directory_id", promoted.DirectoryId);
+                return true;
             case "Preview" when Get<string>(request, "code") is { } code:
                 var invite = Kept("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
                 var server = Kept("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == invite?.ServerId);
@@ -121,12 +149,34 @@ public sealed partial class Backend
             foreach (var made in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>())
                 if (Has(made, "code") && Get<string>(made, "code") is null && System.Convert.ToHexString(RandomNumberGenerator.GetBytes(5)) is var code)
                     Update(made, m => Set(m, "code", code));
+        // A file created with its content lies in the directory its path names and serves its bytes like an uploaded one's.
+        if (verb == "Create" && Get<IMessage>(reply, "file") is ValnoNor.Proto.DriveFileMessage created && Get<ByteString>(request, "content") is { } content && Find(request.Descriptor, "directory_path") is { IsRepeated: true } path)
+        {
+            Files[FileKey(created.Id)] = (created.ContentType, content.ToByteArray());
+            var into = Directory((IList<string>)path.Accessor.GetValue(request), caller);
+            Update(created, m =>
+            {
+                var f = (ValnoNor.Proto.DriveFileMessage)m;
+                f.SizeBytes = f.StoredSizeBytes = content.Length;
+                if (into.Length > 0)
+                    f.DirectoryId = into;
+            });
+        }
+        // A completed connection (CompleteBookingsOAuth) is active, connected now.
+        if (verb == "Complete")
+            foreach (var made in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>())
+                Update(made, m =>
+                {
+                    if (Field(m, "status") is { FieldType: FieldType.Enum } status && status.EnumType.Values.FirstOrDefault(v => v.Name.EndsWith("_ACTIVE")) is { } active)
+                        status.Accessor.SetValue(m, Enum.ToObject(status.EnumType.ClrType, active.Number));
+                    Set(m, "connected_at", Timestamp.FromDateTime(DateTime.UtcNow));
+                });
         if (Get<string>(request, "job_id") is { } jobId && _jobs.ContainsKey(jobId))
             Upload(jobId, reply);
         else if (method.StartsWith("CreateDriveUploadJob") && Get<string>(reply, "job_id") is { } job)
             _jobs[job] = (Clone(request), caller);
         // A read of an uploaded file names it and its type (a card's attachment).
-        if (Get<string>(request, "file_id") is { } fileId && _entities.Values.SelectMany(l => l).FirstOrDefault(e => e.Message is ValnoNor.Proto.DriveFileMessage f && f.Id == fileId)?.Message is ValnoNor.Proto.DriveFileMessage named)
+        if (verb != "Promote" && Get<string>(request, "file_id") is { } fileId && _entities.Values.SelectMany(l => l).FirstOrDefault(e => e.Message is ValnoNor.Proto.DriveFileMessage f && f.Id == fileId)?.Message is ValnoNor.Proto.DriveFileMessage named)
         {
             Set(reply, "file_name", named.Name);
             Set(reply, "content_type", named.ContentType);
@@ -304,6 +354,8 @@ public sealed partial class Backend
             resolved.TargetKind = owner is ValnoNor.Proto.DriveDirectoryMessage ? ValnoNor.Proto.DriveShareTargetKindMessage.Directory : ValnoNor.Proto.DriveShareTargetKindMessage.File;
             if (resolved.Directory is { } dir)
             {
+                resolved.ChildFiles.Clear();
+                resolved.ChildDirectories.Clear();
                 resolved.ChildFiles.AddRange(DriveFiles.Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => f.DirectoryId == dir.Id && !f.IsInTrash).Select(f => f.Clone()));
                 resolved.ChildDirectories.AddRange(Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).Where(d => d.ParentDirectoryId == dir.Id).Select(d => d.Clone()));
             }

@@ -52,6 +52,8 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
         var messages = await MessagesAsync(channelId);
         messages.Select(m => m.GetProperty("body").GetString()).Should().Equal("hello one", "hello two");
         messages.Select(m => m.GetProperty("channelId").GetString()).Should().Equal(channelId, channelId);
+        var activity = (await OkAsync("office.vellerex.listMyServerActivity")).GetProperty("items").EnumerateArray().Single(i => i.GetProperty("serverId").GetString() == _serverId);
+        activity.GetProperty("lastMessageId").GetString().Should().Be(messages[1].GetProperty("id").GetString());
     }
 
     [Fact]
@@ -159,12 +161,15 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
     [Fact]
     public async Task Media_settings_set_are_read_back()
     {
-        await ChannelAsync();
+        var channelId = await ChannelAsync();
 
         await EdgeAsync("setMediaSettings", new { maxVideoBitrateKbps = 2500, maxVoiceParticipants = 8 });
         var settings = await EdgeAsync("getMediaSettings");
+        var config = (await EdgeAsync("getMediaConfig", new { channelId })).GetProperty("config");
 
         (settings.GetProperty("maxVideoBitrateKbps").GetInt32(), settings.GetProperty("maxVoiceParticipants").GetInt32()).Should().Be((2500, 8));
+        (config.GetProperty("maxBitrateKbps").GetInt32(), config.GetProperty("maxVoiceParticipants").GetInt32()).Should().Be((2500, 8));
+        config.GetProperty("audioSampleRateHz").GetInt32().Should().BePositive();
     }
 
     [Fact]

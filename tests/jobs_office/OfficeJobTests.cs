@@ -87,6 +87,20 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
 
         var id = created.GetProperty("directory").GetProperty("id").GetString();
         list.GetProperty("directories").EnumerateArray().Should().Contain(d => d.GetProperty("id").GetString() == id && d.GetProperty("name").GetString() == "Reports");
+
+        // A path makes each folder under its parent; a file made from content lies in its path's folder, serves its bytes,
+        // and a share of that folder lists its own files only.
+        var nested = (await SendOkAsync("office.drive.createDirectory", new { directoryPath = new[] { "Archive", "2024" } })).GetProperty("directory");
+        (await SendOkAsync("office.drive.listDirectories")).GetProperty("directories").EnumerateArray().Should().Contain(d => d.GetProperty("name").GetString() == "Archive" && d.GetProperty("id").GetString() == nested.GetProperty("parentDirectoryId").GetString());
+        await SendOkAsync("office.drive.createFile", new { fileName = "root.txt", base64 = Convert.ToBase64String("r"u8) });
+        var fileId = (await SendOkAsync("office.drive.createFile", new { fileName = "q1.txt", base64 = Convert.ToBase64String("q1"u8), directoryPath = new[] { "Reports" } })).GetProperty("file").GetProperty("id").GetString();
+        (await SendOkAsync("office.drive.listFiles", new { directoryId = id })).GetProperty("files").EnumerateArray().Select(f => f.GetProperty("id").GetString()).Should().Equal(fileId);
+        using (var http = new HttpClient())
+            (await http.GetStringAsync((await SendOkAsync("office.drive.downloadUrl", new { fileId })).GetProperty("url").GetString())).Should().Be("q1");
+        var share = await SendOkAsync("office.drive.createShare", new { targetId = id, targetKind = "directory" });
+        var resolved = await SendOkAsync("office.drive.resolveShare", new { token = share.GetProperty("url").GetString(), orgId = share.GetProperty("orgId").GetString(), namespaceId = share.GetProperty("namespaceId").GetString() });
+        resolved.GetProperty("childFiles").EnumerateArray().Select(f => f.GetProperty("name").GetString()).Should().Equal("q1.txt");
+        resolved.GetProperty("childDirectories").EnumerateArray().Should().BeEmpty();
     }
 
     [Fact]
@@ -179,6 +193,13 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         card.GetProperty("comments").EnumerateArray().Select(c => c.GetProperty("body").GetString()).Should().Equal("Called, no answer");
         card.GetProperty("customer").GetProperty("customerId").GetString().Should().Be(customerId);
         card.GetProperty("customer").GetProperty("displayName").GetString().Should().Be("Ana Lind");
+
+        // A promoted attachment is a Drive file of the new name in the named folder, found by a search.
+        await SendOkAsync("office.tasks.uploadAttachment", new { cardId, fileName = "scan.txt", base64 = Convert.ToBase64String("scan"u8), contentType = "text/plain" });
+        var fileId = (await SendOkAsync("office.tasks.getCard", new { cardId })).GetProperty("card").GetProperty("attachmentFileIds")[0].GetString();
+        var promoted = await SendOkAsync("office.tasks.promoteAttachment", new { fileId, newFileName = "quote.txt", destinationDirectoryPath = new[] { "Quotes" } });
+        (await SendOkAsync("office.drive.listFiles", new { directoryId = promoted.GetProperty("directoryId").GetString() })).GetProperty("files").EnumerateArray().Select(f => f.GetProperty("name").GetString()).Should().Equal("quote.txt");
+        (await SendOkAsync("office.drive.searchFiles", new { query = "quote" })).GetProperty("folders").EnumerateArray().Select(f => f.GetProperty("displayName").GetString()).Should().Equal("Quotes");
     }
 
     [Fact]
@@ -198,9 +219,10 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         var state = (await SendOkAsync("office.bookings.connections.oauth.begin", new { provider = "google" })).GetProperty("state").GetString()!;
         var code = backend.Backend.Authorize(state, null, null)!.Split("code=")[1].Split('&')[0];
         var connection = (await SendOkAsync("office.bookings.connections.oauth.complete", new { provider = "google", code, state })).GetProperty("connection");
-        (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().Select(c => c.GetProperty("connectionId").GetString())
-            .Should().Equal(connection.GetProperty("connectionId").GetString());
-        await SendOkAsync("office.bookings.connections.revoke", new { connectionId = connection.GetProperty("connectionId").GetString() });
+        var listed = (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().ToArray();
+        listed.Select(c => (c.GetProperty("connectionId").GetString(), c.GetProperty("status").GetString())).Should().Equal((connection.GetProperty("connectionId").GetString(), "active"));
+        listed[0].GetProperty("connectedAt").GetString().Should().NotBeNull();
+        (await SendOkAsync("office.bookings.connections.revoke", new { connectionId = connection.GetProperty("connectionId").GetString() })).GetProperty("connection").GetProperty("status").GetString().Should().Be("revoked");
         (await SendOkAsync("office.bookings.connections.list")).GetProperty("connections").EnumerateArray().Should().BeEmpty();
     }
 
