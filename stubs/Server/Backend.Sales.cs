@@ -1,8 +1,9 @@
 // Stand-in rules of the sales back-end that the generic store cannot derive from the messages alone: dev seeding
 // of a namespace's products and bills (numbered names, totals computed from the lines), figures computed from the
-// stored bills (dashboard stats and series, export summary, explorer searches), a bill's payments, a clone's original
-// values, the default among a namespace's JSON records, reads and deletes by a value a record holds, and stream
-// shards that carry one entity's values flat.
+// stored bills (dashboard stats and series by the namespace's dates, export summary, explorer and estimate searches),
+// a bill's payments and customer text, terminal checkouts that collect nothing, a clone's original values, the
+// default among a namespace's JSON records, reads and deletes by a value a record holds, and stream shards that
+// carry one entity's values flat.
 using System.Collections;
 using System.Globalization;
 using Google.Protobuf;
@@ -41,6 +42,7 @@ public sealed partial class Backend
         JsonFlag(verb, noun, request, reply);
         Figures(request, reply);
         Lifecycle(request, reply);
+        TerminalCheckout(request, reply);
     }
 
     // ---- a bill's lifecycle: its events name no bill, so they are kept with the bill they were added to ----
@@ -126,6 +128,44 @@ public sealed partial class Backend
         file.DriveId = FileKey("drive:" + file.CustomerId).ToString();
     }
 
+    /// <summary>A bill sent with only its customer_id (the client leaves the text to the back-end) shows that customer's names, as seeding does.</summary>
+    private void BillCustomer(IMessage entity)
+    {
+        if (entity is CustomerBillClass { CustomerInfo: "" } bill && KindList(Kind(BusinessCustomerClass.Descriptor)).Where(Visible).Select(e => e.Message)
+            .OfType<BusinessCustomerClass>().FirstOrDefault(c => c.Id == bill.CustomerId) is { } customer)
+            bill.CustomerInfo = Names(customer);
+    }
+
+    private static string Names(BusinessCustomerClass customer) => string.Join(" ", new[] { customer.FirstName, customer.LastName }.Where(x => !string.IsNullOrEmpty(x)));
+
+    // ---- a terminal checkout: the stand-in collects no payment ----
+
+    /// <summary>The bill each opened checkout is for, by checkout id.</summary>
+    private readonly Dictionary<string, string> _checkouts = new();
+
+    /// <summary>A checkout opens on a terminal the caller's organisation paired, for a bill it sees; its poll is not complete until that bill is paid.</summary>
+    private void TerminalCheckout(IMessage request, IMessage reply)
+    {
+        CustomerBillClass? Bill(string id) => KindList(Kind(CustomerBillClass.Descriptor)).Where(Visible).Select(e => e.Message).OfType<CustomerBillClass>().FirstOrDefault(b => b.Id == id);
+        if (request is CreateTerminalCheckoutMessage create && reply is CreateTerminalCheckoutResponse opened)
+        {
+            if (Bill(create.BillId) is not null && KindList(Kind(OrgPaymentTerminalClass.Descriptor)).Where(Visible).Any(e => Equals(IdOf(e.Message), create.TerminalId)))
+                _checkouts[opened.CheckoutId] = create.BillId;
+            else
+            {
+                opened.CheckoutId = "";
+                SetStatus(reply, "NOTFOUND", "No paired terminal with this id.");
+            }
+        }
+        else if (request is PollTerminalCheckoutMessage poll)
+        {
+            if (!_checkouts.TryGetValue(poll.CheckoutId, out var billId))
+                SetStatus(reply, "NOTFOUND", "Not found.");
+            else if (Bill(billId)?.Status != (int)CustomerBillStatus.Paid)
+                SetStatus(reply, "RETRY", "Payment not complete.");
+        }
+    }
+
     // ---- seeding: the requested number of entities in the request's namespace, from values of the stand-in's own ----
 
     private void Seed(string noun, IMessage request, IMessage reply, Account? caller, string jsonPrefix)
@@ -207,7 +247,7 @@ public sealed partial class Backend
             var bill = new CustomerBillClass
             {
                 Id = Guid.NewGuid().ToString(), NamespaceId = ns, CustomerId = customer.Id, AttachedCustomer = customer.Clone(),
-                CustomerInfo = string.Join(" ", new[] { customer.FirstName, customer.LastName }.Where(x => !string.IsNullOrEmpty(x))),
+                CustomerInfo = Names(customer),
                 CreatedDate = Timestamp.FromDateTime(date), EffectiveDate = Timestamp.FromDateTime(date), EasyId = i.ToString(),
                 Status = (int)(i % 2 == 0 ? CustomerBillStatus.Paid : CustomerBillStatus.Unpaid), DiscountTotal = "0",
                 DefaultTemplateId = template.Id, CurrencyDenomination = template.Currency, SoldProductsInformation = new BillsSoldProductInformationClass(),
@@ -318,14 +358,19 @@ public sealed partial class Backend
             return;
         var ns = Get<string>(request, "namespace_id");
         var bills = KindList(Kind(CustomerBillClass.Descriptor)).Select(e => e.Message).OfType<CustomerBillClass>().Where(b => b.NamespaceId == ns).ToList();
+        // Days and months are the namespace's own: a bill's date is its local midnight in UTC (Europe/Oslo: 23:00 the day before).
+        var zone = KindList("Namespace").Select(e => e.Message).OfType<NamespaceClass>().FirstOrDefault(x => x.Id == ns)?.TimezoneId is { Length: > 0 } tz
+            && TimeZoneInfo.TryFindSystemTimeZoneById(tz, out var found) ? found : TimeZoneInfo.Utc;
+        DateTime Local(CustomerBillClass b) => TimeZoneInfo.ConvertTimeFromUtc(DateOf(b), zone);
         var now = DateTime.UtcNow;
-        var max = Get<Timestamp>(request, "max_date")?.ToDateTime().Date ?? now.Date;
-        var days = Enumerable.Range(0, (int)Math.Abs((now.Date - max).TotalDays) + 1).Select(d => (max < now.Date ? max : now.Date).AddDays(d)).ToList();
-        IEnumerable<CustomerBillClass> On(DateTime day) => bills.Where(b => DateOf(b).Date == day);
+        var today = DateTime.SpecifyKind(TimeZoneInfo.ConvertTimeFromUtc(now, zone).Date, DateTimeKind.Utc);
+        var max = Get<Timestamp>(request, "max_date")?.ToDateTime().Date ?? today;
+        var days = Enumerable.Range(0, (int)Math.Abs((today - max).TotalDays) + 1).Select(d => (max < today ? max : today).AddDays(d)).ToList();
+        IEnumerable<CustomerBillClass> On(DateTime day) => bills.Where(b => Local(b).Date == day);
         switch (reply)
         {
             case GetQuickStatsResponse q:
-                var month = bills.Where(b => DateOf(b).Year == now.Year && DateOf(b).Month == now.Month).ToList();
+                var month = bills.Where(b => Local(b).Year == today.Year && Local(b).Month == today.Month).ToList();
                 q.Stats = new QuickStatsClass
                 {
                     CalendarMonthCustomers = month.Select(b => b.CustomerId).Distinct().Count(), CalendarSoldItems = month.Sum(Items),
@@ -393,7 +438,7 @@ public sealed partial class Backend
     }
 
     /// <summary>
-    /// Bills match a request's date range (min_date..max_date, which a plain match cannot compare) and its search:
+    /// Bills and estimates match a request's date range (min_date..max_date, which a plain match cannot compare), bills its search:
     /// the bills stream asks once per status (Draft, 0, included) with search terms; a product search names a line.
     /// </summary>
     private static bool InSearch(IMessage request, IMessage entity)
@@ -401,9 +446,11 @@ public sealed partial class Backend
         if (request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null)
             .Select(f => f.Accessor.GetValue(request)).OfType<IMessage>().Any(filter => !InFilter(filter, entity)))
             return false;
-        if (entity is not CustomerBillClass b || (Get<Timestamp>(request, "min_date") is { } min && DateOf(b) < min.ToDateTime())
-            || (Get<Timestamp>(request, "max_date") is { } max && DateOf(b) > max.ToDateTime()))
-            return entity is not CustomerBillClass;
+        var date = entity is CustomerBillClass dated ? DateOf(dated) : (entity as CustomerEstimateClass)?.DateCreated?.ToDateTime();
+        if (date is null || (Get<Timestamp>(request, "min_date") is { } min && date < min.ToDateTime()) || (Get<Timestamp>(request, "max_date") is { } max && date > max.ToDateTime()))
+            return date is null;
+        if (entity is not CustomerBillClass b)
+            return true;
         return request switch
         {
             GetBillsMessage m => b.Status == m.Status && (string.IsNullOrWhiteSpace(m.SearchTerms)

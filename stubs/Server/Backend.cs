@@ -20,9 +20,9 @@ namespace StandInServer;
 
 public sealed partial class Backend(string edgeUrl)
 {
-    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open", "Clone"];
+    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open", "Clone", "Pair"];
     private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
-    private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
+    private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "PaymentLink"];
     private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
     private static readonly string[] UnpaidValues = ["UNPAID", "NONE", "FREE", "INACTIVE", "PENDING", "DEFERRED", "NOT_PAID", "UNSPECIFIED", "UNKNOWN", "ERROR", "FAILED"];
 
@@ -450,6 +450,7 @@ public sealed partial class Backend(string edgeUrl)
                 foreach (var g in type.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_id") && Get<string>(entity, N(g)) is null))
                     Set(entity, N(g), Get<string>(linked, N(g)));
         CustomerFile(entity, request);
+        BillCustomer(entity);
         // Durations kept as timestamps (a *_span, an offset from the least timestamp) read zero until set.
         foreach (var f in type.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsTimestamp(f) && N(f).EndsWith("span") && f.Accessor.GetValue(entity) is null))
             f.Accessor.SetValue(entity, Timestamp.FromDateTime(DateTime.MinValue.ToUniversalTime()));

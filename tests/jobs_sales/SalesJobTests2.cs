@@ -119,6 +119,7 @@ public sealed class SalesJobTests2(BackendFixture backend) : IClassFixture<Backe
         var estimateId = (await Ok(MsgCommandsNames.EstimatesGenerateFromCart, new { customerId, cart })).GetProperty("estimateId").GetString();
 
         (await Ok(MsgCommandsNames.EstimatesList)).GetProperty("estimates").EnumerateArray().Should().Contain(e => e.GetProperty("id").GetString() == estimateId);
+        (await Ok(MsgCommandsNames.EstimatesList, new { minDateUtc = "2020-01-01", maxDateUtc = "2021-01-01" })).GetProperty("estimates").GetArrayLength().Should().Be(0);
         var estimate = (await Ok(MsgCommandsNames.EstimatesViewLoad, new { viewType = "estimate", resourceId = estimateId })).GetProperty("estimate");
         estimate.GetProperty("lineItems")[0].GetProperty("productName").GetString().Should().Be("Tea");
         var saved = (await Ok(MsgCommandsNames.EstimatesViewSave, estimate)).GetProperty("estimate");

@@ -23,6 +23,18 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
 
     private static string DaysAgo(int days) => DateTime.UtcNow.AddDays(-days).ToString("yyyy-MM-dd");
 
+    /// <summary>Publishes a bill back from its editor, dated <paramref name="dateLocal"/>: the program sends the customer's id, not its text.</summary>
+    internal static async Task PublishFromEditorAsync(BackendFixture backend, string billId, DateTime dateLocal)
+    {
+        var editor = BackendFixture.Expect(await backend.SendAsync(MsgCommandsNames.BillsEditorLoad, new { billId })).Payload!.Value;
+        BackendFixture.Expect(await backend.SendAsync(MsgCommandsNames.BillsEditorPublish, new
+        {
+            billId, customerId = editor.GetProperty("customer").GetProperty("id").GetString(), templateId = editor.GetProperty("selectedTemplateId").GetString(),
+            effectiveDateLocal = dateLocal.ToString("yyyy-MM-dd"), status = editor.GetProperty("status").GetString(),
+            lineItems = editor.GetProperty("cartLines").EnumerateArray().Select(l => new { productId = l.GetProperty("productId").GetString(), count = l.GetProperty("count").GetInt32() }),
+        }));
+    }
+
     [Fact]
     public async Task Job17_a_temporary_product_is_created_updated_found_and_cloned_with_a_discount()
     {
@@ -40,12 +52,17 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job18_a_terminal_checkout_of_a_seeded_bill_issues_a_checkout_id()
+    public async Task Job18_a_terminal_checkout_needs_a_paired_terminal_and_stays_incomplete_and_the_checkout_method_is_kept()
     {
         var billId = (await SeedBillsAsync(1))[0];
+        await Ok(MsgCommandsNames.BillsUpdate, new { billId, status = "Unpaid", checkoutMethod = "Cash" });
+        (await Ok(MsgCommandsNames.BillsViewLoad, new { billId })).GetProperty("document").GetProperty("checkoutMethod").GetString().Should().Be("Cash");
+        (await backend.SendAsync(MsgCommandsNames.BillsCheckoutTerminalStart, new { billId, terminalId = Guid.NewGuid().ToString() })).Ok.Should().BeFalse();
 
-        var session = await Ok(MsgCommandsNames.BillsCheckoutTerminalStart, new { billId, terminalId = Guid.NewGuid().ToString() });
-        Guid.TryParse(session.GetProperty("checkoutId").GetString(), out _).Should().BeTrue();
+        var terminalId = (await Ok(MsgCommandsNames.SettingsTerminalsPairStripe, new { friendlyName = "Desk", pairingCode = "one-two" })).GetProperty("paired").GetProperty("terminalId").GetString();
+        var checkoutId = (await Ok(MsgCommandsNames.BillsCheckoutTerminalStart, new { billId, terminalId })).GetProperty("checkoutId").GetString();
+        Guid.TryParse(checkoutId, out _).Should().BeTrue();
+        (await backend.SendAsync(MsgCommandsNames.BillsCheckoutTerminalStart, new { billId, checkoutId })).Ok.Should().BeFalse();
     }
 
     [Fact]
@@ -68,9 +85,11 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job19_a_payment_added_to_a_seeded_bill_is_listed_with_what_is_due_and_deleted()
+    public async Task Job19_an_edited_seeded_bill_shows_its_customer_and_a_payment_added_is_listed_with_what_is_due_and_deleted()
     {
         var billId = (await SeedBillsAsync(1))[0];
+        await PublishFromEditorAsync(backend, billId, DateTime.UtcNow.Date);
+        (await Ok(MsgCommandsNames.BillsViewLoad, new { billId })).GetProperty("document").GetProperty("customerInfo").GetString().Should().StartWith("Customer ");
         var total = await TotalAsync(billId);
 
         var paid = await Ok(MsgCommandsNames.BillsLifecycleAddPayment, new { billId, amount = 1.25m, occurredAt = DateTime.UtcNow.ToString("o"), note = "cash" });
@@ -159,6 +178,8 @@ public sealed class SalesDashboardJobTests(BackendFixture backend) : IClassFixtu
         await Ok(MsgCommandsNames.DevBillsSeed, new { count = 1 }); // the chart reads the default template, which the first seed makes
         var before = await EarningsInclTaxAsync();
         var ids = (await Ok(MsgCommandsNames.DevBillsSeed, new { count = 2 })).GetProperty("seededIds").EnumerateArray().Select(i => i.GetString()).ToList();
+        // Dated the chart's first day (the default max date): in the namespace's zone its midnight is the day before in UTC.
+        await SalesJobTests4.PublishFromEditorAsync(backend, ids[0]!, DateTime.UtcNow.Date.AddDays(-7));
 
         var totals = new List<decimal>();
         foreach (var billId in ids)
