@@ -1,8 +1,8 @@
 // Stand-in rules of the sales back-end that the generic store cannot derive from the messages alone: dev seeding
 // of a namespace's products and bills (numbered names, totals computed from the lines), figures computed from the
-// stored bills (dashboard stats and series, export summary, explorer searches), a bill's payments, a clone's original
-// values, the default among a namespace's JSON records, reads and deletes by a value a record holds, and stream
-// shards that carry one entity's values flat.
+// stored bills (dashboard stats and series, export summary, explorer searches), a bill's payments and e-invoicing
+// submission, costs made pending by scans, a clone's original values, the default among a namespace's JSON records,
+// reads and deletes by a value a record holds, and stream shards that carry one entity's values flat.
 using System.Collections;
 using System.Globalization;
 using Google.Protobuf;
@@ -41,6 +41,55 @@ public sealed partial class Backend
         JsonFlag(verb, noun, request, reply);
         Figures(request, reply);
         Lifecycle(request, reply);
+        Submission(request, reply);
+        PendingCosts(verb, request, reply, caller);
+        // A customer's file is unregistered by its drive_file_id (the noun names no kind).
+        if (request is UnregisterCustomerFileMessage unregister)
+            KindList(Kind(CustomerDriveFileClass.Descriptor)).RemoveAll(e => Visible(e) && Equals(IdOf(e.Message), unregister.DriveFileId));
+    }
+
+    // ---- a bill's submission to the e-invoicing platform (a plain one): an id and a status, kept with the bill ----
+
+    private readonly Dictionary<string, (string Id, string Status)> _submissions = new();
+
+    private void Submission(IMessage request, IMessage reply)
+    {
+        if (request is not SubmitCustomerBillToPaMessage submit || reply is not SubmitCustomerBillToPaResponse receipt)
+            return;
+        if (!KindList(Kind(CustomerBillClass.Descriptor)).Any(e => Visible(e) && Equals(IdOf(e.Message), submit.BillId)))
+        {
+            SetStatus(reply, "NOTFOUND", "Not found.");
+            return;
+        }
+        if (!_submissions.TryGetValue(submit.BillId, out var kept))
+            _submissions[submit.BillId] = kept = (Guid.NewGuid().ToString(), "Queued");
+        (receipt.FrancePdpInvoiceId, receipt.Status) = kept;
+    }
+
+    // ---- pending costs: those a scan made, until validated ----
+
+    private readonly HashSet<string> _pendingCosts = new();
+
+    /// <summary>A scan makes one cost of the scanned document (its namespace and file, values to check), pending until validated; only those are pending.</summary>
+    private void PendingCosts(string verb, IMessage request, IMessage reply, Account? caller)
+    {
+        if (verb == "Scan" && Find(reply.Descriptor, "cost_objects") is { IsRepeated: true } made && Get<string>(request, "namespace_id") is { } ns)
+        {
+            var now = Timestamp.FromDateTime(DateTime.UtcNow);
+            var cost = new BusinessCostClass { Id = Guid.NewGuid().ToString(), NamespaceId = ns, FileId = Get<string>(request, "file_id"), DateCreated = now, EffectiveDate = now, CostAmount = "0", CostTaxPercentage = "0" };
+            KindList(Kind(BusinessCostClass.Descriptor)).Add(new Stored(cost, caller, caller?.OrgId));
+            _pendingCosts.Add(cost.Id);
+            ((IList)made.Accessor.GetValue(reply)).Clear();
+            ((IList)made.Accessor.GetValue(reply)).Add(cost.Clone());
+        }
+        else if (reply is GetPendingCostsResponse pending)
+        {
+            var kept = pending.Costs.Where(c => _pendingCosts.Contains(c.Id)).ToList();
+            pending.Costs.Clear();
+            pending.Costs.AddRange(kept);
+        }
+        else if (request is ValidatePendingCostMessage validated)
+            _pendingCosts.Remove(validated.CostId);
     }
 
     // ---- a bill's lifecycle: its events name no bill, so they are kept with the bill they were added to ----
@@ -117,9 +166,14 @@ public sealed partial class Backend
         }
     }
 
-    /// <summary>A customer's file (RegisterCustomerFile) wraps the stray file the request names, in the customer's one drive (kept by the back-end alone: no message describes it).</summary>
+    /// <summary>
+    /// A customer's file (RegisterCustomerFile) wraps the stray file the request names, in the customer's one drive (kept by
+    /// the back-end alone: no message describes it). A stray file's extension is the format its upload sends (file_format).
+    /// </summary>
     private static void CustomerFile(IMessage entity, IMessage request)
     {
+        if (entity is StrayFileClass stray && stray.Extension.Length == 0)
+            stray.Extension = Get<string>(request, "file_format") ?? "";
         if (entity is not CustomerDriveFileClass file || file.DriveId.Length > 0 || file.CustomerId.Length == 0)
             return;
         file.StrayFileId = Get<string>(request, "file_id") ?? "";

@@ -20,8 +20,8 @@ namespace StandInServer;
 
 public sealed partial class Backend(string edgeUrl)
 {
-    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open", "Clone"];
-    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind"];
+    private static readonly string[] WriteVerbs = ["Create", "Add", "Update", "Save", "Set", "Upsert", "Put", "Rename", "Move", "Edit", "Change", "Insert", "Upload", "Ensure", "Store", "Restore", "Replace", "Import", "Mark", "Assign", "Bind", "Enable", "Disable", "Pin", "Archive", "Register", "Open", "Clone", "Validate"];
+    private static readonly string[] DeleteVerbs = ["Delete", "Remove", "Purge", "Revoke", "Discard", "Clear", "Unbind", "Unregister"];
     private static readonly string[] BillingWords = ["Billing", "Subscription", "AppStore", "PlayStore", "CreditShop", "License", "Purchase", "Checkout", "PaymentLink"];
     private static readonly string[] PaidWords = ["active", "paid", "subscribed", "purchased", "completed", "success", "entitled", "premium", "valid"];
     private static readonly string[] UnpaidValues = ["UNPAID", "NONE", "FREE", "INACTIVE", "PENDING", "DEFERRED", "NOT_PAID", "UNSPECIFIED", "UNKNOWN", "ERROR", "FAILED"];
@@ -89,6 +89,9 @@ public sealed partial class Backend(string edgeUrl)
             {
                 var shard = Clone(reply);
                 field.Accessor.SetValue(shard, Convert(e.Message, field.MessageType));
+                // Its other records are those the entity names by {field}_id (a customer's file: its stray file).
+                foreach (var other in replyType.Fields.InDeclarationOrder().Where(f => f != field && !f.IsRepeated && IsEntityField(f) && Find(e.Message.Descriptor, N(f) + "_id") is not null))
+                    other.Accessor.SetValue(shard, Named(e.Message).FirstOrDefault(m => Kind(m.Descriptor) == Kind(other.MessageType)) is { } named ? Convert(named, other.MessageType) : null);
                 return shard;
             }).ToList();
         }
@@ -107,6 +110,8 @@ public sealed partial class Backend(string edgeUrl)
         // A Complete that ends a Begin (BeginBookingsOAuth: CompleteBookingsOAuth) keeps what it completes.
         verb = DeleteVerbs.Contains(first) ? Verb.Delete : WriteVerbs.Contains(first) || (first == "Complete" && GeneratedServices.Methods.Any(m => m.Name.StartsWith("Begin" + noun, StringComparison.Ordinal))) ? Verb.Write : Verb.Read;
         var billing = BillingWords.Any(w => method.FullName.Contains(w, StringComparison.Ordinal));
+        // E-invoicing compliance (FranceBillingCompliance) charges nothing: a plain platform.
+        billing &= !method.ServiceName.EndsWith("ComplianceExchange", StringComparison.Ordinal);
         var caller = _caller = Caller(call);
         var reply = (IMessage)Activator.CreateInstance(replyType.ClrType)!;
 

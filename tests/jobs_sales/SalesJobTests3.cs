@@ -1,6 +1,8 @@
 using System.Text.Json;
+using Grpc.Net.Client;
 using PelvaVo.StaticLib;
 using ValnoNor.ClientsV2.UiBridge;
+using ValnoNor.Proto;
 using ValnoNor.Tests.Support;
 
 namespace ValnoNor.Tests.JobsSales;
@@ -33,6 +35,14 @@ public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<Backe
 
         var cost = (await Ok(MsgCommandsNames.BusinessCostsList, new { minDate, maxDate })).GetProperty("costs").EnumerateArray().Single();
         cost.GetProperty("amount").GetDecimal().Should().Be(12.5m);
+        (await Ok(MsgCommandsNames.BusinessCostsPendingList)).GetProperty("count").GetInt32().Should().Be(0);
+        // A scan (the back-end call; the program's batch scan needs credits) makes a cost pending until it is validated.
+        using var channel = GrpcChannel.ForAddress(backend.Server.MainGrpcUrl);
+        var namespaceId = (await Ok(MsgCommandsNames.AppContextGet)).GetProperty("namespaceId").GetString();
+        var scanned = (await new BusinessCostExchange.BusinessCostExchangeClient(channel).ScanBillRpcAsync(new ScanBillMessage { NamespaceId = namespaceId })).CostObjects.Single().Id;
+        (await Ok(MsgCommandsNames.BusinessCostsPendingList)).GetProperty("costs").EnumerateArray().Select(c => c.GetProperty("cost").GetProperty("id").GetString()).Should().Equal(scanned);
+        await Ok(MsgCommandsNames.BusinessCostsPendingValidate, new { costId = scanned });
+        (await Ok(MsgCommandsNames.BusinessCostsPendingList)).GetProperty("count").GetInt32().Should().Be(0);
         var scan = await backend.SendAsync(MsgCommandsNames.BusinessCostsBatchScanStart, new { files = new[] { new { name = "a.jpg", mime = "image/jpeg", base64 = "AQID" } } });
         scan.ErrorCode.Should().Be(ClientsV2BridgeErrorCodes.NeedsCredits);
     }
@@ -49,13 +59,17 @@ public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job23_a_file_uploaded_to_a_customer_is_listed_with_it()
+    public async Task Job23_a_file_uploaded_to_a_customer_is_listed_with_it_and_removed()
     {
         var customerId = (await Ok(MsgCommandsNames.CustomersSave, new { firstName = "Ida", lastName = "Berg" })).GetProperty("customer").GetProperty("id").GetString();
 
         await Ok(MsgCommandsNames.CustomersFilesUpload, new { customerId, fileName = "contract", format = "pdf", base64 = Convert.ToBase64String("%PDF"u8.ToArray()) });
+        await Ok(MsgCommandsNames.FilesStrayUpload, new { fileName = "note", format = "txt", base64 = Convert.ToBase64String("a note"u8.ToArray()) });
 
-        (await Ok(MsgCommandsNames.CustomersFilesList, new { customerId })).GetProperty("totalCount").GetInt32().Should().Be(1);
+        var file = (await Ok(MsgCommandsNames.CustomersFilesList, new { customerId })).GetProperty("files").EnumerateArray().Single();
+        file.GetProperty("fileName").GetString().Should().Be("contract");
+        await Ok(MsgCommandsNames.CustomersFilesRemove, new { driveFileId = file.GetProperty("id").GetString() });
+        (await Ok(MsgCommandsNames.CustomersFilesList, new { customerId })).GetProperty("totalCount").GetInt32().Should().Be(0);
     }
 
     [Fact]
@@ -63,7 +77,9 @@ public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<Backe
     {
         var id = (await Ok(MsgCommandsNames.FilesStrayUpload, new { fileName = "notes", format = "txt", base64 = Convert.ToBase64String("hello"u8.ToArray()) })).GetProperty("strayFileId").GetString();
 
-        (await Ok(MsgCommandsNames.FilesStrayMeta, new { strayFileId = id })).GetProperty("fileName").GetString().Should().Be("notes");
+        var meta = await Ok(MsgCommandsNames.FilesStrayMeta, new { strayFileId = id });
+        meta.GetProperty("fileName").GetString().Should().Be("notes");
+        meta.GetProperty("extension").GetString().Should().Be("txt");
         var artifactId = (await Ok(MsgCommandsNames.FilesStrayBytes, new { strayFileId = id })).GetProperty("artifactId").GetString();
         var chunk = await Ok(MsgCommandsNames.HostArtifactsReadChunk, new { artifactId });
         Convert.FromBase64String(chunk.GetProperty("dataBase64").GetString()!).Should().Equal("hello"u8.ToArray());

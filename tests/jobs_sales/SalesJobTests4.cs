@@ -68,7 +68,7 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job19_a_payment_added_to_a_seeded_bill_is_listed_with_what_is_due_and_deleted()
+    public async Task Job19_a_payment_added_to_a_seeded_bill_is_listed_with_what_is_due_and_deleted_and_the_bill_submitted()
     {
         var billId = (await SeedBillsAsync(1))[0];
         var total = await TotalAsync(billId);
@@ -79,6 +79,12 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
         paid.GetProperty("remainingDueLabel").GetString().Should().StartWith((total - 1.25m).ToString("0.00", CultureInfo.InvariantCulture));
         var deleted = await Ok(MsgCommandsNames.BillsLifecycleDelete, new { billId, eventId = payment.GetProperty("id").GetString() });
         deleted.GetProperty("lifecycleEvents").GetArrayLength().Should().Be(0);
+        // Submitted to the e-invoicing platform: a submission id and a status, the same when asked again.
+        var submission = new { billId, merchandiseKind = "goods", paymentDate = DaysAgo(0) };
+        var submitted = await Ok(MsgCommandsNames.BillsSubmitToPa, submission);
+        Guid.TryParse(submitted.GetProperty("invoiceId").GetString(), out _).Should().BeTrue();
+        submitted.GetProperty("status").GetString().Should().NotBeEmpty();
+        (await Ok(MsgCommandsNames.BillsSubmitToPa, submission)).GetProperty("invoiceId").GetString().Should().Be(submitted.GetProperty("invoiceId").GetString());
     }
 
     [Fact]
