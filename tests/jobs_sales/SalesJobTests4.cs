@@ -88,8 +88,10 @@ public sealed class SalesJobTests4(BackendFixture backend) : IClassFixture<Backe
     public async Task Job19_an_edited_seeded_bill_shows_its_customer_and_a_payment_added_is_listed_with_what_is_due_and_deleted_and_the_bill_submitted()
     {
         var billId = (await SeedBillsAsync(1))[0];
+        async Task<string?> CustomerAsync() => (await Ok(MsgCommandsNames.BillsViewLoad, new { billId })).GetProperty("document").GetProperty("customerInfo").GetString();
+        var customer = await CustomerAsync();
         await PublishFromEditorAsync(backend, billId, DateTime.UtcNow.Date);
-        (await Ok(MsgCommandsNames.BillsViewLoad, new { billId })).GetProperty("document").GetProperty("customerInfo").GetString().Should().StartWith("Customer ");
+        (await CustomerAsync()).Should().NotBeEmpty().And.Be(customer);
         var total = await TotalAsync(billId);
 
         var paid = await Ok(MsgCommandsNames.BillsLifecycleAddPayment, new { billId, amount = 1.25m, occurredAt = DateTime.UtcNow.ToString("o"), note = "cash" });
