@@ -9,6 +9,10 @@
 // secret where the reply has them); the page (the account's login and password, unless the call was signed
 // in) sends the browser back to the return address with a one-time code and the state; a completion that
 // sends a state and code is accepted only with what was issued, and acts as the account that authorised.
+// A checkout (a success address) gets the same page, which sends the browser on to that address with its session.
+// An identity check (a begin answering a status) asks the login on the page, which records the outcome
+// (verified, or refused on a wrong login) that the check's status read answers. "My" records of a user (a
+// profile) are the caller's own; a document a Generate call made is kept and served where its url read names it.
 using System.Collections;
 using System.Net;
 using Google.Protobuf;
@@ -46,8 +50,9 @@ public sealed partial class Backend
         : EntityTypes.Value.Values.Where(d => Kind(d) == Kind(type)).MaxBy(d => d.Fields.InDeclarationOrder().Count) ?? type;
 
     /// <summary>
-    /// Copy, then a text sent under a shorter name sets the one entity field that ends with it (phone: contact_phone,
-    /// tax_rate: default_tax_rate); on an update by values (a noun given), only a field the call's noun names. For a record
+    /// Copy, then a text or number sent under a shorter name sets the one entity field that ends with it (phone: contact_phone,
+    /// tax_rate: default_tax_rate, tax_scheme: default_tax_scheme); on an update by values (a noun given), only a field the
+    /// call's noun names, or that the noun ends with the sent name of (SetNamespaceTaxScheme: tax_scheme). For a record
     /// kept from a reply (no noun): values sent in a nested part without an id of its own (update_data) are the record's,
     /// a friendly name is its display name, and its date_added is when it was first kept.
     /// </summary>
@@ -55,9 +60,10 @@ public sealed partial class Backend
     {
         Copy(request, entity);
         var named = noun is null ? "" : string.Concat(noun.Select((c, i) => i > 0 && char.IsUpper(c) ? "_" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString()));
-        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsString(f) && !N(f).EndsWith("id") && Find(entity.Descriptor, N(f)) is null))
-            if (entity.Descriptor.Fields.InDeclarationOrder().Where(g => !g.IsRepeated && IsString(g) && N(g).EndsWith("_" + N(f))).ToList() is [var only] && Get<string>(request, N(f)) is { } value && (noun is null || named.Contains(N(only))))
-                Set(entity, N(only), value);
+        foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && (IsString(f) || f.FieldType == FieldType.Int32) && !N(f).EndsWith("id") && Find(entity.Descriptor, N(f)) is null))
+            if (entity.Descriptor.Fields.InDeclarationOrder().Where(g => !g.IsRepeated && (IsString(f) ? IsString(g) : g.FieldType == f.FieldType) && N(g).EndsWith("_" + N(f))).ToList() is [var only]
+                && f.Accessor.GetValue(request) is var value && IsSet(value) && (noun is null || named.Contains(N(only)) || named.EndsWith(N(f))))
+                only.Accessor.SetValue(entity, value);
         if (noun is not null)
             return;
         foreach (var f in request.Descriptor.Fields.InDeclarationOrder().Where(f => !f.IsRepeated && IsStorable(f) && IdField(f.MessageType) is null && Find(entity.Descriptor, N(f)) is null))
@@ -95,8 +101,33 @@ public sealed partial class Backend
     {
         var fields = reply.Descriptor.Fields.InDeclarationOrder();
         var flat = !request.Descriptor.Fields.InDeclarationOrder().Any(IsStorable) && !fields.Any(IsStorable);
-        if (verb == Verb.Read)
-            BeginGrant(request, reply, caller);
+        BeginGrant(noun, request, reply, caller);
+        // A read of a check the stand-in's page performed (GetEInvoicingIdentityVerification) answers its outcome.
+        if (verb == Verb.Read && caller is not null && Get<string>(reply, "status") is null && _checked.TryGetValue((caller, noun), out var outcome))
+        {
+            Set(reply, "status", outcome);
+            Set(reply, "error_reason", outcome == "refused" ? "Wrong login or password." : null);
+        }
+        // A document a Generate call made (the signed mandate) is kept when a url read names it; that read answers its address.
+        if (first == "Generate" && fields.FirstOrDefault(f => !f.IsRepeated && IsBytes(f)) is { } document && Get<ByteString>(reply, N(document)) is { } rendered
+            && GeneratedServices.Methods.Any(m => m.Name.Contains(noun + "Url", StringComparison.Ordinal)))
+        {
+            var id = Guid.NewGuid();
+            Files[id] = (noun.EndsWith("Pdf", StringComparison.Ordinal) ? "application/pdf" : null, rendered.ToByteArray());
+            _documents[JsonKey(noun, caller)] = id;
+        }
+        if (verb == Verb.Read && noun.EndsWith("Url", StringComparison.Ordinal) && _documents.TryGetValue(JsonKey(noun[..^3], caller), out var kept))
+            Set(reply, "url", $"{edgeUrl}/api/files/{kept}");
+        // A read of the caller's own record of a user (GetMyProfile: a record with a user_id) answers the latest the caller made, not its organisation's.
+        if (verb == Verb.Read && noun.StartsWith("My", StringComparison.Ordinal))
+            foreach (var f in fields.Where(f => IsEntityField(f) && !f.IsRepeated && Find(f.MessageType, "user_id") is not null))
+                if (_entities.GetValueOrDefault(Kind(f.MessageType))?.LastOrDefault(e => e.Owner == caller && caller is not null) is { } mine)
+                    f.Accessor.SetValue(reply, Convert(mine.Message, f.MessageType));
+                else
+                {
+                    f.Accessor.SetValue(reply, null);
+                    SetStatus(reply, "NOTFOUND", "Not found.");
+                }
         // Invite{Someone} keeps an invite (not a write verb: AcceptInvite and RefuseInvite would read as invites).
         if (first == "Invite" && Made(first, noun) is { } made)
             Store(LastWord(noun), made, null, request, caller);
@@ -207,15 +238,20 @@ public sealed partial class Backend
 
     private static readonly Lazy<MessageDescriptor> UserType = new(() => EntityTypes.Value.Values.First(d => Find(d, "username") is not null && Find(d, "full_name") is not null));
 
-    private sealed record Grant(string ReturnUrl, string? Secret, string? Session, Account? Account, string? Code = null);
+    /// <summary>An issued authorisation; Check: the noun of a check the page performs (a begin whose reply has a status), whose outcome it records.</summary>
+    private sealed record Grant(string ReturnUrl, string? Secret, string? Session, Account? Account, string? Code = null, string? Check = null);
 
     /// <summary>Issued authorisations by state.</summary>
     private readonly Dictionary<string, Grant> _grants = new();
+    /// <summary>Outcomes of the checks the page performed (pending, verified, refused), by account and noun.</summary>
+    private readonly Dictionary<(Account, string), string> _checked = new();
+    /// <summary>Documents Generate calls made, kept as files, by organisation and noun.</summary>
+    private readonly Dictionary<string, Guid> _documents = new();
 
-    private void BeginGrant(IMessage request, IMessage reply, Account? caller)
+    private void BeginGrant(string noun, IMessage request, IMessage reply, Account? caller)
     {
         if (BillingWords.Any(w => request.Descriptor.Name.Contains(w) || reply.Descriptor.Name.Contains(w))
-            || request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && (N(f).Contains("return") || N(f).Contains("redirect"))) is not { } back
+            || request.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => f.FieldType == FieldType.String && (N(f).Contains("return") || N(f).Contains("redirect") || N(f) == "success_url")) is not { } back
             || Get<string>(request, N(back)) is not { } returnUrl
             || reply.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(f => !f.IsRepeated && IsString(f) && N(f).EndsWith("url") && Get<string>(reply, N(f)) is null) is not { } url)
             return;
@@ -226,14 +262,22 @@ public sealed partial class Backend
         Set(reply, "completion_secret", secret);
         Set(reply, "session_id", session);
         Set(reply, N(url), $"{edgeUrl}/oauth/authorize?state={state}");
-        _grants[state] = new Grant(returnUrl, secret, session, caller);
+        var check = Field(reply, "status") is { } status && IsString(status) ? noun : null;
+        _grants[state] = new Grant(returnUrl, secret, session, caller, Check: check);
+        if (check is not null && caller is not null)
+            Set(reply, "status", _checked[(caller, check)] = "pending");
     }
 
-    /// <summary>A completion (a state and a code): refused unless it sends what was issued; then the call acts as the account that authorised.</summary>
+    /// <summary>
+    /// A completion (a state and a code): refused unless it sends what was issued; then the call acts as the account that authorised.
+    /// Else a create of an organisation's record (one with an *org_id, a payment method) needs a signed-in caller, as a real back-end's does.
+    /// </summary>
     private bool RedeemGrant(IMessage request, IMessage reply, ref Account? caller)
     {
         if (Get<string>(request, "state") is not { } state || (Get<string>(request, "auth_code") ?? Get<string>(request, "code")) is not { } code)
-            return true;
+            return caller is not null || !request.Descriptor.Name.StartsWith("Create", StringComparison.Ordinal)
+                || !reply.Descriptor.Fields.InDeclarationOrder().Any(f => IsEntityField(f) && f.MessageType.Fields.InDeclarationOrder().Any(g => N(g).EndsWith("org_id")))
+                || Fail(reply, "Not signed in.", "UNAUTHORIZED");
         if (!_grants.TryGetValue(state, out var grant) || grant.Code != code || (grant.Secret is not null && Get<string>(request, "completion_secret") != grant.Secret)
             || (grant.Session is not null && Get<string>(request, "session_id") is { } session && session != grant.Session))
             return Fail(reply, "Invalid or expired authorization.");
@@ -249,23 +293,29 @@ public sealed partial class Backend
         {
             if (!_grants.TryGetValue(state, out var grant) || grant.Code is not null)
                 return null;
-            var account = grant.Account ?? _accounts.FirstOrDefault(a => login is not null && (Same(a.Email, login) || Same(a.Username, login)) && a.Password == password);
+            var known = _accounts.FirstOrDefault(a => login is not null && (Same(a.Email, login) || Same(a.Username, login)) && a.Password == password);
+            var account = grant.Account ?? known;
             if (account is null)
                 return null;
+            // A check asks the account's login even when the begin was signed in: verified when it is the account's, else refused.
+            if (grant.Check is not null)
+                _checked[(account, grant.Check)] = known == account ? "verified" : "refused";
             var code = NewToken()[..24];
             _grants[state] = grant with { Account = account, Code = code };
-            return $"{grant.ReturnUrl}{(grant.ReturnUrl.Contains('?') ? '&' : '?')}code={code}&state={state}";
+            // A checkout's success address takes the session it completes in its placeholder.
+            var back = grant.ReturnUrl.Replace("{CHECKOUT_SESSION_ID}", grant.Session ?? state);
+            return $"{back}{(back.Contains('?') ? '&' : '?')}code={code}&state={state}";
         }
     }
 
-    /// <summary>GET /oauth/authorize?state=: a form (login and password when the begin was not signed in); POST: back to the return address.</summary>
+    /// <summary>GET /oauth/authorize?state=: a form (login and password when the begin was not signed in, or for a check); POST: back to the return address.</summary>
     internal static void MapAuthorize(WebApplication app, Backend backend)
     {
         app.MapGet("/oauth/authorize", (string state) =>
         {
             bool signedIn;
             lock (backend._gate)
-                signedIn = backend._grants.GetValueOrDefault(state)?.Account is not null;
+                signedIn = backend._grants.GetValueOrDefault(state) is { Account: not null, Check: null };
             var fields = signedIn ? "" : "<p><input name=\"login\" placeholder=\"Email\"> <input name=\"password\" type=\"password\" placeholder=\"Password\"></p>";
             return Results.Content($"<!DOCTYPE html><html><body><h1>Stand-in authorization</h1><form method=\"post\"><input type=\"hidden\" name=\"state\" value=\"{WebUtility.HtmlEncode(state)}\">{fields}<button>Allow</button></form></body></html>", "text/html");
         });

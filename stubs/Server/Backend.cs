@@ -345,8 +345,8 @@ public sealed partial class Backend(string edgeUrl)
         }
         foreach (var field in request.Descriptor.Fields.InDeclarationOrder().Where(f => IsStorable(f) && !f.IsRepeated && !savedTypes.Contains(f.MessageType.FullName)))
         {
-            if (field.Accessor.GetValue(request) is IMessage sent)
-                firstId ??= IdOf(Store(N(field), field.MessageType, sent, request, caller)) as string;
+            if (field.Accessor.GetValue(request) is IMessage sent && IdOf(Store(N(field), field.MessageType, sent, request, caller)) is string id)
+                firstId ??= id;
         }
         // A write that sends an entity's values flat (AddBusinessCost) and names none of its kind makes one.
         if (savedTypes.Count == 0 && firstId is null && EntityTypes.Value.GetValueOrDefault(noun) is { } type && IdFor("", request, _entities.GetValueOrDefault(noun) ?? []) < 0)
@@ -614,7 +614,7 @@ public sealed partial class Backend(string edgeUrl)
             // {x}_held_by_caller: whether the reply's {x} (a lease) names the caller as its holder.
             if (field.FieldType == FieldType.Bool && N(field).EndsWith("_held_by_caller") && caller is not null && Get<IMessage>(reply, N(field)[..^15]) is { } held)
                 field.Accessor.SetValue(reply, Get<string>(held, "holder_user_id") == caller.UserId.ToString());
-            if (!IsString(field) || !string.IsNullOrEmpty((string?)value))
+            if (!IsString(field) || IsIdentifying(value))
             {
                 if (IsTimestamp(field) && value is null && (N(field).Contains("expires") || N(field).EndsWith("until")))
                     field.Accessor.SetValue(reply, Timestamp.FromDateTime(DateTime.UtcNow.AddHours(1)));

@@ -148,20 +148,31 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var again = await backend.SendAsync("office.bookings.connections.oauth.complete", new { code = new Uri(back).Query.Split("code=")[1].Split('&')[0], state = Str(begin.Payload, "state"), provider = "google" });
         var after = BackendFixture.Expect(await backend.SendAsync("office.bookings.connections.list")).Payload!.Value.GetProperty("connections").GetArrayLength();
         var identity = BackendFixture.Expect(await backend.SendAsync("einvoicing.identity.start", new { }));
+        await http.GetStringAsync(At(port, await AuthorizeAsync(Str(identity.Payload, "verificationUrl"), new() { ["login"] = backend.Email, ["password"] = "wrong" })));
+        var refused = BackendFixture.Expect(await backend.SendAsync("einvoicing.identity.status")).Payload;
+        await SignBackInAsync();
+        var retry = BackendFixture.Expect(await backend.SendAsync("einvoicing.identity.start", new { }));
+        await http.GetStringAsync(At(port, await AuthorizeAsync(Str(retry.Payload, "verificationUrl"), new() { ["login"] = backend.Email, ["password"] = backend.Password })));
+        var verified = BackendFixture.Expect(await backend.SendAsync("einvoicing.identity.status")).Payload;
 
         after.Should().Be(before + 1);
         again.Ok.Should().BeFalse();
         Str(identity.Payload, "verificationUrl").Should().StartWith(backend.Backend.EdgeUrl + "/oauth/authorize?state=");
+        Str(refused, "status").Should().Be("refused");
+        Str(verified, "status").Should().Be("verified");
     }
 
     [Fact]
-    public async Task Job10_signed_in_account_is_saved_locally()
+    public async Task Job10_signed_in_account_is_saved_locally_under_its_profile_name()
     {
         await backend.SignInAsync();
+        var email = $"s{Guid.NewGuid():N}"[..12] + "@example.test";
+        await AsOtherAccountAsync(async () => (await OnboardAsync(), BackendFixture.Expect(await backend.SendAsync("accounts.saved.beginAdd"))), email);
 
         var list = BackendFixture.Expect(await backend.SendAsync("accounts.saved.list"));
 
         list.Payload!.Value.GetProperty("accounts").EnumerateArray().Select(a => a.GetProperty("email").GetString()).Should().Contain(backend.Email);
+        Str(list.Payload!.Value.GetProperty("accounts").EnumerateArray().Single(a => Str(a, "email") == email), "displayName").Should().Be("Bo Other");
     }
 
     [Fact]
@@ -229,6 +240,7 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Waiter" })).Payload, "id");
         BackendFixture.Expect(await backend.SendAsync("settings.members.invite", new { email, message = "Welcome" }));
         var orgId = Str(BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload, "orgId");
+        var mine = Str(BackendFixture.Expect(await backend.SendAsync("org.profile.load")).Payload, "firstName");
 
         var (route, joined) = await AsOtherAccountAsync(async () =>
         {
@@ -243,11 +255,13 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var assigned = BackendFixture.Expect(await backend.SendAsync("org.memberRoles.load", new { userId = Str(member, "userId") })).Payload!.Value.GetProperty("assigned");
         BackendFixture.Expect(await backend.SendAsync("org.memberRoles.unassign", new { userId = Str(member, "userId"), roleId = role }));
         var left = BackendFixture.Expect(await backend.SendAsync("org.memberRoles.load", new { userId = Str(member, "userId") })).Payload!.Value.GetProperty("assigned");
+        var profile = BackendFixture.Expect(await backend.SendAsync("org.profile.load")).Payload;
 
         route.Should().Be("subscription");
         joined.Should().Be(orgId);
         assigned.EnumerateArray().Select(r => Str(r, "id")).Should().Equal(role);
         left.GetArrayLength().Should().Be(0);
+        Str(profile, "firstName").Should().Be(mine);
     }
 
     [Fact]
@@ -268,34 +282,54 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         await backend.SignInAsync();
         using var loopback = Loopback(out var port);
         using var http = new HttpClient();
-        BackendFixture.Expect(await backend.SendAsync("settings.defaultTax.set", new { taxRate = 15 }));
+        using var browser = new Browser();
+        BackendFixture.Expect(await backend.SendAsync("settings.defaultTax.set", new { taxRate = 15, taxScheme = "TaxExcludedFromProduct" }));
         var prefix = BackendFixture.Expect(await backend.SendAsync("settings.billIdPrefix.set", new { billIdPrefix = "ZX" }));
         foreach (var card in new[] { "Visa", "Amex" })
-            (await http.GetStringAsync($"{ClientsV2NativeLoopback.BaseUrlFor(port)}/payment-method-return?session_id=cs_{card}&friendlyName={card}")).Should().NotContain("Could not");
+        {
+            var begin = BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.addStripe.begin", new { friendlyName = card }));
+            (await http.GetStringAsync(At(port, await AuthorizeAsync(Str(begin.Payload, "url"), [])))).Should().NotContain("Could not");
+        }
         var methods = BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.load")).Payload!.Value.GetProperty("paymentMethods").EnumerateArray().Select(m => Str(m, "methodId")).ToList();
         var (preferred, removed) = (methods[^1], methods[^2]);
         BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.setPreferred", new { methodId = preferred }));
         BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.remove", new { methodId = removed }));
+        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+        var signedOut = await http.GetStringAsync($"{ClientsV2NativeLoopback.BaseUrlFor(port)}/payment-method-return?session_id=cs_x&friendlyName=Nobody");
         await SignBackInAsync();
         var hub = BackendFixture.Expect(await backend.SendAsync("settings.hubContext")).Payload;
         var kept = BackendFixture.Expect(await backend.SendAsync("settings.paymentMethods.load")).Payload!.Value.GetProperty("paymentMethods").EnumerateArray().ToList();
 
         Str(prefix.Payload, "billIdPrefix").Should().Be("ZX");
         Str(hub, "namespaceDefaultTaxRate").Should().Be("15");
+        Str(hub, "namespaceDefaultTaxScheme").Should().Be("TaxExcludedFromProduct");
+        signedOut.Should().Contain("Could not");
         Str(hub, "billIdPrefix").Should().Be("ZX");
         kept.Select(m => (Str(m, "methodId"), m.GetProperty("isPreferred").GetBoolean())).Should().Contain((preferred, true)).And.NotContain(m => m.Item1 == removed);
     }
 
     [Fact]
-    public async Task Job14_org_outside_france_needs_no_pdp_setup_and_its_compliance_is_not_set_up()
+    public async Task Job14_org_outside_france_needs_no_pdp_setup_a_french_orgs_legal_data_is_kept_and_the_signed_mandate_is_served()
     {
         await backend.SignInAsync();
+        using var http = new HttpClient();
 
         var info = BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load"));
         var compliance = BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.load"));
+        var (legal, french) = await AsOtherAccountAsync(async () =>
+        {
+            await OnboardAsync();
+            BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.saveLegal", new { orgName = "Lune SAS", registrationCountry = "FR", siren = "732829320", vatStatus = "Registered" }));
+            return (BackendFixture.Expect(await backend.SendAsync("settings.legal.load")).Payload, BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load")).Payload);
+        });
+        BackendFixture.Expect(await backend.SendAsync("einvoicing.mandate.generateSignedPdf", new { firstName = "Ada", lastName = "Test", function = "CEO", contactEmail = backend.Email, signaturePngBase64 = "iVBORw0KGgo=" }));
+        var url = Str(BackendFixture.Expect(await backend.SendAsync("einvoicing.mandate.getSignedPdfUrl")).Payload, "url");
 
         info.Payload!.Value.GetProperty("isFrance").GetBoolean().Should().BeFalse();
         compliance.Payload!.Value.GetProperty("isSetupComplete").GetBoolean().Should().BeFalse();
+        Str(legal, "orgName").Should().Be("Lune SAS");
+        french!.Value.GetProperty("isFrance").GetBoolean().Should().BeTrue();
+        (await http.GetByteArrayAsync(url))[..4].Should().Equal("%PDF"u8.ToArray());
     }
 
     [Fact]
