@@ -197,7 +197,7 @@ public sealed partial class Backend
     /// <summary>The bill each opened checkout is for, by checkout id.</summary>
     private readonly Dictionary<string, string> _checkouts = new();
 
-    /// <summary>A checkout opens on a terminal the caller's organisation paired, for a bill it sees; its poll is not complete until that bill is paid.</summary>
+    /// <summary>A checkout opens on a terminal the caller's organisation paired, for a bill it sees; its poll is never complete (nothing is collected).</summary>
     private void TerminalCheckout(IMessage request, IMessage reply)
     {
         CustomerBillClass? Bill(string id) => KindList(Kind(CustomerBillClass.Descriptor)).Where(Visible).Select(e => e.Message).OfType<CustomerBillClass>().FirstOrDefault(b => b.Id == id);
@@ -213,9 +213,9 @@ public sealed partial class Backend
         }
         else if (request is PollTerminalCheckoutMessage poll)
         {
-            if (!_checkouts.TryGetValue(poll.CheckoutId, out var billId))
+            if (!_checkouts.ContainsKey(poll.CheckoutId))
                 SetStatus(reply, "NOTFOUND", "Not found.");
-            else if (Bill(billId)?.Status != (int)CustomerBillStatus.Paid)
+            else
                 SetStatus(reply, "RETRY", "Payment not complete.");
         }
     }
