@@ -53,7 +53,7 @@ public sealed partial class Backend
             if (Ours("ContentFilterList", channel.Owner).Select(e => (ContentFilterListDto)e.Message)
                 .FirstOrDefault(l => l.IsEnabled && _filterTerms.GetValueOrDefault(l.Id)?.Any(t => body.Contains(t.Term, StringComparison.OrdinalIgnoreCase)) == true) is { } filter)
                 (message.FilterBlocked, message.FilterListId, message.FilterListName) = (true, filter.Id, filter.Name);
-            Records("Message").Add(new Stored(message, author, channel.Org ?? channel.Owner?.OrgId));
+            KindList("Message").Add(new Stored(message, author, channel.Org ?? channel.Owner?.OrgId));
             return message;
         }
     }
@@ -70,7 +70,7 @@ public sealed partial class Backend
             message.DeletedByUserId = UserOf(token)?.ToString() ?? "";
             message.DeletedBody = message.Body;
             message.Body = "";
-            foreach (var reply in Records("Message").Select(e => (MessageDto)e.Message).Where(m => m.ReplyToMessageId == message.Id))
+            foreach (var reply in KindList("Message").Select(e => (MessageDto)e.Message).Where(m => m.ReplyToMessageId == message.Id))
                 reply.ReplyDeleted = true;
             return message;
         }
@@ -107,16 +107,16 @@ public sealed partial class Backend
                 return true;
             // Read states are each user's own, one per channel; unread counts the live messages after the last read one.
             case MarkChannelReadRequest r:
-                Records("ChannelReadState").RemoveAll(e => e.Owner == caller && ((ChannelReadState)e.Message).ChannelId == r.ChannelId);
+                KindList("ChannelReadState").RemoveAll(e => e.Owner == caller && ((ChannelReadState)e.Message).ChannelId == r.ChannelId);
                 var state = new ChannelReadState { ChannelId = r.ChannelId, LastReadMessageId = r.MessageId, LastReadAt = now };
-                Records("ChannelReadState").Add(new Stored(state, caller));
+                KindList("ChannelReadState").Add(new Stored(state, caller));
                 ((MarkChannelReadResponse)reply).State = Unread(state);
                 return true;
             case ListMyChannelReadStatesRequest:
-                ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(Records("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
+                ((ListMyChannelReadStatesResponse)reply).Channels.AddRange(KindList("ChannelReadState").Where(e => e.Owner == caller).Select(e => Unread((ChannelReadState)e.Message)));
                 return true;
             case DeleteRoleRequest r:
-                ((DeleteRoleResponse)reply).Deleted = Records("Role").RemoveAll(e => Visible(e) && ((RoleDto)e.Message).Id == r.Id) > 0;
+                ((DeleteRoleResponse)reply).Deleted = KindList("Role").RemoveAll(e => Visible(e) && ((RoleDto)e.Message).Id == r.Id) > 0;
                 return true;
             case SetRoleGrantsRequest or SetUserOverridesRequest:
                 _permissionGrants[GrantScope(request, caller)] = ((IEnumerable<PermissionGrantDto>)Find(request.Descriptor, "grants")!.Accessor.GetValue(request)).Select(g => g.Clone()).ToList();
@@ -134,7 +134,7 @@ public sealed partial class Backend
                     Reason = r.Reason, Details = r.Details, MessageExcerpt = reported.DeletedAtUtc is null ? reported.Body : reported.DeletedBody,
                     MessageDeleted = reported.DeletedAtUtc is not null, Status = ReportStatus.Open, CreatedAtUtc = now,
                 };
-                Records("Report").Add(new Stored(report, caller));
+                KindList("Report").Add(new Stored(report, caller));
                 ((ReportMessageResponse)reply).ReportId = report.Id;
                 return true;
             case ListReportsRequest r:
@@ -150,8 +150,8 @@ public sealed partial class Backend
                 Resolve(r.ReportId, r.Resolution == ReportResolution.Ignored ? ReportStatus.Ignored : ReportStatus.Actioned, caller, now);
                 return true;
             case BanUserRequest r:
-                Records("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
-                Records("Ban").Add(new Stored(new BanDto
+                KindList("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
+                KindList("Ban").Add(new Stored(new BanDto
                 {
                     UserId = r.UserId, DisplayName = DisplayName(r.UserId), BannedByUserId = me, BannedByDisplayName = DisplayName(me),
                     BannedAtUtc = now, Reason = r.Reason,
@@ -160,25 +160,25 @@ public sealed partial class Backend
                     Resolve(r.ReportId, ReportStatus.Actioned, caller, now);
                 return true;
             case UnbanUserRequest r:
-                Records("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
+                KindList("Ban").RemoveAll(e => ((BanDto)e.Message).UserId == r.UserId && e.Owner?.OrgId == caller?.OrgId);
                 return true;
             case ListBansRequest:
                 ((ListBansResponse)reply).Bans.AddRange(Ours("Ban", caller).Select(e => ((BanDto)e.Message).Clone()));
                 return true;
             // Blocks are each user's own.
             case BlockUserRequest r:
-                Records("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
-                Records("BlockedUser").Add(new Stored(new BlockedUserDto { UserId = r.UserId, DisplayName = DisplayName(r.UserId), BlockedAtUtc = now }, caller));
+                KindList("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
+                KindList("BlockedUser").Add(new Stored(new BlockedUserDto { UserId = r.UserId, DisplayName = DisplayName(r.UserId), BlockedAtUtc = now }, caller));
                 return true;
             case UnblockUserRequest r:
-                Records("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
+                KindList("BlockedUser").RemoveAll(e => ((BlockedUserDto)e.Message).UserId == r.UserId && e.Owner == caller);
                 return true;
             case ListMyBlocksRequest:
-                ((ListMyBlocksResponse)reply).Users.AddRange(Records("BlockedUser").Where(e => e.Owner == caller).Select(e => ((BlockedUserDto)e.Message).Clone()));
+                ((ListMyBlocksResponse)reply).Users.AddRange(KindList("BlockedUser").Where(e => e.Owner == caller).Select(e => ((BlockedUserDto)e.Message).Clone()));
                 return true;
             case CreateContentFilterListRequest r:
                 var made = new ContentFilterListDto { Id = Guid.NewGuid().ToString(), Name = r.Name, IsEnabled = !r.HasIsEnabled || r.IsEnabled, CreatedAtUtc = now, UpdatedAtUtc = now };
-                Records("ContentFilterList").Add(new Stored(made, caller));
+                KindList("ContentFilterList").Add(new Stored(made, caller));
                 ReplyAs(reply, made);
                 return true;
             case UpdateContentFilterListRequest r:
@@ -192,7 +192,7 @@ public sealed partial class Backend
                 return true;
             case DeleteContentFilterListRequest r:
                 var gone = FilterList(r.ListId);
-                Records("ContentFilterList").RemoveAll(e => e.Message == gone);
+                KindList("ContentFilterList").RemoveAll(e => e.Message == gone);
                 _filterTerms.Remove(r.ListId);
                 return true;
             case ListContentFilterListsRequest:
@@ -224,7 +224,7 @@ public sealed partial class Backend
             case SetMediaSettingsRequest r:
                 var settings = Ours("MediaSettings", caller).Select(e => (MediaSettings)e.Message).LastOrDefault();
                 if (settings is null)
-                    Records("MediaSettings").Add(new Stored(settings = new MediaSettings(), caller));
+                    KindList("MediaSettings").Add(new Stored(settings = new MediaSettings(), caller));
                 foreach (var f in SetMediaSettingsRequest.Descriptor.Fields.InDeclarationOrder().Where(f => f.FieldType != FieldType.Message && (!f.HasPresence || f.Accessor.HasValue(r))))
                     Find(MediaSettings.Descriptor, N(f))!.Accessor.SetValue(settings, f.Accessor.GetValue(r));
                 if (r.AllowedExtensions is { } extensions)
@@ -257,9 +257,9 @@ public sealed partial class Backend
                 if (live is not null)
                 {
                     var channel = (ChannelDto)live.Message;
-                    Records("Channel").Remove(live);
+                    KindList("Channel").Remove(live);
                     _channelTrash[r.Id] = live;
-                    Records("DeletedChannel").Add(new Stored(new DeletedChannelDto
+                    KindList("DeletedChannel").Add(new Stored(new DeletedChannelDto
                     {
                         Id = channel.Id, Name = channel.Name, Kind = channel.Kind, DeletedAtUtc = now, DeletedByUserId = me,
                         PurgeAtUtc = Timestamp.FromDateTime(DateTime.UtcNow.AddDays(30)),
@@ -273,10 +273,10 @@ public sealed partial class Backend
             case RestoreChannelRequest r:
                 if (!_channelTrash.TryGetValue(r.ChannelId, out var trashed) || !Visible(trashed) || !_channelTrash.Remove(r.ChannelId))
                     throw new RpcException(new Status(StatusCode.NotFound, Seen("Channel").Any(e => ((ChannelDto)e.Message).Id == r.ChannelId) ? "channel_not_deleted" : "channel_not_found"));
-                Records("DeletedChannel").RemoveAll(e => ((DeletedChannelDto)e.Message).Id == r.ChannelId);
+                KindList("DeletedChannel").RemoveAll(e => ((DeletedChannelDto)e.Message).Id == r.ChannelId);
                 var restored = (ChannelDto)trashed.Message;
                 ((RestoreChannelResponse)reply).NameConflict = Ours("Channel", caller).Any(e => Same(((ChannelDto)e.Message).Name, restored.Name));
-                Records("Channel").Add(trashed);
+                KindList("Channel").Add(trashed);
                 ((RestoreChannelResponse)reply).Channel = restored.Clone();
                 return true;
             case PurgeDeletedChannelsRequest r:
@@ -284,9 +284,9 @@ public sealed partial class Backend
                 foreach (var id in purged)
                 {
                     _channelTrash.Remove(id);
-                    Records("Message").RemoveAll(e => ((MessageDto)e.Message).ChannelId == id);
+                    KindList("Message").RemoveAll(e => ((MessageDto)e.Message).ChannelId == id);
                 }
-                Records("DeletedChannel").RemoveAll(e => purged.Contains(((DeletedChannelDto)e.Message).Id));
+                KindList("DeletedChannel").RemoveAll(e => purged.Contains(((DeletedChannelDto)e.Message).Id));
                 ((PurgeDeletedChannelsResponse)reply).Purged = purged.Count;
                 return true;
             default:
@@ -302,13 +302,11 @@ public sealed partial class Backend
         return config;
     });
 
-    private List<Stored> Records(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
-
     /// <summary>Kept records of a kind made within the caller's organisation.</summary>
-    private IEnumerable<Stored> Ours(string kind, Account? caller) => Records(kind).Where(e => e.Owner?.OrgId == caller?.OrgId).ToList();
+    private IEnumerable<Stored> Ours(string kind, Account? caller) => KindList(kind).Where(e => e.Owner?.OrgId == caller?.OrgId).ToList();
 
     /// <summary>Kept records of a kind that the call's account sees (its own and its organisation's).</summary>
-    private IEnumerable<Stored> Seen(string kind) => Records(kind).Where(Visible).ToList();
+    private IEnumerable<Stored> Seen(string kind) => KindList(kind).Where(Visible).ToList();
 
     /// <summary>False for a room that is a channel the token's account does not see (another organisation's).</summary>
     public bool RoomOpen(string? token, Guid roomId)
@@ -316,7 +314,7 @@ public sealed partial class Backend
         lock (_gate)
         {
             _caller = token is not null && _tokens.TryGetValue(token, out var account) ? account : null;
-            return !Records("Channel").Any(e => ((ChannelDto)e.Message).Id == roomId.ToString() && !Visible(e));
+            return !KindList("Channel").Any(e => ((ChannelDto)e.Message).Id == roomId.ToString() && !Visible(e));
         }
     }
 

@@ -87,7 +87,7 @@ public sealed partial class Backend
                 var file = new ValnoNor.Proto.DriveFileMessage { Id = NewId(ValnoNor.Proto.DriveFileMessage.Descriptor), Name = Get<string>(request, "file_name") ?? "", ContentType = Get<string>(request, "content_type") ?? "" };
                 file.SizeBytes = file.StoredSizeBytes = ((ByteString)data.Accessor.GetValue(request)).Length;
                 Files[FileKey(file.Id)] = (file.ContentType, ((ByteString)data.Accessor.GetValue(request)).ToByteArray());
-                Kept(noun).Add(new Stored(file, caller));
+                KindList(noun).Add(new Stored(file, caller));
                 ids.Add(file.Id);
                 AnswerWith(reply, entity.Message);
                 return true;
@@ -98,17 +98,17 @@ public sealed partial class Backend
                 return Join(request, reply, caller);
             // Activity: each server the caller belongs to, its status and the last message its organisation's edge keeps.
             case "List" when reply is ValnoNor.Proto.VelleRexServerActivityListResponse activity:
-                foreach (var joined in Kept("VelleRexServer").Where(e => Mine(e, caller) || Member(e.Message, caller)).Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message))
+                foreach (var joined in KindList("VelleRexServer").Where(e => Mine(e, caller) || Member(e.Message, caller)).Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message))
                 {
                     var item = new ValnoNor.Proto.VelleRexServerActivityMessage { ServerId = joined.Id, Status = joined.Status };
-                    if (Kept("Message").LastOrDefault(e => (e.Org ?? e.Owner?.OrgId) == joined.OrgId)?.Message is VelleRex.Proto.Edge.V1.MessageDto last)
+                    if (KindList("Message").LastOrDefault(e => (e.Org ?? e.Owner?.OrgId) == joined.OrgId)?.Message is VelleRex.Proto.Edge.V1.MessageDto last)
                         (item.LastMessageId, item.LastMessageAtUtc) = (last.Id, last.CreatedAtUtc);
                     activity.Items.Add(item);
                 }
                 return true;
             // A directory created by its path is made segment by segment, each under its parent.
             case "Create" when noun == "DriveDirectory" && Find(request.Descriptor, "directory_path") is { IsRepeated: true } path && Directory((IList<string>)path.Accessor.GetValue(request), caller) is { Length: > 0 } made:
-                AnswerWith(reply, Kept("DriveDirectory").First(e => Equals(IdOf(e.Message), made)).Message);
+                AnswerWith(reply, KindList("DriveDirectory").First(e => Equals(IdOf(e.Message), made)).Message);
                 return true;
             // Promoting an attachment copies its bytes to a Drive file of the new name in the named directory.
             case "Promote" when entity?.Message is ValnoNor.Proto.DriveFileMessage attachment:
@@ -123,8 +123,8 @@ public sealed partial class Backend
                 Set(reply, "directory_id", promoted.DirectoryId);
                 return true;
             case "Preview" when Get<string>(request, "code") is { } code:
-                var invite = Kept("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
-                var server = Kept("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == invite?.ServerId);
+                var invite = KindList("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
+                var server = KindList("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == invite?.ServerId);
                 Set(reply, "can_join", invite is not null && server is not null && Usable(invite));
                 Set(reply, "server_display_name", server?.Name);
                 return true;
@@ -144,9 +144,11 @@ public sealed partial class Backend
         // A created document is named by its stem and kind (CreateXsdocFile: Notes.xsdoc).
         if (verb == "Create" && Get<string>(request, "stem") is { } stem && Get<IMessage>(reply, "file") is { } file)
             Update(file, f => Set(f, "name", stem + "." + FirstWord(noun).ToLowerInvariant()));
+        // The entities the reply holds.
+        var entities = reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>().ToList();
         // A new entity's empty code (an invite's) is issued.
         if (verb == "Create")
-            foreach (var made in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>())
+            foreach (var made in entities)
                 if (Has(made, "code") && Get<string>(made, "code") is null && System.Convert.ToHexString(RandomNumberGenerator.GetBytes(5)) is var code)
                     Update(made, m => Set(m, "code", code));
         // A file created with its content lies in the directory its path names and serves its bytes like an uploaded one's.
@@ -164,7 +166,7 @@ public sealed partial class Backend
         }
         // A completed connection (CompleteBookingsOAuth) is active, connected now.
         if (verb == "Complete")
-            foreach (var made in reply.Descriptor.Fields.InDeclarationOrder().Where(f => IsEntityField(f) && !f.IsRepeated).Select(f => (IMessage?)f.Accessor.GetValue(reply)).OfType<IMessage>())
+            foreach (var made in entities)
                 Update(made, m =>
                 {
                     if (Field(m, "status") is { FieldType: FieldType.Enum } status && status.EnumType.Values.FirstOrDefault(v => v.Name.EndsWith("_ACTIVE")) is { } active)
@@ -243,15 +245,13 @@ public sealed partial class Backend
         if ((Get<string>(job, "directory_id") ?? Directory((IList<string>)Find(job.Descriptor, "directory_path")!.Accessor.GetValue(job), owner)) is { Length: > 0 } directory)
             file.DirectoryId = directory;
         // A job for a card makes one of its attachments instead.
-        var card = Get<string>(job, "tasks_card_id") is { } cardId ? Kept("TasksCard").FirstOrDefault(e => Equals(IdOf(e.Message), cardId)) : null;
+        var card = Get<string>(job, "tasks_card_id") is { } cardId ? KindList("TasksCard").FirstOrDefault(e => Equals(IdOf(e.Message), cardId)) : null;
         if (card is not null)
             FileIds(card.Message)!.Add(jobId);
-        Kept(card is null ? "DriveFile" : "TasksAttachment").Add(new Stored(file, owner));
+        KindList(card is null ? "DriveFile" : "TasksAttachment").Add(new Stored(file, owner));
     }
 
-    private List<Stored> DriveFiles => Kept("DriveFile");
-
-    private List<Stored> Kept(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
+    private List<Stored> DriveFiles => KindList("DriveFile");
 
     /// <summary>The id of the directory a path names from the root, made where missing; the root is empty.</summary>
     private string Directory(IList<string> path, Account? owner)
@@ -259,13 +259,13 @@ public sealed partial class Backend
         var parent = "";
         foreach (var name in path.Where(n => n.Length > 0))
         {
-            var dir = Kept("DriveDirectory").Where(e => Mine(e, owner)).Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Name == name && (d.ParentDirectoryId ?? "") == parent);
+            var dir = KindList("DriveDirectory").Where(e => Mine(e, owner)).Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Name == name && (d.ParentDirectoryId ?? "") == parent);
             if (dir is null)
             {
                 dir = new ValnoNor.Proto.DriveDirectoryMessage { Id = NewId(ValnoNor.Proto.DriveDirectoryMessage.Descriptor), Name = name, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), UpdatedAt = Timestamp.FromDateTime(DateTime.UtcNow) };
                 if (parent.Length > 0)
                     dir.ParentDirectoryId = parent;
-                Kept("DriveDirectory").Add(new Stored(dir, owner));
+                KindList("DriveDirectory").Add(new Stored(dir, owner));
             }
             parent = dir.Id;
         }
@@ -284,7 +284,7 @@ public sealed partial class Backend
         var results = Find(reply.Descriptor, "results");
         foreach (var (id, directory) in files.Select(f => (f, false)).Concat(dirs.Select(x => (x, true))))
         {
-            var item = Kept(directory ? "DriveDirectory" : "DriveFile").FirstOrDefault(e => Equals(IdOf(e.Message), id))?.Message;
+            var item = KindList(directory ? "DriveDirectory" : "DriveFile").FirstOrDefault(e => Equals(IdOf(e.Message), id))?.Message;
             if (item is not null)
             {
                 Set(item, directory ? "parent_directory_id" : "directory_id", destination);
@@ -313,7 +313,7 @@ public sealed partial class Backend
         var query = Get<string>(request, "query") ?? "";
         foreach (var group in DriveFiles.Where(e => Mine(e, caller)).Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => !f.IsInTrash && f.Name.Contains(query, StringComparison.OrdinalIgnoreCase)).GroupBy(f => f.DirectoryId ?? ""))
         {
-            var dir = Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Id == group.Key);
+            var dir = KindList("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).FirstOrDefault(d => d.Id == group.Key);
             var folder = new ValnoNor.Proto.DriveSearchFolderMessage { FolderId = group.Key, DisplayName = dir?.Name ?? "", RelativePath = dir?.Name ?? "", IsRoot = dir is null };
             folder.Files.AddRange(group.Select(f => f.Clone()));
             found.Folders.Add(folder);
@@ -323,12 +323,12 @@ public sealed partial class Backend
 
     /// <summary>The shares kept on files and directories under a token.</summary>
     private IEnumerable<IMessage> Shares(string token) =>
-        Kept("DriveFile").Concat(Kept("DriveDirectory")).SelectMany(e => ((IList)Find(e.Message.Descriptor, "shares")!.Accessor.GetValue(e.Message)).Cast<IMessage>()).Where(s => Get<string>(s, "token") == token);
+        KindList("DriveFile").Concat(KindList("DriveDirectory")).SelectMany(e => ((IList)Find(e.Message.Descriptor, "shares")!.Accessor.GetValue(e.Message)).Cast<IMessage>()).Where(s => Get<string>(s, "token") == token);
 
     /// <summary>A share is kept on what it shares (target_id); a list of shares is the target's; a token resolves to its target.</summary>
     private void Shares(string verb, IMessage request, IMessage reply)
     {
-        var target = Get<string>(request, "target_id") is { } targetId ? Kept("DriveFile").Concat(Kept("DriveDirectory")).FirstOrDefault(e => Equals(IdOf(e.Message), targetId))?.Message : null;
+        var target = Get<string>(request, "target_id") is { } targetId ? KindList("DriveFile").Concat(KindList("DriveDirectory")).FirstOrDefault(e => Equals(IdOf(e.Message), targetId))?.Message : null;
         if (verb == "Create" && target is not null && Get<IMessage>(reply, "share") is { } made)
             ((IList)Find(target.Descriptor, "shares")!.Accessor.GetValue(target)).Add(Clone(made));
         else if (verb == "List" && target is not null && Find(reply.Descriptor, "shares") is { IsRepeated: true } listed)
@@ -340,7 +340,7 @@ public sealed partial class Backend
         }
         else if (verb == "Resolve" && Get<string>(request, "token") is { } token)
         {
-            var owner = Kept("DriveFile").Concat(Kept("DriveDirectory")).FirstOrDefault(e => ((IList)Find(e.Message.Descriptor, "shares")!.Accessor.GetValue(e.Message)).Cast<IMessage>().Any(s => Get<string>(s, "token") == token))?.Message;
+            var owner = KindList("DriveFile").Concat(KindList("DriveDirectory")).FirstOrDefault(e => ((IList)Find(e.Message.Descriptor, "shares")!.Accessor.GetValue(e.Message)).Cast<IMessage>().Any(s => Get<string>(s, "token") == token))?.Message;
             if (reply is not ValnoNor.Proto.DriveResolvedShareResponse resolved)
                 return;
             resolved.File = owner as ValnoNor.Proto.DriveFileMessage;
@@ -357,7 +357,7 @@ public sealed partial class Backend
                 resolved.ChildFiles.Clear();
                 resolved.ChildDirectories.Clear();
                 resolved.ChildFiles.AddRange(DriveFiles.Select(e => (ValnoNor.Proto.DriveFileMessage)e.Message).Where(f => f.DirectoryId == dir.Id && !f.IsInTrash).Select(f => f.Clone()));
-                resolved.ChildDirectories.AddRange(Kept("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).Where(d => d.ParentDirectoryId == dir.Id).Select(d => d.Clone()));
+                resolved.ChildDirectories.AddRange(KindList("DriveDirectory").Select(e => (ValnoNor.Proto.DriveDirectoryMessage)e.Message).Where(d => d.ParentDirectoryId == dir.Id).Select(d => d.Clone()));
             }
             else
                 resolved.DownloadUrl = resolved.PreviewUrl = $"{edgeUrl}/api/files/{FileKey(resolved.File!.Id)}";
@@ -421,7 +421,7 @@ public sealed partial class Backend
     private bool Keyed(string verb, FieldDescriptor field, IMessage request, IMessage reply, Account? caller)
     {
         var key = KeyField(field.MessageType)!;
-        var list = Kept(Kind(field.MessageType));
+        var list = KindList(Kind(field.MessageType));
         var named = list.FirstOrDefault(e => Get<string>(request, N(key)) is { } id && Get<string>(e.Message, N(key)) == id && Mine(e, caller));
         if (verb == "Create")
         {
@@ -467,9 +467,9 @@ public sealed partial class Backend
     private bool Join(IMessage request, IMessage reply, Account? caller)
     {
         var code = Get<string>(request, "code");
-        var invite = code is null ? null : Kept("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
+        var invite = code is null ? null : KindList("VelleRexInvite").Select(e => (ValnoNor.Proto.VelleRexInviteMessage)e.Message).FirstOrDefault(i => i.Code == code);
         var serverId = invite?.ServerId ?? Get<string>(request, "server_id");
-        var server = Kept("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == serverId);
+        var server = KindList("VelleRexServer").Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message).FirstOrDefault(s => s.Id == serverId);
         if (server is null || (invite is null && !(server.IsBrowsable && server.AllowPublicJoin)) || (invite is not null && !Usable(invite)))
         {
             SetStatus(reply, "NOTFOUND", "Not found.");
@@ -477,7 +477,7 @@ public sealed partial class Backend
         }
         var membership = new ValnoNor.Proto.VelleRexMembershipMessage { Id = Guid.NewGuid().ToString(), OrgId = server.OrgId, ServerId = server.Id, Role = ValnoNor.Proto.VelleRexMembershipRoleMessage.VellerexMembershipRoleMember, Source = invite is null ? ValnoNor.Proto.VelleRexMembershipSourceMessage.VellerexMembershipSourcePublicJoin : ValnoNor.Proto.VelleRexMembershipSourceMessage.VellerexMembershipSourceInvite, CreatedAt = Timestamp.FromDateTime(DateTime.UtcNow), Server = server.Clone() };
         FillIssued(membership, caller);
-        Kept("VelleRexMembership").Add(new Stored(membership, caller));
+        KindList("VelleRexMembership").Add(new Stored(membership, caller));
         if (invite is not null)
             invite.UseCount++;
         Set(reply, "membership", membership.Clone());

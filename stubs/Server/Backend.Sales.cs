@@ -58,7 +58,7 @@ public sealed partial class Backend
     {
         if (request is not SubmitCustomerBillToPaMessage submit || reply is not SubmitCustomerBillToPaResponse receipt)
             return;
-        if (!KindList(Kind(CustomerBillClass.Descriptor)).Any(e => Visible(e) && Equals(IdOf(e.Message), submit.BillId)))
+        if (!Sees(CustomerBillClass.Descriptor, submit.BillId))
         {
             SetStatus(reply, "NOTFOUND", "Not found.");
             return;
@@ -67,6 +67,9 @@ public sealed partial class Backend
             _submissions[submit.BillId] = kept = (Guid.NewGuid().ToString(), "Queued");
         (receipt.FrancePdpInvoiceId, receipt.Status) = kept;
     }
+
+    /// <summary>Whether the caller sees a kept record of the type with this id.</summary>
+    private bool Sees(MessageDescriptor type, string id) => KindList(Kind(type)).Any(e => Visible(e) && Equals(IdOf(e.Message), id));
 
     // ---- pending costs: those a scan made, until validated ----
 
@@ -194,17 +197,16 @@ public sealed partial class Backend
 
     // ---- a terminal checkout: the stand-in collects no payment ----
 
-    /// <summary>The bill each opened checkout is for, by checkout id.</summary>
-    private readonly Dictionary<string, string> _checkouts = new();
+    /// <summary>The ids of the opened checkouts.</summary>
+    private readonly HashSet<string> _checkouts = new();
 
     /// <summary>A checkout opens on a terminal the caller's organisation paired, for a bill it sees; its poll is never complete (nothing is collected).</summary>
     private void TerminalCheckout(IMessage request, IMessage reply)
     {
-        CustomerBillClass? Bill(string id) => KindList(Kind(CustomerBillClass.Descriptor)).Where(Visible).Select(e => e.Message).OfType<CustomerBillClass>().FirstOrDefault(b => b.Id == id);
         if (request is CreateTerminalCheckoutMessage create && reply is CreateTerminalCheckoutResponse opened)
         {
-            if (Bill(create.BillId) is not null && KindList(Kind(OrgPaymentTerminalClass.Descriptor)).Where(Visible).Any(e => Equals(IdOf(e.Message), create.TerminalId)))
-                _checkouts[opened.CheckoutId] = create.BillId;
+            if (Sees(CustomerBillClass.Descriptor, create.BillId) && Sees(OrgPaymentTerminalClass.Descriptor, create.TerminalId))
+                _checkouts.Add(opened.CheckoutId);
             else
             {
                 opened.CheckoutId = "";
@@ -213,7 +215,7 @@ public sealed partial class Backend
         }
         else if (request is PollTerminalCheckoutMessage poll)
         {
-            if (!_checkouts.ContainsKey(poll.CheckoutId))
+            if (!_checkouts.Contains(poll.CheckoutId))
                 SetStatus(reply, "NOTFOUND", "Not found.");
             else
                 SetStatus(reply, "RETRY", "Payment not complete.");
@@ -247,8 +249,6 @@ public sealed partial class Backend
             if (Find(entity.Descriptor, N(f)[4..]) is null && entity.Descriptor.Fields.InDeclarationOrder().Where(g => IsString(g) && !g.IsRepeated && N(g).EndsWith("_" + N(f)[4..])).ToList() is [var only])
                 Set(entity, N(only), (string)f.Accessor.GetValue(request));
     }
-
-    private List<Stored> KindList(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
 
     private List<string> SeedShopProducts(string ns, int count, Account caller)
     {

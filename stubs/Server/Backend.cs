@@ -594,6 +594,9 @@ public sealed partial class Backend(string edgeUrl)
         return entity;
     }
 
+    /// <summary>The kept records of a kind (made empty on first use).</summary>
+    private List<Stored> KindList(string kind) => _entities.TryGetValue(kind, out var list) ? list : _entities[kind] = new();
+
     /// <summary>Stored entities of a kind whose fields named like the request's set scalar fields hold the same values.</summary>
     private IEnumerable<Stored> Matching(string kind, IMessage request)
     {
