@@ -154,6 +154,11 @@ public sealed partial class Backend
                 if (org.Descriptor.Fields.InDeclarationOrder().FirstOrDefault(g => IsString(g) && N(g).EndsWith("_" + N(f)[10..])) is { } held)
                     Set(reply, N(f), held.Accessor.GetValue(org));
         }
+        // A text a write sends flat that an organisation's record without an id holds (vat_status: its PDP info) is kept as the caller's one.
+        if (verb == Verb.Write && caller is not null)
+            foreach (var type in EntityTypes.Value.Values.Where(d => Kind(d).StartsWith("Org", StringComparison.Ordinal) && IdField(d) is null
+                && request.Descriptor.Fields.InDeclarationOrder().Any(f => !f.IsRepeated && IsString(f) && IsSet(f.Accessor.GetValue(request)) && Find(d, N(f)) is { } held && IsString(held))))
+                Store("", type, null, request, caller);
         // Set{Flag}{Noun} (SetPreferredMethod): the named entity's flag is set, and cleared on the others of its kind.
         if (verb == Verb.Write && flat && Named(request).FirstOrDefault() is { } flagged && Find(flagged.Descriptor, FirstWord(noun).ToLowerInvariant()) is { FieldType: FieldType.Bool } flag)
             foreach (var e in All.Where(e => e.Message.Descriptor == flagged.Descriptor))

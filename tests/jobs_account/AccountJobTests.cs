@@ -319,11 +319,13 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 
         var info = BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load"));
         var compliance = BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.load"));
-        var (legal, french) = await AsOtherAccountAsync(async () =>
+        var (legal, french, later) = await AsOtherAccountAsync(async () =>
         {
             await OnboardAsync();
-            BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.saveLegal", new { orgName = "Lune SAS", registrationCountry = "FR", siren = "732829320", vatStatus = "Registered" }));
-            return (BackendFixture.Expect(await backend.SendAsync("settings.legal.load")).Payload, BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load")).Payload);
+            BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.saveLegal", new { orgName = "Lune SAS", registrationCountry = "FR", siren = "732829320", vatStatus = "SUBJECT" }));
+            var (saved, pdp) = (BackendFixture.Expect(await backend.SendAsync("settings.legal.load")).Payload, BackendFixture.Expect(await backend.SendAsync("einvoicing.orgPdpInfo.load")).Payload);
+            BackendFixture.Expect(await backend.SendAsync("einvoicing.compliance.saveLegal", new { orgName = "Lune SAS", registrationCountry = "FR", siren = "732829320", vatStatus = "FranchiseEnBase" }));
+            return (saved, pdp, BackendFixture.Expect(await backend.SendAsync("settings.legal.load")).Payload);
         });
         BackendFixture.Expect(await backend.SendAsync("einvoicing.mandate.generateSignedPdf", new { firstName = "Ada", lastName = "Test", function = "CEO", contactEmail = backend.Email, signaturePngBase64 = "iVBORw0KGgo=" }));
         var url = Str(BackendFixture.Expect(await backend.SendAsync("einvoicing.mandate.getSignedPdfUrl")).Payload, "url");
@@ -332,6 +334,8 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         compliance.Payload!.Value.GetProperty("isSetupComplete").GetBoolean().Should().BeFalse();
         Str(legal, "orgName").Should().Be("Lune SAS");
         french!.Value.GetProperty("isFrance").GetBoolean().Should().BeTrue();
+        french.Value.GetProperty("requiresVatStatus").GetBoolean().Should().BeFalse();
+        (Str(legal, "vatStatus"), Str(later, "vatStatus")).Should().Be(("SUBJECT", "FranchiseEnBase"));
         (await http.GetByteArrayAsync(url))[..4].Should().Equal("%PDF"u8.ToArray());
     }
 
