@@ -49,6 +49,10 @@ public sealed partial class Backend
         var entity = Ids("", request).Select(i => _entities.Values.SelectMany(l => l).FirstOrDefault(e => Visible(e) && Equals(Key(e.Message), i.Value) && !IsContext(e.Message, request))).FirstOrDefault(e => e is not null);
         switch (verb)
         {
+            // A delete confirmed by a name (confirm_name: purging a server) deletes nothing unless it is the entity's name.
+            case var _ when DeleteVerbs.Contains(verb) && entity is not null && Get<string>(request, "confirm_name") is { } confirm && confirm != Get<string>(entity.Message, "name"):
+                SetStatus(reply, "FAIL", "The name does not match.");
+                return true;
             case "Delete" or "Restore" when entity is not null && Has(entity.Message, "is_in_trash"):
                 Find(entity.Message.Descriptor, "is_in_trash")!.Accessor.SetValue(entity.Message, verb == "Delete");
                 return true;

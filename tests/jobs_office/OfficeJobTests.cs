@@ -244,6 +244,8 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
         var code = (await SendOkAsync("office.vellerex.createInvite", new { serverId, maxUses = 2 })).GetProperty("invite").GetProperty("code").GetString();
         (await SendOkAsync("office.vellerex.previewInvite", new { code })).GetProperty("serverDisplayName").GetString().Should().Be("Team");
         (await SendOkAsync("office.vellerex.joinByInvite", new { code })).GetProperty("membership").GetProperty("serverId").GetString().Should().Be(serverId);
+        (await backend.SendAsync("office.vellerex.deleteServer", new { serverId, confirmName = "not its name" })).Ok.Should().BeFalse();
+        (await SendOkAsync("office.vellerex.listServers")).GetProperty("servers").EnumerateArray().Select(s => s.GetProperty("id").GetString()).Should().Contain(serverId);
         await SendOkAsync("office.vellerex.deleteServer", new { serverId, confirmName = "Team" });
 
         (await backend.SendAsync("office.vellerex.getServer", new { serverId })).Ok.Should().BeFalse();
