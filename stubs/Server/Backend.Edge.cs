@@ -1,6 +1,6 @@
 // Stand-in for the VelleRex edge's chat rules, over the generic store: messages sent through the chat hub are
-// kept (MessageDto, in their channel's organisation: a call sees only its own organisation's) and listed by
-// ListMessages, deleted ones as tombstones; reactions are per user on their message; read states are per user and
+// kept (MessageDto, in their channel's organisation: a call sees only its own organisation's; on the server their edge
+// token was exchanged for) and listed by ListMessages, deleted ones as tombstones; reactions are per user on their message; read states are per user and
 // channel; role and user grants are kept per scope (role or user, channel); reports, bans and each user's blocks are kept and listed; content-filter lists are updated and hold their terms
 // (a message holding one is marked blocked); media settings are kept per organisation and shape the media
 // configuration, whose other values are the edge's own settings (appsettings.json); a deleted role is gone;
@@ -22,6 +22,11 @@ public sealed partial class Backend
     private readonly Dictionary<string, List<ContentFilterTermDto>> _filterTerms = new();
     /// <summary>Grants by organisation and scope: role id, user id, channel id.</summary>
     private readonly Dictionary<string, List<PermissionGrantDto>> _permissionGrants = new();
+    /// <summary>The server each account read last, and the server each edge token was exchanged for: the program reads a server, then exchanges its bearer at that server's edge.</summary>
+    private readonly Dictionary<Account, string> _serverRead = new();
+    private readonly Dictionary<string, string> _tokenServers = new();
+    /// <summary>The server of each kept message (its sender's edge token's), by message id.</summary>
+    private readonly Dictionary<string, string?> _messageServers = new();
 
     /// <summary>A message sent through the chat hub by the holder of an edge token, kept for ListMessages.</summary>
     public MessageDto KeepMessage(string? token, Guid channelId, string body, Guid? fileId, Guid? replyToMessageId)
@@ -54,6 +59,7 @@ public sealed partial class Backend
                 .FirstOrDefault(l => l.IsEnabled && _filterTerms.GetValueOrDefault(l.Id)?.Any(t => body.Contains(t.Term, StringComparison.OrdinalIgnoreCase)) == true) is { } filter)
                 (message.FilterBlocked, message.FilterListId, message.FilterListName) = (true, filter.Id, filter.Name);
             KindList("Message").Add(new Stored(message, author, channel.Org ?? channel.Owner?.OrgId));
+            _messageServers[message.Id] = _tokenServers.GetValueOrDefault(token!);
             return message;
         }
     }
@@ -79,12 +85,19 @@ public sealed partial class Backend
     /// <summary>The edge's rules that the generic store cannot express (records kept per user, scope or list); true when answered here.</summary>
     private bool EdgeRule(IMethod method, IMessage request, IMessage reply, Account? caller)
     {
+        if (request is ValnoNor.Proto.GetVelleRexServerMessage read && caller is not null)
+            _serverRead[caller] = read.ServerId;
         if (!method.ServiceName.StartsWith("vellerex.edge.", StringComparison.Ordinal))
             return false;
         var now = Timestamp.FromDateTime(DateTime.UtcNow);
         var me = caller?.UserId.ToString() ?? "";
         switch (request)
         {
+            // The access token is issued here for the server its holder read last; the generic answer fills the rest.
+            case ExchangeRequest when caller is not null && _serverRead.TryGetValue(caller, out var server):
+                var token = ((TokenPairResponse)reply).AccessToken = NewToken();
+                (_tokens[token], _tokenServers[token]) = (caller, server);
+                return false;
             case ListMessagesRequest r:
                 var messages = Seen("Message").Select(e => (MessageDto)e.Message).Where(m => m.ChannelId == r.ChannelId).ToList();
                 if (messages.FindIndex(m => m.Id == r.BeforeMessageId) is var before and >= 0)

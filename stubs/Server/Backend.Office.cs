@@ -96,12 +96,12 @@ public sealed partial class Backend
                 return true;
             case "Join" when Has(reply, "membership"):
                 return Join(request, reply, caller);
-            // Activity: each server the caller belongs to, its status and the last message its organisation's edge keeps.
+            // Activity: each server the caller belongs to, its status and the last message sent on its edge.
             case "List" when reply is ValnoNor.Proto.VelleRexServerActivityListResponse activity:
                 foreach (var joined in KindList("VelleRexServer").Where(e => Mine(e, caller) || Member(e.Message, caller)).Select(e => (ValnoNor.Proto.VelleRexServerMessage)e.Message))
                 {
                     var item = new ValnoNor.Proto.VelleRexServerActivityMessage { ServerId = joined.Id, Status = joined.Status };
-                    if (KindList("Message").LastOrDefault(e => (e.Org ?? e.Owner?.OrgId) == joined.OrgId)?.Message is VelleRex.Proto.Edge.V1.MessageDto last)
+                    if (KindList("Message").LastOrDefault(e => _messageServers.GetValueOrDefault(((VelleRex.Proto.Edge.V1.MessageDto)e.Message).Id) == joined.Id)?.Message is VelleRex.Proto.Edge.V1.MessageDto last)
                         (item.LastMessageId, item.LastMessageAtUtc) = (last.Id, last.CreatedAtUtc);
                     activity.Items.Add(item);
                 }

@@ -45,6 +45,9 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
     public async Task Job35_Messages_sent_through_the_hub_are_listed_by_the_edge()
     {
         var channelId = await ChannelAsync();
+        var quiet = await OkAsync("office.vellerex.createServer", new { geographicRegion = "EUROPE", idempotencyKey = Guid.NewGuid().ToString(), name = "Quiet" });
+        var quietId = quiet.GetProperty("server").GetProperty("id").GetString();
+        await OkAsync("office.vellerex.connectEdge", new { serverId = quietId });
 
         await EdgeAsync("sendMessage", new { channelId, body = "hello one" });
         await EdgeAsync("sendMessage", new { channelId, body = "hello two" });
@@ -52,8 +55,9 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
         var messages = await MessagesAsync(channelId);
         messages.Select(m => m.GetProperty("body").GetString()).Should().Equal("hello one", "hello two");
         messages.Select(m => m.GetProperty("channelId").GetString()).Should().Equal(channelId, channelId);
-        var activity = (await OkAsync("office.vellerex.listMyServerActivity")).GetProperty("items").EnumerateArray().Single(i => i.GetProperty("serverId").GetString() == _serverId);
-        activity.GetProperty("lastMessageId").GetString().Should().Be(messages[1].GetProperty("id").GetString());
+        var activity = (await OkAsync("office.vellerex.listMyServerActivity")).GetProperty("items").EnumerateArray().ToArray();
+        activity.Single(i => i.GetProperty("serverId").GetString() == _serverId).GetProperty("lastMessageId").GetString().Should().Be(messages[1].GetProperty("id").GetString());
+        activity.Single(i => i.GetProperty("serverId").GetString() == quietId).GetProperty("lastMessageId").ValueKind.Should().Be(JsonValueKind.Null);
     }
 
     [Fact]
