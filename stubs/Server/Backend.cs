@@ -675,7 +675,7 @@ public sealed partial class Backend(string edgeUrl)
 
     // ---- message helpers ----
 
-    /// <summary>Copies each set field of source into the same-named (or new_-named) field of the same type.</summary>
+    /// <summary>Copies each set field of source (an optional one set to its default too: a column index of 0) into the same-named (or new_-named) field of the same type.</summary>
     private static void Copy(IMessage source, IMessage target)
     {
         foreach (var to in target.Descriptor.Fields.InDeclarationOrder())
@@ -687,7 +687,7 @@ public sealed partial class Backend(string edgeUrl)
                 || (to.FieldType == FieldType.Enum && to.IsRepeated && from.EnumType != to.EnumType))
                 continue;
             var value = from.Accessor.GetValue(source);
-            if (!IsSet(value))
+            if (!IsSet(value) && !(from.HasPresence && from.Accessor.HasValue(source)))
                 continue;
             if (to.IsMap)
                 foreach (DictionaryEntry e in (IDictionary)value)

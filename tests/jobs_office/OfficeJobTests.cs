@@ -165,7 +165,7 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
-    public async Task Job32_Tasks_card_created_on_a_board_comes_back_from_the_card_list()
+    public async Task Job32_Tasks_card_created_on_a_board_comes_back_from_the_card_list_and_moves_to_the_top_of_a_column()
     {
         await backend.SignInAsync();
 
@@ -175,6 +175,11 @@ public sealed class OfficeJobTests(BackendFixture backend) : IClassFixture<Backe
 
         cards.GetProperty("cards").EnumerateArray().Select(c => c.GetProperty("cardId").GetString())
             .Should().Equal(card.GetProperty("card").GetProperty("cardId").GetString());
+
+        // Moved to index 0 of another column, it answers and reads back there (an explicit 0, not none).
+        var moved = (await SendOkAsync("office.tasks.moveCard", new { cardId = card.GetProperty("card").GetProperty("cardId").GetString(), columnId = "doing", columnIndex = 0 })).GetProperty("card");
+        foreach (var read in new[] { moved, (await SendOkAsync("office.tasks.listCards", new { boardId })).GetProperty("cards")[0] })
+            $"{read.GetProperty("columnId")} {read.GetProperty("columnIndex")}".Should().Be("doing 0");
     }
 
     [Fact]
