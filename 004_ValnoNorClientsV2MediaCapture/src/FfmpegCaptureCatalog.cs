@@ -288,7 +288,7 @@ public sealed class FfmpegCaptureCatalog : IMediaCaptureCatalog, IDisposable
             Geometry = prepared.Geometry,
             FramesPerSecond = fps,
             CameraFramerate = cameraFramerate,
-            OutputFormat = VideoPixelFormat.Bgr0,
+            OutputFormat = format,
             OutputWidth = prepared.Kind == CaptureFormatKind.Screen ? 0 : prepared.Geometry.Width > 0 ? Even(prepared.Geometry.Width) : 0,
             OutputHeight = prepared.Kind == CaptureFormatKind.Screen ? 0 : prepared.Geometry.Height > 0 ? Even(prepared.Geometry.Height) : 0,
             Display = prepared.Display,

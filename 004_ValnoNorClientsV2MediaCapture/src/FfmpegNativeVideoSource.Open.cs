@@ -56,7 +56,7 @@ public sealed partial class FfmpegNativeVideoSource
 
         var captureStarted = Stopwatch.GetTimestamp();
         var lease = _catalog.OpenForEncode(prepared.Value,
-            encoder.Value.Tier == EncoderTier.Vp8Software ? VideoPixelFormat.Bgr0 : VideoPixelFormat.Nv12,
+            encoder.Value.Tier == EncoderTier.Vp8Software ? VideoPixelFormat.I420 : VideoPixelFormat.Nv12,
             target.Width, target.Height, request.Fps);
         var captureMs = ElapsedMs(captureStarted);
         if (lease.IsError)

@@ -569,7 +569,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 // The new source is opened in the pixel format the current encoder consumes, so
                 // the first frames need no conversion.
                 var pixelFormat = tier == EncoderTier.Vp8Software
-                    ? VideoPixelFormat.Bgr0
+                    ? VideoPixelFormat.I420
                     : VideoPixelFormat.Nv12;
                 // Hold the negotiated box; the first post-switch frame sets the real geometry.
                 var targetW = _requestedTarget.Width;
@@ -1001,14 +1001,14 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 }
             }
 
-            // The encoder consumes its preferred format (NV12 on hardware, BGR0 in software)
+            // The encoder consumes its preferred format (NV12 on hardware, I420 in software)
             // at the target it reports; a frame that differs is scaled first.
             private bool TryEncode(RentedCaptureFrame frame,
                 out Result<EncodedVideoFrame, string> encoded)
             {
                 var stats = _encoder.Stats;
                 var encoderFormat = _encoder.Tier == EncoderTier.Vp8Software
-                    ? VideoPixelFormat.Bgr0
+                    ? VideoPixelFormat.I420
                     : VideoPixelFormat.Nv12;
                 var input = new VideoFrameBuffer(frame.Format, frame.Width,
                     frame.Height, frame.Data, frame.PtsMicros);

@@ -22,22 +22,32 @@ public sealed class MediaCaptureJobTests
     }
 
     [Fact]
-    public async Task Capabilities_and_list_answer_backend_missing_without_ffmpeg()
+    public async Task Camera_is_listed_and_its_preview_reads_the_test_pattern_as_a_bmp_artifact()
     {
         using var catalog = new FfmpegCaptureCatalog(Logger);
-        var bridge = new DesktopMediaCaptureBridge(catalog, new BridgeBinaryArtifactStore(), Logger);
+        var store = new BridgeBinaryArtifactStore();
+        var bridge = new DesktopMediaCaptureBridge(catalog, store, Logger);
 
         var groups = (await Invoke(bridge, DesktopMediaCaptureBridge.Capabilities)).GetProperty("groups");
         var cameras = groups.EnumerateArray().Single(group => group.GetProperty("group").GetString() == "cameras");
         var sources = (await Invoke(bridge, DesktopMediaCaptureBridge.ListSources, new { group = "cameras" })).GetProperty("sources");
-        var opened = catalog.OpenPreview("cam:0", 640, 360, 10);
-        var mic = await bridge.InvokeAsync(DesktopMediaCaptureBridge.ProbeMic, "c2", null, CancellationToken.None);
+        var unknown = await bridge.InvokeAsync(DesktopMediaCaptureBridge.OpenPreview, "c2",
+            JsonSerializer.SerializeToElement(new { id = "cam:7" }), CancellationToken.None);
+        await Invoke(bridge, DesktopMediaCaptureBridge.OpenPreview, new { id = "cam:0", w = 320, h = 240, fps = 10 });
+        JsonElement read;
+        for (var attempt = 0; (read = await Invoke(bridge, DesktopMediaCaptureBridge.ReadPreview, new { id = "cam:0" }))
+                 .GetProperty("noFrame").GetBoolean() && attempt < 100; attempt++)
+            await Task.Delay(50);
+        var bmp = store.TryGet(read.GetProperty("artifactId").GetString()!)!.Bytes;
+        await Invoke(bridge, DesktopMediaCaptureBridge.ClosePreview, new { id = "cam:0" });
+        var mic = await bridge.InvokeAsync(DesktopMediaCaptureBridge.ProbeMic, "c3", null, CancellationToken.None);
 
-        cameras.GetProperty("state").GetString().Should().Be("unavailable");
-        cameras.GetProperty("reason").GetString().Should().Be("FFmpeg binaries not present");
-        sources.GetArrayLength().Should().Be(0);
-        opened.Error.Should().Be("BackendMissing");
-        opened.DebugCode.Should().Be(16210);
+        cameras.GetProperty("state").GetString().Should().Be("available");
+        sources.EnumerateArray().Select(source => source.GetProperty("id").GetString()).Should().Contain("cam:0");
+        unknown.Error.Should().Be("Capture source was not found.");
+        read.GetProperty("w").GetInt32().Should().Be(320);
+        bmp[..2].Should().Equal((byte)'B', (byte)'M');
+        bmp[54..].Chunk(4).Select(pixel => BitConverter.ToInt32(pixel)).Distinct().Should().HaveCountGreaterThan(1, "the test pattern is not one colour");
         mic.Ok.Should().BeFalse();
     }
 
@@ -69,7 +79,7 @@ public sealed class MediaCaptureJobTests
     }
 
     [Fact]
-    public async Task Encoders_list_every_probed_encoder_as_unavailable_without_ffmpeg()
+    public async Task Encoders_list_the_vp8_software_encoder_as_available_and_no_hardware()
     {
         using var catalog = new FfmpegCaptureCatalog(Logger);
         var availability = new VideoEncoderAvailabilityService(Logger);
@@ -80,9 +90,11 @@ public sealed class MediaCaptureJobTests
         var answer = await Invoke(bridge, DesktopMediaCaptureBridge.Encoders);
 
         var entries = answer.GetProperty("entries").EnumerateArray().ToList();
-        entries.Should().NotBeEmpty();
-        entries.Should().OnlyContain(entry => !entry.GetProperty("available").GetBoolean()
-            && entry.GetProperty("status").GetString() == "OpenFailed");
-        entries.Should().Contain(entry => entry.GetProperty("label").GetString() == "VP8 (software)");
+        var vp8 = entries.Single(entry => entry.GetProperty("name").GetString() == EncoderCatalog.Vp8EncoderName);
+        vp8.GetProperty("available").GetBoolean().Should().BeTrue();
+        vp8.GetProperty("status").GetString().Should().Be("Available");
+        vp8.GetProperty("label").GetString().Should().Be("VP8 (software)");
+        entries.Where(entry => entry.GetProperty("name").GetString() != EncoderCatalog.Vp8EncoderName).Should().NotBeEmpty()
+            .And.OnlyContain(entry => !entry.GetProperty("available").GetBoolean());
     }
 }

@@ -10,19 +10,20 @@ public sealed class MediaFFmpegJobTests
     private static readonly ICtLogger Logger = ClientsV2NoOpCtLogger.Instance;
 
     [Fact]
-    public void Device_list_and_capture_open_answer_backend_missing_without_ffmpeg()
+    public void Encoder_opens_vp8_in_software_and_its_first_packet_is_a_key_frame()
     {
-        FfmpegNativeLibrary.BinariesPresent.Should().BeFalse();
+        var opened = new DesktopMediaEncoderFactory(Logger).OpenVideo(
+            new VideoEncoderOpenRequest { Width = 320, Height = 240, FramesPerSecond = 10, BitrateBps = 500_000 });
+        opened.IsError.Should().BeFalse(opened.Error);
+        using var encoder = opened.Value!;
+        var (width, height) = (encoder.Stats.TargetWidth, encoder.Stats.TargetHeight);
 
-        var listed = new FfmpegDeviceEnumerator(Logger).List(CaptureFormatKind.Camera);
-        var opened = FfmpegCaptureSource.Open(
-            new CaptureOpenRequest { Kind = CaptureFormatKind.Screen }, [], Logger);
+        var packet = encoder.Encode(new VideoFrameBuffer(VideoPixelFormat.I420, width, height, new byte[width * height * 3 / 2], 0));
 
-        listed.IsError.Should().BeTrue();
-        listed.DebugCode.Should().Be(16210);
-        listed.Error.Should().Be(FfmpegNativeLibrary.AbsenceReason);
-        opened.IsError.Should().BeTrue();
-        opened.DebugCode.Should().Be(16210);
+        encoder.EncoderName.Should().Be(EncoderCatalog.Vp8EncoderName);
+        packet.IsError.Should().BeFalse(packet.Error);
+        packet.Value.IsKeyframe.Should().BeTrue();
+        packet.Value.Payload[3..6].Should().Equal(0x9d, 0x01, 0x2a);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Buffers.Binary;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Net;
@@ -110,43 +111,78 @@ public sealed class NativeHostProgramTests
         using var loopback = new ClientsV2NativeOAuthLoopback(bridge, () => null, Log);
         loopback.Start(port);
 
-        // With a display and no FFmpeg, the open reaches the encoder, which answers the libraries' absence.
-        var display = Environment.GetEnvironmentVariable("DISPLAY");
-        Environment.SetEnvironmentVariable("DISPLAY", ":0");
         var prepared = await bridge.HandleAsync(new BridgeInvokeRequest(MsgCommandsNames.MediaNativePrepare, "m", null), "photino.message");
         var token = prepared.Payload!.Value.GetProperty("token").GetString();
         prepared.Payload!.Value.GetProperty("webSocketUrl").GetString().Should().EndWith(NativeHostMediaSocket.Path);
 
-        var first = await OpenAsync(port, token);
+        // The stand-in camera needs no display; the first packet after `opened` must be a VP8 key frame.
+        string opened;
+        byte[] first, second;
+        using (var socket = await OpenAsync(port, token))
+        {
+            opened = Encoding.UTF8.GetString((await ReceiveAsync(socket)).Data);
+            first = await ReceivePacketAsync(socket);
+            second = await ReceivePacketAsync(socket);
+            await socket.CloseAsync(WebSocketCloseStatus.NormalClosure, null, new CancellationTokenSource(10_000).Token);
+        }
         var entered = false;
         for (var attempt = 0; attempt < 500 && !(entered = bridge.NativePublishGate!.TryEnter()); attempt++)
             await Task.Delay(20);
-        entered.Should().BeTrue("the first session ends and frees the publish gate");
+        entered.Should().BeTrue("closing the socket ends the session and frees the publish gate");
         bridge.NativePublishGate!.Exit();
-        var again = await OpenAsync(port, token);
-        Environment.SetEnvironmentVariable("DISPLAY", display);
+        using var again = await OpenAsync(port, token);
+        var refused = await ReceiveAsync(again);
 
-        first.Should().Contain("\"type\":\"opened\"").And.Contain("\"ok\":false").And.Contain("\"code\":\"BackendMissing\"");
-        again.Should().Be("token rejected");
+        opened.Should().Contain("\"type\":\"opened\"").And.Contain("\"ok\":true")
+            .And.Contain("\"encoder\":\"libvpx_vp8\"").And.Contain("\"codec\":\"vp8\"");
+        (first[1] & 1).Should().Be(1, "the first packet is a key frame");
+        BinaryPrimitives.ReadUInt32LittleEndian(first.AsSpan(4)).Should().Be((uint)(first.Length - 16));
+        first[(16 + 3)..(16 + 6)].Should().Equal(0x9d, 0x01, 0x2a);
+        BinaryPrimitives.ReadUInt64LittleEndian(second.AsSpan(8)).Should().BeGreaterThan(BinaryPrimitives.ReadUInt64LittleEndian(first.AsSpan(8)));
+        refused.Type.Should().Be(WebSocketMessageType.Close);
+        again.CloseStatusDescription.Should().Be("token rejected");
     }
 
-    /// <summary>Sends the page's open message and returns the first text reply, or the close reason.</summary>
-    private static async Task<string?> OpenAsync(int port, string? token)
+    /// <summary>Connects as the dev page and sends its open message for the stand-in camera.</summary>
+    private static async Task<ClientWebSocket> OpenAsync(int port, string? token)
     {
-        using var socket = new ClientWebSocket();
+        var socket = new ClientWebSocket();
         socket.Options.SetRequestHeader("Origin", ClientsV2DevWebOrigin.Current);
         await socket.ConnectAsync(new Uri($"ws://127.0.0.1:{port}{NativeHostMediaSocket.Path}"), CancellationToken.None);
         var open = JsonSerializer.Serialize(new
         {
-            type = "open", v = 1, token, sourceId = "screen:0", width = 1280, height = 720, fps = 30,
-            bitrateBps = 2_000_000, keyframeIntervalMaxS = 2, preview = "decode",
+            type = "open", v = 1, token, sourceId = "cam:0", width = 640, height = 360, fps = 10,
+            bitrateBps = 1_000_000, keyframeIntervalMaxS = 2, preview = "decode",
         });
         await socket.SendAsync(Encoding.UTF8.GetBytes(open), WebSocketMessageType.Text, true, CancellationToken.None);
-        var buffer = new byte[4096];
-        var received = await socket.ReceiveAsync(buffer, new CancellationTokenSource(10_000).Token);
-        return received.MessageType == WebSocketMessageType.Close
-            ? socket.CloseStatusDescription
-            : Encoding.UTF8.GetString(buffer, 0, received.Count);
+        return socket;
+    }
+
+    /// <summary>The next encoded packet (16-byte header, type 2), skipping text events and previews.</summary>
+    private static async Task<byte[]> ReceivePacketAsync(WebSocket socket)
+    {
+        while (true)
+        {
+            var (type, data) = await ReceiveAsync(socket);
+            if (type == WebSocketMessageType.Binary && data[0] == 2)
+                return data;
+            type.Should().NotBe(WebSocketMessageType.Close, socket.CloseStatusDescription);
+        }
+    }
+
+    /// <summary>One whole message; waits at most 10 s.</summary>
+    private static async Task<(WebSocketMessageType Type, byte[] Data)> ReceiveAsync(WebSocket socket)
+    {
+        using var timeout = new CancellationTokenSource(10_000);
+        using var message = new MemoryStream();
+        var buffer = new byte[64 * 1024];
+        WebSocketReceiveResult received;
+        do
+        {
+            received = await socket.ReceiveAsync(buffer, timeout.Token);
+            message.Write(buffer, 0, received.Count);
+        } while (!received.EndOfMessage);
+        return (received.MessageType, message.ToArray());
     }
 
     private static int FreePort()
