@@ -175,19 +175,6 @@ FFAPI int avcodec_get_supported_config(const AVCodecContext *ctx, const AVCodec 
 
 /* ---- libvpx VP8 encoder ---- */
 
-/* Takes key out of *dict when present: its last value into *value (1), else 0. */
-static int take_option(AVDictionary **dict, const char *key, char *value, size_t value_size)
-{
-    int found = 0;
-    AVDictionaryEntry *e;
-    while (dict && *dict && (e = av_dict_get(*dict, key, NULL, 0))) {
-        snprintf(value, value_size, "%s", e->value ? e->value : "");
-        av_dict_set(dict, key, NULL, 0);
-        found = 1;
-    }
-    return found;
-}
-
 static int parse_int64(const char *text, int64_t *out)
 {
     char *end;
@@ -204,7 +191,7 @@ static int int_option(AVCodecContext *ctx, AVDictionary **dict, const char *key,
                       int64_t *out)
 {
     char value[64];
-    if (!take_option(dict, key, value, sizeof value))
+    if (!ffstub_take_option(dict, key, value, sizeof value))
         return 0;
     if (!parse_int64(value, out) || *out < lo || *out > hi) {
         av_log(ctx, AV_LOG_ERROR, "Invalid value '%s' for option '%s'\n", value, key);
@@ -233,7 +220,7 @@ static int vp8_open(AVCodecContext *ctx, AVDictionary **dict)
     char value[64];
     int r;
 
-    if (take_option(dict, "deadline", value, sizeof value)) {
+    if (ffstub_take_option(dict, "deadline", value, sizeof value)) {
         if (strcmp(value, "realtime") == 0)
             deadline = VPX_DL_REALTIME;
         else if (strcmp(value, "good") == 0)

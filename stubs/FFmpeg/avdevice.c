@@ -12,16 +12,6 @@
 
 /* ---- helpers shared by both formats ---- */
 
-/* Copies the value of key into buf and removes the key from *options; NULL when absent. */
-static const char *take_option(AVDictionary **options, const char *key, char *buf, size_t size)
-{
-    AVDictionaryEntry *e = options ? av_dict_get(*options, key, NULL, 0) : NULL;
-    if (!e) return NULL;
-    snprintf(buf, size, "%s", e->value);
-    av_dict_set(options, key, NULL, 0);
-    return buf;
-}
-
 /* "N" or "N/D", both positive. */
 static int parse_rate(const char *text, AVRational *rate)
 {
@@ -39,7 +29,7 @@ static int framerate_option(AVFormatContext *s, AVDictionary **options, AVRation
 {
     char buf[64];
     *rate = (AVRational){ 30, 1 };
-    if (take_option(options, "framerate", buf, sizeof(buf)) && parse_rate(buf, rate) < 0) {
+    if (ffstub_take_option(options, "framerate", buf, sizeof(buf)) && parse_rate(buf, rate) < 0) {
         av_log(s, AV_LOG_ERROR, "Invalid framerate '%s'\n", buf);
         return AVERROR(EINVAL);
     }
@@ -118,7 +108,7 @@ static int x11grab_read_header(AVFormatContext *s, const char *url, AVDictionary
     char buf[64];
     int ret = framerate_option(s, options, &x->rate);
     if (ret < 0) return ret;
-    take_option(options, "draw_mouse", buf, sizeof(buf));   /* accepted; the cursor is not drawn */
+    ffstub_take_option(options, "draw_mouse", buf, sizeof(buf));   /* accepted; the cursor is not drawn */
 
     x->dpy = XOpenDisplay(url[0] ? url : NULL);
     if (!x->dpy) {
@@ -220,7 +210,7 @@ static int v4l2_read_header(AVFormatContext *s, const char *url, AVDictionary **
     if (ret < 0) return ret;
     c->width = 640;
     c->height = 480;
-    if (take_option(options, "video_size", buf, sizeof(buf))) {
+    if (ffstub_take_option(options, "video_size", buf, sizeof(buf))) {
         char *end;
         long w = strtol(buf, &end, 10), h = *end == 'x' ? strtol(end + 1, &end, 10) : 0;
         /* Even sizes only, so the chroma planes are exactly a quarter of the luma plane. */
@@ -231,7 +221,7 @@ static int v4l2_read_header(AVFormatContext *s, const char *url, AVDictionary **
         c->width = (int)w;
         c->height = (int)h;
     }
-    take_option(options, "rtbufsize", buf, sizeof(buf));   /* accepted; nothing is buffered */
+    ffstub_take_option(options, "rtbufsize", buf, sizeof(buf));   /* accepted; nothing is buffered */
     if (!add_video_stream(s, c->width, c->height, AV_PIX_FMT_YUV420P, c->rate)) return AVERROR(ENOMEM);
     return 0;
 }

@@ -298,6 +298,16 @@ FFAPI void av_dict_free(AVDictionary **pm)
     *pm = NULL;
 }
 
+FFAPI int ffstub_take_option(AVDictionary **options, const char *key, char *value, size_t value_size)
+{
+    AVDictionaryEntry *entry = options ? av_dict_get(*options, key, NULL, 0) : NULL;
+    if (!entry)
+        return 0;
+    snprintf(value, value_size, "%s", entry->value);
+    av_dict_set(options, key, NULL, 0);
+    return 1;
+}
+
 /* ---- options, found through the object's class ---- */
 
 static int parse_int64(const char *text, int64_t *value)
