@@ -175,17 +175,6 @@ FFAPI int avcodec_get_supported_config(const AVCodecContext *ctx, const AVCodec 
 
 /* ---- libvpx VP8 encoder ---- */
 
-static int parse_int64(const char *text, int64_t *out)
-{
-    char *end;
-    errno = 0;
-    long long v = strtoll(text, &end, 10);
-    if (errno || end == text || *end)
-        return 0;
-    *out = v;
-    return 1;
-}
-
 /* One integer option of the dictionary; 0 when absent, 1 when read, <0 when not an integer in [lo, hi]. */
 static int int_option(AVCodecContext *ctx, AVDictionary **dict, const char *key, int64_t lo, int64_t hi,
                       int64_t *out)
@@ -193,7 +182,7 @@ static int int_option(AVCodecContext *ctx, AVDictionary **dict, const char *key,
     char value[64];
     if (!ffstub_take_option(dict, key, value, sizeof value))
         return 0;
-    if (!parse_int64(value, out) || *out < lo || *out > hi) {
+    if (ffstub_parse_int64(value, out) < 0 || *out < lo || *out > hi) {
         av_log(ctx, AV_LOG_ERROR, "Invalid value '%s' for option '%s'\n", value, key);
         return AVERROR(EINVAL);
     }

@@ -310,7 +310,7 @@ FFAPI int ffstub_take_option(AVDictionary **options, const char *key, char *valu
 
 /* ---- options, found through the object's class ---- */
 
-static int parse_int64(const char *text, int64_t *value)
+FFAPI int ffstub_parse_int64(const char *text, int64_t *value)
 {
     char *end;
     errno = 0;
@@ -338,7 +338,7 @@ FFAPI int av_opt_set(void *obj, const char *name, const char *val, int search_fl
     switch (option->type) {
     case FFSTUB_OPT_INT:
     case FFSTUB_OPT_INT64:
-        if (parse_int64(val, &first) < 0)
+        if (ffstub_parse_int64(val, &first) < 0)
             return AVERROR(EINVAL);
         if (option->type == FFSTUB_OPT_INT)
             *(int *)field = (int)first;

@@ -214,6 +214,8 @@ FFAPI int av_dict_count(const AVDictionary *m);
 FFAPI void av_dict_free(AVDictionary **m);
 
 FFAPI int av_opt_set(void *obj, const char *name, const char *val, int search_flags);
+/* A whole decimal integer: 0, or AVERROR(EINVAL). */
+FFAPI int ffstub_parse_int64(const char *text, int64_t *value);
 /* Takes key out of *options: its value into value (1), or 0 when absent. */
 FFAPI int ffstub_take_option(AVDictionary **options, const char *key, char *value, size_t value_size);
 
