@@ -358,9 +358,9 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 {
                     _bitrateCeilingBps = bitrateCeilingBps;
                 }
-                // The preference reopen keeps the encoder's current negotiated bitrate, not the
-                // configured _requestedBitrateBps.
-                Reopen(_encoder.Stats.TargetBitrateBps, NativeEncoderChangeReason.Preference);
+                // The preference reopen targets the configured _requestedBitrateBps, not the
+                // encoder's current negotiated bitrate.
+                Reopen(_requestedBitrateBps, NativeEncoderChangeReason.Preference);
             }
 
             private void Reopen(int bitrateBps, NativeEncoderChangeReason reason, VideoSize? target = null)
