@@ -194,7 +194,7 @@ public sealed class SyntheticCaptureSource : ICaptureSource
         {
             while (_shutdown.Callback(nint.Zero) == 0)
             {
-                _frames.Publish(NextFrame(sequence++));
+                Publish(NextFrame(sequence++));
                 long next = due + interval;
                 long now = Stopwatch.GetTimestamp();
                 // When emission falls behind, the schedule restarts from now rather than bursting
