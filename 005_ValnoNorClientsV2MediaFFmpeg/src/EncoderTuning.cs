@@ -212,13 +212,13 @@ internal static class EncoderTuning
     }
 
     /// <summary>
-    /// Any non-default mode requests low_power, which includes Ultrafast and Quality.
+    /// Only Ultrafast requests low_power.
     /// </summary>
     private static EncoderOption[] Vaapi(VideoMode mode)
     {
-        // The default mode leaves the path to the driver; every other mode asks for
-        // the low-power path.
-        return mode != default(VideoMode)
+        // Ultrafast asks for the low-power path; every other mode leaves the path
+        // to the driver.
+        return mode == VideoMode.Ultrafast
             ? new EncoderOption[] { new("low_power", "1") }
             : Array.Empty<EncoderOption>();
     }
