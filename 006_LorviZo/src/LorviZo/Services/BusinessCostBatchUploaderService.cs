@@ -5,6 +5,7 @@ using LorviZo.Net.MessagePipe;
 using PelvaVo.Models;
 using PelvaVo.Types;
 using Grpc.Core;
+using Google.Protobuf;
 
 namespace LorviZo.Services;
 
@@ -57,7 +58,8 @@ public class BusinessCostBatchUploaderService(Func<BillScanBatchUploadResponse, 
                 var req = new ScanBatchBillsPush
                 {
                     NamespaceId = _session.SelectedNamespaceId.ToString(),
-                    ImageData = null,
+                    ImageData = part.JpegStream is null ? null : ByteString.FromStream(part.JpegStream),
+                    PdfData = part.PdfStream is null ? null : ByteString.FromStream(part.PdfStream),
                     FileId = part.FileId.ToString(),
                     JobId = part.JobId
                 };
