@@ -157,7 +157,7 @@ public partial class ServerService
 
         // The one-hour deadline bounds the server stream. After it passes the call ends even if no
         // cancellation is requested.
-        var streamingCall = client.PollActiveDeviceStream(message, deadline: DateTime.UtcNow.AddHours(1), cancellationToken: cancellationToken);
+        using var streamingCall = client.PollActiveDeviceStream(message, deadline: DateTime.UtcNow.AddHours(1), cancellationToken: cancellationToken);
 
         await foreach (var response in streamingCall.ResponseStream.ReadAllAsync(cancellationToken))
         {
