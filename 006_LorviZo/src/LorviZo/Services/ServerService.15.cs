@@ -97,7 +97,7 @@ public partial class ServerService
 
         // The stream is allowed to stay open for up to one day before the deadline ends it;
         // cancelling the token ends it sooner.
-        var call = client.GetSystemMaintenanceStatusStream(message, deadline: DateTime.UtcNow.AddDays(1), cancellationToken: ct);
+        using var call = client.GetSystemMaintenanceStatusStream(message, deadline: DateTime.UtcNow.AddDays(1), cancellationToken: ct);
 
         await foreach (var shard in call.ResponseStream.ReadAllAsync())
         {
