@@ -443,7 +443,7 @@ public partial class ServerService
         try
         {
             var client = new BillScanningExchangeClient(_handler.Invoker);
-            var stream = client.PrepareBatchBillsStream(cancellationToken: cancellationToken);
+            using var stream = client.PrepareBatchBillsStream(cancellationToken: cancellationToken);
             var fileIdsDict = new Dictionary<Guid, Guid>();
 
             // upload files
