@@ -506,7 +506,7 @@ namespace LorviZo.Services
             var response = client.GetCustomerLogsStream(new GetCustomerLogsMessage
             {
                 CustomerId = customerId.ToString(),
-                MaxDate = null
+                MaxDate = maxDate.HasValue ? Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(maxDate.Value.ToUniversalTime()) : null
             });
 
             // Unlike the customer and drive-file streams, there is no per-item or outer catch
