@@ -472,7 +472,8 @@ public partial class ServerService(
 
             return VoidResult<string>.Success;
         }
-        catch (OperationCanceledException)
+        catch (Exception exc) when (exc is OperationCanceledException
+                                        or Grpc.Core.RpcException { StatusCode: Grpc.Core.StatusCode.DeadlineExceeded })
         {
             return new VoidResult<string>(_localeService.Repo.PollTimeout);
         }
