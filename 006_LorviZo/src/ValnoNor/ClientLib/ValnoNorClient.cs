@@ -65,7 +65,7 @@ public partial class ValnoNorClient(ClientConfig clientConfig, ISecureStorage se
     public void GoogleLogin()
     {
         // Based on client id/secret, get our credential from server.  
-        clientConfig.LoadOAuthCredentials()
+        _ = clientConfig.LoadOAuthCredentials()
             ?? throw new ClientException($"Failed to load OAuth credential from file ({clientConfig.OAuthClientSecretFile ?? "not specified"})");
         // Task.Wait blocks synchronously, and any exception from the connect arrives wrapped in an
         // AggregateException.
@@ -89,7 +89,7 @@ public partial class ValnoNorClient(ClientConfig clientConfig, ISecureStorage se
     /// <exception cref="ArgumentNullException">Thrown if the authorization code is not configured in the client settings.</exception>
     public bool TryCodeLogin()
     {
-        clientConfig.LoadOAuthCredentials()
+        _ = clientConfig.LoadOAuthCredentials()
             ?? throw new ClientException($"Failed to load OAuth credential from {clientConfig.OAuthClientSecretFile ?? "not specified" }");
 
         ArgumentNullException.ThrowIfNull(clientConfig.AuthorizationCode, 
@@ -146,7 +146,7 @@ public partial class ValnoNorClient(ClientConfig clientConfig, ISecureStorage se
         if (response.Meta.Status == ResponseStatus.RequiresAction)
         {
             // We already have a code file.
-            var actionData = StartSessionActionData.Parser.ParseFrom(response.Meta.ActionData.ToByteArray());
+            var actionData = response.Meta.ActionData.Unpack<StartSessionActionData>();
             var qrCode = qrCodeHandler.GenerateStartCodeStringQrCode(actionData.Code);
             Console.WriteLine(qrCode);
             Console.WriteLine(); // Put a blank line after the QR code
