@@ -57,7 +57,7 @@ internal static class NativeHostConsoleTee
             }
             finally
             {
-                onCompleteLine(value ?? string.Empty);
+                onCompleteLine(_lineBuffer.ToString() + (value ?? string.Empty));
                 _lineBuffer.Clear();
             }
         }
