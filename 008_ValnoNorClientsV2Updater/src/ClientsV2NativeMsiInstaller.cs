@@ -89,7 +89,7 @@ Start-Process -FilePath ""powershell.exe"" -ArgumentList ""-NoLogo"",""-Executio
             psi.ArgumentList.Add("-NoLogo");
             psi.ArgumentList.Add("-ExecutionPolicy");
             psi.ArgumentList.Add("Bypass");
-            psi.ArgumentList.Add("-Command");
+            psi.ArgumentList.Add("-File");
             psi.ArgumentList.Add(ps1File);
             Process.Start(psi);
 
