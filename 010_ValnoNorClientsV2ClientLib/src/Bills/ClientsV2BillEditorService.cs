@@ -667,7 +667,7 @@ public sealed class ClientsV2BillEditorService
             {
                 EstimateId = Guid.Empty,
                 ProductName = x.Name,
-                ProductUnitPrice = x.Price,
+                ProductUnitPrice = x.IsNegativeBalance ? -Math.Abs(x.Price) : x.Price,
                 Count = x.Count,
                 TaxScheme = x.TaxScheme,
                 TaxRate = ClientsV2ProductsMapper.CoerceTaxPercentage(
