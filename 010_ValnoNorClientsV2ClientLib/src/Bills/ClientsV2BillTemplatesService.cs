@@ -414,7 +414,7 @@ public sealed class ClientsV2BillTemplatesService
                 template.Name = legal.OrgName + " (default)";
                 break;
             case "es":
-                template.TaxName = "ES";
+                template.TaxName = "IVA";
                 template.Name = legal.OrgName + " (defecto)";
                 break;
             default:
