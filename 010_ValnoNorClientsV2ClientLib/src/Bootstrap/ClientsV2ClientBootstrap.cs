@@ -31,6 +31,7 @@ public sealed class ClientsV2ClientBootstrap
     /// </summary>
     private static readonly object InitGate = new();
     private bool _initialized;
+    private bool _officeHostApplied;
 
     public ClientsV2ClientBootstrap(ICtLogger logger, ICtLocalStorageService? localStorage = null)
     {
@@ -114,7 +115,7 @@ public sealed class ClientsV2ClientBootstrap
                 OperatingSystem.IsBrowser());
             // Office URLs applied by the host take precedence. Only when the host applied nothing
             // do the mode defaults get applied here.
-            if (!ClientsV2HostApiConfig.IsApplied)
+            if (!ClientsV2HostApiConfig.IsApplied && !_officeHostApplied)
             {
                 OfficeConfigurationProvider.ApplyConfiguration(
                     ConfigurationProvider.AppEnvMode,
@@ -199,6 +200,7 @@ public sealed class ClientsV2ClientBootstrap
 
         var resolvedOfficeServerUrl = ClientsV2HostApiConfig.ResolveOfficeServerUrl(officeServerUrl);
         OfficeConfigurationProvider.ApplyConfiguration(mode, useGrpcWeb, resolvedOfficeServerUrl, null);
+        _officeHostApplied = true;
         if (_initialized &&
             (!string.Equals(previousUrl, OfficeConfigurationProvider.OfficeServerUrl, StringComparison.OrdinalIgnoreCase) ||
              previousGrpcWeb != OfficeConfigurationProvider.UseGrpcWeb))
