@@ -99,7 +99,7 @@ public static class ClientsV2BusinessCostsMapper
             isCreditNote = cost.IsCreditNote,
             documentTypeCode = string.IsNullOrWhiteSpace(cost.DocumentTypeCode) ? null : cost.DocumentTypeCode,
             previousBusinessCostId = cost.PreviousBusinessCostId?.ToString(),
-            hasLineItems = !useProductLines
+            hasLineItems = useProductLines
         };
     }
 
