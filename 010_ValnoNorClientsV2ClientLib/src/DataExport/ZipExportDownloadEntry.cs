@@ -25,7 +25,7 @@ internal sealed class ZipExportDownloadEntry
         _locales = locales;
         // The download starts as soon as the entry is constructed; the task is kept only so it is
         // rooted, and its outcome is read through State and Error.
-        _downloadTask = Task.Run(() => RunDownloadAsync(server, exportFileId, cancellationToken), cancellationToken);
+        _downloadTask = Task.Run(() => RunDownloadAsync(server, exportFileId, cancellationToken));
     }
     public string JobId { get; }
     public long Downloaded { get; private set; }
