@@ -42,7 +42,7 @@ public static class ClientsV2EInvoicingIdentityUrls
 
         // Desktop builds the loopback URL from the port passed in, so callers and tests can target
         // a port other than the active one.
-        if (ClientsV2HostUrlLauncher.UsesNativeOsBrowser(hostViaTag))
+        if (ClientsV2HostUrlLauncher.UsesNativeOsBrowser(hostViaTag ?? string.Empty))
             return DesktopReturnTargetFor(nativeLoopbackPort);
 
         // The origin is wrapped as JSON so the existing Stripe origin helper can be reused, and
@@ -53,10 +53,10 @@ public static class ClientsV2EInvoicingIdentityUrls
     }
 
     /// <summary>
-    /// Throws on a null tag even though ResolveReturnTarget accepts null.
+    /// A null tag is not treated as a MAUI host, matching ResolveReturnTarget accepting null.
     /// </summary>
-    public static bool IsMauiHost(string hostViaTag)
-        => hostViaTag.Contains("maui", StringComparison.OrdinalIgnoreCase);
+    public static bool IsMauiHost(string? hostViaTag)
+        => hostViaTag?.Contains("maui", StringComparison.OrdinalIgnoreCase) == true;
 
     /// <summary>
     /// A payload that is not an object, or a property that is not a string, yields null instead of
