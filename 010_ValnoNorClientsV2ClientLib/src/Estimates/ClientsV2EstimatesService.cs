@@ -9,6 +9,7 @@ using PelvaVo.Models;
 using PelvaVo.ResourceRepositories;
 using PelvaVo.Services;
 using PelvaVo.StaticLib;
+using System.Globalization;
 using System.Text.Json;
 
 namespace ValnoNor.ClientsV2.ClientLib.Estimates {
@@ -568,10 +569,10 @@ namespace ValnoNor.ClientsV2.ClientLib.Estimates {
 		private static DateTime? ParseUtcDate(JsonElement el, string name) {
 			if (!el.TryGetProperty(name, out var v) || v.ValueKind != JsonValueKind.String)
 				return null;
-			if (!DateTime.TryParse(v.GetString(), out var dt))
+			if (!DateTime.TryParse(v.GetString(), null, DateTimeStyles.AdjustToUniversal, out var dt))
 				return null;
-			// The parsed value is relabelled as UTC without any conversion, so a time with an
-			// offset or a local time keeps its clock reading.
+			// A time with a zone marker or offset is converted to UTC; a time without one is
+			// relabelled as UTC and keeps its clock reading.
 			return DateTime.SpecifyKind(dt, DateTimeKind.Utc);
 		}
 
