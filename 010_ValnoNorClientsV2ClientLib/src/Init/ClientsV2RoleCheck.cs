@@ -32,8 +32,10 @@ public static class ClientsV2RoleCheck
             return true;
         }
 
-        // Any assigned role at all grants user management, regardless of the role's permissions.
-        return assignedRoles is not null && assignedRoles.Count > 0;
+        // A role counts only when it holds NamespaceConfig, the permission that makes its holder a
+        // namespace admin; other roles do not grant user management.
+        return assignedRoles is not null
+            && assignedRoles.Any(role => role.Permissions.ContainsKey(ValnoNorPermissionType.NamespaceConfig));
     }
 
     public static bool CanRenameNamespace(SessionService session)
