@@ -101,13 +101,20 @@ public sealed class NativeOsUrlLauncher(ICtLogger? logger = null) : IUrlLauncher
 
         try
         {
-            // On Windows, http(s) URLs always go through the loopback redirect, whatever their
-            // length.
+            // On Windows, http(s) URLs go through the loopback redirect, whatever their length;
+            // if the loopback listener cannot start, the URL is opened directly.
             if (kind == LaunchTargetKind.Http && OperatingSystem.IsWindows())
             {
                 // This returns once the listener is up and the browser has been asked to open it;
                 // delivery of the long URL happens in the background.
-                await OpenUltraLongUrlAsync(url, cancellationToken).ConfigureAwait(false);
+                try
+                {
+                    await OpenUltraLongUrlAsync(url, cancellationToken).ConfigureAwait(false);
+                }
+                catch (HttpListenerException)
+                {
+                    OpenUrl(url);
+                }
             }
             else
             {
