@@ -436,6 +436,20 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
             return Fail(correlationId, "uploadId already in use.");
         }
 
+        // A cancel that arrived while the job was being created left a cancelled lifetime behind.
+        if (_uploadLifetime.TryGetValue(uploadId, out var pendingLifetime) &&
+            pendingLifetime.Cts.IsCancellationRequested)
+        {
+            _uploads.TryRemove(uploadId, out _);
+            if (_uploadLifetime.TryRemove(uploadId, out var cancelledLifetime))
+            {
+                cancelledLifetime.DisposeOwned();
+            }
+
+            await session.CancelAsync().ConfigureAwait(false);
+            return Fail(correlationId, "cancelled");
+        }
+
         _bootstrap.Logger.LogDebugLazy(
             "Drive upload begin",
             dataLazy: () => new Dictionary<string, Func<object?>>
