@@ -65,7 +65,9 @@ public sealed partial class ClientsV2OfficeVelleRexService
                 message.ExpiresAtUtc = expiresAt;
             }
 
-            if (json.TryGetProperty("maxUses", out var maxUses) && maxUses.TryGetInt32(out var maxUsesValue))
+            if (json.TryGetProperty("maxUses", out var maxUses)
+                && maxUses.ValueKind == JsonValueKind.Number
+                && maxUses.TryGetInt32(out var maxUsesValue))
             {
                 message.MaxUses = maxUsesValue;
             }
@@ -296,6 +298,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // targetAllocatedGiB must be a whole number of at least 1 within Int64 range. 0, negative
         // numbers, fractions and strings are all rejected.
         if (!json.TryGetProperty("targetAllocatedGiB", out var targetElement)
+            || targetElement.ValueKind != JsonValueKind.Number
             || !targetElement.TryGetInt64(out var targetAllocatedGiB)
             || targetAllocatedGiB < 1)
         {
@@ -578,7 +581,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
         // Int32 range is rejected.
         if (json.TryGetProperty("usdCents", out var usdCentsElement) && usdCentsElement.ValueKind != JsonValueKind.Null)
         {
-            if (!usdCentsElement.TryGetInt32(out var usdCentsValue))
+            if (usdCentsElement.ValueKind != JsonValueKind.Number || !usdCentsElement.TryGetInt32(out var usdCentsValue))
             {
                 return Fail(correlationId, "usdCents must be an integer or null.");
             }
