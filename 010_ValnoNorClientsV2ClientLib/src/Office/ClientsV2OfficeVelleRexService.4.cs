@@ -576,9 +576,13 @@ public sealed partial class ClientsV2OfficeVelleRexService
                 return fail!;
             }
 
-            // A missing or malformed channelId is read as null, so the grants go to the session
-            // with no channel instead of failing the request.
-            var channelId = TryReadOptionalGuid(el, "channelId");
+            // A missing channelId is read as null, so the grants go to the session with no
+            // channel; a value that is present but malformed fails the request.
+            if (!TryReadOptionalGuidStrict(el, "channelId", out var channelId, out fail, correlationId))
+            {
+                return fail!;
+            }
+
             var accepted = await session.SetRoleGrantsAsync(roleId, channelId, grants!, cancellationToken).ConfigureAwait(false);
             return Ok(correlationId, new { accepted });
         });
@@ -596,7 +600,11 @@ public sealed partial class ClientsV2OfficeVelleRexService
                 return fail!;
             }
 
-            var channelId = TryReadOptionalGuid(el, "channelId");
+            if (!TryReadOptionalGuidStrict(el, "channelId", out var channelId, out fail, correlationId))
+            {
+                return fail!;
+            }
+
             var accepted = await session.SetUserOverridesAsync(userId, channelId, grants!, cancellationToken).ConfigureAwait(false);
             return Ok(correlationId, new { accepted });
         });
