@@ -616,7 +616,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
     private static int? TryReadInt32(JsonElement el, string property)
     {
-        if (el.ValueKind != JsonValueKind.Object || !el.TryGetProperty(property, out JsonElement value) || !value.TryGetInt32(out int parsed))
+        if (el.ValueKind != JsonValueKind.Object || !el.TryGetProperty(property, out JsonElement value) || value.ValueKind != JsonValueKind.Number || !value.TryGetInt32(out int parsed))
         {
             return null;
         }
@@ -633,7 +633,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
 
         // Integral numbers are read exactly. Other numbers are truncated toward zero, so 1500.9
         // becomes 1500. A double outside the long range has no defined result from this cast.
-        if (value.TryGetInt64(out long parsed))
+        if (value.ValueKind == JsonValueKind.Number && value.TryGetInt64(out long parsed))
         {
             return parsed;
         }
