@@ -254,13 +254,17 @@ internal static class DriveEncryptedProxyContent
             return false;
         }
         var segments = absolutePath.Split('/', StringSplitOptions.RemoveEmptyEntries);
-        // Exactly api/drive/files/{fileId}/content is accepted. Extra segments, such as an
-        // assets/{assetId} pair, make the count differ from five and are rejected.
-        return segments.Length == 5
+        // Exactly api/drive/files/{fileId}/content or
+        // api/drive/files/{fileId}/assets/{assetId}/content is accepted. Any other segment
+        // count is rejected.
+        var isAssetForm = segments.Length == 7
+            && segments[4].Equals("assets", StringComparison.OrdinalIgnoreCase)
+            && segments[5].Length > 0;
+        return (segments.Length == 5 || isAssetForm)
             && segments[0].Equals("api", StringComparison.OrdinalIgnoreCase)
             && segments[1].Equals("drive", StringComparison.OrdinalIgnoreCase)
             && segments[2].Equals("files", StringComparison.OrdinalIgnoreCase)
-            && segments[4].Equals("content", StringComparison.OrdinalIgnoreCase)
+            && segments[segments.Length - 1].Equals("content", StringComparison.OrdinalIgnoreCase)
             && segments[3].Length > 0;
     }
 
