@@ -119,9 +119,15 @@ public sealed class ClientsV2OrgApiKeysService
             .Select(x => (ValnoNorPermissionType)x)
             .ToList();
         List<Guid> roleIds = ReadGuidList(payload.Value, "namespaceRoleIds");
-        // A missing, null, non-string or unparsable expiresAt all become null, so a bad date
-        // silently creates a key with no expiry.
+        // A missing, null or blank expiresAt means no expiry; any other value that does not parse
+        // is rejected.
         DateTime? expiresAt = ReadOptionalUtcDateTime(payload.Value, "expiresAt");
+        if (expiresAt is null && payload.Value.TryGetProperty("expiresAt", out JsonElement rawExpiry) &&
+            rawExpiry.ValueKind is not (JsonValueKind.Null or JsonValueKind.Undefined) &&
+            !(rawExpiry.ValueKind == JsonValueKind.String && string.IsNullOrWhiteSpace(rawExpiry.GetString())))
+        {
+            return Fail(correlationId, "expiresAt is invalid.");
+        }
 
         Result<CreatedOrgApiKeyResult, string> result = await _bootstrap.Server.CreateOrgApiKeyAsync(
             name.Trim(),
@@ -373,10 +379,13 @@ public sealed class ClientsV2OrgApiKeysService
         }
 
         string? raw = value.GetString();
-        // DateTime.TryParse uses the current culture. A value without an offset is read as local
-        // time, so ToUniversalTime shifts it by the machine's UTC offset. For example,
-        // "2025-01-01T00:00" on a UTC+2 machine becomes 22:00 UTC the day before.
-        if (string.IsNullOrWhiteSpace(raw) || !DateTime.TryParse(raw, out DateTime parsed))
+        // DateTime.TryParse uses the current culture. A value without an offset is read as UTC,
+        // and a value with an offset is converted to UTC.
+        if (string.IsNullOrWhiteSpace(raw) || !DateTime.TryParse(
+                raw,
+                System.Globalization.CultureInfo.CurrentCulture,
+                System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal,
+                out DateTime parsed))
         {
             return null;
         }
