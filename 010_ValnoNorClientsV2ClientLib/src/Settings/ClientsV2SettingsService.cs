@@ -576,7 +576,7 @@ public sealed class ClientsV2SettingsService
         }
         else if (extraSeats < 0)
         {
-            var removeSeatsResult = await _bootstrap.Server.RemoveSubscriptionSeatsAsync(extraSeats).ConfigureAwait(false);
+            var removeSeatsResult = await _bootstrap.Server.RemoveSubscriptionSeatsAsync(-extraSeats).ConfigureAwait(false);
             if (removeSeatsResult.IsError) return Fail(correlationId, removeSeatsResult.Error);
         }
 
