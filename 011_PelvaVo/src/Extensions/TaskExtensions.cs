@@ -74,14 +74,14 @@ namespace PelvaVo.Extensions
             return async arg =>
             {
                 var current = Interlocked.Increment(ref last);
-                // ContinueWith with an async lambda returns a nested task; awaiting it waits only
-                // for the delay and the ticket check, not for func to finish.
+                // ContinueWith with an async lambda returns a nested task; it is unwrapped so the
+                // await also waits for func to finish and observes its exceptions.
                 await Task.Delay(milliseconds).ContinueWith(async task =>
                 {
                     // Superseded calls complete without invoking func.
                     if (current == last) await func(arg);
                     task.Dispose();
-                });
+                }).Unwrap();
             };
         }
     }
