@@ -6,12 +6,12 @@ namespace PelvaVo.Extensions
         {
             // Treats the span as an offset from DateTime.MinValue, so 1.5 days becomes 0001-01-02
             // 12:00.
-            return DateTime.MinValue.ToUniversalTime() + timeSpan;
+            return DateTime.SpecifyKind(DateTime.MinValue, DateTimeKind.Utc) + timeSpan;
         }
 
         public static TimeSpan ToTimeSpan(this DateTime dateTime)
         {
-            return dateTime - DateTime.MinValue.ToUniversalTime();
+            return dateTime - DateTime.SpecifyKind(DateTime.MinValue, DateTimeKind.Utc);
         }
     }
 }
