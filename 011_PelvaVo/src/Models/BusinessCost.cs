@@ -267,7 +267,7 @@ public class BusinessCost
         CostAmount = decimal.Parse(proto.CostAmount, Formats.DecimalFormat),
         CostTaxPercentage = decimal.Parse(proto.CostTaxPercentage, Formats.DecimalFormat),
         TaxScheme = (TaxScheme)proto.TaxScheme,
-        FileId = proto.FileId != null ? Guid.Parse(proto.FileId) : null,
+        FileId = !string.IsNullOrWhiteSpace(proto.FileId) ? Guid.Parse(proto.FileId) : null,
         FriendlyName = proto.FriendlyName,
         BatchScanWorkItemId = string.IsNullOrWhiteSpace(proto.BatchScanWorkItemId)
             ? null
