@@ -114,7 +114,7 @@ public class ShopProduct
         DateAdded = proto.DateAdded.ToDateTime(),
         DateUpdated = proto.DateUpdated.ToDateTime(),
         Tags = proto.Tags.ToList(),
-        Note = null,
+        Note = proto.Note,
         DefaultTemplateId = string.IsNullOrWhiteSpace(proto.DefaultTemplateId) ? null : Guid.Parse(proto.DefaultTemplateId),
         DiscountPercentage = decimal.Parse(proto.DiscountPercentage, Formats.DecimalFormat),
         DiscountExpiryTime = null,
