@@ -33,7 +33,7 @@ public class ShopProductFilter
     }
 
     /// <summary>
-    /// Empty or whitespace text becomes null so it does not filter. Sku is not read back here.
+    /// Empty or whitespace text becomes null so it does not filter. Sku is read back the same way.
     /// </summary>
     public static ShopProductFilter FromProto(ShopProductFilterClass proto) => new()
     {
@@ -41,6 +41,7 @@ public class ShopProductFilter
         Category = string.IsNullOrWhiteSpace(proto.Category) ? null : proto.Category,
         Tags = proto.Tags.Count == 0 ? null :  proto.Tags.ToList(),
         NamespaceId = Guid.Parse(proto.NamespaceId),
-        ExcludeIds = proto.ExcludeIds.Select(Guid.Parse).ToList()
+        ExcludeIds = proto.ExcludeIds.Select(Guid.Parse).ToList(),
+        Sku = string.IsNullOrWhiteSpace(proto.Sku) ? null : proto.Sku
     };
 }
