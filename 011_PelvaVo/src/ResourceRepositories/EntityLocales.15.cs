@@ -1475,7 +1475,7 @@ namespace PelvaVo.ResourceRepositories
             }
         }
         /// <summary>
-        /// This text gives a 14-day period, while the confirmation strings above give 30 days. Any
+        /// This text gives the same 30-day period as the confirmation strings above. Any
         /// change to either period needs to be checked against both places.
         /// </summary>
         public string DeleteAccountPt3
@@ -1485,11 +1485,11 @@ namespace PelvaVo.ResourceRepositories
                 switch (InstanceLanguage)
                 {
                     case nameof(Language.English):
-                        return "By submitting the action below, your deletion request will be registered and our automated systems will delete your data within 14 days. If your organization has other users in it, support will contact you for migration options.";
+                        return "By submitting the action below, your deletion request will be registered and our automated systems will delete your data within 30 days. If your organization has other users in it, support will contact you for migration options.";
                     case nameof(Language.French):
-                        return "En effectuant l'action ci-dessous, votre demande de suppression sera enregistrée et nos systèmes automatisés supprimeront vos données sous 14 jours. Si votre organisation compte d'autres utilisateurs, l'assistance vous contactera pour vous proposer des options de migration.";
+                        return "En effectuant l'action ci-dessous, votre demande de suppression sera enregistrée et nos systèmes automatisés supprimeront vos données sous 30 jours. Si votre organisation compte d'autres utilisateurs, l'assistance vous contactera pour vous proposer des options de migration.";
                     case nameof(Language.Spanish):
-                        return "Al enviar la acción a continuación, su solicitud de eliminación se registrará y nuestros sistemas automatizados eliminarán sus datos en un plazo de 14 días. Si su organización tiene otros usuarios, el equipo de soporte se pondrá en contacto con usted para informarle sobre las opciones de migración.";
+                        return "Al enviar la acción a continuación, su solicitud de eliminación se registrará y nuestros sistemas automatizados eliminarán sus datos en un plazo de 30 días. Si su organización tiene otros usuarios, el equipo de soporte se pondrá en contacto con usted para informarle sobre las opciones de migración.";
                     default:
                         return "[NO TRANSLATION]";
                 }
