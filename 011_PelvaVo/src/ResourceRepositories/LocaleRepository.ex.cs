@@ -745,9 +745,9 @@ public partial class EntityLocales
 	
 	public string ContactTitle => InstanceLanguage switch
 	{
-		"English" => "Downloads and apps - Entity ValnoNor",
-		"French" => "Téléchargements et applications - Entity ValnoNor",
-		"Spanish" => "Descargas y aplicaciones - Entity ValnoNor",
+		"English" => "Contact us - Entity ValnoNor",
+		"French" => "Contactez-nous - Entity ValnoNor",
+		"Spanish" => "Contáctenos - Entity ValnoNor",
 		_ => "[NO TRANSLATION]"
 	};
 	
@@ -765,9 +765,9 @@ public partial class EntityLocales
 
 	public string MaxXDaysForModeX(decimal days, string mode) => InstanceLanguage switch
 	{
-		"English" => $"Maximum {days} days for grouping: \\\\u0027{mode}\\\\u0027",
-		"French" => $"Maximum {days} jours pour le regroupement : \\\\u0027{mode}\\\\u0027",
-		"Spanish" => $"Máximo {days} días para agrupar: \\\\u0027{mode}\\\\u0027",
+		"English" => $"Maximum {days} days for grouping: \u0027{mode}\u0027",
+		"French" => $"Maximum {days} jours pour le regroupement : \u0027{mode}\u0027",
+		"Spanish" => $"Máximo {days} días para agrupar: \u0027{mode}\u0027",
 		_ => "[NO TRANSLATION]"
 	};
 	
