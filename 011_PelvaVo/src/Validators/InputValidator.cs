@@ -292,8 +292,8 @@ public class InputValidator
     {
         if (discount.ProductIds.Count == 0)
             return new(_entityLocales.ResourceContainsNoElements);
-        // Only the upper bound is enforced; a negative percentage passes.
-        if (discount.DiscountPercentage > 100)
+        // The percentage must lie between 0 and 100 inclusive.
+        if (discount.DiscountPercentage is < 0 or > 100)
             return new(_entityLocales.MaxPercentageIsX(100));
         // Compares only the first and last elements, and throws if either range is empty. Equal
         // values pass.
