@@ -246,6 +246,7 @@ public partial class OfficeServiceHandler : IDisposable
 
     public void Dispose()
     {
+        InvalidateChannel();
     }
 }
 
