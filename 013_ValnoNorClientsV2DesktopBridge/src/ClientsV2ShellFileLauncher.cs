@@ -43,13 +43,12 @@ public static class ClientsV2ShellFileLauncher
             }
             else if (OperatingSystem.IsLinux())
             {
-                // This two-string overload passes the path as the argument string rather than as a
-                // single argv entry.
-                process = Process.Start("xdg-open", filePath);
+                // The argument-list overload passes the path as a single argv entry.
+                process = Process.Start("xdg-open", new[] { filePath });
             }
             else if (OperatingSystem.IsMacOS())
             {
-                process = Process.Start("open", filePath);
+                process = Process.Start("open", new[] { filePath });
             }
             else
             {
