@@ -157,12 +157,25 @@ public static class XsdocPlainTextExtractor
     var position = latex.IndexOf("\\item", StringComparison.Ordinal);
     while (position >= 0)
     {
-      var next = latex.IndexOf("\\item", position + "\\item".Length, StringComparison.Ordinal);
+      var next = NextTopLevelItem(latex, position + "\\item".Length);
       var end = next < 0 ? latex.LastIndexOf("\\end{", StringComparison.Ordinal) : next;
       if (end < 0) end = latex.Length;
       yield return latex[(position + "\\item".Length)..end];
       position = next;
     }
+  }
+
+  private static int NextTopLevelItem(string latex, int from)
+  {
+    var depth = 0;
+    for (var i = from; i < latex.Length; i++)
+    {
+      var rest = latex.AsSpan(i);
+      if (rest.StartsWith("\\begin{", StringComparison.Ordinal)) depth++;
+      else if (rest.StartsWith("\\end{", StringComparison.Ordinal)) { if (--depth < 0) return -1; }
+      else if (depth == 0 && rest.StartsWith("\\item", StringComparison.Ordinal)) return i;
+    }
+    return -1;
   }
 
   private static string TableText(string latex)
