@@ -2,6 +2,7 @@ using System.Text.Json;
 using PelvaVo.Types;
 using ValnoNor.ClientsV2.ClientLib;
 using ValnoNor.ClientsV2.ClientLib.Bridge;
+using ValnoNor.ClientsV2.ClientLib.Media;
 using ValnoNor.ClientsV2.Media.Capture;
 using ValnoNor.ClientsV2.Media.FFmpeg;
 using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
@@ -96,5 +97,24 @@ public sealed class MediaCaptureJobTests
         vp8.GetProperty("label").GetString().Should().Be("VP8 (software)");
         entries.Where(entry => entry.GetProperty("name").GetString() != EncoderCatalog.Vp8EncoderName).Should().NotBeEmpty()
             .And.OnlyContain(entry => !entry.GetProperty("available").GetBoolean());
+    }
+
+    [Fact]
+    public async Task Preference_change_reopens_at_the_configured_bitrate_after_a_lower_negotiation()
+    {
+        using var source = new FfmpegNativeVideoSource(Logger);
+        var opened = await source.OpenAsync(new NativeVideoOpenRequest("cam:0", 320, 240, 10, 500_000, 2, NativePreviewMode.Raw, []),
+            CancellationToken.None);
+        opened.IsError.Should().BeFalse(opened.Error);
+        var stream = (FfmpegNativeVideoSource.EncodeStream)opened.Value;
+        // The encoder negotiated a lower rate than the one configured.
+        var lower = new DesktopMediaEncoderFactory(Logger).OpenVideo(
+            new VideoEncoderOpenRequest { Width = 320, Height = 240, FramesPerSecond = 10, BitrateBps = 200_000 });
+        stream.ReplaceEncoder(lower.Value!);
+
+        stream.ApplyPreference(false, null, true, "quality", false, null);
+
+        stream.Info.BitrateBps.Should().Be(500_000);
+        await stream.DisposeAsync();
     }
 }
