@@ -40,4 +40,29 @@ public sealed class DesktopBridgeJobTests
         bytes.Should().Equal(1, 2, 3, 4);
         pushes[^1].Payload!.Value.GetProperty("final").GetBoolean().Should().BeTrue();
     }
+
+    [Fact]
+    public async Task Shell_launcher_hands_a_path_with_a_space_to_the_opener_as_one_argument()
+    {
+        var dir = Directory.CreateTempSubdirectory("opener-").FullName;
+        var file = Path.Combine(dir, "my notes.txt");
+        File.WriteAllText(file, "notes");
+        var received = Path.Combine(dir, "received");
+        File.WriteAllText(Path.Combine(dir, "xdg-open"), $"#!/bin/sh\nprintf '%s\\n' \"$#\" \"$1\" > '{received}.tmp' && mv '{received}.tmp' '{received}'\n");
+        File.SetUnixFileMode(Path.Combine(dir, "xdg-open"), UnixFileMode.UserRead | UnixFileMode.UserExecute);
+        var path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+        try
+        {
+            ClientsV2ShellFileLauncher.OpenFile(file).Should().BeTrue();
+            for (var attempt = 0; attempt < 100 && !File.Exists(received); attempt++)
+                await Task.Delay(50);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
+
+        File.ReadAllLines(received).Should().Equal("1", file);
+    }
 }
