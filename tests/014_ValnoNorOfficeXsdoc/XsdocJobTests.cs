@@ -59,4 +59,26 @@ public sealed class XsdocJobTests
         applied.Value.Should().Be(after);
         XsdocTextDelta.Diff(before, before).Should().BeNull();
     }
+
+    [Fact]
+    public void Export_PlainText_KeepsANestedListInsideItsItem()
+    {
+        const string source =
+            "% !xsdoc v1\n" +
+            "\\begin{xssection}\n" +
+            "\\begin{enumerate}\n" +
+            "\\item Fruit\n" +
+            "\\begin{itemize}\n" +
+            "\\item Apple\n" +
+            "\\item Pear\n" +
+            "\\end{itemize}\n" +
+            "\\item Bread\n" +
+            "\\end{enumerate}\n" +
+            "\\end{xssection}\n";
+
+        var text = XsdocPlainTextExtractor.Extract(XsdocLatexParser.Parse(source).Model!);
+
+        text.IsSuccess.Should().BeTrue();
+        text.Value.Should().StartWith("1. Fruit").And.Contain("\n2. Bread").And.NotContain("3.");
+    }
 }
