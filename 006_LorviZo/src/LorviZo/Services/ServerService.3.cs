@@ -184,7 +184,7 @@ public partial class ServerService
             // The stream runs until the server ends it, an error item arrives, or the token is
             // cancelled; each product is handed to the callback in arrival order, and the next
             // item is read only after the callback's task completes.
-            var streamingCall = client.PollNewCardItemsStream(request, cancellationToken: cancellationToken);
+            using var streamingCall = client.PollNewCardItemsStream(request, cancellationToken: cancellationToken);
             await foreach (var data in streamingCall.ResponseStream.ReadAllAsync())
             {
                 if (data.Meta.IsError)
