@@ -142,7 +142,7 @@ namespace LorviZo.Services
         {
             var client = new BusinessCustomerExchange.BusinessCustomerExchangeClient(_handler.Invoker);
 
-            var req = client.GetCustomersStream(new GetCustomersMessage
+            using var req = client.GetCustomersStream(new GetCustomersMessage
             {
                 SearchTerms = searchTerms,
                 NamespaceId = _sessionData.SelectedNamespace!.Id.ToString(),
@@ -503,7 +503,7 @@ namespace LorviZo.Services
         public async Task<VoidResult<string>> GetCustomerLogsDeferredAsync(Func<CustomerLog, Task> callback, Guid customerId, DateTime? maxDate = null)
         {
             var client = new BusinessCustomerExchange.BusinessCustomerExchangeClient(_handler.Invoker);
-            var response = client.GetCustomerLogsStream(new GetCustomerLogsMessage
+            using var response = client.GetCustomerLogsStream(new GetCustomerLogsMessage
             {
                 CustomerId = customerId.ToString(),
                 MaxDate = maxDate.HasValue ? Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(maxDate.Value.ToUniversalTime()) : null
