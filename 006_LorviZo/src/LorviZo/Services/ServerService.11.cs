@@ -271,7 +271,7 @@ public partial class ServerService
         // This method has no try/catch, so transport errors and exceptions thrown by the callback
         // reach the caller instead of becoming an error result.
         var client = new ShopProductsExchangeClient(_handler.Invoker);
-        var result = client.ProductsGetStream(new ProductsGetMessage
+        using var result = client.ProductsGetStream(new ProductsGetMessage
         {
             Filter = filter.ToProto()
         });
