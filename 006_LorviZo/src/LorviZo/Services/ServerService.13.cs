@@ -112,7 +112,7 @@ public partial class ServerService
         var service = new SubscriptionExchange.SubscriptionExchangeClient(_handler.Invoker);
         // The server call starts here, when the first item is pulled, not when this method is
         // called, because an async iterator runs nothing until it is enumerated.
-        var stream = service.GetServiceInvoicesStream(new GetServiceInvoicesMessage
+        using var stream = service.GetServiceInvoicesStream(new GetServiceInvoicesMessage
         {
             MinDate = Timestamp.FromDateTime(startDate),
             MaxDate = Timestamp.FromDateTime(endDate)
@@ -206,7 +206,7 @@ public partial class ServerService
 
         // Only the selected namespace id is sent; the session must have a selected namespace
         // before enumeration starts.
-        var stream = service.ExportCustomerInformationStream(new ExportCustomerInformationMessage
+        using var stream = service.ExportCustomerInformationStream(new ExportCustomerInformationMessage
         {
             NamespaceId = _sessionData.SelectedNamespace.Id.ToString()
         });
