@@ -126,6 +126,9 @@ namespace ValnoNor.ClientsV2.ClientLib
             _bootstrap = new Lazy<ClientsV2ClientBootstrap>(() =>
             {
                 var b = new ClientsV2ClientBootstrap(Logger, localStorage);
+                // An office URL the host applied before the bootstrap existed is kept through init.
+                if (_hostOfficeServerUrl is not null)
+                    b.ApplyOfficeHostConfiguration(_hostOfficeServerUrl);
                 b.EnsureInitialized();
                 return b;
             });
@@ -304,6 +307,7 @@ namespace ValnoNor.ClientsV2.ClientLib
             // the browser.
             var useGrpc = BrivaLor.Config.OfficeConfigurationProvider.ResolveUseGrpcWeb(env, OperatingSystem.IsBrowser());
             var resolvedOffice = ClientsV2HostApiConfig.ResolveOfficeServerUrl(officeServerUrl, null);
+            _hostOfficeServerUrl = resolvedOffice;
             BrivaLor.Config.OfficeConfigurationProvider.ApplyConfiguration(
                 env,
                 useGrpc,

@@ -52,6 +52,7 @@ namespace ValnoNor.ClientsV2.ClientLib
         /// services.
         /// </summary>
         private readonly Lazy<ClientsV2ClientBootstrap> _bootstrap;
+        private string? _hostOfficeServerUrl;
         private readonly Lazy<ClientsV2AuthFlowService> _authFlow;
         private readonly Lazy<ClientsV2InitFlowService> _initFlow;
         private readonly Lazy<ClientsV2MelvotecAuthService> _melvotec;
