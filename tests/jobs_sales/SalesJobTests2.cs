@@ -127,6 +127,19 @@ public sealed class SalesJobTests2(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
+    public async Task An_estimate_generated_from_a_cart_with_a_negative_balance_line_keeps_it_as_a_deduction()
+    {
+        await Ok(MsgCommandsNames.EstimatesTemplatesSave, new { friendlyName = "Offer", taxName = "VAT" });
+        var customerId = (await Ok(MsgCommandsNames.CustomersSave, new { firstName = "Ana", lastName = "Berg" })).GetProperty("customer").GetProperty("id").GetString();
+        var cart = new[] { new { productId = Guid.NewGuid().ToString(), count = 1, isNegativeBalance = true, product = new { name = "Deposit", price = 5m, taxPercentage = 0m, taxScheme = "TaxIncludedInProduct" } } };
+
+        var estimateId = (await Ok(MsgCommandsNames.EstimatesGenerateFromCart, new { customerId, cart })).GetProperty("estimateId").GetString();
+
+        var estimate = (await Ok(MsgCommandsNames.EstimatesViewLoad, new { viewType = "estimate", resourceId = estimateId })).GetProperty("estimate");
+        estimate.GetProperty("lineItems")[0].GetProperty("productUnitPrice").GetDecimal().Should().Be(-5m);
+    }
+
+    [Fact]
     public async Task Dev_tools_answer_for_the_selected_namespace_in_a_dev_build()
     {
         var seeded = await Ok(MsgCommandsNames.DevBillsSeed, new { count = 2 });

@@ -48,6 +48,19 @@ public sealed class SalesJobTests3(BackendFixture backend) : IClassFixture<Backe
     }
 
     [Fact]
+    public async Task Job25_a_cost_added_without_lines_is_listed_as_having_no_line_items()
+    {
+        var range = await Ok(MsgCommandsNames.BusinessCostsDateRangeDefault);
+        string minDate = range.GetProperty("minDate").GetString()!, maxDate = range.GetProperty("maxDate").GetString()!;
+        await Ok(MsgCommandsNames.BusinessCostsAdd, new { costAmount = 7m, taxPercentage = 0m, taxScheme = "TaxIncludedInProduct", effectiveDate = maxDate });
+
+        var cost = (await Ok(MsgCommandsNames.BusinessCostsList, new { minDate, maxDate })).GetProperty("costs").EnumerateArray().Single(c => c.GetProperty("amount").GetDecimal() == 7m);
+        await Ok(MsgCommandsNames.BusinessCostsRemove, new { costId = cost.GetProperty("id").GetString() });
+
+        cost.GetProperty("hasLineItems").GetBoolean().Should().BeFalse();
+    }
+
+    [Fact]
     public async Task Job26_spreadsheet_is_saved_and_a_started_zip_job_reports_its_state()
     {
         var path = Path.Combine(Directory.CreateTempSubdirectory("jobsB3-").FullName, "export.xlsx");
