@@ -268,6 +268,42 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
+    public async Task Job12_a_member_whose_role_does_not_configure_the_namespace_is_not_offered_user_management()
+    {
+        await backend.SignInAsync();
+        var email = $"m{Guid.NewGuid():N}"[..12] + "@example.test";
+        var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Seller" })).Payload, "id");
+        BackendFixture.Expect(await backend.SendAsync("org.roles.permission.set", new { roleId = role, permissionType = 1000, access = "write" }));
+        BackendFixture.Expect(await backend.SendAsync("settings.members.invite", new { email, message = "Welcome" }));
+        await AsOtherAccountAsync(async () =>
+        {
+            BackendFixture.Expect(await backend.SendAsync("init.run"));
+            BackendFixture.Expect(await backend.SendAsync("init.profile.create", new { firstName = "Sam", lastName = "Seller" }));
+            var invite = BackendFixture.Expect(await backend.SendAsync("init.metaOrg.refresh")).Payload!.Value.GetProperty("invites").EnumerateArray().Single();
+            return BackendFixture.Expect(await backend.SendAsync("init.metaOrg.accept", new { inviteId = Str(invite, "id") }));
+        }, email);
+        var member = BackendFixture.Expect(await backend.SendAsync("settings.members.load")).Payload!.Value.GetProperty("members").EnumerateArray().Single(m => Str(m, "email") == email);
+        BackendFixture.Expect(await backend.SendAsync("org.memberRoles.assign", new { userId = Str(member, "userId"), roleId = role }));
+
+        JsonElement authorizations;
+        try
+        {
+            BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+            var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = email, password = backend.Password }));
+            BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.Backend.Outbox.Last(m => m.To == email).Code }));
+            BackendFixture.Expect(await backend.SendAsync("init.run"));
+            authorizations = BackendFixture.Expect(await backend.SendAsync("app.authorizations.get")).Payload!.Value;
+        }
+        finally
+        {
+            await SignBackInAsync();
+        }
+
+        authorizations.GetProperty("hasSelectedNamespace").GetBoolean().Should().BeTrue();
+        authorizations.GetProperty("manageUsers").GetBoolean().Should().BeFalse();
+    }
+
+    [Fact]
     public async Task Job13_hub_context_names_the_signed_in_org()
     {
         await backend.SignInAsync();
