@@ -373,7 +373,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
             return Fail(correlationId, "uploadId and fileName are required.");
         }
 
-        if (!el.TryGetProperty("totalBytes", out var totalEl) || !totalEl.TryGetInt64(out var totalBytes) || totalBytes < 0)
+        if (!el.TryGetProperty("totalBytes", out var totalEl) || totalEl.ValueKind != JsonValueKind.Number || !totalEl.TryGetInt64(out var totalBytes) || totalBytes < 0)
         {
             return Fail(correlationId, "totalBytes is required.");
         }
@@ -546,6 +546,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
             // negative explicit value is ignored rather than rejected.
             var totalBytes = 0L;
             if (el.TryGetProperty("totalBytes", out var totalEl) &&
+                totalEl.ValueKind == JsonValueKind.Number &&
                 totalEl.TryGetInt64(out var explicitTotal) &&
                 explicitTotal > 0)
             {
@@ -792,7 +793,7 @@ public sealed class ClientsV2OfficeDriveService : IDisposable
             return Fail(correlationId, "Upload session does not match the current login or namespace.");
         }
 
-        if (!el.TryGetProperty("offset", out var offsetEl) || !offsetEl.TryGetInt64(out var offset))
+        if (!el.TryGetProperty("offset", out var offsetEl) || offsetEl.ValueKind != JsonValueKind.Number || !offsetEl.TryGetInt64(out var offset))
         {
             return Fail(correlationId, "offset is required.");
         }
