@@ -236,6 +236,17 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
+    public async Task Job12_an_api_key_with_an_expiry_that_is_no_date_is_refused_not_made_without_expiry()
+    {
+        await backend.SignInAsync();
+
+        var created = await backend.SendAsync("org.apiKeys.create", new { name = "Feb30", orgPermissions = new[] { 1000 }, expiresAt = "2030-02-30" });
+
+        created.Ok.Should().BeFalse();
+        BackendFixture.Expect(await backend.SendAsync("org.apiKeys.list")).Payload!.Value.GetProperty("keys").EnumerateArray().Select(k => Str(k, "name")).Should().NotContain("Feb30");
+    }
+
+    [Fact]
     public async Task Job12_an_invited_account_accepts_shows_among_the_members_and_takes_a_role()
     {
         await backend.SignInAsync();

@@ -118,6 +118,18 @@ public sealed class EdgeChatJobTests(BackendFixture backend) : IClassFixture<Bac
     }
 
     [Fact]
+    public async Task Grants_for_a_channel_id_that_is_no_id_are_refused_not_kept_server_wide()
+    {
+        await ChannelAsync();
+        var roleId = (await EdgeAsync("createRole", new { name = "mods" })).GetProperty("role").GetProperty("id").GetString();
+
+        var set = await backend.SendAsync("office.vellerex.edge.setRoleGrants", new { serverId = _serverId, roleId, channelId = "general", grants = new[] { new { permission = "ChannelRead", effect = "Allow" } } });
+
+        set.Ok.Should().BeFalse();
+        (await EdgeAsync("listGrants", new { roleId })).GetProperty("grants").EnumerateArray().Should().BeEmpty();
+    }
+
+    [Fact]
     public async Task Reports_bans_and_blocks_are_kept_until_resolved_or_lifted()
     {
         var channelId = await ChannelAsync();
