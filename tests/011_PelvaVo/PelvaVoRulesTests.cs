@@ -107,4 +107,67 @@ public sealed class PelvaVoRulesTests
         EntityLocales.CreateInstance(ClientLanguage.Spanish).FieldXMaxLengthIsX("Nombre", 100)
             .Should().Be("El campo 'Nombre' está limitado a 100 caracteres");
     }
+
+    [Fact]
+    public void BusinessCostFromProto_ReadsAnEmptyFileIdAsNoFile()
+    {
+        var proto = new BusinessCost
+        {
+            NamespaceId = Guid.NewGuid(), BatchScanWorkItemId = null, DateCreated = DateTime.UtcNow, EffectiveDate = DateTime.UtcNow,
+            CostAmount = 0m, CostTaxPercentage = 0m, TaxScheme = TaxScheme.TaxIncludedInProduct, FileId = null,
+        }.ToProto();
+        proto.FileId = "";
+
+        BusinessCost.FromProto(proto).FileId.Should().BeNull();
+    }
+
+    [Fact]
+    public void ShopProductFromProto_KeepsTheNote()
+    {
+        var product = new ShopProduct
+        {
+            NamespaceId = Guid.NewGuid(), DisplayName = "p", TotalPrice = 10m, TaxPercentage = 20m, HasInventory = false,
+            TaxScheme = TaxScheme.TaxExcludedFromProduct, DateAdded = DateTime.UtcNow, DateUpdated = DateTime.UtcNow, Note = "fragile",
+        };
+
+        ShopProduct.FromProto(product.ToProto()).Note.Should().Be("fragile");
+    }
+
+    [Fact]
+    public void ValidateManagedDiscount_RejectsANegativePercentage()
+    {
+        var discount = new ShopProductManagedDiscount
+        {
+            NamespaceId = Guid.NewGuid(), DiscountPercentage = -10m, FriendlyName = "d", ProductIds = [Guid.NewGuid()],
+            DateRange = [DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(7)], TimeRange = [TimeSpan.Zero, TimeSpan.FromHours(23)],
+        };
+
+        new global::PelvaVo.Validators.InputValidator(new LocaleService()).ValidateManagedDiscount(discount).IsError.Should().BeTrue();
+    }
+
+    [Fact]
+    public void MeteredSessionPlan_SendsAndReadsItsTimeSpansFromMinValueInUtc_WestOfUtc()
+    {
+        var tz = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "America/New_York");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            var plan = new MeteredSessionPlan
+            {
+                NamespaceId = Guid.NewGuid(), DisplayName = "p", InitialPrice = 5m, InitialTimeSpan = TimeSpan.FromMinutes(90),
+                PricePerMeteredTimeSpan = 1m, MeteredTimeSpan = TimeSpan.FromMinutes(15),
+            };
+
+            var proto = plan.ToProto();
+
+            (proto.InitialTimeSpan.ToDateTime() - DateTime.MinValue).Should().Be(TimeSpan.FromMinutes(90));
+            MeteredSessionPlan.FromProto(proto).MeteredTimeSpan.Should().Be(TimeSpan.FromMinutes(15));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", tz);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
 }
