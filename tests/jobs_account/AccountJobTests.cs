@@ -236,6 +236,17 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
+    public async Task Job12_an_api_key_with_an_expiry_that_is_no_date_is_refused_not_made_without_expiry()
+    {
+        await backend.SignInAsync();
+
+        var created = await backend.SendAsync("org.apiKeys.create", new { name = "Feb30", orgPermissions = new[] { 1000 }, expiresAt = "2030-02-30" });
+
+        created.Ok.Should().BeFalse();
+        BackendFixture.Expect(await backend.SendAsync("org.apiKeys.list")).Payload!.Value.GetProperty("keys").EnumerateArray().Select(k => Str(k, "name")).Should().NotContain("Feb30");
+    }
+
+    [Fact]
     public async Task Job12_an_invited_account_accepts_shows_among_the_members_and_takes_a_role()
     {
         await backend.SignInAsync();
@@ -265,6 +276,42 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         assigned.EnumerateArray().Select(r => Str(r, "id")).Should().Equal(role);
         left.GetArrayLength().Should().Be(0);
         Str(profile, "firstName").Should().Be(mine);
+    }
+
+    [Fact]
+    public async Task Job12_a_member_whose_role_does_not_configure_the_namespace_is_not_offered_user_management()
+    {
+        await backend.SignInAsync();
+        var email = $"m{Guid.NewGuid():N}"[..12] + "@example.test";
+        var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Seller" })).Payload, "id");
+        BackendFixture.Expect(await backend.SendAsync("org.roles.permission.set", new { roleId = role, permissionType = 1000, access = "write" }));
+        BackendFixture.Expect(await backend.SendAsync("settings.members.invite", new { email, message = "Welcome" }));
+        await AsOtherAccountAsync(async () =>
+        {
+            BackendFixture.Expect(await backend.SendAsync("init.run"));
+            BackendFixture.Expect(await backend.SendAsync("init.profile.create", new { firstName = "Sam", lastName = "Seller" }));
+            var invite = BackendFixture.Expect(await backend.SendAsync("init.metaOrg.refresh")).Payload!.Value.GetProperty("invites").EnumerateArray().Single();
+            return BackendFixture.Expect(await backend.SendAsync("init.metaOrg.accept", new { inviteId = Str(invite, "id") }));
+        }, email);
+        var member = BackendFixture.Expect(await backend.SendAsync("settings.members.load")).Payload!.Value.GetProperty("members").EnumerateArray().Single(m => Str(m, "email") == email);
+        BackendFixture.Expect(await backend.SendAsync("org.memberRoles.assign", new { userId = Str(member, "userId"), roleId = role }));
+
+        JsonElement authorizations;
+        try
+        {
+            BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+            var login = BackendFixture.Expect(await backend.SendAsync("auth.legacy.login", new { login = email, password = backend.Password }));
+            BackendFixture.Expect(await backend.SendAsync("auth.legacy.login2Fa", new { otpId = Str(login.Payload, "otpId"), code = backend.Backend.Outbox.Last(m => m.To == email).Code }));
+            BackendFixture.Expect(await backend.SendAsync("init.run"));
+            authorizations = BackendFixture.Expect(await backend.SendAsync("app.authorizations.get")).Payload!.Value;
+        }
+        finally
+        {
+            await SignBackInAsync();
+        }
+
+        authorizations.GetProperty("hasSelectedNamespace").GetBoolean().Should().BeTrue();
+        authorizations.GetProperty("manageUsers").GetBoolean().Should().BeFalse();
     }
 
     [Fact]
