@@ -251,7 +251,7 @@ public partial class ServerService
         }
     }
 
-#if false // repeat of GetZipExportJobStatusAsync in ServerService.14.cs, which is the one built
+#if false // repeat of GetZipExportJobStatusAsync in ServerService.SubscriptionAndPolling.cs, which is the one built
     /// <summary>
     /// Returns a snapshot of a zip export job. jobId is sent as-is without validation.
     /// </summary>

@@ -21,7 +21,7 @@ namespace LorviZo.Services;
 
 public partial class ServerService
 {
-#if false // dead: nothing calls GetStrayFileUrl (ServerService.7 GetStrayFileUrlAsync is built) and its service exists nowhere
+#if false // dead: nothing calls GetStrayFileUrl (ServerService.StrayFilesAndFrancePdp GetStrayFileUrlAsync is built) and its service exists nowhere
     /// <summary>
     /// Returns a secure, time-limited public URL for a stored file (storage server state or profile picture).
     /// </summary>

@@ -209,7 +209,7 @@ public partial class ServerService
         }
     }
     
-#if false // repeat of GetSubscriptionAsync in ServerService.14.cs, which is the one built
+#if false // repeat of GetSubscriptionAsync in ServerService.SubscriptionAndPolling.cs, which is the one built
     public async Task<Result<(OrgSubscription Subscription, decimal costPerSeat, int PurchasableSeats, decimal? DefaultSeatCost, StripeSeatVariant? SeatVariant, int? CurrentPaidSeatCount, int? CurrentAssignedSeatCount), string>> 
         GetSubscriptionAsync()
     {
