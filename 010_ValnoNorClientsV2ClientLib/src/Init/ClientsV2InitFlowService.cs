@@ -48,11 +48,11 @@ public sealed class ClientsV2InitFlowService
     }
 
     /// <summary>
-    /// Resolves the orchestrator route id and the equivalent Angular path for login/session navigation.
+    /// Resolves the session phase ("app" or "init") and the Angular path of the orchestrator route for login/session navigation.
     /// Runs the v1 init loop without pushing the angular route to the webview, so the caller
     /// can navigate only after credentials echo has completed.
     /// </summary>
-    public async Task<(string RouteId, string Path)> ResolveLoggedInSessionAsync(CancellationToken cancellationToken)
+    public async Task<(string Phase, string Path)> ResolveLoggedInSessionAsync(CancellationToken cancellationToken)
     {
         // Clears the try counter but does not push the route. The caller navigates itself once the
         // credentials echo has finished.
@@ -272,7 +272,7 @@ public sealed class ClientsV2InitFlowService
         return route;
     }
 
-    public static (string RouteId, string Path) MapRouteToSession(string routeId)
+    public static (string Phase, string Path) MapRouteToSession(string routeId)
     {
         var path = MapRouteIdToAngularPath(routeId);
         // Only "home" puts the session in "app" mode. Every other route stays in "init".
