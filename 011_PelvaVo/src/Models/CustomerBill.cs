@@ -225,7 +225,7 @@ public class CustomerBill
         // was never loaded.
         if (SettlementKind == CustomerBillSettlementKind.LegacySimple)
         {
-            // zero refunds
+            // no ledger payments
             var legacy = BillSettlementCalculator.Calculate(CustomerBillSettlementKind.LegacySimple, Status,
                 TotalNoTax, TaxAmount, ledgerPaidSum: 0);
             return new(legacy);
@@ -239,12 +239,12 @@ public class CustomerBill
         }
 
         // Events with a null Amount count as 0. An empty collection gives a total of 0.
-        var totalRefunded = LifecycleEvents
+        var ledgerPaidSum = LifecycleEvents
             .Where(e => e.Kind == BillLifecycleEventKind.Payment)
             .Sum(e => e.Amount ?? 0);
 
         var result = BillSettlementCalculator.Calculate(CustomerBillSettlementKind.LifecycleEvents, Status,
-            TotalNoTax, TaxAmount, totalRefunded);
+            TotalNoTax, TaxAmount, ledgerPaidSum);
 
         return new(result);
     }
