@@ -376,11 +376,11 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 			});
 	}
 
-	private void _buildFooter(IContainer headElem)
+	private void _buildFooter(IContainer footerElem)
 	{
 		if (_cvModel.FooterMessage != null)
 		{
-			headElem
+			footerElem
 				.Column(footerCol =>
 				{
 					footerCol.Item()
@@ -493,9 +493,9 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 					// next to the 7 mm bullet icon.
 					bpRow.AutoItem()
 						.Width(295f, Unit.Point)
-						.Column(tmpCol =>
+						.Column(bulletCol =>
 					{
-						tmpCol.Item()
+						bulletCol.Item()
 							.Text(bulletPoint)
 								.FontSize(12)
 								.AlignLeft();
@@ -515,13 +515,13 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 
 		if (image.Width >= image.Height)
 		{
-			var tmp = ((Double)image.Height / (Double)image.Width) * image.Width;
-			image.Crop((UInt32)Math.Round(tmp, 0), image.Height, Gravity.Center);
+			var side = ((Double)image.Height / (Double)image.Width) * image.Width;
+			image.Crop((UInt32)Math.Round(side, 0), image.Height, Gravity.Center);
 		}
 		else
 		{
-			var tmp = ((Double)image.Width / (Double)image.Height) * image.Height;
-			image.Crop(image.Width, (UInt32)Math.Round(tmp, 0), Gravity.Center);
+			var side = ((Double)image.Width / (Double)image.Height) * image.Height;
+			image.Crop(image.Width, (UInt32)Math.Round(side, 0), Gravity.Center);
 		}
 
 		_logger.LogDebug("Image resized to {0}w x {1}h", new object[] { image.Width, image.Height });
