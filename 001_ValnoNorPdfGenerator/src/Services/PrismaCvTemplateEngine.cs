@@ -319,7 +319,7 @@ public class PrismaCvTemplateEngine : ICvTemplateEngine
 		// This rounds half counts upward, so it always equals the ceiling of Length / 2. It uses
 		// the model's skill count, which matches the skills array passed in from the only caller.
 		var maxChunkSize = (_cvModel.BasicSkills.Length % 2 == 0)
-			? (Int32)(_cvModel.BasicSkills.Length / 2)
+			? _cvModel.BasicSkills.Length / 2
 			: (Int32)(Math.Round((Decimal)_cvModel.BasicSkills.Length / 2, 0, MidpointRounding.ToPositiveInfinity));
 
 		IEnumerable<IEnumerable<string>> groups =
