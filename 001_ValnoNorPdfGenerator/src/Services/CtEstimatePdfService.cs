@@ -417,8 +417,8 @@ public class CtEstimatePdfService
             .PaddingHorizontal(6);
 
         // Any value other than Right falls back to left alignment.
-        var textSpan = align == CellAlign.Right ? cell.AlignRight() : cell.AlignLeft();
-        textSpan.Text(text).FontSize(9).SemiBold();
+        var alignedCell = align == CellAlign.Right ? cell.AlignRight() : cell.AlignLeft();
+        alignedCell.Text(text).FontSize(9).SemiBold();
     }
 
     private static void _bodyCell(TableDescriptor table, string text, CellAlign align)
@@ -429,8 +429,8 @@ public class CtEstimatePdfService
             .PaddingVertical(7)
             .PaddingHorizontal(6);
 
-        var textSpan = align == CellAlign.Right ? cell.AlignRight() : cell.AlignLeft();
-        textSpan.Text(text).FontSize(10);
+        var alignedCell = align == CellAlign.Right ? cell.AlignRight() : cell.AlignLeft();
+        alignedCell.Text(text).FontSize(10);
     }
 
     /// <summary>Payment date/signature fields and subtotal, tax, and total.</summary>
