@@ -457,14 +457,14 @@ public class CtDataExportPdfService
                     .FontSize(_tableFontSize)
                     .AlignRight();
 
-                // This column is headed "total incl. tax". CalculateTotalTax returns the amount
+                // This column is headed "total incl. tax". CalculateTotalWithTax returns the amount
                 // without tax plus the tax, not the tax alone.
                 _ = table.Cell()
                     .Background(rowBackgroundColor)
                     .Padding(1, Unit.Millimetre)
                     .Text(!unitPrice.HasValue
                         ? "-"
-                        : resolveAmountText(CalculateTotalTax(record, unitPrice.Value, taxRate)))
+                        : resolveAmountText(CalculateTotalWithTax(record, unitPrice.Value, taxRate)))
                     .FontSize(_tableFontSize)
                     .AlignRight();
 
@@ -902,7 +902,7 @@ public class CtDataExportPdfService
     /// Calculates the line total for a record.
     /// Includes tax.
     /// </summary>
-    private static decimal CalculateTotalTax(ItemSaleCountRecord record, decimal unitPrice, decimal? taxRate)
+    private static decimal CalculateTotalWithTax(ItemSaleCountRecord record, decimal unitPrice, decimal? taxRate)
     {
         if (!taxRate.HasValue)
         {
