@@ -583,14 +583,12 @@ public class CtDataExportPdfService
                     // the same number format that sale strings are parsed with.
                     string decimalAmountString = decimalAmount.ToString(Formats.DecimalFormat);
 
-                    string fullAmountString = template.CurrencySymbolAlignment switch
+                    return template.CurrencySymbolAlignment switch
                     {
                         CurrencySymbolAlignment.Pre => template.CurrencyFormat + " " + decimalAmountString,
                         CurrencySymbolAlignment.Post => decimalAmountString + " " + template.CurrencyFormat,
                         _ => throw new ArgumentOutOfRangeException()
                     };
-
-                    return fullAmountString;
                 }
 
                 // Table cell styles
