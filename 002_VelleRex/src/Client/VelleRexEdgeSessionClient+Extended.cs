@@ -129,12 +129,12 @@ public partial class VelleRexEdgeSessionClient
     /// </summary>
     public static int MediaRejectDebugCode(MediaJoinRejectReason reason) => reason switch
     {
-        MediaJoinRejectReason.ChannelFull => 16230,
-        MediaJoinRejectReason.VideoPublishersFull => 16231,
-        MediaJoinRejectReason.NotVoiceChannel => 16232,
-        MediaJoinRejectReason.Forbidden => 16233,
-        MediaJoinRejectReason.VideoDisabledByTier => 16234,
-        MediaJoinRejectReason.WeeklyBandwidthExhausted => 16236,
+        MediaJoinRejectReason.ChannelFull => VelleRexMediaDebugCodes.ChannelFull,
+        MediaJoinRejectReason.VideoPublishersFull => VelleRexMediaDebugCodes.VideoPublishersFull,
+        MediaJoinRejectReason.NotVoiceChannel => VelleRexMediaDebugCodes.NotVoiceChannel,
+        MediaJoinRejectReason.Forbidden => VelleRexMediaDebugCodes.Forbidden,
+        MediaJoinRejectReason.VideoDisabledByTier => VelleRexMediaDebugCodes.VideoDisabledByTier,
+        MediaJoinRejectReason.WeeklyBandwidthExhausted => VelleRexMediaDebugCodes.WeeklyBandwidthExhausted,
         _ => 0
     };
 
