@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using PelvaVo.Data;
 using PelvaVo.Extensions;
 using PelvaVo.Models;
 using PelvaVo.ResourceRepositories;
@@ -83,8 +84,8 @@ public class CtPdfService
                         ["exceptionType"] = null
                     },
                     "bills.pdf.server.render_failed",
-                    16032);
-                return Result<MemoryStream, string>.AsError(_entityLocales.UnknownError, 16032);
+                    DebugCodes.BillPdfRenderEmpty);
+                return Result<MemoryStream, string>.AsError(_entityLocales.UnknownError, DebugCodes.BillPdfRenderEmpty);
             }
 
             var stream = new MemoryStream();
@@ -106,8 +107,8 @@ public class CtPdfService
                     ["exceptionType"] = e.GetType().Name
                 },
                 "bills.pdf.server.render_failed",
-                16031);
-            return Result<MemoryStream, string>.AsError(_entityLocales.UnknownError, 16031);
+                DebugCodes.BillPdfRenderFailed);
+            return Result<MemoryStream, string>.AsError(_entityLocales.UnknownError, DebugCodes.BillPdfRenderFailed);
         }
     }
 
@@ -248,7 +249,7 @@ public class CtPdfService
                                     ["kind"] = "product"
                                 },
                                 "bills.pdf.server.asset_load_failed",
-                                16034);
+                                DebugCodes.BillPdfAssetLoadFailed);
                             return null;
                         }
                     }
@@ -702,8 +703,8 @@ public class CtPdfService
             // The debug code depends on the stage reached: 16029 for date work and 16030 for
             // everything after it.
             var debugCode = stage == "dates"
-                ? 16029
-                : 16030;
+                ? DebugCodes.BillPdfDateConversionFailed
+                : DebugCodes.BillPdfDocumentBuildFailed;
             _logger.LogError(
                 e,
                 "Bill PDF document build failed",
@@ -746,8 +747,8 @@ public class CtPdfService
                 ["exceptionType"] = null
             },
             "bills.pdf.server.document_build_failed",
-            16029);
-        return Result<Document, string>.AsError(_entityLocales.UnknownError, 16029);
+            DebugCodes.BillPdfDateConversionFailed);
+        return Result<Document, string>.AsError(_entityLocales.UnknownError, DebugCodes.BillPdfDateConversionFailed);
     }
 
     /// <summary>
@@ -761,7 +762,7 @@ public class CtPdfService
             ["billId"] = bill.Id,
             ["templateId"] = template.Id,
             ["kind"] = kind,
-            ["debugCode"] = 16034
+            ["debugCode"] = DebugCodes.BillPdfAssetLoadFailed
         }, "bills.pdf.server.asset_load_failed");
     }
 
