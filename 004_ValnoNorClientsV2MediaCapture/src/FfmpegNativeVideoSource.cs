@@ -942,7 +942,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                     {
                         End(NativeCaptureErrorCode.NoVideoEncoder);
                     }
-                    else if (encoded.DebugCode != 16217)
+                    else if (encoded.DebugCode != FfmpegVideoSession.NoPacketYetDebugCode)
                     {
                         _stats.DroppedEncode++;
                         LogFrameError(encoded);
