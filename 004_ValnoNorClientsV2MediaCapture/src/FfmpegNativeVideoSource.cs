@@ -315,11 +315,10 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 // The smaller of the two ceilings wins when both are set. For example, an open
                 // limit of 4,000,000 with an operator limit of 2,500,000 gives 2,500,000. When
                 // only one is set, it is used as is.
-                int? limits = _bitrateCeilingBps != null
+                return _bitrateCeilingBps != null
                     ? (openCeiling is int a ? Math.Min(a, _bitrateCeilingBps.Value)
                         : _bitrateCeilingBps.Value)
                     : openCeiling;
-                return limits;
             }
 
             // `setCeiling` switches the operator ceiling to `bitrateCeilingBps` as given, null
