@@ -231,7 +231,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
             // always restores it (portrait and edge cases normalize, never redefine it).
             private VideoSize _requestedTarget;
             // Resize debounce: geometry must hold for ResizeStableUs before the open, and the
-            // open is then rate-limited and backed off after failure (rung C) rather than
+            // open is then rate-limited and backed off after failure rather than
             // retried every frame into the same failing allocation.
             private VideoSize? _pendingSize;
             private long _pendingSinceUs;
@@ -1084,7 +1084,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 return true;
             }
 
-            // Rung C live resize: open a new encoder at the stable source geometry. The current
+            // Live resize: open a new encoder at the stable source geometry. The current
             // target stays negotiated on failure.
             private void ResizeEncoder(VideoSize target, long ptsMicros)
             {
@@ -1129,7 +1129,7 @@ public sealed partial class FfmpegNativeVideoSource : INativeVideoSource, IDispo
                 var elapsedMs = ElapsedMs(openStarted);
                 if (opened.IsError)
                 {
-                    // Rung C: back off before retrying; the encoder keeps running at the
+                    // Back off before retrying; the encoder keeps running at the
                     // current target with its pipeline intact.
                     _resizeBackoffUntilUs = ptsMicros + ResizeBackoffUs;
                     _logger.LogError(null, opened.Error, new Dictionary<string, object>
