@@ -305,14 +305,14 @@ internal sealed unsafe class WgcWindowCaptureSource : ICaptureSource
 
     _poolWidth = itemSize.Width;
     _poolHeight = itemSize.Height;
-    int even = Even(itemSize.Width);
+    int evenWidth = Even(itemSize.Width);
     int evenHeight = Even(itemSize.Height);
-    if (even < 2 || evenHeight < 2)
+    if (evenWidth < 2 || evenHeight < 2)
     {
       return unchecked((int)0x80070057U);
     }
 
-    Info = new CaptureSourceInfo(even, evenHeight, VideoPixelFormat.Bgra, "wgc");
+    Info = new CaptureSourceInfo(evenWidth, evenHeight, VideoPixelFormat.Bgra, "wgc");
 
     _step = "pool";
     hr = CreatePool(itemSize);
@@ -562,11 +562,11 @@ internal sealed unsafe class WgcWindowCaptureSource : ICaptureSource
     {
       _poolWidth = size.Width;
       _poolHeight = size.Height;
-      int even = Even(size.Width);
+      int evenWidth = Even(size.Width);
       int evenHeight = Even(size.Height);
-      if (even >= 2 && evenHeight >= 2)
+      if (evenWidth >= 2 && evenHeight >= 2)
       {
-        Info = new CaptureSourceInfo(even, evenHeight, VideoPixelFormat.Bgra, "wgc");
+        Info = new CaptureSourceInfo(evenWidth, evenHeight, VideoPixelFormat.Bgra, "wgc");
       }
     }
 
