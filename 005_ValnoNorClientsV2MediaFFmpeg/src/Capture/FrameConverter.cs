@@ -288,20 +288,20 @@ internal sealed class FrameConverter : IDisposable
             }
         }
         var uvBase = width * height;
-        var cy0 = full ? 0 : rect.X / 2;
-        var cx0 = full ? 0 : rect.Y / 2;
+        var cx0 = full ? 0 : rect.X / 2;
+        var cy0 = full ? 0 : rect.Y / 2;
         var crw = full ? width / 2 : rect.Width / 2;
         var crh = full ? height / 2 : rect.Height / 2;
         // Source chroma dimensions are half the luma ones, kept at least 1 so the division below
         // cannot reach zero.
         var scw = Math.Max(1, source.Width / 2);
         var sch = Math.Max(1, source.Height / 2);
-        for (var cy = cx0; cy < cx0 + crh; cy++)
+        for (var cy = cy0; cy < cy0 + crh; cy++)
         {
-            var sy = (cy - cx0) * sch / Math.Max(1, crh);
-            for (var cx = cy0; cx < cy0 + crw; cx++)
+            var sy = (cy - cy0) * sch / Math.Max(1, crh);
+            for (var cx = cx0; cx < cx0 + crw; cx++)
             {
-                var sx = (cx - cy0) * scw / Math.Max(1, crw);
+                var sx = (cx - cx0) * scw / Math.Max(1, crw);
                 SampleChroma(source.Format, src, source.Width, source.Height, sx, sy, out var u, out var v);
                 if (format == VideoPixelFormat.Nv12)
                 {
