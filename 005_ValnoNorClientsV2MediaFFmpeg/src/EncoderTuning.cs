@@ -295,11 +295,11 @@ internal static class EncoderTuning
                 AddKeys(working, retry.RejectedTuning);
             // Last resort, with the Required options only.
             AddAllTuning(working, set);
-            var vp8Fallback = open(Merge(set, working));
+            var requiredOnly = open(Merge(set, working));
             dropped = working;
             // If the last resort also fails, the first attempt's result is returned, so the caller
             // sees the original cause rather than a later one.
-            return vp8Fallback.Success ? vp8Fallback : attempt;
+            return requiredOnly.Success ? requiredOnly : attempt;
         }
         AddAllTuning(working, set);
         var result = open(Merge(set, working));
