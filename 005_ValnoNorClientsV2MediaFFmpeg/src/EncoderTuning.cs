@@ -281,7 +281,7 @@ internal static class EncoderTuning
         }
         // Only the retryable code earns a targeted retry that drops just the named options. Any
         // other failure goes straight to dropping all tuning.
-        if (attempt.DebugCode == 16225)
+        if (attempt.DebugCode == FfmpegVideoSession.TuningRejectedDebugCode)
         {
             AddKeys(working, attempt.RejectedTuning);
             var retry = open(Merge(set, working));
@@ -291,7 +291,7 @@ internal static class EncoderTuning
                 return retry;
             }
             // Reject one-at-a-time quirks can still hide behind a retryable aggregate.
-            if (retry.DebugCode == 16225)
+            if (retry.DebugCode == FfmpegVideoSession.TuningRejectedDebugCode)
                 AddKeys(working, retry.RejectedTuning);
             // Last resort, with the Required options only.
             AddAllTuning(working, set);
