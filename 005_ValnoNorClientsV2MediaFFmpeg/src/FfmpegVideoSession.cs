@@ -79,11 +79,11 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
     public static Result<FfmpegVideoSession, string> Open(EncoderCandidate candidate, VideoEncoderOpenRequest request, IReadOnlyList<EncoderOption> options, ICtLogger? logger = null, UnusedOptionReport? unusedReport = null, IReadOnlySet<string>? requiredNames = null, IReadOnlySet<string>? sentTuningKeys = null)
     {
         var name = EncoderCatalog.LookupName(candidate);
-        var code = AvNative.avcodec_find_encoder_by_name(name);
-        if (code == nint.Zero)
+        var codec = AvNative.avcodec_find_encoder_by_name(name);
+        if (codec == nint.Zero)
             return OpenFail(nint.Zero, "lookup", "avcodec_find_encoder_by_name", 0, name, $"Encoder was not in this FFmpeg build: {name}");
 
-        var context = AvNative.avcodec_alloc_context3(code);
+        var context = AvNative.avcodec_alloc_context3(codec);
         if (context == nint.Zero)
             return OpenFail(nint.Zero, "context_opts", "avcodec_alloc_context3", 0, name, $"avcodec_alloc_context3 failed for {name}");
 
@@ -123,7 +123,7 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
                 if (added < 0) return OpenFail(context, "dict", "av_dict_set", added, option.Name, AvNative.ErrorText(added));
             }
 
-            var open = AvNative.avcodec_open2(context, code, ref dict);
+            var open = AvNative.avcodec_open2(context, codec, ref dict);
             if (open < 0) return OpenFail(context, "open2", "avcodec_open2", open, null, AvNative.ErrorText(open));
             if (dict != nint.Zero && AvNative.av_dict_count(dict) > 0)
             {
@@ -150,8 +150,8 @@ internal sealed class FfmpegVideoSession : IEncoderSession, IDisposable
 
             var packet = AvNative.av_packet_alloc();
             if (packet == nint.Zero) return OpenFail(context, "packet_alloc", "av_packet_alloc", 0, null, "av_packet_alloc failed");
-            var hw = candidate.SoftwarePixelFormat == NativePixelFormat.I420 ? VideoPixelFormat.I420 : VideoPixelFormat.Nv12;
-            return new Result<FfmpegVideoSession, string>(new FfmpegVideoSession(context, packet, request.Width, request.Height, hw, logger));
+            var inputFormat = candidate.SoftwarePixelFormat == NativePixelFormat.I420 ? VideoPixelFormat.I420 : VideoPixelFormat.Nv12;
+            return new Result<FfmpegVideoSession, string>(new FfmpegVideoSession(context, packet, request.Width, request.Height, inputFormat, logger));
         }
         finally
         {
