@@ -76,8 +76,8 @@ public class ServiceHandler : IDisposable
             _channelAddress = ConfigurationProvider.ServerUrl;
             return GrpcChannel.ForAddress(new Uri(ConfigurationProvider.ServerUrl), new GrpcChannelOptions
             {
-                MaxSendMessageSize = (int?)ServerConfigData.MaxRequestSizeBytes,
-                MaxReceiveMessageSize = (int?)ServerConfigData.MaxRequestSizeBytes,
+                MaxSendMessageSize = ServerConfigData.MaxRequestSizeBytes,
+                MaxReceiveMessageSize = ServerConfigData.MaxRequestSizeBytes,
                 HttpHandler = handler
             });
         }
@@ -126,8 +126,8 @@ public class ServiceHandler : IDisposable
 
         return GrpcChannel.ForAddress(address, new GrpcChannelOptions
         {
-            MaxSendMessageSize = (int?)ServerConfigData.MaxRequestSizeBytes,
-            MaxReceiveMessageSize = (int?)ServerConfigData.MaxRequestSizeBytes,
+            MaxSendMessageSize = ServerConfigData.MaxRequestSizeBytes,
+            MaxReceiveMessageSize = ServerConfigData.MaxRequestSizeBytes,
             HttpHandler = httpHandler
         });
     }
