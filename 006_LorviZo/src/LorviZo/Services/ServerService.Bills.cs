@@ -182,7 +182,7 @@ public partial class ServerService
     private Result<MemoryStream, string> RejectedBillPdf(CtResponseMeta meta, Guid? billId, bool asPdf)
     {
         // When the server sends no debug code, 100 is logged and returned in its place.
-        int debugCode = meta.DebugCode ?? 100;
+        int debugCode = meta.DebugCode ?? PelvaVo.Data.DebugCodes.GenericError;
         _logger.LogInfo(
             "Bill PDF rejected by server",
             data: new Dictionary<string, object?>
@@ -210,19 +210,19 @@ public partial class ServerService
                 ["statusCode"] = ex.StatusCode.ToString()
             },
             eventName: "client.bills.pdf.rpc_failed",
-            debugCode: 16033);
+            debugCode: PelvaVo.Data.DebugCodes.BillPdfRpcUnhandled);
 
         // Every RPC failure other than cancellation maps to the same localized network error with
         // a fixed debug code, whatever the gRPC status was.
         return Result<MemoryStream, string>.AsError(
             _localeService.Repo.NetworkError,
-            16033);
+            PelvaVo.Data.DebugCodes.BillPdfRpcUnhandled);
     }
 
     private Result<MemoryStream, string> CancelledBillPdf() =>
         Result<MemoryStream, string>.AsError(
             _localeService.Repo.NetworkError,
-            2002);
+            PelvaVo.Data.DebugCodes.Cancelled);
 
     private Result<MemoryStream, string> FailedBillPdfRequest(Exception ex, Guid? billId, bool asPdf)
     {
