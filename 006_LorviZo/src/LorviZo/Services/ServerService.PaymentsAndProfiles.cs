@@ -154,7 +154,7 @@ namespace LorviZo.Services
                         // On code 4290 the method holds the result back for 30 seconds, so a
                         // caller that restarts polling in a loop waits that long before the next
                         // call.
-                        if (command.Meta.DebugCode is 4290)
+                        if (command.Meta.DebugCode is PelvaVo.Data.DebugCodes.BackOff)
                         {
                             // CancellationToken.None means a cancel can't cut this wait short, so
                             // a cancel arriving during it still returns only after the full 30
