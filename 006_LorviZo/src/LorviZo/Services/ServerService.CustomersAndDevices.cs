@@ -32,18 +32,18 @@ namespace LorviZo.Services
                 var uploadRpc = new BusinessCostExchange.BusinessCostExchangeClient(_handler.Invoker).ScanBillV2Rpc();
                 var uploadStream = uploadRpc.RequestStream;
                 byte[] buffer = new byte[32000];
-                int s = 0;
+                int bytesRead = 0;
 
-                // The file is sent in pieces of up to 32000 bytes. Only the first s bytes are
+                // The file is sent in pieces of up to 32000 bytes. Only the first bytesRead bytes are
                 // copied, so the tail of a short last read never carries stale data from the
                 // earlier chunk. An empty stream sends no shards and goes straight to
                 // CompleteAsync.
-                while ((s = await fileStream.ReadAsync(buffer, cancellationToken)) > 0)
+                while ((bytesRead = await fileStream.ReadAsync(buffer, cancellationToken)) > 0)
                 {
                     // Every shard repeats the namespace and input format, not just the first one.
                     // ByteString.CopyFrom takes its own copy, which is why the one buffer can be
                     // reused for the next read.
-                    await uploadStream.WriteAsync(new ScanBillV2MessageShard { NamespaceId = namespaceId, InputFormat = (int)inputType, StreamChunk = ByteString.CopyFrom(buffer.AsSpan(0, s)) }, cancellationToken);
+                    await uploadStream.WriteAsync(new ScanBillV2MessageShard { NamespaceId = namespaceId, InputFormat = (int)inputType, StreamChunk = ByteString.CopyFrom(buffer.AsSpan(0, bytesRead)) }, cancellationToken);
                 }
 
                 // The request side has to be completed before the response is awaited. The server
