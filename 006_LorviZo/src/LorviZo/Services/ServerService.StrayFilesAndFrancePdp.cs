@@ -124,15 +124,15 @@ public partial class ServerService
             // The upload is split into 96000-byte parts, each message repeating namespace, file
             // name and format, with PartNumber counting up from 0 in read order.
             var buffer = new byte[96000];
-            int x;
+            int bytesRead;
             int partNumber = 0;
-            while ((x = await inputStream.ReadAsync(buffer, 0, 96000)) > 0)
+            while ((bytesRead = await inputStream.ReadAsync(buffer, 0, 96000)) > 0)
             {
-                // A short read copies only the first x bytes so stale buffer bytes from the
+                // A short read copies only the first bytesRead bytes so stale buffer bytes from the
                 // previous part are never sent; a full read copies the whole buffer.
                 await stream.RequestStream.WriteAsync(new()
                 {
-                    DataBytes = x < 96000 ? ByteString.CopyFrom(buffer, 0, x) : ByteString.CopyFrom(buffer),
+                    DataBytes = bytesRead < 96000 ? ByteString.CopyFrom(buffer, 0, bytesRead) : ByteString.CopyFrom(buffer),
                     NamespaceId = _sessionData.SelectedNamespace.Id.ToString(),
                     FileName = fileName,
                     FileFormat = format,
