@@ -96,23 +96,23 @@ namespace LorviZo.Services
                 // The namespace is read once before the upload starts, so every shard carries the
                 // same id even if the selection changes during the upload.
                 string namespaceId = _sessionData.SelectedNamespace.Id.ToString();
-                int i = 0;
+                int bytesRead = 0;
 
-                // Only the first i bytes of each read are sent, so a short final read never
+                // Only the first bytesRead bytes of each read are sent, so a short final read never
                 // carries stale bytes from the previous chunk. An empty stream sends no shards,
                 // only the completion.
                 Memory<byte> buffer = new byte[32_000];
                 // ReadAsync returns 0 only at end of stream, so a short read in the middle just
                 // sends a smaller shard and the loop continues. With 70,000 bytes it sends shards
                 // of 32,000, 32,000 and 6,000 bytes.
-                while ((i = await input.ReadAsync(buffer)) > 0)
+                while ((bytesRead = await input.ReadAsync(buffer)) > 0)
                 {
                     // Every shard repeats the namespace id, so the server can take it from
                     // whichever shard it reads.
                     await uploadStream.RequestStream.WriteAsync(new ProcessPdfAsJpgShard
                     {
                         NamespaceId = namespaceId,
-                        DataBytes = ByteString.CopyFrom(buffer.Span[..i])
+                        DataBytes = ByteString.CopyFrom(buffer.Span[..bytesRead])
                     });
                 }
 
@@ -149,17 +149,17 @@ namespace LorviZo.Services
 
                 var uploadStream = client.ProcessImageAsFileRpc();
                 string namespaceId = _sessionData.SelectedNamespace.Id.ToString();
-                int i = 0;
+                int bytesRead = 0;
 
                 byte[] buffer = new byte[32_000];
                 // The buffer is reused for every read, so each shard must copy its bytes out
                 // before the next read overwrites them.
-                while ((i = await stream.ReadAsync(buffer.AsMemory(0, buffer.Length))) > 0)
+                while ((bytesRead = await stream.ReadAsync(buffer.AsMemory(0, buffer.Length))) > 0)
                 {
                     await uploadStream.RequestStream.WriteAsync(new ProcessImageAsFileShard
                     {
                         NamespaceId = namespaceId,
-                        DataBytes = ByteString.CopyFrom(i == buffer.Length ? buffer : buffer[..i]),
+                        DataBytes = ByteString.CopyFrom(bytesRead == buffer.Length ? buffer : buffer[..bytesRead]),
                         ImageFormat = (int)format
                     });
                 }
