@@ -139,9 +139,7 @@ public class ClientDateService
         // The result is read with .Value without checking for an error first.
         var dateUtcRes = GetConfiguredTodayStartDateAsUtc();
 
-        var dateConfiguredRes = ConvertUtcToConfigured(dateUtcRes.Value);
-
-        return dateConfiguredRes;
+        return ConvertUtcToConfigured(dateUtcRes.Value);
     }
 
     public Result<DateTime, string> GetTodayEndDateAsConfigured()
