@@ -78,10 +78,9 @@ public class BusinessCostBatchUploaderService(Func<BillScanBatchUploadResponse, 
     {
         if (_stream is null) return;
 
-        var ct = _cancellationToken;
         // Ends when the server closes the response stream; cancellation of the token ends it with
         // an exception that this method does not catch.
-        await foreach (var result in _stream.ResponseStream.ReadAllAsync(ct))
+        await foreach (var result in _stream.ResponseStream.ReadAllAsync(_cancellationToken))
         {
             if (result.Meta.IsError)
             {
