@@ -68,7 +68,7 @@ public static class ClientsV2DesktopBridgeFactory
         encoderAvailability.Start();
         var videoOnlyCoreSource = new FfmpegNativeVideoSource(
             logger, desktopMediaEncoderFactory, new FfmpegCaptureCatalog(logger));
-        var desktopMediaLogger = new DesktopMediaCaptureBridge(
+        var desktopMediaCapture = new DesktopMediaCaptureBridge(
             videoOnlyCoreSource.Catalog,
             BridgeBinaryArtifacts.Instance,
             logger,
@@ -103,7 +103,7 @@ public static class ClientsV2DesktopBridgeFactory
             hostCapabilities: hostCaps,
             exportFileSinkFactory: new BridgeExportFileSinkFactory(ClientsV2UiEventHub.Default),
             fileImportPicker: fileImportPicker,
-            mediaCapture: desktopMediaLogger,
+            mediaCapture: desktopMediaCapture,
             nativeVideo: videoOnlyCoreSource);
         // By this point bridgeRef is assigned, so the generator lambdas can safely dereference it.
         return bridgeRef;
