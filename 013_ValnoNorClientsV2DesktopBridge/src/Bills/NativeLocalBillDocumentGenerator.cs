@@ -2,6 +2,7 @@ using System.Linq;
 using ValnoNor.ClientsV2.ClientLib.Bills;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNorPdfGenerator.Services;
+using PelvaVo.Data;
 using PelvaVo.Types;
 
 namespace ValnoNor.ClientsV2.DesktopBridge.Bills;
@@ -58,7 +59,7 @@ public sealed class NativeLocalBillDocumentGenerator : IClientsV2BillDocumentGen
 			var bill = billResult.Value;
 			// An empty Guid is treated the same as a missing template id.
 			if (bill.DefaultTemplateId is null || bill.DefaultTemplateId == Guid.Empty)
-				return Result<BillDocumentPayload, string>.AsError("Bill has no template.", 16027);
+				return Result<BillDocumentPayload, string>.AsError("Bill has no template.", DebugCodes.BillPdfTemplateMissing);
 
 			var templateResult = await _bootstrap.Server
 				.GetBillTemplateAsync(bill.DefaultTemplateId.Value, false).ConfigureAwait(false);
@@ -83,7 +84,7 @@ public sealed class NativeLocalBillDocumentGenerator : IClientsV2BillDocumentGen
 				catch (Exception ex) when (ex is not OperationCanceledException || !cancellationToken.IsCancellationRequested)
 				{
 					LogRenderFailure(ex, "pdf", billId);
-					return Result<BillDocumentPayload, string>.AsError("Bill PDF render failed.", 16031);
+					return Result<BillDocumentPayload, string>.AsError("Bill PDF render failed.", DebugCodes.BillPdfRenderFailed);
 				}
 			}
 
@@ -105,24 +106,24 @@ public sealed class NativeLocalBillDocumentGenerator : IClientsV2BillDocumentGen
 				// An empty page list or an empty first image is reported as an error instead of
 				// returning a blank PNG.
 				if (imageBytes is null || imageBytes.Length == 0)
-					return Result<BillDocumentPayload, string>.AsError("Preview image could not be generated.", 16032);
+					return Result<BillDocumentPayload, string>.AsError("Preview image could not be generated.", DebugCodes.BillPdfRenderEmpty);
 
 				return new Result<BillDocumentPayload, string>(new BillDocumentPayload(imageBytes, "image/png"));
 			}
 			catch (Exception ex) when (ex is not OperationCanceledException || !cancellationToken.IsCancellationRequested)
 			{
 				LogRenderFailure(ex, "png", billId);
-				return Result<BillDocumentPayload, string>.AsError("Preview image could not be generated.", 16031);
+				return Result<BillDocumentPayload, string>.AsError("Preview image could not be generated.", DebugCodes.BillPdfRenderFailed);
 			}
 		}
 		catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
 		{
-			return Result<BillDocumentPayload, string>.AsError(NetworkErrorMessage(), 2002);
+			return Result<BillDocumentPayload, string>.AsError(NetworkErrorMessage(), DebugCodes.Cancelled);
 		}
 		catch (OperationCanceledException ex)
 		{
 			LogRenderFailure(ex, asPdf ? "pdf" : "png", billId);
-			return Result<BillDocumentPayload, string>.AsError("Bill PDF render failed.", 16031);
+			return Result<BillDocumentPayload, string>.AsError("Bill PDF render failed.", DebugCodes.BillPdfRenderFailed);
 		}
 	}
 
@@ -138,7 +139,7 @@ public sealed class NativeLocalBillDocumentGenerator : IClientsV2BillDocumentGen
 				["format"] = format,
 				["exceptionType"] = ex.GetType().Name
 			},
-			"bills.pdf.server.render_failed", 16031);
+			"bills.pdf.server.render_failed", DebugCodes.BillPdfRenderFailed);
 	}
 
 	/// <summary>
