@@ -109,7 +109,7 @@ internal static class Program
             },
             eventName: "clientsv2.host.start");
 
-        var window = melvotecMode.Brand.ResolveWindowTitle(null);
+        var windowTitle = melvotecMode.Brand.ResolveWindowTitle(null);
         var photinoRoot = new PhotinoWindow(null);
         var webViewUserDirectory = OperatingSystem.IsWindows()
             ? melvotecMode.Brand.WebViewUserDataFolder(
@@ -122,7 +122,7 @@ internal static class Program
 
         var configured = NativeHostWindowIcons.ApplyWindowIcon(
             photinoRoot
-            .SetTitle(window)
+            .SetTitle(windowTitle)
             .SetUseOsDefaultSize(false)
             .SetSize(new System.Drawing.Size(1100, 780))
             .Center()
