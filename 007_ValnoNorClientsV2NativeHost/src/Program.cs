@@ -258,7 +258,7 @@ namespace ValnoNor.ClientsV2.NativeHost
                 cancellationToken: _cts.Token).ConfigureAwait(false);
 
             var locales = _bridge.GetBootstrap().Locales.Repo;
-            var ok = result.Ok
+            var methodId = result.Ok
                 ? result.Payload is { } okPayload
                     ? okPayload.TryGetProperty("methodId", out var methodIdElement)
                         ? methodIdElement.GetString()
@@ -275,7 +275,7 @@ namespace ValnoNor.ClientsV2.NativeHost
 
             if (result.Ok && result.Payload.HasValue)
             {
-                PublishPaymentMethodCompleted(ok, displayName, true);
+                PublishPaymentMethodCompleted(methodId, displayName, true);
                 PublishToast("success", locales.PaymentMethodCreated);
                 SchedulePinMainWindowTopMostUntilFocus("clientsv2.payment-method.return.foreground");
                 await WriteHtmlAsync(ctx, NativeHostOAuthReturnPages.RenderPaymentMethodSuccess(locales)).ConfigureAwait(false);
