@@ -143,8 +143,7 @@ internal sealed class NativeHostSingleInstance : IDisposable
                 ["activationMechanism"] = OperatingSystem.IsWindows() ? "event" : "unix-socket",
             });
 
-        var instance = new NativeHostSingleInstance(mutex, activateEvent, unixSocket, primaryPidMap);
-        return instance;
+        return new NativeHostSingleInstance(mutex, activateEvent, unixSocket, primaryPidMap);
     }
 
     public static void SpawnActivateProcess(ICtLogger logger)
