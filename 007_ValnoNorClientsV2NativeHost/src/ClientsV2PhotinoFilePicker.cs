@@ -113,7 +113,7 @@ public sealed class ClientsV2PhotinoFilePicker : INativeFilePicker
 		["hasPath"] = false,
 		["durationMs"] = 0L
 	    }, "clientsv2.photino.savefile.result");
-	    return Task.FromResult<string?>((string?)null);
+	    return Task.FromResult<string?>(null);
 	}
 
 	var photinoFilters = filters?.Select(f => (f.Item1, f.Item2)).ToArray();
