@@ -49,7 +49,7 @@ public sealed class ClientsV2PhotinoFilePicker : INativeFilePicker
 	}
 
 	var photinoFilters = filters?.Select(f => (f.Item1, f.Item2)).ToArray();
-	var sw = Stopwatch.GetTimestamp();
+	var started = Stopwatch.GetTimestamp();
 	try
 	{
 	    IReadOnlyList<string> resultPaths = Array.Empty<string>();
@@ -67,7 +67,7 @@ public sealed class ClientsV2PhotinoFilePicker : INativeFilePicker
 		["command"] = "native.files.pick",
 		["via"] = "photino.native",
 		["count"] = resultPaths.Count,
-		["durationMs"] = ElapsedMilliseconds(sw)
+		["durationMs"] = ElapsedMilliseconds(started)
 	    }, "clientsv2.photino.openfile.result");
 	    return Task.FromResult<IReadOnlyList<string>>(resultPaths);
 	}
@@ -117,7 +117,7 @@ public sealed class ClientsV2PhotinoFilePicker : INativeFilePicker
 	}
 
 	var photinoFilters = filters?.Select(f => (f.Item1, f.Item2)).ToArray();
-	var sw = Stopwatch.GetTimestamp();
+	var started = Stopwatch.GetTimestamp();
 	var via = ResolveSaveDialogVia();
 	try
 	{
@@ -139,7 +139,7 @@ public sealed class ClientsV2PhotinoFilePicker : INativeFilePicker
 		["command"] = "native.files.savePick",
 		["via"] = via,
 		["hasPath"] = hasPath,
-		["durationMs"] = ElapsedMilliseconds(sw)
+		["durationMs"] = ElapsedMilliseconds(started)
 	    }, "clientsv2.photino.savefile.result");
 	    return Task.FromResult<string?>(hasPath ? path : null);
 	}
