@@ -82,9 +82,9 @@ internal sealed class XsdocLatexParserCore
     {
         // The limit is counted in UTF-8 bytes, not characters, so text outside ASCII reaches it
         // sooner.
-        if (XsdocFormat.Utf8ByteCount(_src) > 1048576)
+        if (XsdocFormat.Utf8ByteCount(_src) > XsdocFormat.MaxSourceBytes)
         {
-            return Fail("source-too-large", $"The document is larger than {1048576} bytes.",
+            return Fail("source-too-large", $"The document is larger than {XsdocFormat.MaxSourceBytes} bytes.",
                 0, _src.Length);
         }
 
@@ -97,7 +97,7 @@ internal sealed class XsdocLatexParserCore
         {
             case null:
                 return Fail("missing-header", "The first line must be \"% !xsdoc v1\".", 0, firstLineEnd);
-            case var v and not 1:
+            case var v and not XsdocFormat.CurrentVersion:
                 return Fail("unsupported-version", $"xsdoc version {v} is not supported.", 0, firstLineEnd);
         }
 
@@ -184,7 +184,7 @@ internal sealed class XsdocLatexParserCore
 
         // The byte count includes the trailing "\n", so the content itself can be at most 4095
         // bytes.
-        if (Encoding.UTF8.GetByteCount(_src.AsSpan(_bodyStart, lineEnd - _bodyStart + 1)) > 4096)
+        if (Encoding.UTF8.GetByteCount(_src.AsSpan(_bodyStart, lineEnd - _bodyStart + 1)) > XsdocFormat.MaxMetaLineBytes)
         {
             return Fail("invalid-meta", "Invalid xsdoc-meta line: it is too long.", _bodyStart, lineEnd);
         }
@@ -726,9 +726,9 @@ internal sealed class XsdocLatexParserCore
 
         // The counter goes up before the check, so the 201st image fails, and the count returned
         // in a failed result can include that rejected image.
-        if (++_imageCount > 200)
+        if (++_imageCount > XsdocFormat.MaxImages)
         {
-            Fail("too-many-images", $"A document can contain at most {200} images.",
+            Fail("too-many-images", $"A document can contain at most {XsdocFormat.MaxImages} images.",
                 start, end);
             return null;
         }
@@ -1004,9 +1004,9 @@ internal sealed class XsdocLatexParserCore
         }
 
         // Marks may be nested up to 32 levels; the group that would make 33 is rejected.
-        if (depth + 1 > 32)
+        if (depth + 1 > XsdocFormat.MaxNestingDepth)
         {
-            return Fail("nesting-too-deep", $"Formatting is nested more than {32} levels deep.",
+            return Fail("nesting-too-deep", $"Formatting is nested more than {XsdocFormat.MaxNestingDepth} levels deep.",
                 p, open + 1);
         }
 
