@@ -65,8 +65,8 @@ internal sealed class XsdocRawScanner(string source, Func<string, string, int, i
                                 // Open environments and open braces share one limit of 32, so
                                 // mixing the two cannot get past it: with 30 environments and 2
                                 // braces open, one more \begin fails.
-                                if (environments.Count + depth + 1 > 32)
-                                    return fail("nesting-too-deep", $"Content is nested more than {32} levels deep.", p, after);
+                                if (environments.Count + depth + 1 > XsdocFormat.MaxNestingDepth)
+                                    return fail("nesting-too-deep", $"Content is nested more than {XsdocFormat.MaxNestingDepth} levels deep.", p, after);
                                 environments.Add(envName);
                                 p = after;
                                 // The column spec is read straight after \begin{tabular} or
@@ -133,7 +133,7 @@ internal sealed class XsdocRawScanner(string source, Func<string, string, int, i
                     return fail("unknown-macro", "This backslash escape is not supported.", p, p + 2);
                 continue;
             }
-            if (c == '{') { depth++; if (environments.Count + depth > 32) return fail("nesting-too-deep", $"Content is nested more than {32} levels deep.", p, p + 1); p++; continue; }
+            if (c == '{') { depth++; if (environments.Count + depth > XsdocFormat.MaxNestingDepth) return fail("nesting-too-deep", $"Content is nested more than {XsdocFormat.MaxNestingDepth} levels deep.", p, p + 1); p++; continue; }
             if (c == '}')
             {
                 // At depth zero a } can only be the end of a braced argument; in any other mode,
