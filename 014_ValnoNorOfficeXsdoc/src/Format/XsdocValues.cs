@@ -76,7 +76,7 @@ public static class XsdocValues
         text.Length == 6 && text.All(char.IsAsciiHexDigit) ? text.ToUpperInvariant() : null;
 
     public static bool IsValidFileId(string fileId) =>
-        fileId.Length is > 0 and <= 64 && fileId.All(c => char.IsAsciiLetterOrDigit(c) || c is '-' or '_');
+        fileId.Length is > 0 and <= XsdocFormat.MaxFileIdLength && fileId.All(c => char.IsAsciiLetterOrDigit(c) || c is '-' or '_');
 
     public static bool IsOneOf(string value, IReadOnlyList<string> allowed) => allowed.Contains(value, StringComparer.Ordinal);
 
