@@ -16,13 +16,13 @@ internal static class XsdocAttrRules
         switch (key)
         {
             case "margin":
-                return XsdocValues.IsLengthInRange(value, 0, 80)
+                return XsdocValues.IsLengthInRange(value, 0, XsdocValues.MarginMaxMm)
                     ? null
                     : ("invalid-length", "margin must be a length between 0mm and 80mm.");
             case "font":
                 return CheckFont(value);
             case "size":
-                return XsdocValues.IsPointSizeInRange(value, 8, 14)
+                return XsdocValues.IsPointSizeInRange(value, XsdocValues.DocSizeMinPt, XsdocValues.DocSizeMaxPt)
                     ? null
                     : ("invalid-size", "size must be between 8pt and 14pt.");
             // Unknown keys are an error rather than ignored, so a new setup key needs its own case
@@ -38,7 +38,7 @@ internal static class XsdocAttrRules
         switch (key)
         {
             case "border":
-                return XsdocValues.IsLengthInRange(value, 0, 5)
+                return XsdocValues.IsLengthInRange(value, 0, XsdocValues.BorderMaxMm)
                     ? null
                     : ("invalid-length", "border must be a length between 0mm and 5mm.");
             case "borderstyle":
@@ -48,13 +48,13 @@ internal static class XsdocAttrRules
             case "bordercolor":
                 return CheckColor(value, "bordercolor");
             case "radius":
-                return XsdocValues.IsLengthInRange(value, 0, 20)
+                return XsdocValues.IsLengthInRange(value, 0, XsdocValues.RadiusMaxMm)
                     ? null
                     : ("invalid-length", "radius must be a length between 0mm and 20mm.");
             case "background":
                 return CheckColor(value, "background");
             case "padding":
-                return XsdocValues.IsLengthInRange(value, 0, 50)
+                return XsdocValues.IsLengthInRange(value, 0, XsdocValues.PaddingMaxMm)
                     ? null
                     : ("invalid-length", "padding must be a length between 0mm and 50mm.");
             case "id":
@@ -62,33 +62,33 @@ internal static class XsdocAttrRules
                     ? null
                     : ("invalid-value", "id must be eight lower-case letters or digits.");
             case "layer":
-                return XsdocValues.TryParseBoundedInt(value, 1, 9)
+                return XsdocValues.TryParseBoundedInt(value, XsdocValues.LayerMin, XsdocValues.LayerMax)
                         .HasValue
                     ? null
                     : ("invalid-float", "layer must be an integer between 1 and 9.");
             case "page":
-                return XsdocValues.TryParseBoundedInt(value, 1, 500)
+                return XsdocValues.TryParseBoundedInt(value, XsdocValues.FloatPageMin, XsdocValues.FloatPageMax)
                         .HasValue
                     ? null
                     : ("invalid-float", "page must be an integer between 1 and 500.");
             // x and w are bounded singly here; CheckSectionGeometry adds the combined x plus w
             // check against the 210mm page width.
             case "x":
-                return XsdocValues.IsLengthInRange(value, 0, 210)
+                return XsdocValues.IsLengthInRange(value, XsdocValues.FloatXMinMm, XsdocValues.FloatXMaxMm)
                     ? null
                     : ("invalid-float", "x must be a length between 0mm and 210mm.");
             // y and h likewise get the combined y plus h check against the 297mm page height in
             // CheckSectionGeometry.
             case "y":
-                return XsdocValues.IsLengthInRange(value, 0, 297)
+                return XsdocValues.IsLengthInRange(value, XsdocValues.FloatYMinMm, XsdocValues.FloatYMaxMm)
                     ? null
                     : ("invalid-float", "y must be a length between 0mm and 297mm.");
             case "w":
-                return XsdocValues.IsLengthInRange(value, 5, 210)
+                return XsdocValues.IsLengthInRange(value, XsdocValues.FloatWMinMm, XsdocValues.FloatWMaxMm)
                     ? null
                     : ("invalid-float", "w must be a length between 5mm and 210mm.");
             case "h":
-                return XsdocValues.IsLengthInRange(value, 5, 297)
+                return XsdocValues.IsLengthInRange(value, XsdocValues.FloatHMinMm, XsdocValues.FloatHMaxMm)
                     ? null
                     : ("invalid-float", "h must be a length between 5mm and 297mm.");
             default:
@@ -189,7 +189,7 @@ internal static class XsdocAttrRules
         switch (key)
         {
             case "width":
-                return XsdocValues.IsLengthInRange(value, 1, 200)
+                return XsdocValues.IsLengthInRange(value, XsdocValues.ImageWidthMinMm, XsdocValues.ImageWidthMaxMm)
                     ? null
                     : ("invalid-length", "width must be a length between 1mm and 200mm.");
             case "align":
@@ -222,7 +222,7 @@ internal static class XsdocAttrRules
     // Inline sizes are bounded between 6pt and 72pt.
     internal static (string Key, string Message)? CheckInlineSize(string value)
     {
-        return XsdocValues.IsPointSizeInRange(value, 6, 72)
+        return XsdocValues.IsPointSizeInRange(value, XsdocValues.SizeMinPt, XsdocValues.SizeMaxPt)
             ? null
             : ("invalid-size", "Size must be between 6pt and 72pt.");
     }
@@ -244,7 +244,7 @@ internal static class XsdocAttrRules
     {
         // Any macro other than "hspace" gets the vertical range, so only the exact name "hspace"
         // selects the 200mm upper bound.
-        var (minimum, maximum) = macro == "hspace" ? (-100.0, 200.0) : (-100.0, 300.0);
+        var (minimum, maximum) = macro == "hspace" ? (XsdocValues.HSpaceMinMm, XsdocValues.HSpaceMaxMm) : (XsdocValues.VSpaceMinMm, XsdocValues.VSpaceMaxMm);
         return XsdocValues.IsLengthInRange(value, minimum, maximum)
             ? null
             : ("invalid-length",
