@@ -14,7 +14,7 @@ public static class XsdocModelSpecBuilder
     /// the same text as Header, so changing one means changing the other.
     /// </summary>
     public static XsdocModelSpec Build() => new(
-        FormatVersion: 1,
+        FormatVersion: XsdocFormat.CurrentVersion,
         Header: "% !xsdoc v1",
         EmptyTemplate: "% !xsdoc v1\n\\begin{xssection}\n\\xsempty\n\\end{xssection}\n",
         Nodes:
@@ -45,13 +45,13 @@ public static class XsdocModelSpecBuilder
         BorderStyles: XsdocValues.BorderStyles,
         LengthUnits: XsdocValues.LengthUnits,
         Limits: new XsdocSpecLimits(
-            1048576, 200, 32, 262144,
-            6d, 72d,
-            8d, 14d,
-            1d, 200d,
-            1, 9, 1, 500,
-            0d, 210d, 0d, 297d,
-            5d, 210d, 5d, 297d),
+            XsdocFormat.MaxSourceBytes, XsdocFormat.MaxImages, XsdocFormat.MaxNestingDepth, XsdocFormat.MaxOpBatchInsertBytes,
+            XsdocValues.SizeMinPt, XsdocValues.SizeMaxPt,
+            XsdocValues.DocSizeMinPt, XsdocValues.DocSizeMaxPt,
+            XsdocValues.ImageWidthMinMm, XsdocValues.ImageWidthMaxMm,
+            XsdocValues.LayerMin, XsdocValues.LayerMax, XsdocValues.FloatPageMin, XsdocValues.FloatPageMax,
+            XsdocValues.FloatXMinMm, XsdocValues.FloatXMaxMm, XsdocValues.FloatYMinMm, XsdocValues.FloatYMaxMm,
+            XsdocValues.FloatWMinMm, XsdocValues.FloatWMaxMm, XsdocValues.FloatHMinMm, XsdocValues.FloatHMaxMm),
         Vocabulary: XsdocPreamble.Vocabulary);
 
     /// <summary>Projects the font catalogue families into spec entries.</summary>
