@@ -70,7 +70,7 @@ public static class XsdocMetaReader
     public static string Write(IReadOnlyList<XsdocFontUse> fonts)
     {
         var sb = new StringBuilder();
-        sb.Append("{\"v\":").Append(1).Append(",\"fonts\":[");
+        sb.Append("{\"v\":").Append(XsdocFormat.MetaVersion).Append(",\"fonts\":[");
         for (var i = 0; i < fonts.Count; i++)
         {
             if (i > 0)
@@ -169,7 +169,7 @@ public static class XsdocMetaReader
                 return XsdocOutcomeMeta.Fail(XsdocMetaError.InvalidValue);
             }
 
-            if (version != 1)
+            if (version != XsdocFormat.MetaVersion)
             {
                 return XsdocOutcomeMeta.Fail(XsdocMetaError.InvalidValue);
             }
@@ -228,7 +228,7 @@ public static class XsdocMetaReader
         {
             // Checked before reading the next element, so exactly 32 fonts pass and the 33rd
             // fails.
-            if (list.Count == 32)
+            if (list.Count == XsdocFormat.MaxMetaFonts)
             {
                 return XsdocOutcomeFonts.Fail(XsdocMetaError.TooManyFonts);
             }
