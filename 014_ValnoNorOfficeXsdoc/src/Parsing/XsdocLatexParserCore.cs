@@ -646,30 +646,30 @@ internal sealed class XsdocLatexParserCore
         }
 
         int count = 0;
-        int line2 = beginLine + 1;
-        while (line2 < endAlignLine)
+        int alignLine = beginLine + 1;
+        while (alignLine < endAlignLine)
         {
-            if (IsEmptyLine(line2)) { line2++; continue; }
+            if (IsEmptyLine(alignLine)) { alignLine++; continue; }
             // A line that starts with the image macro is rejected inside xsalign even when no
             // argument follows it.
-            if (LineStartsWith(line2, ImageMacro))
+            if (LineStartsWith(alignLine, ImageMacro))
             {
                 return Fail("image-in-align", "Images cannot be inside xsalign; use the image's align option.",
-                    LineStart(line2), LineEnd(line2));
+                    LineStart(alignLine), LineEnd(alignLine));
             }
 
-            int chunkEnd = line2;
+            int chunkEnd = alignLine;
             while (chunkEnd < endAlignLine && !IsEmptyLine(chunkEnd)) { chunkEnd++; }
 
             // Every paragraph in the group gets the same alignment, and paragraphs are added
             // straight to the section's block list, so their block indices carry on from the
             // blocks before them.
-            XsdocNode? paragraph = ParseParagraphChunk(line2, chunkEnd, align, sectionIndex, blocks.Count,
+            XsdocNode? paragraph = ParseParagraphChunk(alignLine, chunkEnd, align, sectionIndex, blocks.Count,
                 chunkEnd < endAlignLine);
             if (paragraph is null) { return false; }
             blocks.Add(paragraph);
             count++;
-            line2 = chunkEnd;
+            alignLine = chunkEnd;
         }
 
         if (count == 0)
@@ -761,7 +761,7 @@ internal sealed class XsdocLatexParserCore
         InlineAccumulator acc = new();
         if (!ParseInline(contentStart, contentEnd, null, 0, -1, endsAtBlank, acc, out _)) { return null; }
         acc.Flush();
-        for (int cell = 0; cell < acc.Spans.Count; cell++) { _spans[key + "." + P(cell)] = acc.Spans[cell]; }
+        for (int inlineIndex = 0; inlineIndex < acc.Spans.Count; inlineIndex++) { _spans[key + "." + P(inlineIndex)] = acc.Spans[inlineIndex]; }
 
         // A paragraph with no inline nodes gets null content rather than an empty list.
         return XsdocNodeFactory.Paragraph(align, acc.Nodes.Count == 0 ? null : acc.Nodes);
