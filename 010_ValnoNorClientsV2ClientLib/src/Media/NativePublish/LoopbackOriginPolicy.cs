@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using PelvaVo.Types;
 
 /// <summary>
-/// Pure origin-allow-list for the encoder-embed loopback WebSocket route
-/// (S1-T05, §12.C). The route accepts ONLY the wildcard-free list it is given;
+/// Pure origin-allow-list for the encoder-embed loopback WebSocket route.
+/// The route accepts ONLY the wildcard-free list it is given;
 /// a <c>*</c> entry or an empty entry in that list is dropped. No wildcard, no
 /// blanket-localhost. An empty origin (non-browser client, e.g. the
 /// ClientLib's own socket) is reported separately by <see cref="Evaluate" /> —
@@ -48,7 +48,7 @@ public sealed class LoopbackOriginPolicy
         !string.IsNullOrEmpty(origin) && origin != "*" && _allowed.Contains(origin);
 
     /// <summary>
-    /// Three-state decision the route applies (§12.C, S1-T05):
+    /// Three-state decision the route applies:
     /// <para>
     /// <item>
     /// <description>
@@ -99,7 +99,7 @@ public sealed class LoopbackOriginPolicy
         IsAllowed(requestOrigin) ? requestOrigin : null;
 
     /// <summary>
-    /// Structured-result form — never silently admits a bad origin (8-R4-2).
+    /// Structured-result form — never silently admits a bad origin.
     /// </summary>
     public Result<bool, string> Check(string? origin) =>
         IsAllowed(origin)
