@@ -50,24 +50,24 @@ public sealed class NativePublishOpenInbound : NativePublishInbound
     public System.Collections.Generic.IReadOnlyList<int> AllowedCodecs { get; }
     /// <summary>
     /// Optional encoder name — an MFT friendlyName or an ffmpeg encoder string
-    /// (e.g. "h264_nvenc"). Wire-compatible string from the browser; S3-T06/T07.
+    /// (e.g. "h264_nvenc"). Wire-compatible string from the browser.
     /// </summary>
     public string? PreferredEncoder { get; }
     /// <summary>
-    /// Encoder cadence-adaptation mode — "smooth" or "static" (R-O4-3). Wire-
+    /// Encoder cadence-adaptation mode — "smooth" or "static". Wire-
     /// compatible string; "smooth" when the browser omits it.
     /// </summary>
     public string VideoMode { get; }
 
     /// <summary>
     /// Deployment bitrate ceiling in bits/second, or null to leave the encoder at its
-    /// default VBR target (R-Q3-1). Wire-compatible nullable number.
+    /// default VBR target. Wire-compatible nullable number.
     /// </summary>
     public int? BitrateCeilingBps { get; }
 
     /// <summary>
     /// 'hi' capture-resolution tier (720p / 1080p / Native). Wire-compatible
-    /// nullable enum string; null leaves the cap/screen-aware default (R-Q3-1).
+    /// nullable enum string; null leaves the cap/screen-aware default.
     /// </summary>
     public NativeVideoResolution? Resolution { get; }
 }
