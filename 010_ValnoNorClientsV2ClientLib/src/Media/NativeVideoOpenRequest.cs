@@ -5,10 +5,9 @@ using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
 
 /// <summary>
 /// Browser-side open parameters carried as a wire-compatible (de)serialization
-/// boundary. <c>Fps</c> is already normalized to 30 fps (§4 row 7);
+/// boundary. <c>Fps</c> is already normalized to 30 fps;
 /// <c>AllowedCodecs</c> is the ordered list of codec labels the browser will
-/// accept (Rust also filters by available platform decoders and may downgrade —
-/// R-M0a 4.1).
+/// accept (Rust also filters by available platform decoders and may downgrade).
 /// </summary>
 public sealed record NativeVideoOpenRequest(
     string SourceId,
@@ -36,7 +35,7 @@ public sealed record NativeVideoOpenRequest(
     public int CapMaxHeight { get; init; }
 
     /// <summary>
-    /// Optional deployment-level encoder selection (B024, S1-T07) — an MFT
+    /// Optional deployment-level encoder selection — an MFT
     /// friendlyName or an ffmpeg encoder string, wire-identical to a
     /// <c>VideoCapturePipelineConfig</c> encoder string. Null/empty = the
     /// built-in codec/encoder ordering.
@@ -46,12 +45,12 @@ public sealed record NativeVideoOpenRequest(
     /// <summary>
     /// Encoder cadence-adaptation mode — "smooth" (no frame dedup; smooth sources
     /// unchanged) or "static" (low-change dedup; static native-publish sources go
-    /// near-zero) (R-O4-3). Wire-compatible string; "smooth" when absent.
+    /// near-zero). Wire-compatible string; "smooth" when absent.
     /// </summary>
     public string VideoMode { get; init; } = "smooth";
 
     /// <summary>
-    /// Deployment bitrate ceiling in bits/second (R-Q3-1, S1-T03): the hard rate
+    /// Deployment bitrate ceiling in bits/second: the hard rate
     /// maximum for ALL encoding (VBR peak cap and CBR target) and the ceiling the
     /// adaptive-bitrate logic ramps up to. Null leaves the encoder at its default
     /// VBR target — the ms-11Mbit / ff-10Mbit engine defaults are the Rust side's
@@ -60,7 +59,7 @@ public sealed record NativeVideoOpenRequest(
     public int? BitrateCeilingBps { get; init; }
 
     /// <summary>
-    /// Tauri 'hi' capture-resolution tier (R-Q3-1) — 720p / 1080p / Native.
+    /// Tauri 'hi' capture-resolution tier — 720p / 1080p / Native.
     /// Selects the capture-pipeline box; defaults to the existing ≤FHD cap-to-box
     /// path when null.
     /// </summary>
