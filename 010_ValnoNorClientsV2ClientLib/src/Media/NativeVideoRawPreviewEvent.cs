@@ -4,7 +4,7 @@ using System;
 using System.Buffers;
 
 /// <summary>
-/// Rust → C#→ UbiII raw RGBA preview frame event (R022). The RGBA
+/// Rust → C#→ UbiII raw RGBA preview frame event. The RGBA
 /// buffer is a pool-rented <see cref="IMemoryOwner{T}" />; the
 /// recipient must dispose the event when done.
 /// </summary>
@@ -45,8 +45,7 @@ public sealed class NativeVideoRawPreviewEvent : NativeVideoEvent, IDisposable
             : _rgba.Memory[..Length];
 
     /// <summary>
-    /// Disposes the pooled buffer owner; afterwards <see cref="Rgba" /> is empty
-    /// (R022 pool seam).
+    /// Disposes the pooled buffer owner; afterwards <see cref="Rgba" /> is empty.
     /// </summary>
     public void Dispose()
     {
