@@ -1,7 +1,7 @@
 namespace ValnoNor.ClientsV2.ClientLib.Media;
 
 /// <summary>
-/// Browser → C#→ Rust live-encoder reconfiguration knobs (R-Q3-1, S1-T03), carried
+/// Browser → C#→ Rust live-encoder reconfiguration knobs, carried
 /// over the same IPC as open. Each knob rides with a HasX flag so the Rust side can
 /// distinguish "absent" from an explicit value without a nullable-of-nullable wire
 /// type; a switch sets only the flags/values it carries. Wire-compatible additive.
@@ -11,7 +11,7 @@ public sealed record NativeVideoReconfigure
     /// <summary>
     /// Bitrate target in bits/second — the encoder's VBR/CBR bit-rate option is set
     /// per-session by this, so BitrateBoard tiers take effect without rebuilding the
-    /// pipeline (R-Q3-1).
+    /// pipeline.
     /// </summary>
     public int BitrateBps { get; init; }
 
@@ -28,7 +28,7 @@ public sealed record NativeVideoReconfigure
     public bool HasPreferredEncoder { get; init; }
 
     /// <summary>
-    /// Encoder name — an MFT friendlyName or ffmpeg encoder string (B024/S1-T07).
+    /// Encoder name — an MFT friendlyName or ffmpeg encoder string.
     /// Null clears the deployment preference back to the codec-ordering default.
     /// Ignored when <see cref="HasPreferredEncoder"/> is false.
     /// </summary>
@@ -38,7 +38,7 @@ public sealed record NativeVideoReconfigure
     public bool HasVideoMode { get; init; }
 
     /// <summary>
-    /// Encoder cadence-adaptation mode — "smooth" or "static" (R-O4-3). Ignored
+    /// Encoder cadence-adaptation mode — "smooth" or "static". Ignored
     /// when <see cref="HasVideoMode"/> is false.
     /// </summary>
     public string? VideoMode { get; init; }
