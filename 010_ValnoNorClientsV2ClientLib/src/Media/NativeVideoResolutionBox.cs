@@ -3,12 +3,12 @@ namespace ValnoNor.ClientsV2.ClientLib.Media;
 using ValnoNor.ClientsV2.Media.FFmpeg.Capture;
 
 /// <summary>
-/// Maps the Tauri 'hi' resolution tier (R-Q3-1) onto the <see cref="ScreenCaptureResolutionMode" />
+/// Maps the Tauri 'hi' resolution tier onto the <see cref="ScreenCaptureResolutionMode" />
 /// capture-pipeline box,
 /// shared by the Linux and Windows hosts: 720 → capped 1280×720; any other tier
 /// except Native → capped 1920×1080; Native → native mode with a 3840×2160 box. The
-/// per-box CALIBRATION_HANDOFF ceilings are acceptance-run-signed-off separately
-/// (S2-T05 row 6); these are the code-site defaults, not a silent mid-run switch.
+/// per-box CALIBRATION_HANDOFF ceilings are acceptance-run-signed-off separately;
+/// these are the code-site defaults, not a silent mid-run switch.
 /// </summary>
 public static class NativeVideoResolutionBox
 {
