@@ -9,7 +9,7 @@ using Google.Protobuf.WellKnownTypes;
 
 namespace ValnoNor.ClientsV2.ClientLib.Office;
 
-/// <summary>ValnoNor Bookings gRPC bridge handlers (schedules, connections, OAuth) — §5b.4.</summary>
+/// <summary>ValnoNor Bookings gRPC bridge handlers (schedules, connections, OAuth).</summary>
 public sealed class ClientsV2OfficeBookingsService
 {
     /// <summary>Route in Maui/Photino UI assets the Office redirects to after OAuth (loopback host).</summary>
