@@ -499,7 +499,7 @@ public sealed class ClientsV2BillsService
                 return Fail(correlationId, billsResult.Error);
             bills = billsResult.Value!
                 .OrderByDescending(x => x.EffectiveDate)
-                .Select(b => (object)ClientsV2BillsMapper.MapHomeBillLite(b, _bootstrap))
+                .Select(b => ClientsV2BillsMapper.MapHomeBillLite(b, _bootstrap))
                 .ToList();
         }
 
@@ -518,7 +518,7 @@ public sealed class ClientsV2BillsService
 
         var bills = billsResult.Value!
             .OrderByDescending(x => x.EffectiveDate)
-            .Select(b => (object)ClientsV2BillsMapper.MapHomeBillLite(b, _bootstrap))
+            .Select(b => ClientsV2BillsMapper.MapHomeBillLite(b, _bootstrap))
             .ToList();
         return Ok(correlationId, new { bills, receivedCount = bills.Count });
     }
