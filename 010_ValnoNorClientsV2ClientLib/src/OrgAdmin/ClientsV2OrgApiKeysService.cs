@@ -235,7 +235,7 @@ public sealed class ClientsV2OrgApiKeysService
 
         return _bootstrap.Session.Data.Namespaces
             .OrderBy(ns => ns.DisplayName)
-            .Select(ns => (object)MapNamespaceRoleGroup(ns.Id, ns.DisplayName, true, new HashSet<Guid>(), rolesByNamespaceName.Value))
+            .Select(ns => MapNamespaceRoleGroup(ns.Id, ns.DisplayName, true, new HashSet<Guid>(), rolesByNamespaceName.Value))
             .ToList();
     }
 
