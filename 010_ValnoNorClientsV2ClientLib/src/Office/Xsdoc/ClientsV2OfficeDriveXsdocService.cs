@@ -363,7 +363,7 @@ public sealed class ClientsV2OfficeDriveXsdocService : IDisposable
 		// A file without a session reports read-only here even if it was opened for reading.
 		return Ok(correlationId, session is null
 			? new { hasLease = false, status = "readOnly", hasUnsavedChanges = false }
-			: (object)StatusPayload(session));
+			: StatusPayload(session));
 	}
 
 	//
