@@ -868,7 +868,7 @@ public sealed partial class ClientsV2OfficeVelleRexService
             serverDisplayName = result.Value.CanJoin && result.Value.HasServerDisplayName
                 ? result.Value.ServerDisplayName
                 : null,
-            serverFull = (bool?)result.Value.ServerFull
+            serverFull = result.Value.ServerFull
         });
     }
 }
