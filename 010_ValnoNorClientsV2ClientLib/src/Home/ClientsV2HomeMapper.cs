@@ -38,12 +38,11 @@ public static class ClientsV2HomeMapper
             creditDetails.Add(new { month = locales.NoItemsFound + " - ", available = 0L });
         }
 
-        object card = new
+        return new
         {
             type = typeKey,
             creditDetails,
         };
-        return card;
     }
 
     public static IReadOnlyList<object> MapQuickStats(QuickStatsRecord stats, BillTemplate? template)
