@@ -33,25 +33,25 @@ public static class NativePublishProtocol
     };
 
     public static Result<string, string> ValidateChannel(string channel)
-        => string.Equals(channel, WebSocketChannel, StringComparison.Ordinal) ? Result<string, string>.AsValue(WebSocketChannel) : Result<string, string>.AsError("unknown channel", 71002);
+        => string.Equals(channel, WebSocketChannel, StringComparison.Ordinal) ? Result<string, string>.AsValue(WebSocketChannel) : Result<string, string>.AsError("unknown channel", NativePublishDebugCodes.UnknownChannel);
     /// <summary>
     /// The byte-length check runs before decoding so an oversized frame is rejected without
     /// building a string from it.
     /// </summary>
     public static Result<NativePublishInbound, string> ParseText(ReadOnlySpan<byte> utf8)
-        => utf8.Length > MaxTextBytes ? Invalid<NativePublishInbound>(71003) : ParseText(Encoding.UTF8.GetString(utf8));
+        => utf8.Length > MaxTextBytes ? Invalid<NativePublishInbound>(NativePublishDebugCodes.TextTooLarge) : ParseText(Encoding.UTF8.GetString(utf8));
     public static Result<NativePublishInbound, string> ParseText(string text)
     {
         // Measured in UTF-8 bytes, not chars, so the limit matches the span overload: 4096 ASCII
         // chars pass, 2049 two-byte chars do not.
-        if (Encoding.UTF8.GetByteCount(text) > MaxTextBytes) return Invalid<NativePublishInbound>(71003);
+        if (Encoding.UTF8.GetByteCount(text) > MaxTextBytes) return Invalid<NativePublishInbound>(NativePublishDebugCodes.TextTooLarge);
         try
         {
             using var doc = JsonDocument.Parse(text);
             var root = doc.RootElement;
             // The root must be an object with a string "type"; anything else, including an unknown
             // type, maps to the same 71001 error.
-            if (root.ValueKind != JsonValueKind.Object || !root.TryGetProperty("type", out var type) || type.ValueKind != JsonValueKind.String) return Invalid<NativePublishInbound>(71001);
+            if (root.ValueKind != JsonValueKind.Object || !root.TryGetProperty("type", out var type) || type.ValueKind != JsonValueKind.String) return Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest);
             return type.GetString() switch
             {
                 "open" => ParseOpen(root),
@@ -59,10 +59,10 @@ public static class NativePublishProtocol
                 "reconfigure" => ParseReconfigure(root),
                 "switch" => ParseSwitch(root),
                 "close" => Result<NativePublishInbound, string>.AsValue(new NativePublishCloseInbound()),
-                _ => Invalid<NativePublishInbound>(71001)
+                _ => Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest)
             };
         }
-        catch (JsonException) { return Invalid<NativePublishInbound>(71001); }
+        catch (JsonException) { return Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest); }
     }
     /// <summary>
     /// Each tier admits exactly one codec and encoder class, for example HevcHardware only with
@@ -78,7 +78,7 @@ public static class NativePublishProtocol
             NativeVideoTier.Vp8Software => codec == NativeVideoCodec.Vp8 && encoderClass == NativeEncoderClass.Software,
             _ => false
         };
-        return ok ? Result<bool, string>.AsValue(true) : Result<bool, string>.AsError("tier mismatch", 71004);
+        return ok ? Result<bool, string>.AsValue(true) : Result<bool, string>.AsError("tier mismatch", NativePublishDebugCodes.TierMismatch);
     }
     /// <summary>
     /// Agreement is checked first so an "opened" reply never reports a tier that contradicts its
@@ -156,10 +156,10 @@ public static class NativePublishProtocol
             || !TryReadInt(root, "fps", out var fps) || !TryReadInt(root, "bitrateBps", out var bitrate)
             || !TryReadInt(root, "keyframeIntervalMaxS", out var keyframe)
             || !root.TryGetProperty("preview", out var previewElement) || previewElement.ValueKind != JsonValueKind.String)
-            return Invalid<NativePublishInbound>(71001);
+            return Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest);
         // An unknown preview string becomes the sentinel -1, which the next check rejects.
         var preview = previewElement.GetString() switch { "decode" => NativePreviewMode.Decode, "raw" => NativePreviewMode.Raw, _ => (NativePreviewMode)(-1) };
-        if ((int)preview < 0 || !TryReadCodecs(root, out var codecs)) return Invalid<NativePublishInbound>(71001);
+        if ((int)preview < 0 || !TryReadCodecs(root, out var codecs)) return Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest);
         var fpsMax = IsScreenSource(sourceId) ? MaxScreenFps : MaxFps;
         ReadPublishOptions(root, out var preferredEncoder, out var videoMode, out var bitrateCeiling);
         var resolution = ReadResolution(root);
@@ -173,7 +173,7 @@ public static class NativePublishProtocol
     }
     private static Result<NativePublishInbound, string> ParseReconfigure(JsonElement root)
     {
-        if (!TryReadInt(root, "bitrateBps", out var bitrate)) return Invalid<NativePublishInbound>(71001);
+        if (!TryReadInt(root, "bitrateBps", out var bitrate)) return Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest);
         // Presence flags record whether each key appeared at all, so the receiver can tell
         // "absent" from "present but invalid". An invalid encoder name is passed on as null with
         // its flag set, and an invalid mode falls back to "smooth".
@@ -228,7 +228,7 @@ public static class NativePublishProtocol
                 return false;
         return true;
     }
-    private static Result<NativePublishInbound, string> ParseSwitch(JsonElement root) => TryReadId(root, "sourceId", 128, out var source) ? Result<NativePublishInbound, string>.AsValue(new NativePublishSwitchInbound(source)) : Invalid<NativePublishInbound>(71001);
+    private static Result<NativePublishInbound, string> ParseSwitch(JsonElement root) => TryReadId(root, "sourceId", 128, out var source) ? Result<NativePublishInbound, string>.AsValue(new NativePublishSwitchInbound(source)) : Invalid<NativePublishInbound>(NativePublishDebugCodes.InvalidRequest);
     private static bool TryReadCodecs(JsonElement root, out int[] codecs)
     {
         // A missing or null list is accepted as empty. A non-array value, or any element outside
