@@ -57,7 +57,7 @@ public sealed class PublishTokenStore
             if (_entries.Count >= MaxOutstanding)
             {
                 return PelvaVo.Types.Result<string, string>.AsError(
-                    "publish token capacity reached", 71009);
+                    "publish token capacity reached", NativePublishDebugCodes.TokenCapacity);
             }
             // The expiry is fixed at issue time: a token issued at 10:00:00 stays usable until
             // just before 10:00:30, and at exactly 10:00:30 it counts as expired.
@@ -126,11 +126,11 @@ public sealed class PublishTokenStore
         // error.
         if (!wellFormed || consumed is null)
         {
-            return PelvaVo.Types.Result<bool, string>.AsError("token rejected", 71005);
+            return PelvaVo.Types.Result<bool, string>.AsError("token rejected", NativePublishDebugCodes.TokenRejected);
         }
         if (wasExpired)
         {
-            return PelvaVo.Types.Result<bool, string>.AsError("token expired", 71006);
+            return PelvaVo.Types.Result<bool, string>.AsError("token expired", NativePublishDebugCodes.TokenExpired);
         }
         return PelvaVo.Types.Result<bool, string>.AsValue(true);
     }
