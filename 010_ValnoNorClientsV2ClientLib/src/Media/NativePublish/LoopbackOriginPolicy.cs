@@ -106,5 +106,5 @@ public sealed class LoopbackOriginPolicy
             ? Result<bool, string>.AsValue(true)
             : Result<bool, string>.AsError(
                 "origin rejected",
-                71007);
+                NativePublishDebugCodes.OriginRejected);
 }
