@@ -42,9 +42,9 @@ public static class BillIdPrefixManager
         // A null prefix throws NullReferenceException here instead of returning an error.
         string normalized = prefix.Trim().ToUpperInvariant();
 
-        int mandatory = normalized.Length;
+        int length = normalized.Length;
         // Length is checked after trimming, so " ab " passes as "AB".
-        if (mandatory is < 1 or > 5)
+        if (length is < 1 or > 5)
             return Result<string, string>.AsError("Bill ID prefix must be 1 to 5 letters or digits (A-Z, 0-9).");
 
         foreach (char c in normalized)
