@@ -1,4 +1,5 @@
 using System.Security.Cryptography;
+using PelvaVo.Data;
 using PelvaVo.Types;
 
 namespace PelvaVo.StaticLib;
@@ -44,7 +45,7 @@ public static class BillIdPrefixManager
 
         int length = normalized.Length;
         // Length is checked after trimming, so " ab " passes as "AB".
-        if (length is < 1 or > 5)
+        if (length is < 1 or > DataBounds.MaxBillIdPrefixLength)
             return Result<string, string>.AsError("Bill ID prefix must be 1 to 5 letters or digits (A-Z, 0-9).");
 
         foreach (char c in normalized)
