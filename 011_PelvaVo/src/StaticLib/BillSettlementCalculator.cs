@@ -65,7 +65,7 @@ public static class BillSettlementCalculator {
         }
 
         // Clamps collected money to 0..total, so overpayment never shows as negative unpaid.
-        // CollectedPayments still carries the raw ledger sum.
+        // LedgerPaidSum still carries the raw ledger sum.
         decimal collected = ledgerPaidSum < 0m ? 0m : (ledgerPaidSum > total ? total : ledgerPaidSum);
         decimal collectedUnpaid = total - collected;
         // Tax share is rounded to cents and the no-tax part takes the remainder, so paid parts
@@ -91,7 +91,7 @@ public static class BillSettlementCalculator {
     }
 
     /// <summary>
-    /// Every amount is zero, but the given ledger sum is passed through as CollectedPayments.
+    /// Every amount is zero, but the given ledger sum is passed through as LedgerPaidSum.
     /// </summary>
     private static BillSettledAmounts Zeros(CustomerBillSettlementKind kind, decimal ledgerPaidSum) {
         return new BillSettledAmounts(
