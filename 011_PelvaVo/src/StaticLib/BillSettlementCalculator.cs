@@ -74,20 +74,16 @@ public static class BillSettlementCalculator {
         decimal collectedTax = Math.Round(collected * taxAmount / total, 2, MidpointRounding.AwayFromZero);
         decimal collectedNoTax = collected - collectedTax;
 
-        decimal paidTotal = collected;
-        decimal paidTax = collectedTax;
-        decimal paidNoTax = collectedNoTax;
-        decimal unpaidTotal = collectedUnpaid;
         // Unpaid parts come from subtracting the paid parts, so paid plus unpaid equals each bill
         // figure exactly.
-        decimal unpaidTax = taxAmount - paidTax;
-        decimal unpaidNoTax = totalNoTax - paidNoTax;
+        decimal unpaidTax = taxAmount - collectedTax;
+        decimal unpaidNoTax = totalNoTax - collectedNoTax;
 
         // Needs collected > 0 as well, so a negative total with nothing collected is not marked
         // paid.
         bool isPaid = collectedUnpaid == 0m && collected > 0m;
 
-        return new BillSettledAmounts(paidNoTax, paidTax, paidTotal, unpaidNoTax, unpaidTax, unpaidTotal, ledgerPaidSum, isPaid, kind);
+        return new BillSettledAmounts(collectedNoTax, collectedTax, collected, unpaidNoTax, unpaidTax, collectedUnpaid, ledgerPaidSum, isPaid, kind);
     }
 
     /// <summary>
