@@ -1,3 +1,4 @@
+using PelvaVo.Data;
 using PelvaVo.Services;
 using PelvaVo.Types;
 
@@ -105,7 +106,7 @@ public static class WebStreamManager
                 ["innerExceptionType"] = ex.InnerException?.GetType().Name
             },
             "bills.pdf.server.asset_load_failed",
-            16034);
+            DebugCodes.BillPdfAssetLoadFailed);
     }
 
     /// <summary>
