@@ -1,3 +1,5 @@
+using PelvaVo.Data;
+
 namespace PelvaVo.Types;
 
 /// <summary>
@@ -32,7 +34,7 @@ public class Result<TValue, TError>
     /// Initializes a new instance of the <see cref="Result{TValue, TError}"/> class with an error.
     /// </summary>
     /// <param name="error">The error.</param>
-    public Result(TError error, int debugCode = 100)
+    public Result(TError error, int debugCode = DebugCodes.GenericError)
     {
         _isError = true;
         _error = error;
@@ -51,7 +53,7 @@ public class Result<TValue, TError>
         _isError = true;
         _error = error;
         _value = default!;
-        DebugCode = 100;
+        DebugCode = DebugCodes.GenericError;
     }
 
     /// <summary>
