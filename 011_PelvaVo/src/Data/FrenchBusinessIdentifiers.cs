@@ -107,7 +107,7 @@ public static class FrenchBusinessIdentifiers
 				return CanonicalizeSiren(payload.Trim());
 
 			// The first nine digits of a SIRET are its SIREN: "12345678900012" gives "123456789".
-			return CanonicalizeSiren(legacySiret.Value[..9]);
+			return CanonicalizeSiren(legacySiret.Value[..SirenLength]);
 		}
 
 		string bareDigits = payload.Trim();
@@ -118,7 +118,7 @@ public static class FrenchBusinessIdentifiers
 			if (siretResult.IsError)
 				return siretResult;
 
-			return CanonicalizeSiren(siretResult.Value[..9]);
+			return CanonicalizeSiren(siretResult.Value[..SirenLength]);
 		}
 
 		return CanonicalizeSiren(bareDigits);
