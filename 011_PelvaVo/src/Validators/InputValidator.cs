@@ -41,7 +41,7 @@ public class InputValidator
 
         // Only runs once the name is known to be non-blank, so trimming to 100 characters never
         // yields an empty name.
-        friendlyName = friendlyName.TakeMax(100);
+        friendlyName = friendlyName.TakeMax(DataBounds.MaxGenericFieldLength);
         return VoidResult<string>.Success;
     }
     
@@ -63,24 +63,24 @@ public class InputValidator
         if (string.IsNullOrWhiteSpace(template.FriendlyName))
             return new(_entityLocales.TemplateNameEmpty);
         
-        template.FriendlyName = template.FriendlyName.TakeMax(100);
-        template.Header = template.Header.TakeMax(100);
-        template.TaxName = template.TaxName.TakeMax(10);
+        template.FriendlyName = template.FriendlyName.TakeMax(DataBounds.MaxGenericFieldLength);
+        template.Header = template.Header.TakeMax(DataBounds.MaxGenericFieldLength);
+        template.TaxName = template.TaxName.TakeMax(DataBounds.MaxGenericShortFieldLength);
         // Footer, LogoUrl and SignatureTemplate are optional and stay null; Header, TaxName,
         // CurrencyFormat and paragraph fields are dereferenced without a null check.
-        template.Footer = template.Footer?.TakeMax(100);
+        template.Footer = template.Footer?.TakeMax(DataBounds.MaxGenericFieldLength);
         foreach (var par in template.Paragraphs)
         {
-            par.Header = par.Header.TakeMax(100);
-            par.Text = par.Text.TakeMax(2_000);
+            par.Header = par.Header.TakeMax(DataBounds.MaxGenericFieldLength);
+            par.Text = par.Text.TakeMax(DataBounds.MaxGenericLongTextLength);
             // The template id on each paragraph is cleared, so an incoming paragraph cannot carry
             // a link to another template.
             par.TemplateId = Guid.Empty;
         }
 
         template.LogoUrl = template.LogoUrl?.TakeMax(500);
-        template.CurrencyFormat = template.CurrencyFormat.TakeMax(10);
-        template.SignatureTemplate = template.SignatureTemplate?.TakeMax(100);
+        template.CurrencyFormat = template.CurrencyFormat.TakeMax(DataBounds.MaxGenericShortFieldLength);
+        template.SignatureTemplate = template.SignatureTemplate?.TakeMax(DataBounds.MaxGenericFieldLength);
         
         return VoidResult<string>.Success;
     }
@@ -89,16 +89,16 @@ public class InputValidator
     {
         var len = value.Length;
         // Both bounds are inclusive: 5 and 18 characters pass, 4 and 19 fail.
-        if (len is < 5 or > 18)
-            return new(_entityLocales.UsernameBoundsError(5, 18));
+        if (len is < DataBounds.MinUsernameLength or > DataBounds.MaxUsernameLength)
+            return new(_entityLocales.UsernameBoundsError(DataBounds.MinUsernameLength, DataBounds.MaxUsernameLength));
         return new();
     }
     
     public VoidResult<string> ValidatePassword(string value)
     {
         var len = value.Length;
-        if (len is < 8 or > 18)
-            return new(_entityLocales.PasswordBoundsError(8, 18));
+        if (len is < DataBounds.MinPasswordLength or > DataBounds.MaxPasswordLength)
+            return new(_entityLocales.PasswordBoundsError(DataBounds.MinPasswordLength, DataBounds.MaxPasswordLength));
         
         const string whitelist = "@#%&1234567890";
         // At least one character must be a digit or one of @ # % &; for example "abcdefgh" fails
@@ -129,17 +129,17 @@ public class InputValidator
         if (string.IsNullOrWhiteSpace(product.DisplayName))
             return new(_entityLocales.EnterName);
         
-        if (product.DisplayName.Length > 50)
-            return new(_entityLocales.ProductNameTooLongMaxChars(50));
+        if (product.DisplayName.Length > DataBounds.MaxProductNameLength)
+            return new(_entityLocales.ProductNameTooLongMaxChars(DataBounds.MaxProductNameLength));
         
-        if (product.Description != null && product.Description.Length > 360)
-            return new(_entityLocales.ProductDescriptionTooLongMaxChars(360));
+        if (product.Description != null && product.Description.Length > DataBounds.MaxProductDescriptionLength)
+            return new(_entityLocales.ProductDescriptionTooLongMaxChars(DataBounds.MaxProductDescriptionLength));
         
-        if (product.Category != null && product.Category.Length > 32)
-            return new(_entityLocales.ProductCategoryTooLongMaxChars(32));
+        if (product.Category != null && product.Category.Length > DataBounds.MaxProductCategoryLength)
+            return new(_entityLocales.ProductCategoryTooLongMaxChars(DataBounds.MaxProductCategoryLength));
         
-        if (product.SKU != null && product.SKU.Length > 12)
-            return new(_entityLocales.ProductSkuTooLongMaxChars(12));
+        if (product.SKU != null && product.SKU.Length > DataBounds.MaxSkuLength)
+            return new(_entityLocales.ProductSkuTooLongMaxChars(DataBounds.MaxSkuLength));
         
         if (product.TotalPrice < 0)
             return new(_entityLocales.PriceCannotBeNegative);
@@ -150,8 +150,8 @@ public class InputValidator
         // Keeps the first 12 tags and cuts each to 30 characters; the list is sized to the
         // original count, which may exceed 12.
         List<string> tags = new(product.Tags.Count);
-        foreach (var tag in product.Tags.Take(12))
-            tags.Add(tag.TakeMax(30));
+        foreach (var tag in product.Tags.Take(DataBounds.MaxProductTagsCount))
+            tags.Add(tag.TakeMax(DataBounds.MaxProductTagLength));
         product.Tags = tags;
 
         return VoidResult<string>.Success;
@@ -162,7 +162,7 @@ public class InputValidator
         // A blank name is rejected before the length and character checks, so a name of spaces
         // only gets the "enter name" message.
         if (string.IsNullOrWhiteSpace(name)) return new(_entityLocales.EnterName);
-        if (name.Length > 32) return new(_entityLocales.MaxLengthOf(32));
+        if (name.Length > DataBounds.MaxNamespaceLength) return new(_entityLocales.MaxLengthOf(DataBounds.MaxNamespaceLength));
         
         // Allowed are ASCII letters, digits, hyphen and space; accented letters, underscores and
         // tabs fail.
@@ -186,19 +186,19 @@ public class InputValidator
 
     public VoidResult<string> ValidateBill(CustomerBill bill)
     {
-        if (bill.Comments?.Length > 500)
+        if (bill.Comments?.Length > DataBounds.MaxBillCommentLength)
             return new(_entityLocales.CommentTooLong(500.0m));
         
-        if (bill.EasyId?.Length > 50)
+        if (bill.EasyId?.Length > DataBounds.MaxBillEasyIdLength)
             return new(_entityLocales.EasyIdTooLong(50.0m));
         
         // The count limit is checked before the per-entry loop, so a list of 25 entries reports
         // the count error even if entries are also blank.
-        if (bill.PreviousReferenceDocumentIds.Count > 20)
+        if (bill.PreviousReferenceDocumentIds.Count > DataBounds.MaxBillPreviousReferenceCount)
             return new(_entityLocales.MaxItemCountIsX(20.0m));
         
         foreach (var refIds in bill.PreviousReferenceDocumentIds)
-            if (string.IsNullOrWhiteSpace(refIds) || refIds.Length > 50)
+            if (string.IsNullOrWhiteSpace(refIds) || refIds.Length > DataBounds.MaxBillEasyIdLength)
                 return new(_entityLocales.EasyIdTooLong(50.0m));
         
         return VoidResult<string>.Success;
@@ -249,20 +249,20 @@ public class InputValidator
             }
         }
         
-        if (!_lengthValidateNullable(customer.Email, 0, 100))
-            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.Email, 100));
+        if (!_lengthValidateNullable(customer.Email, 0, DataBounds.MaxGenericFieldLength))
+            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.Email, DataBounds.MaxGenericFieldLength));
         
-        if (!_lengthValidateNullable(customer.PhoneNumber, 0, 100))
-            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.Phone, 100));
+        if (!_lengthValidateNullable(customer.PhoneNumber, 0, DataBounds.MaxGenericFieldLength))
+            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.Phone, DataBounds.MaxGenericFieldLength));
         
-        if (!_lengthValidateNullable(customer.FirstName, 0, 100))
-            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.FirstName, 100));
+        if (!_lengthValidateNullable(customer.FirstName, 0, DataBounds.MaxGenericFieldLength))
+            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.FirstName, DataBounds.MaxGenericFieldLength));
         
-        if (!_lengthValidateNullable(customer.LastName, 0, 100))
-            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.LastName, 100));
+        if (!_lengthValidateNullable(customer.LastName, 0, DataBounds.MaxGenericFieldLength))
+            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.LastName, DataBounds.MaxGenericFieldLength));
         
-        if (!_lengthValidateNullable(customer.CompanyName, 0, 100))
-            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.CompanyName, 100));
+        if (!_lengthValidateNullable(customer.CompanyName, 0, DataBounds.MaxGenericFieldLength))
+            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.CompanyName, DataBounds.MaxGenericFieldLength));
         
         if (!_lengthValidateNullable(customer.AdditionalInformation, 0, 500))
             return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.ExtraInformation, 500));
@@ -282,8 +282,8 @@ public class InputValidator
         // Normalized the same way as email: blank becomes null, otherwise trimmed, before the
         // length limit is applied.
         customer.VatNumber = string.IsNullOrWhiteSpace(customer.VatNumber) ? null : customer.VatNumber.Trim();
-        if (!_lengthValidateNullable(customer.VatNumber, 0, 100))
-            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.OrgLegalVatNumber, 100));
+        if (!_lengthValidateNullable(customer.VatNumber, 0, DataBounds.MaxGenericFieldLength))
+            return new(_entityLocales.FieldXMaxLengthIsX(_entityLocales.OrgLegalVatNumber, DataBounds.MaxGenericFieldLength));
         
         return VoidResult<string>.Success;
     }
