@@ -197,8 +197,8 @@ public class InputValidator
         if (bill.PreviousReferenceDocumentIds.Count > DataBounds.MaxBillPreviousReferenceCount)
             return new(_entityLocales.MaxItemCountIsX(20.0m));
         
-        foreach (var refIds in bill.PreviousReferenceDocumentIds)
-            if (string.IsNullOrWhiteSpace(refIds) || refIds.Length > DataBounds.MaxBillEasyIdLength)
+        foreach (var refId in bill.PreviousReferenceDocumentIds)
+            if (string.IsNullOrWhiteSpace(refId) || refId.Length > DataBounds.MaxBillEasyIdLength)
                 return new(_entityLocales.EasyIdTooLong(50.0m));
         
         return VoidResult<string>.Success;
