@@ -120,7 +120,7 @@ public class DataExportSummary
 	/// </summary>
 	private decimal _getNetProfitExclTax()
 	{
-		var revenueExclTax = BusinessCosts.Select(x => x.TaxScheme switch
+		var spentExclTax = BusinessCosts.Select(x => x.TaxScheme switch
 		{
 			TaxScheme.TaxIncludedInProduct => TaxManager.GetPriceWithoutTax(x.CostAmount, x.CostTaxPercentage),
 			TaxScheme.TaxExcludedFromProduct => x.CostAmount,
@@ -132,7 +132,7 @@ public class DataExportSummary
 			TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(x.CostAmount, x.CostTaxPercentage),
 			_ => throw new ArgumentOutOfRangeException(),
 		}).Sum();
-		return 	PaidTotalNoTax - revenueExclTax;
+		return 	PaidTotalNoTax - spentExclTax;
 	}
 	#endregion
 }
