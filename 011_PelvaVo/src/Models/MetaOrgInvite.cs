@@ -22,9 +22,8 @@ public class MetaOrgInvite
         // same way.
         proto.InviterName = InviteMessage;
         proto.OrgId = OrgId.ToString();
-        var defaultRoleId = DefaultRoleId;
         // A null role id leaves the field unset.
-        proto.DefaultRoleId = defaultRoleId?.ToString();
+        proto.DefaultRoleId = DefaultRoleId?.ToString();
         return proto;
     }
 
