@@ -140,7 +140,7 @@ internal sealed class ClientsV2NativeOAuthLoopback : IDisposable
             return;
         }
 
-        if (NativeHostLoopbackCors.TryWritePreflightResponse(ctx))
+        if (NativeHostLoopbackCors.TryWritePreflightResponse(ctx, _mediaOrigins))
             return;
 
         if (string.Equals(ctx.Request.HttpMethod, "GET", StringComparison.OrdinalIgnoreCase)
@@ -198,7 +198,7 @@ internal sealed class ClientsV2NativeOAuthLoopback : IDisposable
         await WriteHtmlAsync(ctx, "<html><body>OK</body></html>").ConfigureAwait(false);
     }
 
-    private static async Task HandleOAuthStaticAsync(HttpListenerContext ctx, string path)
+    private async Task HandleOAuthStaticAsync(HttpListenerContext ctx, string path)
     {
         var relative = path["/oauth-static/".Length..].Trim('/');
         if (string.IsNullOrEmpty(relative)
@@ -218,7 +218,7 @@ internal sealed class ClientsV2NativeOAuthLoopback : IDisposable
         await WriteHtmlAsync(ctx, NativeHostOAuthReturnPages.RenderActivating(locales)).ConfigureAwait(false);
     }
 
-    private static async Task HandleArtifactAsync(HttpListenerContext ctx, string path)
+    private async Task HandleArtifactAsync(HttpListenerContext ctx, string path)
     {
         var handle = path["/api/v2/bridge/artifacts/".Length..].Trim('/');
         if (string.IsNullOrEmpty(handle))
@@ -458,21 +458,21 @@ internal sealed class ClientsV2NativeOAuthLoopback : IDisposable
         PropertyNameCaseInsensitive = true
     };
 
-    private static async Task WriteHtmlAsync(HttpListenerContext ctx, string html)
+    private async Task WriteHtmlAsync(HttpListenerContext ctx, string html)
     {
         var bytes = System.Text.Encoding.UTF8.GetBytes(html);
         await CloseAsync(ctx, System.Net.HttpStatusCode.OK, "text/html; charset=utf-8", bytes)
             .ConfigureAwait(false);
     }
 
-    private static async Task CloseAsync(
+    private async Task CloseAsync(
         HttpListenerContext ctx,
         System.Net.HttpStatusCode statusCode,
         string? contentType = null,
         byte[]? body = null)
     {
         var response = ctx.Response;
-        NativeHostLoopbackCors.Apply(response);
+        NativeHostLoopbackCors.Apply(ctx, _mediaOrigins);
         response.StatusCode = (int)statusCode;
         if (!string.IsNullOrEmpty(contentType))
             response.ContentType = contentType;

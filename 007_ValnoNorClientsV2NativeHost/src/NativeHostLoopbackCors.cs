@@ -1,15 +1,18 @@
 using System.Net;
 using System.Text.Json;
+using ValnoNor.ClientsV2.ClientLib.Media.NativePublish;
 
 namespace ValnoNor.ClientsV2.NativeHost;
 
 /// <summary>
-/// Permissive CORS for the loopback HTTP bridge so packaged Blazor WASM (served from another
+/// CORS for the loopback HTTP bridge so packaged Blazor WASM (served from another
 /// 127.0.0.1 port) can <c>fetch</c> host routes such as <c>/api/v2/bridge/media/metrics</c>.
+/// Only the UI's own origins (the media socket's allow-list) are echoed; any other origin gets no
+/// <c>Access-Control-Allow-Origin</c>.
 /// </summary>
 internal static class NativeHostLoopbackCors
 {
-    /// <summary>Loopback-only bridge; dev UI ports vary per workspace so origin is wildcard.</summary>
+    /// <summary>Answered to a request with no <c>Origin</c> (not a browser's cross-origin call).</summary>
     internal const string AllowOrigin = "*";
 
     internal const string ExposeHeaders = "*";
@@ -20,9 +23,9 @@ internal static class NativeHostLoopbackCors
 
     /// <summary>
     /// Short-circuits CORS preflight (<c>OPTIONS</c>) so browsers can call POST bridge routes
-    /// from another loopback origin.
+    /// from the UI's own loopback origin; any other origin gets a 403.
     /// </summary>
-    public static bool TryWritePreflightResponse(HttpListenerContext ctx)
+    public static bool TryWritePreflightResponse(HttpListenerContext ctx, IReadOnlyList<string> origins)
     {
         if (!string.Equals(ctx.Request.HttpMethod, "OPTIONS", StringComparison.OrdinalIgnoreCase))
             return false;
@@ -30,7 +33,16 @@ internal static class NativeHostLoopbackCors
         var response = ctx.Response;
         var request = ctx.Request;
 
-        response.AddHeader("Access-Control-Allow-Origin", AllowOrigin);
+        response.AddHeader("Vary", "Origin");
+        var allowOrigin = AllowOriginFor(request, origins);
+        if (allowOrigin is null)
+        {
+            response.StatusCode = 403;
+            response.Close();
+            return true;
+        }
+
+        response.AddHeader("Access-Control-Allow-Origin", allowOrigin);
 
         var requestMethod = request.Headers["Access-Control-Request-Method"];
         response.AddHeader(
@@ -49,9 +61,22 @@ internal static class NativeHostLoopbackCors
         return true;
     }
 
-    public static void Apply(HttpListenerResponse response)
+    public static void Apply(HttpListenerContext ctx, IReadOnlyList<string> origins)
     {
-        response.AddHeader("Access-Control-Allow-Origin", AllowOrigin);
+        var response = ctx.Response;
+        var allowOrigin = AllowOriginFor(ctx.Request, origins);
+        response.AddHeader("Vary", "Origin");
+        if (allowOrigin is null)
+            return;
+
+        response.AddHeader("Access-Control-Allow-Origin", allowOrigin);
         response.AddHeader("Access-Control-Expose-Headers", ExposeHeaders);
+    }
+
+    /// <summary>The request's origin when it is on the list, <see cref="AllowOrigin"/> when it has none, else null.</summary>
+    private static string? AllowOriginFor(HttpListenerRequest request, IReadOnlyList<string> origins)
+    {
+        var origin = request.Headers["Origin"];
+        return string.IsNullOrEmpty(origin) ? AllowOrigin : new LoopbackOriginPolicy(origins).AllowOriginHeader(origin);
     }
 }

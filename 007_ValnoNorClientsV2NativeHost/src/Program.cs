@@ -144,7 +144,7 @@ namespace ValnoNor.ClientsV2.NativeHost
                 return;
             }
 
-            if (NativeHostLoopbackCors.TryWritePreflightResponse(ctx))
+            if (NativeHostLoopbackCors.TryWritePreflightResponse(ctx, _mediaOrigins))
                 return;
 
             if (string.Equals(ctx.Request.HttpMethod, "GET", StringComparison.OrdinalIgnoreCase)
@@ -202,7 +202,7 @@ namespace ValnoNor.ClientsV2.NativeHost
             await WriteHtmlAsync(ctx, "<html><body>OK</body></html>").ConfigureAwait(false);
         }
 
-        private static async Task HandleOAuthStaticAsync(HttpListenerContext ctx, string path)
+        private async Task HandleOAuthStaticAsync(HttpListenerContext ctx, string path)
         {
             var fileName = path["/oauth-static/".Length..].Trim('/');
             if (string.IsNullOrEmpty(fileName)
@@ -222,7 +222,7 @@ namespace ValnoNor.ClientsV2.NativeHost
             await WriteHtmlAsync(ctx, NativeHostOAuthReturnPages.RenderActivating(locales)).ConfigureAwait(false);
         }
 
-        private static async Task HandleArtifactAsync(HttpListenerContext ctx, string path)
+        private async Task HandleArtifactAsync(HttpListenerContext ctx, string path)
         {
             var id = path["/api/v2/bridge/artifacts/".Length..].Trim('/');
             if (string.IsNullOrEmpty(id))
@@ -477,20 +477,20 @@ namespace ValnoNor.ClientsV2.NativeHost
             ClientsV2UiEventHub.Default.Publish(push);
         }
 
-        private static async Task WriteHtmlAsync(HttpListenerContext ctx, string html)
+        private async Task WriteHtmlAsync(HttpListenerContext ctx, string html)
         {
             var bytes = Encoding.UTF8.GetBytes(html);
             await CloseAsync(ctx, HttpStatusCode.OK, "text/html; charset=utf-8", bytes).ConfigureAwait(false);
         }
 
-        private static async Task CloseAsync(
+        private async Task CloseAsync(
             HttpListenerContext ctx,
             HttpStatusCode statusCode,
             string? contentType = null,
             byte[]? body = null)
         {
             var response = ctx.Response;
-            NativeHostLoopbackCors.Apply(response);
+            NativeHostLoopbackCors.Apply(ctx, _mediaOrigins);
             response.StatusCode = (int)statusCode;
             if (!string.IsNullOrEmpty(contentType))
                 response.ContentType = contentType;

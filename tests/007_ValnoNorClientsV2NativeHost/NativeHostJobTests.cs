@@ -72,6 +72,29 @@ public sealed class NativeHostJobTests
         ClientsV2PendingIdentityReturn.Default.TryConsume().Should().BeTrue();
     }
 
+    [Fact]
+    public async Task Loopback_answers_cors_for_the_ui_origin_and_not_for_another_site()
+    {
+        const string ui = "http://127.0.0.1:40001";
+        var port = FreePort();
+        using var loopback = new ClientsV2NativeOAuthLoopback(new ClientsV2BridgeInvoke(Log), () => null, Log, packagedUi: new Uri(ui + "/"));
+        loopback.Start(port);
+        using var http = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}") };
+
+        async Task<string?> AllowOriginAsync(HttpMethod method, string origin)
+        {
+            using var request = new HttpRequestMessage(method, "/oauth-static/oauth-return.css");
+            request.Headers.Add("Origin", origin);
+            using var response = await http.SendAsync(request);
+            return response.Headers.TryGetValues("Access-Control-Allow-Origin", out var values) ? string.Join(",", values) : null;
+        }
+
+        (await AllowOriginAsync(HttpMethod.Options, ui)).Should().Be(ui);
+        (await AllowOriginAsync(HttpMethod.Get, ui)).Should().Be(ui);
+        (await AllowOriginAsync(HttpMethod.Options, "https://shop.example.test")).Should().BeNull();
+        (await AllowOriginAsync(HttpMethod.Get, "https://shop.example.test")).Should().BeNull();
+    }
+
     private static int FreePort()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
