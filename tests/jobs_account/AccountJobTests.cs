@@ -2,9 +2,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
 using Grpc.Net.Client;
+using ValnoNor.ClientsV2.ClientLib.Auth;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
 using ValnoNor.ClientsV2.ClientLib.Logging;
 using ValnoNor.ClientsV2.NativeHost;
+using ValnoNor.ClientsV2.UiBridge;
 using ValnoNor.Proto;
 using ValnoNor.Tests.Support;
 
@@ -132,6 +134,37 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         wrongCode.Should().Contain("Invalid or expired authorization.");
         page.Should().NotContain("Invalid");
         check!.Value.GetProperty("isLoggedIn").GetBoolean().Should().BeTrue();
+    }
+
+    [Fact]
+    public async Task Job09_external_sign_in_completed_where_no_begin_was_kept_is_refused_by_the_client()
+    {
+        await SignBackInAsync();
+        using var browser = new Browser();
+        BackendFixture.Expect(await backend.SendAsync("auth.logout"));
+        BridgeInvokeResponse complete;
+        try
+        {
+            var begin = BackendFixture.Expect(await backend.SendAsync("auth.melvotec.begin", new { }));
+            var back = await AuthorizeAsync(Str(begin.Payload!.Value.GetProperty("options"), "url"), new() { ["login"] = backend.Email, ["password"] = backend.Password });
+            // A restarted client: nothing kept in memory or in the pending store; the payload has the session id and the callback's state.
+            var bootstrap = backend.Bridge.GetBootstrap();
+            ClientsV2MelvotecOAuthPendingStore.Clear(bootstrap.LocalStorage);
+            var query = new Uri(back).Query;
+            complete = await new ClientsV2MelvotecAuthService(bootstrap, new ClientsV2NativeCtLogger(backend.LogPath)).CompleteAsync("t", JsonSerializer.SerializeToElement(new
+            {
+                satCode = query.Split("code=")[1].Split('&')[0],
+                state = Uri.UnescapeDataString(query.Split("state=")[1].Split('&')[0]),
+                sessionId = Str(begin.Payload, "sessionId"),
+            }), default);
+        }
+        finally
+        {
+            await SignBackInAsync();
+        }
+
+        complete.Ok.Should().BeFalse();
+        complete.Error.Should().Be("OAuth session not started.");
     }
 
     [Fact]

@@ -333,7 +333,7 @@ public sealed class ClientsV2MelvotecAuthService
 
     /// <summary>
     /// Binds the pending OAuth session from memory, from the persisted pending store,
-    /// or from the sessionId and state carried in the payload.
+    /// or from the sessionId and oauthState (the state the begin answered) carried in the payload.
     /// </summary>
     private bool TryBindPendingOAuthSession(JsonElement? payload)
     {
@@ -369,11 +369,6 @@ public sealed class ClientsV2MelvotecAuthService
         }
 
         var payloadOauthState = ReadPayloadString(payload, "oauthState");
-        if (string.IsNullOrWhiteSpace(payloadOauthState))
-        {
-            payloadOauthState = ReadPayloadString(payload, "state");
-        }
-
         if (string.IsNullOrWhiteSpace(payloadOauthState))
         {
             return false;
