@@ -1,6 +1,9 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
+using System.Reflection;
+using Grpc.Core;
+using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
 using ValnoNor.ClientsV2.ClientLib.Auth;
 using ValnoNor.ClientsV2.ClientLib.Bootstrap;
@@ -277,6 +280,43 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 
         created.Ok.Should().BeFalse();
         BackendFixture.Expect(await backend.SendAsync("org.apiKeys.list")).Payload!.Value.GetProperty("keys").EnumerateArray().Select(k => Str(k, "name")).Should().NotContain("Feb30");
+    }
+
+    /// <summary>Keeps each request of type T the client sends to the main back-end.</summary>
+    private sealed class Sent<T> : Interceptor where T : class
+    {
+        public List<T> Requests { get; } = new();
+
+        public override AsyncUnaryCall<TResponse> AsyncUnaryCall<TRequest, TResponse>(TRequest request, ClientInterceptorContext<TRequest, TResponse> context, AsyncUnaryCallContinuation<TRequest, TResponse> continuation)
+        {
+            if (request is T kept)
+                Requests.Add(kept);
+            return continuation(request, context);
+        }
+    }
+
+    [Fact]
+    public async Task Job12_an_api_key_permission_update_that_leaves_out_its_org_permissions_keeps_them()
+    {
+        await backend.SignInAsync();
+        var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Stock" })).Payload, "id");
+        var keyId = Str(BackendFixture.Expect(await backend.SendAsync("org.apiKeys.create", new { name = "Scale", orgPermissions = new[] { 1000 } })).Payload, "apiKeyId");
+        // The stand-in keeps a list that arrives empty, so the request the client sends is read on its way out.
+        var bootstrap = ((Lazy<ClientsV2ClientBootstrap>)typeof(ValnoNor.ClientsV2.ClientLib.ClientsV2BridgeInvoke).GetField("_bootstrap", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(backend.Bridge)!).Value;
+        var invoker = typeof(global::LorviZo.Services.ServiceHandler).GetField("_invoker", BindingFlags.Instance | BindingFlags.NonPublic)!;
+        var original = bootstrap.Handler.Invoker;
+        var sent = new Sent<UpdateOrgApiKeyPermissionsMessage>();
+        invoker.SetValue(bootstrap.Handler, original.Intercept(sent));
+        try
+        {
+            BackendFixture.Expect(await backend.SendAsync("org.apiKeys.permissions.update", new { keyId, namespaceRoleIds = new[] { role } }));
+        }
+        finally
+        {
+            invoker.SetValue(bootstrap.Handler, original);
+        }
+
+        sent.Requests.Should().ContainSingle().Which.OrgPermissions.Should().Equal(1000);
     }
 
     [Fact]

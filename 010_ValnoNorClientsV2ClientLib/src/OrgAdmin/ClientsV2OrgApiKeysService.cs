@@ -189,8 +189,8 @@ public sealed class ClientsV2OrgApiKeysService
             return Fail(correlationId, "keyId is required.");
         }
 
-        // A property's presence is checked separately from its contents, so an omitted list and an
-        // empty array both end up as an empty list below.
+        // A property's presence is checked separately from its contents, so an omitted list stays
+        // null while an empty array is an empty list.
         List<ValnoNorPermissionType>? orgPermissions = payload.Value.TryGetProperty("orgPermissions", out _)
             ? ReadIntList(payload.Value, "orgPermissions").Select(x => (ValnoNorPermissionType)x).ToList()
             : null;
@@ -198,12 +198,24 @@ public sealed class ClientsV2OrgApiKeysService
             ? ReadGuidList(payload.Value, "namespaceRoleIds")
             : null;
 
-        // Omitted lists are sent as empty lists, so leaving out orgPermissions or namespaceRoleIds
-        // sends an empty set for that part.
+        // The request replaces both lists, so an omitted list is filled with the key's current
+        // values and leaving out orgPermissions or namespaceRoleIds keeps that part as it is.
+        if (orgPermissions is null || namespaceRoleIds is null)
+        {
+            Result<OrgApiKeyDetail, string> current = await _bootstrap.Server.GetOrgApiKeyDetailAsync(keyId).ConfigureAwait(false);
+            if (current.IsError)
+            {
+                return Fail(correlationId, current.Error);
+            }
+
+            orgPermissions ??= current.Value.OrgPermissions;
+            namespaceRoleIds ??= current.Value.Namespaces.SelectMany(ns => ns.Roles).Select(role => role.RoleId).ToList();
+        }
+
         VoidResult<string> result = await _bootstrap.Server.UpdateOrgApiKeyPermissionsAsync(
             keyId,
-            orgPermissions ?? new List<ValnoNorPermissionType>(),
-            namespaceRoleIds ?? new List<Guid>()).ConfigureAwait(false);
+            orgPermissions,
+            namespaceRoleIds).ConfigureAwait(false);
 
         return result.IsError ? Fail(correlationId, result.Error) : Ok(correlationId, new { ok = true });
     }
