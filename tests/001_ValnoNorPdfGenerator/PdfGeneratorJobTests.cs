@@ -103,6 +103,16 @@ public class PdfGeneratorJobTests
     }
 
     [Fact]
+    public void Dummy_bill_totals_take_tax_out_of_included_prices_and_count_every_sale()
+    {
+        var bill = DummyGenerator.GenerateDummyBill();
+
+        // Tax-included lines at 20%: 1 x 29.99 is 24.99 + 5.00, 2 x 14.99 = 29.98 is 24.98 + 5.00.
+        bill.TotalNoTax.Should().Be(49.97m);
+        bill.TaxAmount.Should().Be(10.00m);
+    }
+
+    [Fact]
     public async Task Estimate_pdf_carries_customer_and_totals_from_lines()
     {
         var estimate = new CustomerEstimate

@@ -127,9 +127,9 @@ namespace ValnoNorPdfGenerator.Services
                 // never built.
                 var noTax = x.Product.TaxScheme switch
                 {
-                    TaxScheme.TaxExcludedFromProduct => TaxManager.GetPriceWithoutTax(x.Product.TotalPrice,
+                    TaxScheme.TaxExcludedFromProduct => x.Product.TotalPrice * x.SaleCount,
+                    TaxScheme.TaxIncludedInProduct => TaxManager.GetPriceWithoutTax(x.Product.TotalPrice * x.SaleCount,
                         x.Product.TaxPercentage),
-                    TaxScheme.TaxIncludedInProduct => x.Product.TotalPrice,
                     _ => throw new ArgumentOutOfRangeException()
                 };
 
@@ -137,9 +137,9 @@ namespace ValnoNorPdfGenerator.Services
                 // how the net price was taken above.
                 var taxAmt = x.Product.TaxScheme switch
                 {
-                    TaxScheme.TaxExcludedFromProduct => TaxManager.GetTaxFromTotal(x.Product.TotalPrice,
+                    TaxScheme.TaxExcludedFromProduct => TaxManager.GetAddedTaxToPrice(x.Product.TotalPrice * x.SaleCount,
                         x.Product.TaxPercentage),
-                    TaxScheme.TaxIncludedInProduct => TaxManager.GetAddedTaxToPrice(x.Product.TotalPrice,
+                    TaxScheme.TaxIncludedInProduct => TaxManager.GetTaxFromTotal(x.Product.TotalPrice * x.SaleCount,
                         x.Product.TaxPercentage),
                     _ => throw new ArgumentOutOfRangeException()
                 };
