@@ -28,6 +28,7 @@ internal sealed class TierFallbackVideoEncoder : IDesktopVideoEncoder
     private IDesktopVideoEncoder _inner;
     private int _consecutiveErrors;
     private bool _discontinuity;
+    private Result<EncodedVideoFrame, string>? _exhausted;
 
     public TierFallbackVideoEncoder(
         EncoderCandidate candidate,
@@ -76,6 +77,10 @@ internal sealed class TierFallbackVideoEncoder : IDesktopVideoEncoder
     /// </summary>
     public Result<EncodedVideoFrame, string> Encode(VideoFrameBuffer frame)
     {
+        if (_exhausted is not null)
+        {
+            return _exhausted;
+        }
         var encoded = _inner.Encode(frame);
         if (encoded.IsSuccess)
         {
@@ -107,7 +112,10 @@ internal sealed class TierFallbackVideoEncoder : IDesktopVideoEncoder
 
     public void Dispose()
     {
-        _inner.Dispose();
+        if (_exhausted is null)
+        {
+            _inner.Dispose();
+        }
     }
 
     /// <summary>
@@ -167,9 +175,9 @@ internal sealed class TierFallbackVideoEncoder : IDesktopVideoEncoder
                 ["runtimeFailed"] = string.Join(",", runtimeFailed),
                 ["trigger"] = "runtime",
             }, "media.ffmpeg.encoder.fallback_exhausted", selected.DebugCode);
-            // Ladder exhausted: the error is surfaced and _inner stays disposed, so later Encode
-            // calls run on a disposed encoder.
-            return new Result<EncodedVideoFrame, string>(selected.Error, selected.DebugCode);
+            // Ladder exhausted: the error is surfaced and kept, so later Encode calls return it and
+            // neither they nor Dispose reach the already disposed _inner.
+            return _exhausted = new Result<EncodedVideoFrame, string>(selected.Error, selected.DebugCode);
         }
         _candidate = selected.Value.Candidate;
         _inner = DesktopMediaEncoderFactory.CreateInner(_candidate, _request, selected.Value.Session, _probe);

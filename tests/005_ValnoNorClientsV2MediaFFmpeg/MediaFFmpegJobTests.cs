@@ -27,6 +27,29 @@ public sealed class MediaFFmpegJobTests
     }
 
     [Fact]
+    public void Exhausted_fallback_ladder_leaves_the_disposed_encoder_alone_on_later_frames_and_dispose()
+    {
+        var log = new EventLogger();
+        var opened = new DesktopMediaEncoderFactory(log).OpenVideo(
+            new VideoEncoderOpenRequest { Width = 320, Height = 240, FramesPerSecond = 10, BitrateBps = 500_000 });
+        opened.IsError.Should().BeFalse(opened.Error);
+        var encoder = opened.Value!;
+        // Frames the session rejects count as runtime errors: the third drops the tuning, the
+        // sixth consults the ladder, whose only rung here (libvpx) has just failed.
+        var exhausted = encoder.Encode(new VideoFrameBuffer(VideoPixelFormat.I420, 160, 120, new byte[160 * 120 * 3 / 2], 0));
+        for (var frame = 1; frame < 12 && exhausted.DebugCode != 16210; frame++)
+            exhausted = encoder.Encode(new VideoFrameBuffer(VideoPixelFormat.I420, 160, 120, new byte[160 * 120 * 3 / 2], frame * 100_000));
+        exhausted.DebugCode.Should().Be(16210, exhausted.Error);
+
+        var later = encoder.Encode(new VideoFrameBuffer(VideoPixelFormat.I420, 320, 240, new byte[320 * 240 * 3 / 2], 2_000_000));
+        encoder.Dispose();
+
+        later.DebugCode.Should().Be(16210);
+        log.Errors.Should().ContainSingle(entry => entry.EventName == "media.ffmpeg.encoder.fallback_exhausted")
+            .And.NotContain(entry => entry.Message != null && entry.Message.Contains("disposed"));
+    }
+
+    [Fact]
     public void Desktop_option_set_clamps_frame_rate_and_draws_the_mouse()
     {
         var request = new CaptureOpenRequest { Kind = CaptureFormatKind.Window, FramesPerSecond = 120 };
@@ -36,5 +59,37 @@ public sealed class MediaFFmpegJobTests
         options.IsError.Should().BeFalse();
         options.Value.Should().Contain(new CaptureOption(CaptureOptionBuilder.Framerate, "60"))
             .And.Contain(new CaptureOption(CaptureOptionBuilder.DrawMouse, "1"));
+    }
+
+    /// <summary>Keeps the errors logged, with their event names.</summary>
+    private sealed class EventLogger : ICtLogger
+    {
+        public System.Collections.Concurrent.ConcurrentQueue<(string? Message, string? EventName)> Errors { get; } = new();
+        public string LogSystem => nameof(EventLogger);
+        public bool EnableErrors { get; set; }
+        public bool EnableInfo { get; set; }
+        public bool EnableDebug { get; set; }
+        public event EventHandler<CtLoggerEvent>? OnLogInserted { add { } remove { } }
+
+        public void LogError(Exception? ex, string? message = null, Dictionary<string, object>? data = null,
+            string? eventName = null) => Errors.Enqueue((message, eventName));
+
+        public void LogInfo(string message, object[]? args = null, Dictionary<string, object>? data = null,
+            string? eventName = null)
+        {
+        }
+
+        public void LogDebug(string message, object[]? args = null, Dictionary<string, object>? data = null,
+            string? eventName = null)
+        {
+        }
+
+        public void LogAudit(string message, string eventName, bool essential, Dictionary<string, object>? data = null)
+        {
+        }
+
+        public void LogAnalytics(string eventName, System.Collections.IDictionary dataAbstract)
+        {
+        }
     }
 }
