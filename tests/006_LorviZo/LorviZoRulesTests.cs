@@ -107,6 +107,38 @@ public sealed class ClientDateServiceTests
         }
     }
 
+    [Fact]
+    public async Task CurrentOffset_OutsideDaylightSaving_IsTheZonesOwnOffset()
+    {
+        string? oldTz = Environment.GetEnvironmentVariable("TZ");
+        // Tokyo keeps no daylight saving, so its offset is +09:00 all year.
+        Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            ConfigurationProvider.SetServerUrl("http://127.0.0.1:9");
+            var sessionData = new SessionDataService(new LorviZoRulesTests.MemoryStorage())
+            {
+                SelectedNamespace = new Namespace { MetaOrgId = Guid.NewGuid(), OwnerUserId = Guid.NewGuid(), DisplayName = "ns" }
+            };
+            SharedServiceProvider.Provider = new OneService(sessionData);
+            var locales = new LocaleService();
+            var logger = ClientsV2NoOpCtLogger.Instance;
+            var events = new CtSharedEventsService();
+            var server = new ServerService(new ServiceHandler(locales, new ServiceHandlerConfiguration()), locales,
+                sessionData, events, new ClientCacheService(), logger);
+            var dates = new ClientDateService(server, locales, events, logger);
+            await dates.ConfigureAsync();
+
+            dates.GetCurrentOffset().Value.Should().Be(TimeSpan.FromHours(9));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", oldTz);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
     private sealed class OneService(object service) : ISharedServiceProvider
     {
         public T GetService<T>() where T : class => (service as T)!;

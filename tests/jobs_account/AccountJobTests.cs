@@ -108,6 +108,19 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     }
 
     [Fact]
+    public async Task Job08_session_load_passes_on_the_unpaid_subscription_as_failed_not_as_an_empty_success()
+    {
+        await backend.SignInAsync();
+        var bootstrap = ((Lazy<ClientsV2ClientBootstrap>)backend.Bridge.GetType()
+            .GetField("_bootstrap", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(backend.Bridge)!).Value;
+
+        var info = await bootstrap.Session.GetAndCacheSessionInfo();
+
+        info.IsError.Should().BeFalse();
+        info.Value.Sub.IsError.Should().BeTrue();
+    }
+
+    [Fact]
     public async Task Job09_external_sign_in_goes_through_the_stand_ins_page_and_the_loopback_return_page()
     {
         await SignBackInAsync();
@@ -385,6 +398,22 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
 
         authorizations.GetProperty("hasSelectedNamespace").GetBoolean().Should().BeTrue();
         authorizations.GetProperty("manageUsers").GetBoolean().Should().BeFalse();
+    }
+
+    [Fact]
+    public async Task Job12_an_account_with_no_organisation_yet_is_refused_the_namespace_rename_without_a_crash()
+    {
+        await backend.SignInAsync();
+
+        var rename = await AsOtherAccountAsync(async () =>
+        {
+            BackendFixture.Expect(await backend.SendAsync("init.run"));
+            BackendFixture.Expect(await backend.SendAsync("init.profile.create", new { firstName = "Nina", lastName = "Noorg" }));
+            return await backend.SendAsync("app.namespace.rename", new { name = "Shop" });
+        });
+
+        rename.Ok.Should().BeFalse();
+        rename.Error.Should().Be("Action not permitted");
     }
 
     [Fact]

@@ -90,9 +90,9 @@ public class ClientDateService
         if (ClientTimeZone.IsDaylightSavingTime(timeZoneSpecificNow))
             return new(timeZoneSpecificNow.Offset);
 
-        // Outside daylight saving the offset is reduced by an hour, e.g. +01:00 is returned as
-        // +00:00.
-        var adjusted = timeZoneSpecificNow.Offset - TimeSpan.FromHours(1);
+        // Outside daylight saving the converted time's offset is already the zone's standard
+        // offset, e.g. +01:00.
+        var adjusted = timeZoneSpecificNow.Offset;
         
         return new(adjusted);
     }

@@ -162,9 +162,9 @@ namespace LorviZo.Services
 
             GotInfo = true;
             _sharedEvents.GotInfo(new GotInfoEventArgs());
-            // Reads subResult.Value even when subResult failed, unlike the guarded assignment
-            // above.
-            return new Result<GetSessionResult, string>(new GetSessionResult(prfResult, orgResult, new Result<OrgSubscription, string>(subResult.Value.Subscription), nsResult));
+            // A failed subscription fetch is passed on as its error, like the other parts.
+            var sub = subResult.IsError ? new Result<OrgSubscription, string>(subResult.Error, subResult.DebugCode) : new Result<OrgSubscription, string>(subResult.Value.Subscription);
+            return new Result<GetSessionResult, string>(new GetSessionResult(prfResult, orgResult, sub, nsResult));
         }
 
         /// <summary>
@@ -176,9 +176,9 @@ namespace LorviZo.Services
             get
             {
                 var asNsAdmin = Data.NamespaceRoles.Any(x => x.NamespaceId == SelectedNamespaceId && x.Permissions.Any(p => p.Key == ValnoNorPermissionType.NamespaceConfig));
-                // Requires User and Data.Org to be set, so call only after session info has been
-                // fetched.
-                var isOrgAdmin = Data.Org.Admins.Contains(User!.Id) || Data.Org.OwnerUserId == User.Id;
+                // Requires User to be set, so call only after session info has been fetched; a user
+                // with no organisation is no org admin.
+                var isOrgAdmin = Data.Org is not null && (Data.Org.Admins.Contains(User!.Id) || Data.Org.OwnerUserId == User.Id);
 
                 return asNsAdmin || isOrgAdmin;
             }
