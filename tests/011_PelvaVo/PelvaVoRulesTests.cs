@@ -47,6 +47,17 @@ public sealed class PelvaVoRulesTests
     }
 
     [Fact]
+    public void CreditNotePricing_PricesAFractionalQuantity()
+    {
+        var lines = new CreditNoteLinesInformation
+        {
+            LineItems = [new CreditNoteLine { Label = "l", Amount = 10m, TaxPercentage = 20m, TaxScheme = TaxScheme.TaxExcludedFromProduct, Quantity = 1.5m }],
+        };
+
+        CreditNotePricing.Compute(lines).Should().Be((15m, 3m));
+    }
+
+    [Fact]
     public void ExportSummary_NetProfitTakesTheCostsOffThePaidTotals()
     {
         var summary = new DataExportSummary

@@ -50,10 +50,9 @@ public static class ClientsV2IncomingCreditNotesMapper
 
     private static object MapLine(CreditNoteLine line, Func<decimal, string> format)
     {
-        // Quantities of zero or less are shown as 1. A fraction below 1, such as 0.5, is given to
-        // the tax calculator as 1.
+        // Quantities of zero or less are shown as 1.
         var quantity = line.Quantity <= 0 ? 1m : line.Quantity;
-        // The cast truncates, so a fractional quantity above 1, such as 2.7, is computed as one
+        // The cast truncates, so a fractional quantity, such as 0.5 or 2.7, is computed as one
         // unit priced at the amount times the quantity.
         var qty = (int)quantity;
         if (qty <= 0)
@@ -61,7 +60,7 @@ public static class ClientsV2IncomingCreditNotesMapper
             qty = 1;
         }
 
-        var (lineTotal, tax) = quantity > 1 && quantity != qty
+        var (lineTotal, tax) = quantity != qty
             ? BillLineTaxCalculator.Compute(line.Amount * quantity, line.TaxPercentage, line.TaxScheme, 1)
             : BillLineTaxCalculator.Compute(line.Amount, line.TaxPercentage, line.TaxScheme, qty);
         var lineTotalTtc = tax + lineTotal;

@@ -12,7 +12,7 @@ public static class CreditNotePricing
     public static (decimal Excluding, decimal Vat) Compute(CreditNoteLinesInformation lines)
     {
         var perLine = lines.LineItems
-            .Select(x => BillLineTaxCalculator.Compute(x.Amount, x.TaxPercentage, x.TaxScheme, (int)x.Quantity))
+            .Select(x => BillLineTaxCalculator.Compute(x.Amount * x.Quantity, x.TaxPercentage, x.TaxScheme, x.Quantity > 0 ? 1 : 0))
             .ToArray();
         return (perLine.Sum(x => x.Item1), perLine.Sum(x => x.Item2));
     }
