@@ -58,6 +58,12 @@ public sealed class PelvaVoRulesTests
     }
 
     [Fact]
+    public void DateOfBirthValidate_AcceptsTheFirstOfJanuary1970()
+    {
+        UserProfileDateOfBirth.Validate(new DateOnly(1970, 1, 1), new DateOnly(2026, 1, 1)).IsError.Should().BeFalse();
+    }
+
+    [Fact]
     public void ExportSummary_NetProfitTakesTheCostsOffThePaidTotals()
     {
         var summary = new DataExportSummary

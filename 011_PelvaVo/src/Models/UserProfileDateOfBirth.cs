@@ -24,9 +24,7 @@ public static class UserProfileDateOfBirth
         }
 
         var d = date.Value;
-        // The epoch date is rejected because it is the value an unset timestamp yields, for
-        // example 1970-01-01.
-        if (d < MinInclusive || d > utcToday || d == DateOnly.FromDateTime(DateTime.UnixEpoch))
+        if (d < MinInclusive || d > utcToday)
         {
             return new VoidResult<string>("Date of birth is invalid.");
         }
