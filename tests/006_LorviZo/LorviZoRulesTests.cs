@@ -75,8 +75,32 @@ public sealed class ClientDateServiceTests
     [Fact]
     public async Task StartOfDay_IsClientZoneMidnightInUtc()
     {
+        await InZoneAsync("Europe/Paris", async dates =>
+        {
+            dates.GetStartOfDayAsUtc(2024, 3, 2).IsError.Should().BeTrue();
+            await dates.ConfigureAsync();
+
+            dates.GetStartOfDayAsUtc(2024, 3, 2).Value.Should().Be(new DateTime(2024, 3, 1, 23, 0, 0, DateTimeKind.Utc));
+        });
+    }
+
+    [Fact]
+    public async Task CurrentOffset_OutsideDaylightSaving_IsTheZonesOwnOffset()
+    {
+        // Tokyo keeps no daylight saving, so its offset is +09:00 all year.
+        await InZoneAsync("Asia/Tokyo", async dates =>
+        {
+            await dates.ConfigureAsync();
+
+            dates.GetCurrentOffset().Value.Should().Be(TimeSpan.FromHours(9));
+        });
+    }
+
+    /// <summary>Runs <paramref name="check"/> on a date service with the machine's zone set to <paramref name="tz"/>.</summary>
+    private static async Task InZoneAsync(string tz, Func<ClientDateService, Task> check)
+    {
         string? oldTz = Environment.GetEnvironmentVariable("TZ");
-        Environment.SetEnvironmentVariable("TZ", "Europe/Paris");
+        Environment.SetEnvironmentVariable("TZ", tz);
         TimeZoneInfo.ClearCachedData();
         try
         {
@@ -93,44 +117,7 @@ public sealed class ClientDateServiceTests
             var events = new CtSharedEventsService();
             var server = new ServerService(new ServiceHandler(locales, new ServiceHandlerConfiguration()), locales,
                 sessionData, events, new ClientCacheService(), logger);
-            var dates = new ClientDateService(server, locales, events, logger);
-
-            dates.GetStartOfDayAsUtc(2024, 3, 2).IsError.Should().BeTrue();
-            await dates.ConfigureAsync();
-
-            dates.GetStartOfDayAsUtc(2024, 3, 2).Value.Should().Be(new DateTime(2024, 3, 1, 23, 0, 0, DateTimeKind.Utc));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("TZ", oldTz);
-            TimeZoneInfo.ClearCachedData();
-        }
-    }
-
-    [Fact]
-    public async Task CurrentOffset_OutsideDaylightSaving_IsTheZonesOwnOffset()
-    {
-        string? oldTz = Environment.GetEnvironmentVariable("TZ");
-        // Tokyo keeps no daylight saving, so its offset is +09:00 all year.
-        Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
-        TimeZoneInfo.ClearCachedData();
-        try
-        {
-            ConfigurationProvider.SetServerUrl("http://127.0.0.1:9");
-            var sessionData = new SessionDataService(new LorviZoRulesTests.MemoryStorage())
-            {
-                SelectedNamespace = new Namespace { MetaOrgId = Guid.NewGuid(), OwnerUserId = Guid.NewGuid(), DisplayName = "ns" }
-            };
-            SharedServiceProvider.Provider = new OneService(sessionData);
-            var locales = new LocaleService();
-            var logger = ClientsV2NoOpCtLogger.Instance;
-            var events = new CtSharedEventsService();
-            var server = new ServerService(new ServiceHandler(locales, new ServiceHandlerConfiguration()), locales,
-                sessionData, events, new ClientCacheService(), logger);
-            var dates = new ClientDateService(server, locales, events, logger);
-            await dates.ConfigureAsync();
-
-            dates.GetCurrentOffset().Value.Should().Be(TimeSpan.FromHours(9));
+            await check(new ClientDateService(server, locales, events, logger));
         }
         finally
         {
