@@ -1,3 +1,4 @@
+using System.Text.Json;
 using PelvaVo.Types;
 using ValnoNor.ClientsV2.ClientLib;
 using ValnoNor.ClientsV2.Media.FFmpeg;
@@ -29,7 +30,8 @@ public sealed class MediaFFmpegJobTests
     [Fact]
     public void Exhausted_fallback_ladder_leaves_the_disposed_encoder_alone_on_later_frames_and_dispose()
     {
-        var log = new EventLogger();
+        var logPath = Path.Combine(Path.GetTempPath(), $"encoder-ladder-{Guid.NewGuid():N}.log");
+        var log = new ValnoNor.ClientsV2.ClientLib.Logging.ClientsV2NativeCtLogger(logPath);
         var opened = new DesktopMediaEncoderFactory(log).OpenVideo(
             new VideoEncoderOpenRequest { Width = 320, Height = 240, FramesPerSecond = 10, BitrateBps = 500_000 });
         opened.IsError.Should().BeFalse(opened.Error);
@@ -45,8 +47,10 @@ public sealed class MediaFFmpegJobTests
         encoder.Dispose();
 
         later.DebugCode.Should().Be(16210);
-        log.Errors.Should().ContainSingle(entry => entry.EventName == "media.ffmpeg.encoder.fallback_exhausted")
-            .And.NotContain(entry => entry.Message != null && entry.Message.Contains("disposed"));
+        var errors = File.ReadAllLines(logPath).Select(line => JsonDocument.Parse(line).RootElement)
+            .Where(entry => entry.GetProperty("level").GetString() == "ERROR").ToList();
+        errors.Should().ContainSingle(entry => entry.GetProperty("eventName").GetString() == "media.ffmpeg.encoder.fallback_exhausted")
+            .And.NotContain(entry => (entry.GetProperty("message").GetString() ?? "").Contains("disposed"));
     }
 
     [Fact]
@@ -59,37 +63,5 @@ public sealed class MediaFFmpegJobTests
         options.IsError.Should().BeFalse();
         options.Value.Should().Contain(new CaptureOption(CaptureOptionBuilder.Framerate, "60"))
             .And.Contain(new CaptureOption(CaptureOptionBuilder.DrawMouse, "1"));
-    }
-
-    /// <summary>Keeps the errors logged, with their event names.</summary>
-    private sealed class EventLogger : ICtLogger
-    {
-        public System.Collections.Concurrent.ConcurrentQueue<(string? Message, string? EventName)> Errors { get; } = new();
-        public string LogSystem => nameof(EventLogger);
-        public bool EnableErrors { get; set; }
-        public bool EnableInfo { get; set; }
-        public bool EnableDebug { get; set; }
-        public event EventHandler<CtLoggerEvent>? OnLogInserted { add { } remove { } }
-
-        public void LogError(Exception? ex, string? message = null, Dictionary<string, object>? data = null,
-            string? eventName = null) => Errors.Enqueue((message, eventName));
-
-        public void LogInfo(string message, object[]? args = null, Dictionary<string, object>? data = null,
-            string? eventName = null)
-        {
-        }
-
-        public void LogDebug(string message, object[]? args = null, Dictionary<string, object>? data = null,
-            string? eventName = null)
-        {
-        }
-
-        public void LogAudit(string message, string eventName, bool essential, Dictionary<string, object>? data = null)
-        {
-        }
-
-        public void LogAnalytics(string eventName, System.Collections.IDictionary dataAbstract)
-        {
-        }
     }
 }

@@ -111,8 +111,7 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
     public async Task Job08_session_load_passes_on_the_unpaid_subscription_as_failed_not_as_an_empty_success()
     {
         await backend.SignInAsync();
-        var bootstrap = ((Lazy<ClientsV2ClientBootstrap>)backend.Bridge.GetType()
-            .GetField("_bootstrap", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(backend.Bridge)!).Value;
+        var bootstrap = backend.Bridge.GetBootstrap();
 
         var info = await bootstrap.Session.GetAndCacheSessionInfo();
 
@@ -315,7 +314,7 @@ public sealed class AccountJobTests(BackendFixture backend) : IClassFixture<Back
         var role = Str(BackendFixture.Expect(await backend.SendAsync("org.roles.create", new { name = "Stock" })).Payload, "id");
         var keyId = Str(BackendFixture.Expect(await backend.SendAsync("org.apiKeys.create", new { name = "Scale", orgPermissions = new[] { 1000 } })).Payload, "apiKeyId");
         // The stand-in keeps a list that arrives empty, so the request the client sends is read on its way out.
-        var bootstrap = ((Lazy<ClientsV2ClientBootstrap>)typeof(ValnoNor.ClientsV2.ClientLib.ClientsV2BridgeInvoke).GetField("_bootstrap", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(backend.Bridge)!).Value;
+        var bootstrap = backend.Bridge.GetBootstrap();
         var invoker = typeof(global::LorviZo.Services.ServiceHandler).GetField("_invoker", BindingFlags.Instance | BindingFlags.NonPublic)!;
         var original = bootstrap.Handler.Invoker;
         var sent = new Sent<UpdateOrgApiKeyPermissionsMessage>();
